@@ -1,0 +1,103 @@
+using System;
+using System.Linq;
+using System.Xml;
+
+	public sealed class ReportFactory
+	{
+		#region Constructor
+		public ReportFactory()
+		{
+		}
+		#endregion
+
+		#region Methods
+
+		public static TaxonomyLoader CreateRules(string schemaName)
+		{
+			schemaName = schemaName.ToLower();
+			if (schemaName.Contains(StringResolver.ResolveString(-1195735199)))
+			{
+				if (AppConfig.GetProfile() == AppConfig.UserProfile.SebiAmended)
+					return new ConsolidatedRules();
+                else if (AppConfig.GetProfile() == AppConfig.UserProfile.Standalone)
+                {
+                    if (ValueConverter.ToBoolean(AppConfig.IsSessionActive()))
+                        return new DocumentBuffer();
+                    else
+                        return new ReportRowFilter();
+                }
+                else if (AppConfig.GetProfile() == AppConfig.UserProfile.NepalSebiAmended)
+                    return new CostRecordSet();
+                else
+                    return new TaxonomyLoader();
+			}
+			return new TaxonomyLoader();
+		}
+
+        public static InstanceValidator CreateReport(string schemaName, string name, string path, DateTime startDate, DateTime endDate, ReportType reportType)
+        {
+            schemaName = schemaName.ToLower();
+            if (schemaName.Contains(StringResolver.ResolveString(-1195735199)))
+            {
+                if (AppConfig.GetProfile() == AppConfig.UserProfile.SebiAmended)
+                    return new DetailedReport(name, path, startDate, endDate, reportType);
+                else if (AppConfig.GetProfile() == AppConfig.UserProfile.Standalone)
+                {
+                    if (ValueConverter.ToBoolean(AppConfig.IsSessionActive()))
+                        return new ReportChecker(name, path, startDate, endDate, reportType);
+                    else
+                        return new NamespacedXmlReader(name, path, startDate, endDate, reportType);
+                }
+                else if (AppConfig.GetProfile() == AppConfig.UserProfile.NepalSebiAmended)
+                    return new XmlDocumentSource(name, path, startDate, endDate, reportType);
+                else
+                    return null;
+            }
+            return new InstanceValidator(name, path, startDate, endDate, reportType);
+        }
+
+		public static InstanceValidator LoadFromXml(string name, string path, DateTime startDate, DateTime endDate)
+		{
+			string schemaRef = string.Empty;
+			XmlDocument document = new XmlDocument();
+			document.XmlResolver = null;
+			document.Load(path);
+			XmlNamespaceManager nsmgr = new XmlNamespaceManager(document.NameTable);
+			nsmgr.AddNamespace(StringResolver.ResolveString(-1195644305), StringResolver.ResolveString(-1195644333));
+			XmlNode xmlNode = document.SelectSingleNode(StringResolver.ResolveString(-1195735843), nsmgr);
+			if (xmlNode != null)
+			{
+				XmlAttribute pElement = xmlNode.Attributes[StringResolver.ResolveString(-1195735917)];
+				if (pElement != null)
+				{
+					schemaRef = ValueConverter.ToText(pElement.Value);
+				}
+			}
+			schemaRef = schemaRef.ToLower();
+			InstanceValidator gProperty = CreateReport(schemaRef, name, path, startDate, endDate, ReportFactory.ReportType.BalanceSheet);
+			gProperty.instanceDocument = document;
+			gProperty.isLoaded = true;
+			return gProperty;
+		}
+		#endregion
+
+        public enum ConsolidationLevel
+        {
+            Standalone,
+            Consolidated
+        }
+        public enum PeriodKind
+        {
+            Instant = 1,
+            DateRange
+        }
+        public enum ReportType
+        {
+            BalanceSheet,
+            PL,
+            General,
+            CostAudit,
+            CostCompliance,
+            FinancialStatements
+        }
+}

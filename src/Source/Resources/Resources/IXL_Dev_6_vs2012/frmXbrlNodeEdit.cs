@@ -1,0 +1,698 @@
+#region
+
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Drawing;
+using System.Windows.Forms;
+using AlsaVel;
+using Telerik.WinControls;
+using Telerik.WinControls.UI;
+
+#endregion
+
+public sealed partial class MainForm3 : RadForm
+{
+    public void ShiftOrdinals(int offset)
+    {
+        string strParentTag = GetNodePath(CurrentNode);
+        strParentTag = strParentTag.Substring(0, strParentTag.LastIndexOf("_"));
+
+        DataTable dt = DataSource;
+        DataRow[] drCollection =
+            dt.Select("NodeLevel > " + CurrentNode.Level + " AND NodeIndex > " + CurrentNode.Index +
+                      " AND ReportId = " + SqlEscaper.SQLString(GetNodeSegment2(CurrentNode.RootNode.Name)) +
+                      " AND NodeTag = " + SqlEscaper.SQLString(strParentTag) +
+                      StringResolver.ResolveString(-1195689280));
+
+        for (int i = 0; i < drCollection.Length; i++)
+        {
+            drCollection[i].BeginEdit();
+            drCollection[i]["NodeIndex"] = ValueConverter.ToInteger(drCollection[i]["NodeIndex"]) + offset;
+
+            string strNodeTag = ValueConverter.ToString(drCollection[i]["NodeTag"]);
+
+            strNodeTag = strNodeTag.Substring(0, strNodeTag.LastIndexOf("_")) + "_" +
+                         ValueConverter.ToInteger(drCollection[i]["NodeIndex"]);
+
+            RenameHierarchy(drCollection[i], ValueConverter.ToString(drCollection[i]["NodeTag"]), strNodeTag);
+            drCollection[i].EndEdit();
+        }
+    }
+
+
+    private void RenameHierarchy(DataRow drNode, string oldTag, string newTag)
+    {
+        if (ValueConverter.ToString(drNode["NodeTag"]) == oldTag)
+        {
+            drNode["NodeTag"] = newTag;
+        }
+        else if (ValueConverter.ToString(drNode["NodeTag"]).StartsWith(oldTag + "_"))
+        {
+            drNode.BeginEdit();
+            drNode["NodeTag"] = newTag + "_" +
+                                ValueConverter.ToString(drNode["NodeTag"]).Substring(
+                                    ValueConverter.ToString(drNode["NodeTag"]).LastIndexOf("_") + 1);
+            drNode.EndEdit();
+        }
+        else
+        {
+            return;
+        }
+
+        DataRow[] drCollection = drNode.GetChildRows("NodeParent");
+
+        if (drCollection.Length > 0)
+        {
+            for (int i = 0; i < drCollection.Length; i++)
+            {
+                RenameHierarchy(drCollection[i], oldTag, newTag);
+            }
+        }
+    }
+
+    private void ResolveValidations()
+    {
+        BaseTable.BeginLoadData();
+
+        for (int i = 0; i < BaseTable.Rows.Count; i++)
+        {
+            DataRow dr = BaseTable.Rows[i];
+
+            DataRow drE = Owner.FindFirstRow(Owner.GetDimensionTable(),
+                                             "elementname = " + ValueConverter.ToString(dr["ConceptName"]) +
+                                             StringResolver.ResolveString(-1195684506) +
+                                             ValueConverter.ToString(dr[StringResolver.ResolveString(-1195675116)]) +
+                                             StringResolver.ResolveString(-1195684526));
+            if (drE != null)
+            {
+                string strItemId = ValueConverter.ToString(drE["elementid"]);
+
+                drE = Owner.FindFirstRow(DataSource,
+                                         "ItemWidgetId = " + strItemId + StringResolver.ResolveString(-1195684526));
+
+                if (drE != null)
+                {
+                    drE = Owner.FindFirstRow(DataSource,
+                                             "ItemWidgetId = " +
+                                             ValueConverter.ToString(dr[StringResolver.ResolveString(-1195686680)]) +
+                                             " AND LabelRoleSummaryId = " +
+                                             ValueConverter.ToString(drE[StringResolver.ResolveString(-1195703925)]) +
+                                             " AND LabellangId = " +
+                                             ValueConverter.ToString(dr[StringResolver.ResolveString(-1195686015)]) +
+                                             StringResolver.ResolveString(-1195674653));
+
+                    if (drE != null)
+                    {
+                        dr.BeginEdit();
+                        dr[StringResolver.ResolveString(-1195682983)] = drE[StringResolver.ResolveString(-1195682983)];
+
+                        string[] labels = ValueConverter.ToString(dr["Label"]).Trim(new[] {' ', '>'}).Split('>');
+
+                        if (Owner.MatchesFilterList(labels, ValueConverter.ToString(drE["ItemWidgetLabel"])))
+                        {
+                            dr["ConceptLabel"] = 1;
+                        }
+                    }
+                }
+            }
+        }
+
+        BaseTable.AcceptChanges();
+    }
+
+
+    public void RebuildElementTree()
+    {
+        ToggleSelectionHandlers(true, ElementTree);
+
+        ElementItems = new List<IPropertyListItem>();
+        ElementTree.Nodes.Clear();
+
+        RadTreeNode nodeConcepts = new RadTreeNode("Concepts");
+        nodeConcepts.Name = "Concepts";
+        nodeConcepts.Image = TreeImages.Images[0];
+        ElementTree.Nodes.Add(nodeConcepts);
+        ElementItems.Add(new PropertyItem(nodeConcepts.Text, nodeConcepts.Name));
+
+        nodeConcepts = new RadTreeNode("ReportTypeConcepts");
+        nodeConcepts.Name = "ReportTypeConcepts";
+        nodeConcepts.Image = TreeImages.Images[0];
+        ElementTree.Nodes.Add(nodeConcepts);
+        ElementItems.Add(new PropertyItem(nodeConcepts.Text, nodeConcepts.Name));
+
+        RadTreeNode nodeSecondLevel = new RadTreeNode("NodeVocabularyGroup");
+        nodeSecondLevel.Name = "NodeVocabularyGroup";
+        ElementTree.Nodes.Add(nodeSecondLevel);
+
+        RadTreeNode nodeThirdLevel = new RadTreeNode("NodeTabularPresentation");
+        nodeThirdLevel.Name = "NodeTabularPresentation";
+        ElementTree.Nodes.Add(nodeThirdLevel);
+
+        for (int i = 0; i < CodeList.Rows.Count; i++)
+        {
+            DataRow dr = CodeList.Rows[i];
+
+            if (ValueConverter.ToString(dr["ReportId"]).ToLower() ==
+                "REP00126".ToLower() ||
+                ValueConverter.ToString(dr["ReportId"]).ToLower() ==
+                "REP00112".ToLower())
+            {
+                continue;
+            }
+
+            nodeConcepts = new RadTreeNode(ValueConverter.ToString(dr["ReportName"]));
+            nodeConcepts.Name = ValueConverter.ToString(dr["ReportId"]);
+            nodeConcepts.Image = TreeImages.Images[0];
+
+            if (ValueConverter.ToBoolean(dr["ReportIsImplementationGroup"]))
+            {
+                nodeThirdLevel.Nodes.Add(nodeConcepts);
+            }
+            else
+            {
+                nodeSecondLevel.Nodes.Add(nodeConcepts);
+            }
+
+            if (ValueConverter.ToString(dr["ReportId"]) == DefaultCode)
+            {
+                nodeConcepts.Selected = true;
+                nodeConcepts.Image = TreeImages.Images[1];
+            }
+
+            ElementItems.Add(new PropertyItem(nodeConcepts.Text, nodeConcepts.Name));
+        }
+
+        ElementTree.ExpandAll();
+
+        ToggleSelectionHandlers(false, ElementTree);
+    }
+
+    public void RebuildContextTree()
+    {
+        ToggleSelectionHandlers(true, ContextTree);
+        ContextTree.Nodes.Clear();
+        ContextItems = new List<IPropertyListItem>();
+
+        for (int i = 0; i < ChildTable.Rows.Count; i++)
+        {
+            RadTreeNode drNew = new RadTreeNode();
+            DataRow drAdd = ChildTable.Rows[i];
+
+            drNew.Text = ValueConverter.ToString(drAdd["ElementName"]);
+            drNew.Name = ValueConverter.ToString(drAdd["ElementId"]);
+            drNew.Image = TreeImages.Images[0];
+            ContextTree.Nodes.Add(drNew);
+
+            ContextItems.Add(new PropertyItem(drNew.Text, drNew.Name));
+        }
+
+        if (ContextTree.Nodes.Count > 0)
+        {
+            ContextTree.SelectedNode = ContextTree.Nodes[0];
+            ContextTree.SelectedNode.Image = TreeImages.Images[1];
+        }
+
+        ContextTree.ExpandAll();
+        ToggleSelectionHandlers(false, ContextTree);
+    }
+
+    public void RebuildPeriodTree()
+    {
+        ToggleSelectionHandlers(true, PeriodTree);
+        PeriodTree.Nodes.Clear();
+        PeriodItems = new List<IPropertyListItem>();
+
+        for (int i = 0; i < DetailTable.Rows.Count; i++)
+        {
+            RadTreeNode drNew = new RadTreeNode();
+            DataRow drAdd = DetailTable.Rows[i];
+
+            drNew.Text = ValueConverter.ToString(drAdd["ElementName"]);
+            drNew.Name = ValueConverter.ToString(drAdd["ElementId"]);
+            drNew.Image = TreeImages.Images[0];
+            PeriodTree.Nodes.Add(drNew);
+
+            PeriodItems.Add(new PropertyItem(drNew.Text, drNew.Name));
+
+            if (ValueConverter.ToInteger(drAdd["ElementId"]) == DefaultLength)
+            {
+                drNew.Selected = true;
+                drNew.Image = TreeImages.Images[1];
+            }
+        }
+
+        PeriodTree.ExpandAll();
+
+        ToggleSelectionHandlers(false, PeriodTree);
+    }
+
+    public void RebuildScopeTree()
+    {
+        ScopeDropDown.DisplayMember = "LanguageName";
+        ScopeDropDown.ValueMember = "LanguageId";
+
+        ScopeDropDown.DataSource = DropDownTable;
+
+        RadListDataItem item = ScopeDropDown.FindItemExact(
+            ValueConverter.ToString(MasterTable.Rows[0][StringResolver.ResolveString(-1195703162)]), false);
+
+        if (item != null)
+        {
+            item.Selected = true;
+        }
+
+        ToggleSelectionHandlers(true, UnitTree);
+        UnitTree.Nodes.Clear();
+        UnitItems = new List<IPropertyListItem>();
+
+        for (int i = 0; i < DropDownTable.Rows.Count; i++)
+        {
+            RadTreeNode drNew = new RadTreeNode();
+            DataRow drAdd = DropDownTable.Rows[i];
+
+            drNew.Text = ValueConverter.ToString(drAdd["LanguageName"]);
+            drNew.Name = ValueConverter.ToString(drAdd["LanguageId"]);
+            drNew.Image = TreeImages.Images[0];
+            UnitTree.Nodes.Add(drNew);
+
+            UnitItems.Add(new PropertyItem(drNew.Text, drNew.Name));
+
+            if (ValueConverter.ToInteger(drAdd["LanguageId"]) == 1)
+            {
+                drNew.Selected = true;
+                drNew.Image = TreeImages.Images[1];
+            }
+        }
+
+        UnitTree.ExpandAll();
+
+        ToggleSelectionHandlers(false, UnitTree);
+    }
+
+    private RadTreeNode InsertCopy(string newTag, RadTreeNode parentNode)
+    {
+        RadTreeNode drNew = CloneNodeTree(CurrentNode, newTag);
+
+        if (parentNode != null)
+        {
+            parentNode.Nodes.Insert(CurrentNode.Index + 1, drNew);
+        }
+        else
+        {
+            CurrentNode.Parent.Nodes.Insert(CurrentNode.Index + 1, drNew);
+        }
+
+        return drNew;
+    }
+
+    private RadTreeNode CloneNodeTree(RadTreeNode source, string newTag)
+    {
+        RadTreeNode drTo = new RadTreeNode();
+        drTo.Text = source.Text;
+        drTo.Name = source.Name;
+        drTo.ImageIndex = source.ImageIndex;
+        drTo.Tag = ValueConverter.ToString(source.Tag).Replace(ValueConverter.ToString(CurrentNode.Tag), newTag);
+
+        for (int i = 0; i < source.Nodes.Count; i++)
+        {
+            RadTreeNode drAdd = null;
+
+            if (source.Nodes[i].Nodes.Count > 0 && GetNodeSegment7(source.Nodes[i].Name) == 0)
+            {
+                RadTreeNode drCopy = CurrentNode;
+                CurrentNode = source.Nodes[i];
+                drAdd = CloneNodeTree(source.Nodes[i], newTag);
+                CurrentNode = drCopy;
+            }
+            else if (IsTopLevel(source.Nodes[i]) || source == CurrentNode)
+            {
+                drAdd = CloneNodeTree(source.Nodes[i], newTag);
+            }
+
+            if (drAdd != null)
+            {
+                if (GetNodeSegment7(drAdd.Name) != 1 || drAdd.Nodes.Count != 0)
+                {
+                    drTo.Nodes.Add(drAdd);
+                }
+            }
+        }
+
+        return drTo;
+    }
+
+    private bool IsTopLevel(RadTreeNode node)
+    {
+        if (node == null)
+        {
+            return false;
+        }
+
+        string strLoc = ValueConverter.ToString(node.Tag);
+
+        if (strLoc.Contains("_"))
+        {
+            strLoc = strLoc.Substring(strLoc.LastIndexOf("_") + 1);
+        }
+
+        strLoc = strLoc.Substring(0, strLoc.IndexOf("-"));
+
+        if (strLoc == "xbrl")
+        {
+            return true;
+        }
+
+        return false;
+    }
+
+    public void RemoveNode(RadTreeNode node)
+    {
+        CollectedKeys = string.Empty;
+        CollectKeys(node);
+
+        while (CollectedKeys.Contains(",,"))
+        {
+            CollectedKeys = CollectedKeys.Replace(",,", ",");
+        }
+
+        CollectedKeys = (string.Empty + CollectedKeys.Trim(new[] {','}));
+        CollectedKeys = "'" + CollectedKeys.Replace(",", "','") + "'";
+
+        if (CollectedKeys != "''")
+        {
+            DataSource.BeginLoadData();
+
+            DataSource.DefaultView.RowFilter = "NodeTag in (" + CollectedKeys + ")";
+            DataTable dt = DataSource.DefaultView.ToTable();
+            DataSource.Clear();
+            DataSource.Merge(dt);
+            DataSource.DefaultView.RowFilter = string.Empty;
+            DataSource.EndLoadData();
+        }
+
+
+        node.Parent.Nodes.Remove(node);
+    }
+
+    private void CollectKeys(RadTreeNode node)
+    {
+        if (! CollectedKeys.Contains("," + ValueConverter.ToString(node.Tag) + ","))
+        {
+            CollectedKeys = CollectedKeys + "," + ValueConverter.ToString(node.Tag) + ",";
+        }
+
+        for (int i = 0; i < node.Nodes.Count; i++)
+        {
+            CollectKeys(node.Nodes[i]);
+        }
+    }
+
+    private string NextSuffix(string reportId, string parentTag)
+    {
+        DataRow[] drCollection = new DataRow[0];
+
+        if (parentTag == string.Empty)
+        {
+            drCollection = DataSource.Select("ReportId = " + SqlEscaper.SQLString(reportId) + "'");
+        }
+        else
+        {
+            drCollection = DataSource.Select("ReportId = " + SqlEscaper.SQLString(reportId) + " AND ParentTag = " +
+                                             SqlEscaper.SQLString(parentTag) +
+                                             StringResolver.ResolveString(-1195688992));
+        }
+
+        int intMaxIndex = 1;
+
+        for (int i = 0; i < drCollection.Length; i++)
+        {
+            string strCheckLast = ExtractNodeLabel(ValueConverter.ToString(drCollection[i]["NodeTag"]), reportId);
+            strCheckLast = strCheckLast.Replace("_", string.Empty).Trim();
+
+            if (ValueConverter.ToInteger(strCheckLast) > intMaxIndex)
+            {
+                intMaxIndex = ValueConverter.ToInteger(strCheckLast);
+            }
+        }
+
+        return "_" + (intMaxIndex + 1);
+    }
+
+    private void OpenEditor(object sender, EventArgs e)
+    {
+        Cursor = Cursors.WaitCursor;
+
+        bool boolOpen = false;
+
+        if (PropertyEditor == null)
+        {
+            PropertyEditor = new SpreadsheetForm(SpreadsheetForm.FormMode.XBRLNODE, this, CurrentUser);
+        }
+        else
+        {
+            boolOpen = true;
+        }
+
+        PropertyEditor.ItemCode = GetNodeSegment0(CurrentNode.Name);
+        PropertyEditor.ReportTitle = CurrentNode.Text;
+
+        string strSub = ValueConverter.ToString(CurrentNode.Tag);
+
+        if (strSub.Contains("_"))
+        {
+            strSub = strSub.Substring(0, strSub.LastIndexOf("_"));
+        }
+        else
+        {
+            strSub = string.Empty;
+        }
+
+        PropertyEditor.SubFilter = strSub;
+
+        if (boolOpen)
+        {
+            PropertyEditor.ShowItemSheet();
+
+            PropertyEditor.Visible = true;
+        }
+        else
+        {
+            PropertyEditor.Show();
+        }
+
+        Cursor = Cursors.Default;
+    }
+
+    private void DuplicateSelected(object sender, EventArgs e)
+    {
+        if ( ! OpenItem.Enabled)
+        {
+            return;
+        }
+
+        RadMenuItem ins = (RadMenuItem) sender;
+
+        int intCount = ValueConverter.ToInteger(ins.Tag);
+
+        Cursor = Cursors.WaitCursor;
+
+        MainGrid.DataSource = null;
+
+        DataSource.BeginLoadData();
+
+        for (int i = 0; i < intCount; i++)
+        {
+            string strSub = ValueConverter.ToString(CurrentNode.Tag);
+
+            if (strSub.Contains("_"))
+            {
+                strSub = strSub.Substring(0, strSub.LastIndexOf("_"));
+            }
+            else
+            {
+                strSub = string.Empty;
+            }
+
+            string oldNodeTag = ExtractNodeLabel(ValueConverter.ToString(CurrentNode.Tag),
+                                                 GetNodeSegment0(CurrentNode.Name)) +
+                                "-" + GetNodeSegment0(CurrentNode.Name);
+
+            string newNodeTag = ValueConverter.ToString(CurrentNode.Tag).Replace(oldNodeTag,
+                                                                                  NextSuffix(
+                                                                                      GetNodeSegment0(
+                                                                                          CurrentNode.Name),
+                                                                                      strSub) + "-" +
+                                                                                  GetNodeSegment0(
+                                                                                      CurrentNode.Name));
+
+
+            AddFactCopy(newNodeTag);
+        }
+
+        DataSource.EndLoadData();
+
+        RecreateGrid();
+        ExpandAndSelectGridRow();
+
+        Cursor = Cursors.Default;
+    }
+
+    public void AddFactCopy(string newTag)
+    {
+        RadTreeNode drNew = InsertCopy(newTag, null);
+
+        ShiftOrdinals(1);
+
+        DataRow drCC = FindRow(DataSource, "NodeTag = " + GetNodePath(drNew.Parent) + "'");
+
+        CollectNodeRows(drNew, ValueConverter.ToInteger(drCC[StringResolver.ResolveString(-1195682983)]),
+                        GetNodeSegment2(drNew.RootNode.Name), DataSource, false);
+
+        CurrentNode = drNew;
+    }
+
+    private void DeleteSelected(object sender, EventArgs e)
+    {
+        Cursor = Cursors.WaitCursor;
+
+        ClearHistory();
+
+        MainGrid.DataSource = null;
+
+        ShiftOrdinals(-1);
+
+        RemoveNode(CurrentNode);
+
+        Cursor = Cursors.WaitCursor;
+
+        RecreateGrid();
+        ExpandAndSelectGridRow();
+
+        Cursor = Cursors.Default;
+    }
+
+    private void InitializeGrid()
+    {
+        MainGrid.TableElement.LayoutUpdated += RestoreScrollPosition;
+
+        ConfigureResultsGrid();
+        ConfigureSummaryGrid();
+    }
+
+    private void BuildFactView()
+    {
+        if (ColumnMap != null)
+        {
+            ColumnMap.AcceptChanges();
+            WorkingDataSet.Relations.Clear();
+            ColumnMap.Constraints.Remove("NodeParent");
+            ColumnMap.Constraints.Clear();
+            ColumnMap.PrimaryKey = null;
+            WorkingDataSet.Tables.Clear();
+            WorkingDataSet.Dispose();
+        }
+
+        WorkingDataSet = new DataSet();
+
+        ColumnMap = DataSource.Clone();
+        ColumnMap.TableName = "tblNodes";
+        ColumnMap.PrimaryKey = new[] {ColumnMap.Columns[StringResolver.ResolveString(-1195682983)]};
+
+        string strReportId = string.Empty;
+
+        if (NavigationTree.SelectedNode.Parent == null)
+        {
+            strReportId = GetNodeSegment2(NavigationTree.SelectedNode.Name);
+        }
+        else
+        {
+            strReportId = GetNodeSegment2(NavigationTree.SelectedNode.RootNode.Name);
+        }
+
+        DataRowView[] drvCollection = ColumnView.FindRows(strReportId);
+
+        for (int i = 0; i < drvCollection.Length; i++)
+        {
+            ColumnMap.ImportRow(drvCollection[i].Row);
+        }
+
+        DetailsByCode = new DataView(ColumnMap);
+        DetailsByCode.Sort = "ParentTag ASC, NodeIndex ASC";
+
+        DetailsByGroup = new DataView(ColumnMap);
+        DetailsByGroup.Sort = "CoreReportTypeConceptId ASC";
+
+        DetailsByParent = new DataView(ColumnMap);
+        DetailsByParent.Sort = "NodeTag ASC";
+
+        WorkingDataSet.Tables.Add(ColumnMap);
+        WorkingDataSet.Relations.Add(new DataRelation("NodeParent",
+                                                      ColumnMap.Columns[StringResolver.ResolveString(-1195682983)],
+                                                      ColumnMap.Columns["ParentTag"]));
+    }
+
+    public void RecreateGrid()
+    {
+        try
+        {
+            GridPanel.Controls.Remove(MainGrid);
+        }
+        catch
+        {
+            // do nothing
+        }
+
+        try
+        {
+            MainGrid.Dispose();
+            MainGrid = null;
+        }
+        catch
+        {
+        }
+
+        BuildFactView();
+
+        MainGrid = new RadGridView();
+        MainGrid.BackColor = Color.FromArgb(233, 240, 249);
+        MainGrid.Cursor = Cursors.Default;
+
+        MainGrid.Dock = DockStyle.Fill;
+        MainGrid.Font = new Font("Segoe UI", 8.25F);
+        MainGrid.ForeColor = Color.Black;
+        MainGrid.ImeMode = ImeMode.NoControl;
+        MainGrid.Location = new Point(0, 0);
+        MainGrid.MasterTemplate.AllowAddNewRow = false;
+        MainGrid.MasterTemplate.AllowDragToGroup = false;
+        MainGrid.MasterTemplate.AllowColumnReorder = false;
+        MainGrid.MasterTemplate.EnableFiltering = true;
+        MainGrid.MasterTemplate.Templates.AddRange(new GridViewTemplate[] {ChildTemplate});
+        MainGrid.Name = "radGridView3";
+        MainGrid.RightToLeft = RightToLeft.No;
+        MainGrid.RootElement.ForeColor = Color.Black;
+        MainGrid.ShowGroupPanel = false;
+        MainGrid.Size = new Size(643, 584);
+        MainGrid.TabIndex = 0;
+        MainGrid.Text = "Enter Text See Help";
+
+        MainGrid.CellBeginEdit += OnCellEditing;
+        MainGrid.CellEndEdit += HandleCellEdited;
+        MainGrid.CellFormatting += FormatCell2;
+        MainGrid.EditorRequired += OnEditorRequired;
+        MainGrid.RowFormatting += ApplyRowColors;
+
+        MainGrid.CellDoubleClick += OnNameCellClick;
+        MainGrid.ViewCellFormatting += FormatCell;
+
+        MainGrid.ContextMenuOpening += OnContextMenuOpening;
+        MainGrid.ToolTipTextNeeded += OnToolTipNeeded;
+
+        MainGrid.TableElement.LayoutUpdated += RestoreScrollPosition;
+
+        GridPanel.Controls.Add(MainGrid);
+        GridPanel.Controls.SetChildIndex(MainGrid, 0);
+
+        ConfigureResultsGrid();
+    }
+}

@@ -1,0 +1,62 @@
+using System.Windows.Forms;
+using Telerik.WinControls.UI;
+
+internal sealed class ReportHelpers
+{
+	public static void LogReportEntry(string strFirst, string strSecond, string strThird, string strFourth, string strFifth)
+	{
+		IDataGateway dataGateway = DataAccessFactory.CreateGateway();
+		string strSql = string.Concat(new string[]
+		{
+			StringResolver.ResolveString(-1195679222),
+			EscapeSqlText(strThird),
+			StringResolver.ResolveString(-1195678984),
+			EscapeSqlText(strFirst),
+			StringResolver.ResolveString(-1195679024),
+			EscapeSqlText(strFourth),
+			StringResolver.ResolveString(-1195682301),
+			EscapeSqlText(strFifth),
+			StringResolver.ResolveString(-1195674758),
+			EscapeSqlText(strSecond),
+			StringResolver.ResolveString(-1195674766)
+		});
+		dataGateway.CountRows(strSql);
+	}
+
+	private static string EscapeSqlText(string strValue)
+	{
+		return strValue == null ? null : strValue.Replace("'", "''");
+	}
+
+	public static void PopulateDropDown(Control ctlTarget, bool blnSelectItem, string[] arrItems)
+	{
+		if (ctlTarget is RadDropDownList)
+		{
+			RadDropDownList dropDownList = (RadDropDownList)ctlTarget;
+			for (int i = arrItems.Length - 1; i > 0; i -= 2)
+			{
+				RadListDataItem item = new RadListDataItem(arrItems[i - 1], arrItems[i]);
+				dropDownList.Items.Insert(0, item);
+			}
+			if (blnSelectItem && dropDownList.Items.Count > 0)
+			{
+				dropDownList.SelectedIndex = 1;
+			}
+		}
+	}
+
+	public static void LogStartupMessages()
+	{
+		IDataGateway dataGateway = DataAccessFactory.CreateGateway();
+		string strSql = StringResolver.ResolveString(-1195679034);
+		dataGateway.CountRows(strSql);
+		strSql = StringResolver.ResolveString(-1195679067);
+		dataGateway.CountRows(strSql);
+		strSql = StringResolver.ResolveString(-1195679078);
+		dataGateway.CountRows(strSql);
+		strSql = StringResolver.ResolveString(-1195678868);
+		dataGateway.CountRows(strSql);
+		strSql = StringResolver.ResolveString(-1195678898);
+		dataGateway.CountRows(strSql);
+	}
+}
