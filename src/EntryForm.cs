@@ -521,7 +521,7 @@ public sealed class EntryForm : RadForm
 
     public string GetUserName()
     {
-        return ValueConverter.FromObjToString(_userName).Trim();
+        return ValueConverter.ToText(_userName).Trim();
     }
 
     public void SetUserName(string value)
@@ -643,7 +643,7 @@ public sealed class EntryForm : RadForm
         {
             sqlFramework += (StringResolver.ResolveString(-1195785080) + SqlEscaper.Escape(GetUserName()) + "'");
         }
-        DataTable dt1 = _db.ExecuteDataTable(sqlFramework);
+        DataTable dt1 = _db.QueryDataTable(sqlFramework);
         DataRow emptyRow = dt1.NewRow();
         emptyRow[StringResolver.ResolveString(-1195689688)] = StringResolver.ResolveString(-1195672510);
         emptyRow[StringResolver.ResolveString(-1195750691)] = string.Empty;
@@ -665,19 +665,19 @@ public sealed class EntryForm : RadForm
         cboUnit.SelectedIndex = 0;
 
         string sqlDocumentType = StringResolver.ResolveString(-1195715388);
-        DataTable dt2 = _db.ExecuteDataTable(sqlDocumentType);
+        DataTable dt2 = _db.QueryDataTable(sqlDocumentType);
         cboDocumentType.DisplayMember = StringResolver.ResolveString(-1195715424);
         cboDocumentType.ValueMember = StringResolver.ResolveString(-1195768016);
         cboDocumentType.DataSource = dt2;
 
         string sqlFilingIndicator = StringResolver.ResolveString(-1195784888);
-        DataTable dt3 = _db.ExecuteDataTable(sqlFilingIndicator);
+        DataTable dt3 = _db.QueryDataTable(sqlFilingIndicator);
         cboFilingIndicator.DisplayMember = StringResolver.ResolveString(-1195689096);
         cboFilingIndicator.ValueMember = StringResolver.ResolveString(-1195673120);
         cboFilingIndicator.DataSource = dt3;
 
         string sqlDecimals = StringResolver.ResolveString(-1195784767);
-        DataTable dt4 = _db.ExecuteDataTable(sqlDecimals);
+        DataTable dt4 = _db.QueryDataTable(sqlDecimals);
         DataRow row = dt4.NewRow();
         row[StringResolver.ResolveString(-1195696138)] = StringResolver.ResolveString(-1195715085);
         row[StringResolver.ResolveString(-1195671949)] = 100;
@@ -700,25 +700,25 @@ public sealed class EntryForm : RadForm
     private void LoadExistingSingleMasterRecord()
     {
         string sqlMain = StringResolver.ResolveString(-1195783593) + SqlEscaper.Escape(GetUserName()) + "'";
-        DataTable dtMain = _db.ExecuteDataTable(sqlMain);
+        DataTable dtMain = _db.QueryDataTable(sqlMain);
         DataRow dr = dtMain.Rows[0];
 
-        txtRoleUri.Text = ValueConverter.FromObjToString(dr[StringResolver.ResolveString(-1195683374)]);
-        cboFramework.SelectedValue = ValueConverter.FromObjToString(dr[StringResolver.ResolveString(-1195783647)]);
+        txtRoleUri.Text = ValueConverter.ToText(dr[StringResolver.ResolveString(-1195683374)]);
+        cboFramework.SelectedValue = ValueConverter.ToText(dr[StringResolver.ResolveString(-1195783647)]);
 
-        txtTaxonomyUrl.Text = ValueConverter.FromObjToString(dr[StringResolver.ResolveString(-1195704107)]);
-        txtFilename.Text = ValueConverter.FromObjToString(dr[StringResolver.ResolveString(-1195711052)]);
+        txtTaxonomyUrl.Text = ValueConverter.ToText(dr[StringResolver.ResolveString(-1195704107)]);
+        txtFilename.Text = ValueConverter.ToText(dr[StringResolver.ResolveString(-1195711052)]);
 
-        cboUnit.SelectedValue = ValueConverter.FromObjToString(dr[StringResolver.ResolveString(-1195783650)]);
-        txtNewTargetNs.Text = ValueConverter.FromObjToString(dr[StringResolver.ResolveString(-1195709846)]);
+        cboUnit.SelectedValue = ValueConverter.ToText(dr[StringResolver.ResolveString(-1195783650)]);
+        txtNewTargetNs.Text = ValueConverter.ToText(dr[StringResolver.ResolveString(-1195709846)]);
 
-        cboDocumentType.SelectedValue = ValueConverter.FromObjToString(dr[StringResolver.ResolveString(-1195715525)]);
-        cboFilingIndicator.SelectedValue = ValueConverter.FromObjToString(dr[StringResolver.ResolveString(-1195704213)]);
+        cboDocumentType.SelectedValue = ValueConverter.ToText(dr[StringResolver.ResolveString(-1195715525)]);
+        cboFilingIndicator.SelectedValue = ValueConverter.ToText(dr[StringResolver.ResolveString(-1195704213)]);
 
-        cboDecimals.SelectedValue = ValueConverter.FromObjToString(dr[StringResolver.ResolveString(-1195704255)]);
-        txtFile.Text = ValueConverter.FromObjToString(dr[StringResolver.ResolveString(-1195704258)]);
+        cboDecimals.SelectedValue = ValueConverter.ToText(dr[StringResolver.ResolveString(-1195704255)]);
+        txtFile.Text = ValueConverter.ToText(dr[StringResolver.ResolveString(-1195704258)]);
 
-        rdoNewTaxo.Checked = ValueConverter.FromObjToBoolean(dr[StringResolver.ResolveString(-1195783435)]);
+        rdoNewTaxo.Checked = ValueConverter.ToBoolean(dr[StringResolver.ResolveString(-1195783435)]);
         rdoExtTaxo.Checked = !rdoNewTaxo.Checked;
     }
 
@@ -733,7 +733,7 @@ public sealed class EntryForm : RadForm
     {
         string sqlCmd = string.Empty;
         string roleUri = txtRoleUri.Text;
-        string frameworkSql = (ValueConverter.IsNullOrEmpty(cboFramework.SelectedValue) ? StringResolver.ResolveString(-1195761804) : "'" + SqlEscaper.Escape(ValueConverter.FromObjToString(cboFramework.SelectedValue)) + "'");
+        string frameworkSql = (ValueConverter.IsEmpty(cboFramework.SelectedValue) ? StringResolver.ResolveString(-1195761804) : "'" + SqlEscaper.Escape(ValueConverter.ToText(cboFramework.SelectedValue)) + "'");
         string txt = string.Empty;
 
         if (roleUri == string.Empty)
@@ -748,7 +748,7 @@ public sealed class EntryForm : RadForm
             return;
         }
 
-        if (txtTaxonomyUrl.Text.Length < 20 && ValueConverter.FromObjToString(AppConfig.GetEdition()) == string.Empty)
+        if (txtTaxonomyUrl.Text.Length < 20 && ValueConverter.ToText(AppConfig.GetEdition()) == string.Empty)
         {
             Dialogs.ShowWarning("Please enter a value for the 'Module Entry Point' entry... (or 'file:///' if not defined)");
             return;
@@ -797,15 +797,15 @@ public sealed class EntryForm : RadForm
             sqlCmd = StringResolver.ResolveString(-1195783343) + GetUserName() +
                 StringResolver.ResolveString(-1195689162) + ValueConverter.ToSqlText(roleUri) +
                 StringResolver.ResolveString(-1195695518) + frameworkSql +
-                StringResolver.ResolveString(-1195695493) + SqlEscaper.Escape(ValueConverter.FromObjToString(cboFilingIndicator.SelectedValue)) +
-                StringResolver.ResolveString(-1195695518) + ValueConverter.ToNumberText(cboDecimals.SelectedValue) +
+                StringResolver.ResolveString(-1195695493) + SqlEscaper.Escape(ValueConverter.ToText(cboFilingIndicator.SelectedValue)) +
+                StringResolver.ResolveString(-1195695518) + ValueConverter.ToInteger(cboDecimals.SelectedValue) +
                 StringResolver.ResolveString(-1195695493) + ValueConverter.ToSqlText(txtFile.Text) +
                 StringResolver.ResolveString(-1195689162) + ValueConverter.ToSqlText(txtTaxonomyUrl.Text) +
                 StringResolver.ResolveString(-1195689162) + ValueConverter.ToSqlText(txtFilename.Text) +
                 StringResolver.ResolveString(-1195689162) + ValueConverter.ToSqlText(txtNewTargetNs.Text) +
                 StringResolver.ResolveString(-1195689162) + (cboUnit.SelectedIndex > 0 ? ValueConverter.ToSqlText(cboUnit.SelectedItem.Text) : string.Empty) +
-                StringResolver.ResolveString(-1195695518) + ValueConverter.ToSqlValue(cboDocumentType.SelectedValue) +
-                StringResolver.ResolveString(-1195681293) + ValueConverter.ToNumberText(rdoNewTaxo.Checked) +
+                StringResolver.ResolveString(-1195695518) + ValueConverter.ToInteger(cboDocumentType.SelectedValue) +
+                StringResolver.ResolveString(-1195681293) + ValueConverter.ToInteger(rdoNewTaxo.Checked) +
                 StringResolver.ResolveString(-1195674766);
             _db.CountRows(sqlCmd);
             if (_db.GetConnectionString() == string.Empty)
@@ -832,15 +832,15 @@ public sealed class EntryForm : RadForm
 
             sqlCmd = StringResolver.ResolveString(-1195784074) + ValueConverter.ToSqlText(roleUri) +
                 StringResolver.ResolveString(-1195784103) + frameworkSql +
-                StringResolver.ResolveString(-1195784141) + SqlEscaper.Escape(ValueConverter.FromObjToString(cboFilingIndicator.SelectedValue)) +
-                StringResolver.ResolveString(-1195712933) + ValueConverter.ToNumberText(cboDecimals.SelectedValue) +
+                StringResolver.ResolveString(-1195784141) + SqlEscaper.Escape(ValueConverter.ToText(cboFilingIndicator.SelectedValue)) +
+                StringResolver.ResolveString(-1195712933) + ValueConverter.ToInteger(cboDecimals.SelectedValue) +
                 StringResolver.ResolveString(-1195712963) + ValueConverter.ToSqlText(txtFile.Text) +
                 StringResolver.ResolveString(-1195784150) + ValueConverter.ToSqlText(txtTaxonomyUrl.Text) +
                 StringResolver.ResolveString(-1195784168) + ValueConverter.ToSqlText(txtFilename.Text) +
                 StringResolver.ResolveString(-1195784178) + ValueConverter.ToSqlText(txtNewTargetNs.Text) +
                 StringResolver.ResolveString(-1195783944) + ValueConverter.ToSqlText(cboUnit.SelectedItem.Text) +
-                StringResolver.ResolveString(-1195783981) + ValueConverter.ToSqlValue(cboDocumentType.SelectedValue) +
-                StringResolver.ResolveString(-1195783990) + ValueConverter.ToNumberText(rdoNewTaxo.Checked) +
+                StringResolver.ResolveString(-1195783981) + ValueConverter.ToInteger(cboDocumentType.SelectedValue) +
+                StringResolver.ResolveString(-1195783990) + ValueConverter.ToInteger(rdoNewTaxo.Checked) +
                 StringResolver.ResolveString(-1195784028) + SqlEscaper.Escape(GetUserName()) + "'";
             _db.CountRows(sqlCmd);
             if (_db.GetConnectionString() == string.Empty)

@@ -44,8 +44,8 @@ public sealed partial class SelectionForm2 : RadForm
         string platform_code = string.Empty;
         string platform_example_code = string.Empty;
 
-        platform_code = ValueConverter.toString(comboPl.SelectedValue);
-        platform_example_code = ValueConverter.toString(radDropDownList1.SelectedValue);
+        platform_code = ValueConverter.ToText(comboPl.SelectedValue);
+        platform_example_code = ValueConverter.ToText(radDropDownList1.SelectedValue);
         try
         {
             if (Dialogs.AskYesNoInfo("Confirm to apply or not?") == DialogResult.No)
@@ -91,7 +91,7 @@ public sealed partial class SelectionForm2 : RadForm
             platform_code = string.Empty;
             for (int i = 0; i < dataSoucePl.Rows.Count; i++)
             {
-                platform_code = platform_code + "'" + EscapeSql(ValueConverter.toString(dataSoucePl.Rows[i]["platform_code"])) + StringResolver.ResolveString(-1195786214);
+                platform_code = platform_code + "'" + EscapeSql(ValueConverter.ToText(dataSoucePl.Rows[i]["platform_code"])) + StringResolver.ResolveString(-1195786214);
             }
         }
 
@@ -100,7 +100,7 @@ public sealed partial class SelectionForm2 : RadForm
 
             query1 = string.Empty;
             query1 = StringResolver.ResolveString(-1195786228) + platform_code.TrimEnd(',') + StringResolver.ResolveString(-1195674766);
-            dataSoucePlExp = objCon.GetDataTable(query1);
+            dataSoucePlExp = objCon.QueryDataTable(query1);
             if (dataSoucePlExp.Rows.Count > 0)
             {
                 platform_code_example = string.Empty;
@@ -110,9 +110,9 @@ public sealed partial class SelectionForm2 : RadForm
 
                 for (int i = 0; i < dataSoucePlExp.Rows.Count; i++)
                 {
-                    DateTime firstDate = ValueConverter.toDateTime(dataSoucePlExp.Rows[i][StringResolver.ResolveString(-1195684474)]);
-                    platform_code_example = ValueConverter.toString(firstDate.ToString(StringResolver.ResolveString(-1195675018)) + StringResolver.ResolveString(-1195702421) + ValueConverter.toDateTime(dataSoucePlExp.Rows[i][StringResolver.ResolveString(-1195675875)]).ToString(StringResolver.ResolveString(-1195675018)));
-                    combolist.Add(ValueConverter.toString(dataSoucePlExp.Rows[i]["platform_code"]), platform_code_example);
+                    DateTime firstDate = ValueConverter.ToDateTime(dataSoucePlExp.Rows[i][StringResolver.ResolveString(-1195684474)]);
+                    platform_code_example = ValueConverter.ToText(firstDate.ToString(StringResolver.ResolveString(-1195675018)) + StringResolver.ResolveString(-1195702421) + ValueConverter.ToDateTime(dataSoucePlExp.Rows[i][StringResolver.ResolveString(-1195675875)]).ToString(StringResolver.ResolveString(-1195675018)));
+                    combolist.Add(ValueConverter.ToText(dataSoucePlExp.Rows[i]["platform_code"]), platform_code_example);
                 }
                 radDropDownList1.DisplayMember = "value";
                 radDropDownList1.ValueMember = "key";

@@ -53,12 +53,12 @@ internal sealed class TableMigrator
 
                 for (_i = 0; _i < newTable.Rows.Count; _i++)
                 {
-                    primaryKeys.Add(ValueConverter.toString(newTable.Rows[_i][fieldName]));
+                    primaryKeys.Add(ValueConverter.ToText(newTable.Rows[_i][fieldName]));
                 }
 
                 for (_i = 0; _i < oldTable.Rows.Count; _i++)
                 {
-                    compareKeys.Add(ValueConverter.toString(oldTable.Rows[_i][fieldName]));
+                    compareKeys.Add(ValueConverter.ToText(oldTable.Rows[_i][fieldName]));
                 }
 
                 IEnumerable<string> missingKeys = primaryKeys.Except(compareKeys);

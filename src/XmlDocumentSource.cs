@@ -2,7 +2,7 @@ internal sealed partial class XmlDocumentSource : InstanceValidator {
 
     private string sourceName = string.Empty;
     private string currentRecordId = string.Empty;
-    private IDataGateway syncLock = DataAccessFactory.ceg(true);
+    private IDataGateway syncLock = DataAccessFactory.Create(true);
 
     public XmlDocumentSource(string strUrlCapModuleClassLib, string strCapComId, System.DateTime dtmStartDataDate, System.DateTime dtmEndDataDate, ReportFactory.ReportType objReportType)
         : base(strUrlCapModuleClassLib, strCapComId, dtmStartDataDate, dtmEndDataDate, objReportType) {

@@ -39,7 +39,7 @@ public sealed class DateRangeDialog : Telerik.WinControls.UI.RadForm {
         if (GetMode() == StringResolver.ResolveString(-1195675729) && GetAction() == StringResolver.ResolveString(-1195687104)) {
             IDataGateway gateway = DataAccessFactory.Create();
             string query = StringResolver.ResolveString(-1195752574) + ValueConverter.ToText(GetRecordId()) + StringResolver.ResolveString(-1195674986);
-            DataTable table = gateway.GetDataTable(query);
+            DataTable table = gateway.QueryDataTable(query);
             if (table.Rows.Count > 0) {
                 radDateTimePickerTarih1.Value = ValueConverter.ToDateTime(table.Rows[0][StringResolver.ResolveString(-1195684474)]);
                 radDateTimePickerTarih2.Value = ValueConverter.ToDateTime(table.Rows[0][StringResolver.ResolveString(-1195675875)]);
@@ -68,7 +68,7 @@ public sealed class DateRangeDialog : Telerik.WinControls.UI.RadForm {
     }
     public static string CreateUniqueKey() {
         byte[] data = Guid.NewGuid().ToByteArray();
-        return ValueConverter.ObjectToText(BitConverter.ToInt64(data, 0)) + DateTime.Now.ToString(StringResolver.ResolveString(-1195753095));
+        return ValueConverter.ToText(BitConverter.ToInt64(data, 0)) + DateTime.Now.ToString(StringResolver.ResolveString(-1195753095));
     }
     protected override void Dispose(bool disposing) {
         if (disposing && (components != null)) {

@@ -123,7 +123,7 @@ internal sealed class BackupManager {
                 connectionString = StringResolver.ResolveString(-1195751594) + extractedPath + StringResolver.ResolveString(-1195751633);
                 {
                     IDataGateway gateway = DataAccessFactory.Create(connectionString);
-                    table = gateway.GetDataTable(StringResolver.ResolveString(-1195735812));
+                    table = gateway.QueryDataTable(StringResolver.ResolveString(-1195735812));
                 }
             } else {
                 table = SqlEscaper.CreateDefaultTable();

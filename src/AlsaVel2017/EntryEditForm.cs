@@ -57,7 +57,7 @@ public sealed class EntryEditForm : RadForm
     private string mode = null;
     private string recordId = null;
     private string companyCode = null;
-    private IDataGateway dataGateway = DataAccessFactory.cee();
+    private IDataGateway dataGateway = DataAccessFactory.Create();
     private string languageName = string.Empty;
 
     public EntryEditForm()
@@ -125,19 +125,19 @@ public sealed class EntryEditForm : RadForm
         string sql = string.Empty;
 
         sql = StringResolver.ResolveString(-1195715388);
-        DataTable dtcln = dataGateway.__n0ca7288ee99645123fdeafd4(sql);
+        DataTable dtcln = dataGateway.QueryDataTable(sql);
         entityDropDown.DisplayMember = StringResolver.ResolveString(-1195715424);
         entityDropDown.ValueMember = StringResolver.ResolveString(-1195768016);
         entityDropDown.DataSource = dtcln;
 
         sql = StringResolver.ResolveString(-1195715437);
-        DataTable dtsoft = dataGateway.__n0ca7288ee99645123fdeafd4(sql);
+        DataTable dtsoft = dataGateway.QueryDataTable(sql);
         currencyDropDown.DisplayMember = StringResolver.ResolveString(-1195689096);
         currencyDropDown.ValueMember = StringResolver.ResolveString(-1195673120);
         currencyDropDown.DataSource = dtsoft;
 
         sql = StringResolver.ResolveString(-1195715266);
-        DataTable dt = dataGateway.__n0ca7288ee99645123fdeafd4(sql);
+        DataTable dt = dataGateway.QueryDataTable(sql);
 
         DataRow dr1 = dt.NewRow();
         dr1[StringResolver.ResolveString(-1195696138)] = StringResolver.ResolveString(-1195715085);
@@ -184,10 +184,10 @@ public sealed class EntryEditForm : RadForm
         reportKindDropDown.Items.Add(StringResolver.ResolveString(-1195685838));
         reportKindDropDown.SelectedIndex = 0;
 
-        sql = StringResolver.ResolveString(-1195715120) + ValueConverter.bok(this.GetCompanyCode()) + StringResolver.ResolveString(-1195674986);
-        DataTable dtinfo = dataGateway.__n0ca7288ee99645123fdeafd4(sql);
+        sql = StringResolver.ResolveString(-1195715120) + ValueConverter.ToSqlText(this.GetCompanyCode()) + StringResolver.ResolveString(-1195674986);
+        DataTable dtinfo = dataGateway.QueryDataTable(sql);
 
-        this.languageName = ValueConverter.boj(dtinfo.Rows[0][StringResolver.ResolveString(-1195704107)]).Trim();
+        this.languageName = ValueConverter.ToText(dtinfo.Rows[0][StringResolver.ResolveString(-1195704107)]).Trim();
 
         if (unauditedModeRadioButton.Checked == true)
         {
@@ -202,10 +202,10 @@ public sealed class EntryEditForm : RadForm
             this.reportNameTextBox.Text = (StringResolver.ResolveString(-1195715166) + AppConfig.GetTrialStartDate().Year + StringResolver.ResolveString(-1195674547) + AppConfig.GetTrialEndDate().Year + StringResolver.ResolveString(-1195655449) + this.languageName + StringResolver.ResolveString(-1195715174)).Trim();
         }
 
-        folderTextBox.Text = this.RemoveInvalidFileNameChars(StringResolver.ResolveString(-1195713931) + ValueConverter.boj(dtinfo.Rows[0][StringResolver.ResolveString(-1195689688)]) + StringResolver.ResolveString(-1195713943) + AppConfig.GetTrialStartDate().Year + StringResolver.ResolveString(-1195674547) + AppConfig.GetTrialEndDate().Year);
+        folderTextBox.Text = this.RemoveInvalidFileNameChars(StringResolver.ResolveString(-1195713931) + ValueConverter.ToText(dtinfo.Rows[0][StringResolver.ResolveString(-1195689688)]) + StringResolver.ResolveString(-1195713943) + AppConfig.GetTrialStartDate().Year + StringResolver.ResolveString(-1195674547) + AppConfig.GetTrialEndDate().Year);
 
-        entityDropDown.SelectedValue = ValueConverter.boj(dtinfo.Rows[0][StringResolver.ResolveString(-1195715525)]);
-        currencyDropDown.SelectedValue = ValueConverter.boj(dtinfo.Rows[0][StringResolver.ResolveString(-1195704213)]);
+        entityDropDown.SelectedValue = ValueConverter.ToText(dtinfo.Rows[0][StringResolver.ResolveString(-1195715525)]);
+        currencyDropDown.SelectedValue = ValueConverter.ToText(dtinfo.Rows[0][StringResolver.ResolveString(-1195704213)]);
     }
 
     private string RemoveInvalidFileNameChars(string text)
@@ -332,7 +332,7 @@ public sealed class EntryEditForm : RadForm
         {
             DataRowView row = foldersGridView.Rows[i].DataBoundItem as DataRowView;
 
-            if (ValueConverter.boc(row[StringResolver.ResolveString(-1195716343)]))
+            if (ValueConverter.ToBoolean(row[StringResolver.ResolveString(-1195716343)]))
             {
                 selected = true;
             }
@@ -343,9 +343,9 @@ public sealed class EntryEditForm : RadForm
             return false;
         }
 
-        string sql = StringResolver.ResolveString(-1195713644) + ValueConverter.bok(reportNameTextBox.Text) + StringResolver.ResolveString(-1195714473) + ValueConverter.bok(this.GetCompanyCode()) + StringResolver.ResolveString(-1195714482) + ValueConverter.bok(this.GetRecordId()) + StringResolver.ResolveString(-1195674986);
+        string sql = StringResolver.ResolveString(-1195713644) + ValueConverter.ToSqlText(reportNameTextBox.Text) + StringResolver.ResolveString(-1195714473) + ValueConverter.ToSqlText(this.GetCompanyCode()) + StringResolver.ResolveString(-1195714482) + ValueConverter.ToSqlText(this.GetRecordId()) + StringResolver.ResolveString(-1195674986);
 
-        DataTable dt = dataGateway.__n0ca7288ee99645123fdeafd4(sql);
+        DataTable dt = dataGateway.QueryDataTable(sql);
         if (dt.Rows.Count > 0)
         {
             Dialogs.ShowError(StringResolver.ResolveString(-1195714515));
@@ -356,15 +356,15 @@ public sealed class EntryEditForm : RadForm
 
     private bool InsertReport()
     {
-        string sql = StringResolver.ResolveString(-1195714310) + ValueConverter.bok(this.GetRecordId()) + StringResolver.ResolveString(-1195689162) + ValueConverter.bok(reportNameTextBox.Text) + StringResolver.ResolveString(-1195689162) + ValueConverter.bok(ValueConverter.boj(entityDropDown.SelectedValue)) + StringResolver.ResolveString(-1195689162) + ValueConverter.bok(ValueConverter.boj(currencyDropDown.SelectedValue)) + StringResolver.ResolveString(-1195695518) +
-                                    ValueConverter.bog(checkSettingsDropDown.SelectedValue) + StringResolver.ResolveString(-1195695493) + ValueConverter.bok(importFileTextBox.Text) + StringResolver.ResolveString(-1195689162) + ValueConverter.bok(this.GetCompanyCode()) + StringResolver.ResolveString(-1195689162) + ValueConverter.bok(folderTextBox.Text) + StringResolver.ResolveString(-1195753463) + DateTime.Now.ToString(StringResolver.ResolveString(-1195753229)) +
-                                    StringResolver.ResolveString(-1195753235) + periodStartPicker.Value.ToString(StringResolver.ResolveString(-1195753229)) + StringResolver.ResolveString(-1195753235) + periodEndPicker.Value.ToString(StringResolver.ResolveString(-1195753229)) + StringResolver.ResolveString(-1195753257) + ValueConverter.bok(reportKindDropDown.SelectedItem.Text) + StringResolver.ResolveString(-1195689162) + ValueConverter.bok(currencyCodeDropDown.SelectedItem.Text) +
-                                    StringResolver.ResolveString(-1195689162) + ValueConverter.bok(unitDropDown.SelectedItem.Text) + StringResolver.ResolveString(-1195689162) + ValueConverter.bok(dataTypeDropDown.SelectedItem.Text) + StringResolver.ResolveString(-1195689162) + ValueConverter.bok(languageDropDown.SelectedItem.Text) + StringResolver.ResolveString(-1195695518) + ValueConverter.bog(auditorModeRadioButton.Checked) + StringResolver.ResolveString(-1195681293) + ValueConverter.bog(enterContentCheckBox.Checked) + StringResolver.ResolveString(-1195681293) + ValueConverter.bog(createPackageCheckBox.Checked) + StringResolver.ResolveString(-1195714122) + ValueConverter.bog(unauditedModeRadioButton.Checked) +
+        string sql = StringResolver.ResolveString(-1195714310) + ValueConverter.ToSqlText(this.GetRecordId()) + StringResolver.ResolveString(-1195689162) + ValueConverter.ToSqlText(reportNameTextBox.Text) + StringResolver.ResolveString(-1195689162) + ValueConverter.ToSqlText(ValueConverter.ToText(entityDropDown.SelectedValue)) + StringResolver.ResolveString(-1195689162) + ValueConverter.ToSqlText(ValueConverter.ToText(currencyDropDown.SelectedValue)) + StringResolver.ResolveString(-1195695518) +
+                                    ValueConverter.ToInteger(checkSettingsDropDown.SelectedValue) + StringResolver.ResolveString(-1195695493) + ValueConverter.ToSqlText(importFileTextBox.Text) + StringResolver.ResolveString(-1195689162) + ValueConverter.ToSqlText(this.GetCompanyCode()) + StringResolver.ResolveString(-1195689162) + ValueConverter.ToSqlText(folderTextBox.Text) + StringResolver.ResolveString(-1195753463) + DateTime.Now.ToString(StringResolver.ResolveString(-1195753229)) +
+                                    StringResolver.ResolveString(-1195753235) + periodStartPicker.Value.ToString(StringResolver.ResolveString(-1195753229)) + StringResolver.ResolveString(-1195753235) + periodEndPicker.Value.ToString(StringResolver.ResolveString(-1195753229)) + StringResolver.ResolveString(-1195753257) + ValueConverter.ToSqlText(reportKindDropDown.SelectedItem.Text) + StringResolver.ResolveString(-1195689162) + ValueConverter.ToSqlText(currencyCodeDropDown.SelectedItem.Text) +
+                                    StringResolver.ResolveString(-1195689162) + ValueConverter.ToSqlText(unitDropDown.SelectedItem.Text) + StringResolver.ResolveString(-1195689162) + ValueConverter.ToSqlText(dataTypeDropDown.SelectedItem.Text) + StringResolver.ResolveString(-1195689162) + ValueConverter.ToSqlText(languageDropDown.SelectedItem.Text) + StringResolver.ResolveString(-1195695518) + ValueConverter.ToInteger(auditorModeRadioButton.Checked) + StringResolver.ResolveString(-1195681293) + ValueConverter.ToInteger(enterContentCheckBox.Checked) + StringResolver.ResolveString(-1195681293) + ValueConverter.ToInteger(createPackageCheckBox.Checked) + StringResolver.ResolveString(-1195714122) + ValueConverter.ToInteger(unauditedModeRadioButton.Checked) +
                                     StringResolver.ResolveString(-1195674766);
 
         dataGateway.CountRows(sql);
 
-        if (ValueConverter.boa(dataGateway.GetConnectionString()) == true)
+        if (ValueConverter.IsEmpty(dataGateway.GetConnectionString()) == true)
             return false;
         else
             return true;
@@ -372,17 +372,17 @@ public sealed class EntryEditForm : RadForm
 
     private bool UpdateReport()
     {
-        string sql = StringResolver.ResolveString(-1195714120) + ValueConverter.bok(reportNameTextBox.Text) + StringResolver.ResolveString(-1195714161) + ValueConverter.bok(ValueConverter.boj(entityDropDown.SelectedValue)) + StringResolver.ResolveString(-1195712927) + ValueConverter.bok(ValueConverter.boj(currencyDropDown.SelectedValue)) + StringResolver.ResolveString(-1195712933) + ValueConverter.bog(checkSettingsDropDown.SelectedValue) +
-                    StringResolver.ResolveString(-1195712963) + ValueConverter.bok(importFileTextBox.Text) + StringResolver.ResolveString(-1195713003) + ValueConverter.bok(folderTextBox.Text) + StringResolver.ResolveString(-1195713022) + ValueConverter.bok(this.GetCompanyCode()) + StringResolver.ResolveString(-1195712775) + periodStartPicker.Value.ToString(StringResolver.ResolveString(-1195753229)) + StringResolver.ResolveString(-1195712809) + periodEndPicker.Value.ToString(StringResolver.ResolveString(-1195753229)) + StringResolver.ResolveString(-1195712829) + ValueConverter.bok(reportKindDropDown.SelectedItem.Text) +
-                    StringResolver.ResolveString(-1195712836) + ValueConverter.bok(currencyCodeDropDown.SelectedItem.Text) + StringResolver.ResolveString(-1195712855) + ValueConverter.bok(unitDropDown.SelectedItem.Text) + StringResolver.ResolveString(-1195712870) + ValueConverter.bok(dataTypeDropDown.SelectedItem.Text) + StringResolver.ResolveString(-1195712649) + ValueConverter.bok(languageDropDown.SelectedItem.Text) + StringResolver.ResolveString(-1195712658) + ValueConverter.bog(auditorModeRadioButton.Checked) + StringResolver.ResolveString(-1195712699) + ValueConverter.bog(enterContentCheckBox.Checked) +
-                    StringResolver.ResolveString(-1195712707) + ValueConverter.bog(createPackageCheckBox.Checked) + StringResolver.ResolveString(-1195712726) + ValueConverter.bok(this.GetRecordId()) + StringResolver.ResolveString(-1195674986);
+        string sql = StringResolver.ResolveString(-1195714120) + ValueConverter.ToSqlText(reportNameTextBox.Text) + StringResolver.ResolveString(-1195714161) + ValueConverter.ToSqlText(ValueConverter.ToText(entityDropDown.SelectedValue)) + StringResolver.ResolveString(-1195712927) + ValueConverter.ToSqlText(ValueConverter.ToText(currencyDropDown.SelectedValue)) + StringResolver.ResolveString(-1195712933) + ValueConverter.ToInteger(checkSettingsDropDown.SelectedValue) +
+                    StringResolver.ResolveString(-1195712963) + ValueConverter.ToSqlText(importFileTextBox.Text) + StringResolver.ResolveString(-1195713003) + ValueConverter.ToSqlText(folderTextBox.Text) + StringResolver.ResolveString(-1195713022) + ValueConverter.ToSqlText(this.GetCompanyCode()) + StringResolver.ResolveString(-1195712775) + periodStartPicker.Value.ToString(StringResolver.ResolveString(-1195753229)) + StringResolver.ResolveString(-1195712809) + periodEndPicker.Value.ToString(StringResolver.ResolveString(-1195753229)) + StringResolver.ResolveString(-1195712829) + ValueConverter.ToSqlText(reportKindDropDown.SelectedItem.Text) +
+                    StringResolver.ResolveString(-1195712836) + ValueConverter.ToSqlText(currencyCodeDropDown.SelectedItem.Text) + StringResolver.ResolveString(-1195712855) + ValueConverter.ToSqlText(unitDropDown.SelectedItem.Text) + StringResolver.ResolveString(-1195712870) + ValueConverter.ToSqlText(dataTypeDropDown.SelectedItem.Text) + StringResolver.ResolveString(-1195712649) + ValueConverter.ToSqlText(languageDropDown.SelectedItem.Text) + StringResolver.ResolveString(-1195712658) + ValueConverter.ToInteger(auditorModeRadioButton.Checked) + StringResolver.ResolveString(-1195712699) + ValueConverter.ToInteger(enterContentCheckBox.Checked) +
+                    StringResolver.ResolveString(-1195712707) + ValueConverter.ToInteger(createPackageCheckBox.Checked) + StringResolver.ResolveString(-1195712726) + ValueConverter.ToSqlText(this.GetRecordId()) + StringResolver.ResolveString(-1195674986);
 
         dataGateway.CountRows(sql);
 
-        sql = StringResolver.ResolveString(-1195712754) + ValueConverter.bok(this.GetRecordId()) + StringResolver.ResolveString(-1195674986);
+        sql = StringResolver.ResolveString(-1195712754) + ValueConverter.ToSqlText(this.GetRecordId()) + StringResolver.ResolveString(-1195674986);
         dataGateway.CountRows(sql);
 
-        if (ValueConverter.boa(dataGateway.GetConnectionString()) == true)
+        if (ValueConverter.IsEmpty(dataGateway.GetConnectionString()) == true)
             return false;
         else
             return true;
@@ -390,8 +390,8 @@ public sealed class EntryEditForm : RadForm
 
     private System.Data.DataTable LoadReport()
     {
-        string sql = StringResolver.ResolveString(-1195713251) + ValueConverter.bok(this.GetRecordId()) + StringResolver.ResolveString(-1195674986);
-        return dataGateway.__n0ca7288ee99645123fdeafd4(sql);
+        string sql = StringResolver.ResolveString(-1195713251) + ValueConverter.ToSqlText(this.GetRecordId()) + StringResolver.ResolveString(-1195674986);
+        return dataGateway.QueryDataTable(sql);
     }
 
     private void SaveReportDocuments()
@@ -402,9 +402,9 @@ public sealed class EntryEditForm : RadForm
 
         for (int j = 0; j < RowC; j++)
         {
-            if (ValueConverter.boc(this.foldersGridView.Rows[j].Cells[StringResolver.ResolveString(-1195716343)].Value) == true)
+            if (ValueConverter.ToBoolean(this.foldersGridView.Rows[j].Cells[StringResolver.ResolveString(-1195716343)].Value) == true)
             {
-                checkValues = checkValues + StringResolver.ResolveString(-1195674986) + ValueConverter.boj(this.foldersGridView.Rows[j].Cells[StringResolver.ResolveString(-1195675901)].Value) + StringResolver.ResolveString(-1195695518);
+                checkValues = checkValues + StringResolver.ResolveString(-1195674986) + ValueConverter.ToText(this.foldersGridView.Rows[j].Cells[StringResolver.ResolveString(-1195675901)].Value) + StringResolver.ResolveString(-1195695518);
             }
         }
 
@@ -414,14 +414,14 @@ public sealed class EntryEditForm : RadForm
 
         string sql = string.Empty;
 
-        sql = StringResolver.ResolveString(-1195713142) + ValueConverter.bok(this.GetRecordId()) + StringResolver.ResolveString(-1195674986);
+        sql = StringResolver.ResolveString(-1195713142) + ValueConverter.ToSqlText(this.GetRecordId()) + StringResolver.ResolveString(-1195674986);
         dataGateway.CountRows(sql);
 
         if (checkValues != string.Empty)
         {
             for (int i = 0; i < checkValue.Length; i++)
             {
-                sql = StringResolver.ResolveString(-1195720117) + Guid.NewGuid().ToString() + StringResolver.ResolveString(-1195689162) + ValueConverter.bok(this.GetRecordId()) + StringResolver.ResolveString(-1195695518) + ValueConverter.boj(checkValue[i]) + StringResolver.ResolveString(-1195674766);
+                sql = StringResolver.ResolveString(-1195720117) + Guid.NewGuid().ToString() + StringResolver.ResolveString(-1195689162) + ValueConverter.ToSqlText(this.GetRecordId()) + StringResolver.ResolveString(-1195695518) + ValueConverter.ToText(checkValue[i]) + StringResolver.ResolveString(-1195674766);
                 dataGateway.CountRows(sql);
             }
         }
@@ -429,12 +429,12 @@ public sealed class EntryEditForm : RadForm
 
     private void LoadFolderPaths()
     {
-        string sql = StringResolver.ResolveString(-1195719977) + ValueConverter.bok(this.GetRecordId()) + StringResolver.ResolveString(-1195684526);
-        DataTable dtSelection = dataGateway.__n0ca7288ee99645123fdeafd4(sql);
+        string sql = StringResolver.ResolveString(-1195719977) + ValueConverter.ToSqlText(this.GetRecordId()) + StringResolver.ResolveString(-1195684526);
+        DataTable dtSelection = dataGateway.QueryDataTable(sql);
 
         string cy = StringResolver.ResolveString(-1195720047);
 
-        DataTable dtfolderpath = dataGateway.__n0ca7288ee99645123fdeafd4(cy);
+        DataTable dtfolderpath = dataGateway.QueryDataTable(cy);
 
         if (this.unauditedModeRadioButton.Checked == true)
         {
@@ -442,12 +442,12 @@ public sealed class EntryEditForm : RadForm
             if (dtfolderpath.DefaultView.Count <= 0)
             {
                 string xbrl = DateRangeDialog.CreateUniqueKey();
-                sql = StringResolver.ResolveString(-1195719784) + ValueConverter.bok(xbrl) + StringResolver.ResolveString(-1195753463) + ValueConverter.bop(StringResolver.ResolveString(-1195720634)).ToString(StringResolver.ResolveString(-1195753229)) + StringResolver.ResolveString(-1195753235) + ValueConverter.bop(StringResolver.ResolveString(-1195720634)).ToString(StringResolver.ResolveString(-1195753229)) + StringResolver.ResolveString(-1195720655);
+                sql = StringResolver.ResolveString(-1195719784) + ValueConverter.ToSqlText(xbrl) + StringResolver.ResolveString(-1195753463) + ValueConverter.ToDateTime(StringResolver.ResolveString(-1195720634)).ToString(StringResolver.ResolveString(-1195753229)) + StringResolver.ResolveString(-1195753235) + ValueConverter.ToDateTime(StringResolver.ResolveString(-1195720634)).ToString(StringResolver.ResolveString(-1195753229)) + StringResolver.ResolveString(-1195720655);
                 dataGateway.CountRows(sql);
             }
             dtfolderpath.DefaultView.RowFilter = string.Empty;
             cy = StringResolver.ResolveString(-1195720047);
-            dtfolderpath = dataGateway.__n0ca7288ee99645123fdeafd4(cy);
+            dtfolderpath = dataGateway.QueryDataTable(cy);
         }
 
         if (this.GetMode() == StringResolver.ResolveString(-1195687104))
@@ -458,8 +458,8 @@ public sealed class EntryEditForm : RadForm
                 {
                     for (int folderPathRow = 0; folderPathRow < dtSelection.Rows.Count; folderPathRow++)
                     {
-                        string folderPathDir = ValueConverter.boj(dtfolderpath.Rows[selectionRow][StringResolver.ResolveString(-1195675901)]);
-                        string selectionPath = ValueConverter.boj(dtSelection.Rows[folderPathRow][StringResolver.ResolveString(-1195720648)]);
+                        string folderPathDir = ValueConverter.ToText(dtfolderpath.Rows[selectionRow][StringResolver.ResolveString(-1195675901)]);
+                        string selectionPath = ValueConverter.ToText(dtSelection.Rows[folderPathRow][StringResolver.ResolveString(-1195720648)]);
 
                         if (folderPathDir == selectionPath)
                         {
@@ -473,10 +473,10 @@ public sealed class EntryEditForm : RadForm
         else
         {
             sql = StringResolver.ResolveString(-1195720047);
-            dtfolderpath = dataGateway.__n0ca7288ee99645123fdeafd4(sql);
+            dtfolderpath = dataGateway.QueryDataTable(sql);
             for (int i = 0; i < dtfolderpath.Rows.Count; i++)
             {
-                DateTime modifiedDate = ValueConverter.bop(dtfolderpath.Rows[i][StringResolver.ResolveString(-1195688306)]);
+                DateTime modifiedDate = ValueConverter.ToDateTime(dtfolderpath.Rows[i][StringResolver.ResolveString(-1195688306)]);
                 if (modifiedDate != AppConfig.GetTrialStartDate())
                 {
                     if (modifiedDate != AppConfig.GetTrialStartDate().Subtract(new TimeSpan(DateTime.IsLeapYear(AppConfig.GetTrialStartDate().Year) ? 366 : 365, 0, 0, 0)))
@@ -612,26 +612,26 @@ public sealed class EntryEditForm : RadForm
             DataTable dtReport = LoadReport();
             if (dtReport.Rows.Count > 0)
             {
-                reportNameTextBox.Text = ValueConverter.boj(dtReport.Rows[0][StringResolver.ResolveString(-1195715506)]);
-                entityDropDown.SelectedValue = ValueConverter.boj(dtReport.Rows[0][StringResolver.ResolveString(-1195715525)]);
-                currencyDropDown.SelectedValue = ValueConverter.boj(dtReport.Rows[0][StringResolver.ResolveString(-1195704213)]);
-                checkSettingsDropDown.SelectedValue = ValueConverter.boj(dtReport.Rows[0][StringResolver.ResolveString(-1195704255)]);
+                reportNameTextBox.Text = ValueConverter.ToText(dtReport.Rows[0][StringResolver.ResolveString(-1195715506)]);
+                entityDropDown.SelectedValue = ValueConverter.ToText(dtReport.Rows[0][StringResolver.ResolveString(-1195715525)]);
+                currencyDropDown.SelectedValue = ValueConverter.ToText(dtReport.Rows[0][StringResolver.ResolveString(-1195704213)]);
+                checkSettingsDropDown.SelectedValue = ValueConverter.ToText(dtReport.Rows[0][StringResolver.ResolveString(-1195704255)]);
                 if (importPanel.Visible)
                 {
-                    importFileTextBox.Text = ValueConverter.boj(dtReport.Rows[0][StringResolver.ResolveString(-1195704258)]);
+                    importFileTextBox.Text = ValueConverter.ToText(dtReport.Rows[0][StringResolver.ResolveString(-1195704258)]);
                 }
-                languageDropDown.SelectedValue = ValueConverter.boj(dtReport.Rows[0][StringResolver.ResolveString(-1195704097)]);
-                reportKindDropDown.SelectedValue = ValueConverter.boj(dtReport.Rows[0][StringResolver.ResolveString(-1195703034)]);
-                currencyCodeDropDown.SelectedValue = ValueConverter.boj(dtReport.Rows[0][StringResolver.ResolveString(-1195715567)]);
-                unitDropDown.SelectedValue = ValueConverter.boj(dtReport.Rows[0][StringResolver.ResolveString(-1195715578)]);
-                dataTypeDropDown.SelectedValue = ValueConverter.boj(dtReport.Rows[0][StringResolver.ResolveString(-1195715337)]);
-                periodStartPicker.Value = ValueConverter.bop(dtReport.Rows[0][StringResolver.ResolveString(-1195696650)]);
-                periodEndPicker.Value = ValueConverter.bop(dtReport.Rows[0][StringResolver.ResolveString(-1195696672)]);
-                if (ValueConverter.boc(dtReport.Rows[0][StringResolver.ResolveString(-1195715356)]))
+                languageDropDown.SelectedValue = ValueConverter.ToText(dtReport.Rows[0][StringResolver.ResolveString(-1195704097)]);
+                reportKindDropDown.SelectedValue = ValueConverter.ToText(dtReport.Rows[0][StringResolver.ResolveString(-1195703034)]);
+                currencyCodeDropDown.SelectedValue = ValueConverter.ToText(dtReport.Rows[0][StringResolver.ResolveString(-1195715567)]);
+                unitDropDown.SelectedValue = ValueConverter.ToText(dtReport.Rows[0][StringResolver.ResolveString(-1195715578)]);
+                dataTypeDropDown.SelectedValue = ValueConverter.ToText(dtReport.Rows[0][StringResolver.ResolveString(-1195715337)]);
+                periodStartPicker.Value = ValueConverter.ToDateTime(dtReport.Rows[0][StringResolver.ResolveString(-1195696650)]);
+                periodEndPicker.Value = ValueConverter.ToDateTime(dtReport.Rows[0][StringResolver.ResolveString(-1195696672)]);
+                if (ValueConverter.ToBoolean(dtReport.Rows[0][StringResolver.ResolveString(-1195715356)]))
                 {
                     unauditedModeRadioButton.Checked = true;
                 }
-                else if (ValueConverter.boc(dtReport.Rows[0][StringResolver.ResolveString(-1195715350)]))
+                else if (ValueConverter.ToBoolean(dtReport.Rows[0][StringResolver.ResolveString(-1195715350)]))
                 {
                     auditorModeRadioButton.Checked = true;
                 }
@@ -639,8 +639,8 @@ public sealed class EntryEditForm : RadForm
                 {
                     managerModeRadioButton.Checked = true;
                 }
-                enterContentCheckBox.Checked = ValueConverter.boc(dtReport.Rows[0][StringResolver.ResolveString(-1195696872)]);
-                createPackageCheckBox.Checked = ValueConverter.boc(dtReport.Rows[0][StringResolver.ResolveString(-1195692466)]);
+                enterContentCheckBox.Checked = ValueConverter.ToBoolean(dtReport.Rows[0][StringResolver.ResolveString(-1195696872)]);
+                createPackageCheckBox.Checked = ValueConverter.ToBoolean(dtReport.Rows[0][StringResolver.ResolveString(-1195692466)]);
             }
             managerModeRadioButton.Enabled = false;
             auditorModeRadioButton.Enabled = false;

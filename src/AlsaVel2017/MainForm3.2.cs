@@ -25,7 +25,7 @@ public sealed partial class MainForm3 : RadForm
 
         for (int i = 0; i < this.ChildTable.Rows.Count; i++)
         {
-            filter += StringResolver.ResolveString(-1195702602) + ValueConverter.NToS(this.ChildTable.Rows[i][StringResolver.ResolveString(-1195675901)]) + StringResolver.ResolveString(-1195694065);
+            filter += StringResolver.ResolveString(-1195702602) + ValueConverter.ToText(this.ChildTable.Rows[i][StringResolver.ResolveString(-1195675901)]) + StringResolver.ResolveString(-1195694065);
         }
         if (filter.Length > 0)
         {
@@ -43,7 +43,7 @@ public sealed partial class MainForm3 : RadForm
         for (int i = 0; i < table.Rows.Count; i++)
         {
             table.Rows[i][StringResolver.ResolveString(-1195693869)] = false;
-            if (ValueConverter.IsTrue(table.Rows[i][StringResolver.ResolveString(-1195675227)]))
+            if (ValueConverter.ToBoolean(table.Rows[i][StringResolver.ResolveString(-1195675227)]))
                 table.Rows[i][StringResolver.ResolveString(-1195675212)] = true;
         }
         table.AcceptChanges();
@@ -51,9 +51,9 @@ public sealed partial class MainForm3 : RadForm
         int cnt = 0;
         for (int i = 0; i < table.Rows.Count; i++)
         {
-            if (ValueConverter.IsTrue(table.Rows[i][StringResolver.ResolveString(-1195690872)]) && !ValueConverter.IsTrue(table.Rows[i][StringResolver.ResolveString(-1195693869)]))
+            if (ValueConverter.ToBoolean(table.Rows[i][StringResolver.ResolveString(-1195690872)]) && !ValueConverter.ToBoolean(table.Rows[i][StringResolver.ResolveString(-1195693869)]))
             {
-                cnt = CountDescendants(table, ValueConverter.IntegerZero(table.Rows[i][StringResolver.ResolveString(-1195673020)]));
+                cnt = CountDescendants(table, ValueConverter.ToInteger(table.Rows[i][StringResolver.ResolveString(-1195673020)]));
                 if (cnt > 0)
                     table.Rows[i][StringResolver.ResolveString(-1195693869)] = true;
             }
@@ -71,14 +71,14 @@ public sealed partial class MainForm3 : RadForm
         table.DefaultView.Sort = StringResolver.ResolveString(-1195693911);
         sheet.Rows.Count = table.DefaultView.Count + 2;
         sheet.Rows[0].Font = new Font(FontFamily.GenericSansSerif, 12f, FontStyle.Bold);
-        sheet.Cells[0, 0].Value = ValueConverter.NToS(this.CompanyInfo.Rows[0][StringResolver.ResolveString(-1195689688)]);
+        sheet.Cells[0, 0].Value = ValueConverter.ToText(this.CompanyInfo.Rows[0][StringResolver.ResolveString(-1195689688)]);
         sheet.Cells[0, 0].ColumnSpan = 3;
         sheet.Rows[1].Font = new Font(FontFamily.GenericSansSerif, 10f, FontStyle.Bold);
         int row = 0;
         sheet.Cells[1, row].Value = StringResolver.ResolveString(-1195698428);
         for (int i = 0; i < this.ChildTable.Rows.Count; i++)
         {
-            sheet.Cells[1, ++row].Value = ValueConverter.NToS(this.ChildTable.Rows[i][StringResolver.ResolveString(-1195684733)]);
+            sheet.Cells[1, ++row].Value = ValueConverter.ToText(this.ChildTable.Rows[i][StringResolver.ResolveString(-1195684733)]);
         }
         sheet.Cells[1, ++row].Value = StringResolver.ResolveString(-1195686870);
         sheet.Cells[1, ++row].Value = StringResolver.ResolveString(-1195686861);
@@ -90,31 +90,31 @@ public sealed partial class MainForm3 : RadForm
         for (int i = 0; i < table.DefaultView.Count; i++)
         {
             row = 0;
-            depth = ValueConverter.IntegerZero(table.DefaultView[i][StringResolver.ResolveString(-1195675180)]);
+            depth = ValueConverter.ToInteger(table.DefaultView[i][StringResolver.ResolveString(-1195675180)]);
             if (depth == 0)
             {
                 r++;
             }
             if (sheet.Rows.Count < r + 1)
                 sheet.Rows.Count = r + 1;
-            isBold = ValueConverter.IsTrue(table.DefaultView[i][StringResolver.ResolveString(-1195675212)]);
+            isBold = ValueConverter.ToBoolean(table.DefaultView[i][StringResolver.ResolveString(-1195675212)]);
             sheet.Cells[r, row].TextIndent = 8 * depth;
-            sheet.SetText(r, row, ValueConverter.NToS(table.DefaultView[i][StringResolver.ResolveString(-1195685930)]));
+            sheet.SetText(r, row, ValueConverter.ToText(table.DefaultView[i][StringResolver.ResolveString(-1195685930)]));
 
             for (int j = 0; j < this.ChildTable.Rows.Count; j++)
             {
-                sheet.SetText(r, ++row, ValueConverter.NToS(table.DefaultView[i][StringResolver.ResolveString(-1195702538) + ValueConverter.NToS(this.ChildTable.Rows[j][StringResolver.ResolveString(-1195675901)])]));
+                sheet.SetText(r, ++row, ValueConverter.ToText(table.DefaultView[i][StringResolver.ResolveString(-1195702538) + ValueConverter.ToText(this.ChildTable.Rows[j][StringResolver.ResolveString(-1195675901)])]));
             }
-            DataRow detailRow = FindRow(this.DetailTable, StringResolver.ResolveString(-1195693926) + SqlEscaper.Escape(ValueConverter.NToS(table.DefaultView[i][StringResolver.ResolveString(-1195686870)])) + StringResolver.ResolveString(-1195674986));
+            DataRow detailRow = FindRow(this.DetailTable, StringResolver.ResolveString(-1195693926) + SqlEscaper.Escape(ValueConverter.ToText(table.DefaultView[i][StringResolver.ResolveString(-1195686870)])) + StringResolver.ResolveString(-1195674986));
             if (detailRow != null)
             {
-                sheet.Cells[r, ++row].Value = ValueConverter.NToS(detailRow[StringResolver.ResolveString(-1195673135)]);
+                sheet.Cells[r, ++row].Value = ValueConverter.ToText(detailRow[StringResolver.ResolveString(-1195673135)]);
             }
             else
             {
                 row++;
             }
-            sheet.Cells[r, ++row].Value = ValueConverter.NToS(table.DefaultView[i][StringResolver.ResolveString(-1195686861)]);
+            sheet.Cells[r, ++row].Value = ValueConverter.ToText(table.DefaultView[i][StringResolver.ResolveString(-1195686861)]);
             float fontSize = 12.0F + (-1.0F * depth);
             fontSize = fontSize < 8.5F ? 8.5F : fontSize;
             sheet.Rows[r].Font = new Font(FontFamily.GenericSansSerif, fontSize, isBold ? FontStyle.Bold : FontStyle.Regular);
@@ -141,7 +141,7 @@ public sealed partial class MainForm3 : RadForm
         int cnt2 = 0;
         for (int i = 0; i < drs1.Length; i++)
         {
-            cnt1 = CountDescendants(table, ValueConverter.IntegerZero(drs1[i][StringResolver.ResolveString(-1195673020)]));
+            cnt1 = CountDescendants(table, ValueConverter.ToInteger(drs1[i][StringResolver.ResolveString(-1195673020)]));
             if (cnt1 > 0)
                 drs1[i][StringResolver.ResolveString(-1195693869)] = true;
             cnt2 = cnt2 + cnt1;
@@ -168,7 +168,7 @@ public sealed partial class MainForm3 : RadForm
             return;
         DataRow[] drsChildren = drParent.GetChildRows(StringResolver.ResolveString(-1195675313));
         string strTmp = string.Empty;
-        this.ParentLookup.TryGetValue(ValueConverter.NToS(drParent[StringResolver.ResolveString(-1195686680)]) + StringResolver.ResolveString(-1195682260) + ValueConverter.NToS(drFact[StringResolver.ResolveString(-1195686680)]), out strTmp);
+        this.ParentLookup.TryGetValue(ValueConverter.ToText(drParent[StringResolver.ResolveString(-1195686680)]) + StringResolver.ResolveString(-1195682260) + ValueConverter.ToText(drFact[StringResolver.ResolveString(-1195686680)]), out strTmp);
         if (ValueConverter.IsEmpty(strTmp))
             return;
         string strOW = strTmp;
@@ -178,7 +178,7 @@ public sealed partial class MainForm3 : RadForm
         {
             for (int j = 0; j < arrow.Length; j++)
             {
-                if (arrow[j] == ValueConverter.NToS(drsChildren[i][StringResolver.ResolveString(-1195686680)]))
+                if (arrow[j] == ValueConverter.ToText(drsChildren[i][StringResolver.ResolveString(-1195686680)]))
                 {
                     if (arrow[j].ToLower().Contains(StringResolver.ResolveString(-1195672558)))
                     {
@@ -210,11 +210,11 @@ public sealed partial class MainForm3 : RadForm
         DataRow[] drsChildren = drItem.GetChildRows(StringResolver.ResolveString(-1195675313));
         for (int i = 0; i < drsChildren.Length; i++)
         {
-            if (ValueConverter.NToS(drsChildren[i][StringResolver.ResolveString(-1195686680)]) == StringResolver.ResolveString(-1195672362))
+            if (ValueConverter.ToText(drsChildren[i][StringResolver.ResolveString(-1195686680)]) == StringResolver.ResolveString(-1195672362))
             {
                 _drFirst = drsChildren[i];
             }
-            if (ValueConverter.NToS(drsChildren[i][StringResolver.ResolveString(-1195686680)]) == StringResolver.ResolveString(-1195672385))
+            if (ValueConverter.ToText(drsChildren[i][StringResolver.ResolveString(-1195686680)]) == StringResolver.ResolveString(-1195672385))
             {
                 _drSecond = drsChildren[i];
             }
@@ -233,7 +233,7 @@ public sealed partial class MainForm3 : RadForm
             return;
         DataRow[] drsChildren = drParent.GetChildRows(StringResolver.ResolveString(-1195675313));
         string strTmp = string.Empty;
-        this.Aliases.TryGetValue(ValueConverter.NToS(drParent[StringResolver.ResolveString(-1195686680)]) + StringResolver.ResolveString(-1195682260) + ValueConverter.NToS(drFact[StringResolver.ResolveString(-1195686680)]), out strTmp);
+        this.Aliases.TryGetValue(ValueConverter.ToText(drParent[StringResolver.ResolveString(-1195686680)]) + StringResolver.ResolveString(-1195682260) + ValueConverter.ToText(drFact[StringResolver.ResolveString(-1195686680)]), out strTmp);
         if (ValueConverter.IsEmpty(strTmp))
             return;
         string strOW = strTmp;
@@ -243,7 +243,7 @@ public sealed partial class MainForm3 : RadForm
         {
             for (int j = 0; j < arrow.Length; j++)
             {
-                if (arrow[j] == ValueConverter.NToS(drsChildren[i][StringResolver.ResolveString(-1195686680)]))
+                if (arrow[j] == ValueConverter.ToText(drsChildren[i][StringResolver.ResolveString(-1195686680)]))
                 {
                     if (arrow[j] == StringResolver.ResolveString(-1195693734))
                     {
@@ -257,12 +257,12 @@ public sealed partial class MainForm3 : RadForm
                     _drFourth = drsChildren[i];
                     break;
                 }
-                if (arrow[j].Contains(ValueConverter.NToS(drsChildren[i][StringResolver.ResolveString(-1195686680)]) + StringResolver.ResolveString(-1195682260)) && _drFirst == null)
+                if (arrow[j].Contains(ValueConverter.ToText(drsChildren[i][StringResolver.ResolveString(-1195686680)]) + StringResolver.ResolveString(-1195682260)) && _drFirst == null)
                 {
                     DataRow[] drChilds = drsChildren[i].GetChildRows(StringResolver.ResolveString(-1195675313));
                     for (int j1 = 0; j1 < drChilds.Length; j1++)
                     {
-                        string childName = ValueConverter.NToS(drChilds[j1][StringResolver.ResolveString(-1195686680)]);
+                        string childName = ValueConverter.ToText(drChilds[j1][StringResolver.ResolveString(-1195686680)]);
                         if (childName == StringResolver.ResolveString(-1195672080))
                         {
                             _drFirst = drChilds[j1];
@@ -286,14 +286,14 @@ public sealed partial class MainForm3 : RadForm
         DataRow[] drFact = this.DataSource.Select(StringResolver.ResolveString(-1195693376) + conceptNumber);
         if (drFact.Length > 0)
         {
-            string nodeKey = ValueConverter.NToS(drFact[0][StringResolver.ResolveString(-1195702732)]);
+            string nodeKey = ValueConverter.ToText(drFact[0][StringResolver.ResolveString(-1195702732)]);
             if (drFact.Length > 1)
             {
                 for (int i = 0; i < drFact.Length; i++)
                 {
-                    if (ValueConverter.NToS(drFact[i][StringResolver.ResolveString(-1195686712)]) != StringResolver.ResolveString(-1195673683))
+                    if (ValueConverter.ToText(drFact[i][StringResolver.ResolveString(-1195686712)]) != StringResolver.ResolveString(-1195673683))
                     {
-                        nodeKey = ValueConverter.NToS(drFact[i][StringResolver.ResolveString(-1195702732)]);
+                        nodeKey = ValueConverter.ToText(drFact[i][StringResolver.ResolveString(-1195702732)]);
                         break;
                     }
                 }
@@ -329,18 +329,18 @@ public sealed partial class MainForm3 : RadForm
             for (int i = 0; i < drsTmpPre.Length; i++)
             {
                 DataRow drPre = drsTmpPre[i];
-                if (ValueConverter.IsTrue(drPre[StringResolver.ResolveString(-1195702602) + CurrentCode]))
+                if (ValueConverter.ToBoolean(drPre[StringResolver.ResolveString(-1195702602) + CurrentCode]))
                 {
-                    DataRow[] drsMatches = preTable.Select(StringResolver.ResolveString(-1195675039) + SqlEscaper.Escape(ValueConverter.NToS(drPre[StringResolver.ResolveString(-1195686680)])) + StringResolver.ResolveString(-1195692460) + SqlEscaper.Escape(ValueConverter.NToS(drPre[StringResolver.ResolveString(-1195686015)])) + StringResolver.ResolveString(-1195674986));
+                    DataRow[] drsMatches = preTable.Select(StringResolver.ResolveString(-1195675039) + SqlEscaper.Escape(ValueConverter.ToText(drPre[StringResolver.ResolveString(-1195686680)])) + StringResolver.ResolveString(-1195692460) + SqlEscaper.Escape(ValueConverter.ToText(drPre[StringResolver.ResolveString(-1195686015)])) + StringResolver.ResolveString(-1195674986));
                     for (int j = 0; j < drsMatches.Length; j++)
                     {
                         DataRow c = drsMatches[j];
-                        if (!ValueConverter.IsTrue(c[StringResolver.ResolveString(-1195693628)]))
+                        if (!ValueConverter.ToBoolean(c[StringResolver.ResolveString(-1195693628)]))
                         {
                             c.BeginEdit();
-                            reportDecimals.Add(ValueConverter.IntegerZero(c[StringResolver.ResolveString(-1195682983)]));
+                            reportDecimals.Add(ValueConverter.ToInteger(c[StringResolver.ResolveString(-1195682983)]));
                             c[StringResolver.ResolveString(-1195693577)] = Guid.NewGuid().ToString();
-                            c[StringResolver.ResolveString(-1195693797)] = ValueConverter.DecimalZero(drPre[StringResolver.ResolveString(-1195702538) + CurrentCode]);
+                            c[StringResolver.ResolveString(-1195693797)] = ValueConverter.ToDecimal(drPre[StringResolver.ResolveString(-1195702538) + CurrentCode]);
                             c[StringResolver.ResolveString(-1195693628)] = true;
                             c.EndEdit();
                         }
@@ -359,12 +359,12 @@ public sealed partial class MainForm3 : RadForm
     private DataTable BuildLinkedTable(bool isFilter)
     {
         DataTable filterTable = this.BaseTable;
-        if (!isFilter && !ValueConverter.IsTrue(MasterTable.Rows[0][StringResolver.ResolveString(-1195692466)]))
+        if (!isFilter && !ValueConverter.ToBoolean(MasterTable.Rows[0][StringResolver.ResolveString(-1195692466)]))
         {
             filterTable = this.BaseTable.Copy();
             for (int i = 0; i < filterTable.Rows.Count; i++)
             {
-                if (ValueConverter.NToS(filterTable.Rows[i][StringResolver.ResolveString(-1195692507)]) == columnSuffix)
+                if (ValueConverter.ToText(filterTable.Rows[i][StringResolver.ResolveString(-1195692507)]) == columnSuffix)
                 {
                     filterTable.Rows[i][StringResolver.ResolveString(-1195692507)] = StringResolver.ResolveString(-1195688296);
                 }
@@ -377,31 +377,31 @@ public sealed partial class MainForm3 : RadForm
             {
                 DataRow drFil = drTmp[i];
                 DataRow[] arrDR = filterTable.Select(
-                    StringResolver.ResolveString(-1195692348) + SqlEscaper.Escape(ValueConverter.NToS(drFil[StringResolver.ResolveString(-1195686680)]))
+                    StringResolver.ResolveString(-1195692348) + SqlEscaper.Escape(ValueConverter.ToText(drFil[StringResolver.ResolveString(-1195686680)]))
                     + StringResolver.ResolveString(-1195674869) + SqlEscaper.Escape(CurrentCode)
-                    + StringResolver.ResolveString(-1195674862) + SqlEscaper.Escape(ValueConverter.NToS(drFil[StringResolver.ResolveString(-1195675116)]))
-                    + StringResolver.ResolveString(-1195692460) + SqlEscaper.Escape(ValueConverter.NToS(drFil[StringResolver.ResolveString(-1195686015)]))
-                    + StringResolver.ResolveString(-1195674118) + SqlEscaper.Escape(ValueConverter.NToS(drFil[StringResolver.ResolveString(-1195692380)]))
+                    + StringResolver.ResolveString(-1195674862) + SqlEscaper.Escape(ValueConverter.ToText(drFil[StringResolver.ResolveString(-1195675116)]))
+                    + StringResolver.ResolveString(-1195692460) + SqlEscaper.Escape(ValueConverter.ToText(drFil[StringResolver.ResolveString(-1195686015)]))
+                    + StringResolver.ResolveString(-1195674118) + SqlEscaper.Escape(ValueConverter.ToText(drFil[StringResolver.ResolveString(-1195692380)]))
                     + StringResolver.ResolveString(-1195674986));
                 for (int j = 0; j < arrDR.Length; j++)
                 {
                     pending.Add(new string[]
                     {
-                        ValueConverter.NToS(arrDR[j][StringResolver.ResolveString(-1195682983)]),
-                        ValueConverter.NToS(drFil[StringResolver.ResolveString(-1195672010)]),
-                        ValueConverter.NToS(drFil[StringResolver.ResolveString(-1195675116)]),
-                        ValueConverter.NToS(drFil[StringResolver.ResolveString(-1195692380)])
+                        ValueConverter.ToText(arrDR[j][StringResolver.ResolveString(-1195682983)]),
+                        ValueConverter.ToText(drFil[StringResolver.ResolveString(-1195672010)]),
+                        ValueConverter.ToText(drFil[StringResolver.ResolveString(-1195675116)]),
+                        ValueConverter.ToText(drFil[StringResolver.ResolveString(-1195692380)])
                     });
-                    mapping.Label = mapping.Category = ValueConverter.NToS(drFil[StringResolver.ResolveString(-1195672010)]);
-                    mapping.Key = ValueConverter.NToS(drFil[StringResolver.ResolveString(-1195675116)]);
-                    mapping.ApplyMapping(ValueConverter.IntegerZero(arrDR[j][StringResolver.ResolveString(-1195682983)]), filterTable, ValueConverter.NToS(drFil[StringResolver.ResolveString(-1195686680)]), ValueConverter.NToS(arrDR[j][StringResolver.ResolveString(-1195686015)]), ValueConverter.NToS(drFil[StringResolver.ResolveString(-1195692380)]), drFil[StringResolver.ResolveString(-1195686665)], drFil[StringResolver.ResolveString(-1195686861)], drFil[StringResolver.ResolveString(-1195686870)]);
+                    mapping.Label = mapping.Category = ValueConverter.ToText(drFil[StringResolver.ResolveString(-1195672010)]);
+                    mapping.Key = ValueConverter.ToText(drFil[StringResolver.ResolveString(-1195675116)]);
+                    mapping.ApplyMapping(ValueConverter.ToInteger(arrDR[j][StringResolver.ResolveString(-1195682983)]), filterTable, ValueConverter.ToText(drFil[StringResolver.ResolveString(-1195686680)]), ValueConverter.ToText(arrDR[j][StringResolver.ResolveString(-1195686015)]), ValueConverter.ToText(drFil[StringResolver.ResolveString(-1195692380)]), drFil[StringResolver.ResolveString(-1195686665)], drFil[StringResolver.ResolveString(-1195686861)], drFil[StringResolver.ResolveString(-1195686870)]);
                 }
             }
             for (int i = 0; i < pending.Count; i++)
             {
                 mapping.Label = mapping.Category = pending[i][1];
                 mapping.Key = pending[i][2];
-                mapping.PropagateMapping(ValueConverter.IntegerZero(pending[i][0]), DataSource, filterTable, StringResolver.ResolveString(-1195688296), pending[i][3]);
+                mapping.PropagateMapping(ValueConverter.ToInteger(pending[i][0]), DataSource, filterTable, StringResolver.ResolveString(-1195688296), pending[i][3]);
             }
             filterTable.AcceptChanges();
         }
@@ -419,11 +419,11 @@ public sealed partial class MainForm3 : RadForm
             DataRow[] drsTarget = table.Select(StringResolver.ResolveString(-1195689197) + SqlEscaper.Escape(pair.Key) + StringResolver.ResolveString(-1195692396));
             for (int i = 0; i < ChildTable.Rows.Count; i++)
             {
-                string suffix = ValueConverter.NToS(ChildTable.Rows[i][StringResolver.ResolveString(-1195675901)]);
+                string suffix = ValueConverter.ToText(ChildTable.Rows[i][StringResolver.ResolveString(-1195675901)]);
                 bool flagged = false;
                 for (int j = 0; j < drsSource.Length; j++)
                 {
-                    if (ValueConverter.IsTrue(drsSource[j][StringResolver.ResolveString(-1195702602) + suffix]))
+                    if (ValueConverter.ToBoolean(drsSource[j][StringResolver.ResolveString(-1195702602) + suffix]))
                     {
                         flagged = true;
                         break;
@@ -437,7 +437,7 @@ public sealed partial class MainForm3 : RadForm
                         {
                             drsTarget[j][StringResolver.ResolveString(-1195702538) + suffix] = 0;
                             drsTarget[j][StringResolver.ResolveString(-1195702602) + suffix] = true;
-                            changedRows.Add(ValueConverter.IntegerZero(drsTarget[j][StringResolver.ResolveString(-1195682983)]));
+                            changedRows.Add(ValueConverter.ToInteger(drsTarget[j][StringResolver.ResolveString(-1195682983)]));
                         }
                     }
                 }
@@ -460,7 +460,7 @@ public sealed partial class MainForm3 : RadForm
         for (int i = 0; i < ChildTable.Rows.Count; i++)
         {
             DataRow calDr = ChildTable.Rows[i];
-            RadMenuItem menuItem = new RadMenuItem(ValueConverter.NToS(calDr[StringResolver.ResolveString(-1195704153)]), ValueConverter.NToS(calDr[StringResolver.ResolveString(-1195702555)]));
+            RadMenuItem menuItem = new RadMenuItem(ValueConverter.ToText(calDr[StringResolver.ResolveString(-1195704153)]), ValueConverter.ToText(calDr[StringResolver.ResolveString(-1195702555)]));
             menuItem.Click += new EventHandler(OnMenuItemClick);
             gridMenu.Items.Add(menuItem);
         }
@@ -481,12 +481,12 @@ public sealed partial class MainForm3 : RadForm
             }
             for (int i = 0; i < this.spreadSheet.ActiveSheet.ColumnCount; i++)
             {
-                string tag = ValueConverter.NToS(this.spreadSheet.ActiveSheet.ColumnHeader.Cells[0, i].Tag);
+                string tag = ValueConverter.ToText(this.spreadSheet.ActiveSheet.ColumnHeader.Cells[0, i].Tag);
                 if (tag != string.Empty)
                 {
                     for (int j = 0; j < this.gridMenu.Items.Count - 1; j++)
                     {
-                        if (ValueConverter.NToS(this.gridMenu.Items[j].Tag) == tag)
+                        if (ValueConverter.ToText(this.gridMenu.Items[j].Tag) == tag)
                         {
                             this.gridMenu.Items[j].Enabled = false;
                         }
@@ -502,12 +502,12 @@ public sealed partial class MainForm3 : RadForm
         RadMenuItem menuItem = sender as RadMenuItem;
         if (selectedCell != null)
         {
-            if (ValueConverter.NToS(menuItem.Tag) == StringResolver.ResolveString(-1195673055))
+            if (ValueConverter.ToText(menuItem.Tag) == StringResolver.ResolveString(-1195673055))
             {
                 ClearCell(selectedCell);
                 return;
             }
-            MarkCell(selectedCell, ValueConverter.NToS(menuItem.Tag), menuItem.Text);
+            MarkCell(selectedCell, ValueConverter.ToText(menuItem.Tag), menuItem.Text);
         }
     }
 
@@ -580,10 +580,10 @@ public sealed partial class MainForm3 : RadForm
             Dictionary<int, string> sheetPinnedColumns = new Dictionary<int, string>();
             for (int j = 0; j < sheetView.Columns.Count; j++)
             {
-                string tag = ValueConverter.NToS(sheetView.ColumnHeader.Cells[0, j].Tag);
+                string tag = ValueConverter.ToText(sheetView.ColumnHeader.Cells[0, j].Tag);
                 if (tag != string.Empty)
                 {
-                    sheetPinnedColumns[j] = tag + StringResolver.ResolveString(-1195674890) + ValueConverter.NToS(sheetView.ColumnHeader.Cells[0, j].Text);
+                    sheetPinnedColumns[j] = tag + StringResolver.ResolveString(-1195674890) + ValueConverter.ToText(sheetView.ColumnHeader.Cells[0, j].Text);
                     ClearCell(sheetView.ColumnHeader.Cells[0, j]);
                 }
             }

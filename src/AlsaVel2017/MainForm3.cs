@@ -189,10 +189,10 @@ public sealed partial class MainForm3 : RadForm
 		((Control)this).Cursor = Cursors.WaitCursor;
 		foreach (KeyValuePair<string, string> item in PendingChanges)
 		{
-			RecalculateRow(ValueConverter.ToInt(item.Key.Split('@')[0]), DataSource, item.Value);
+			RecalculateRow(ValueConverter.ToInteger(item.Key.Split('@')[0]), DataSource, item.Value);
 			if (ColumnMap != null)
 			{
-				RecalculateRow(ValueConverter.ToInt(item.Key.Split('@')[0]), ColumnMap, item.Value);
+				RecalculateRow(ValueConverter.ToInteger(item.Key.Split('@')[0]), ColumnMap, item.Value);
 			}
 		}
 		PendingChanges.Clear();
@@ -228,7 +228,7 @@ public sealed partial class MainForm3 : RadForm
 		if (Debugger.IsAttached)
 		{
 			string[] commandLineArgs = Environment.GetCommandLineArgs();
-			IntPtr windowHandle = (IntPtr)ValueConverter.ToInt(commandLineArgs[commandLineArgs.Length - 1]);
+			IntPtr windowHandle = (IntPtr)ValueConverter.ToInteger(commandLineArgs[commandLineArgs.Length - 1]);
 			SetWindowText(windowHandle, AppConfig.GetRemoteUrl());
 		}
 		if (IsDirty2)

@@ -579,7 +579,7 @@ public sealed partial class AppConfig
 
     public static void LoadConfiguration()
     {
-        SetGracePeriodDays(ValueConverter.ToInt(System.Configuration.ConfigurationManager.AppSettings[StringResolver.ResolveString(-1195798146)]));
+        SetGracePeriodDays(ValueConverter.ToInteger(System.Configuration.ConfigurationManager.AppSettings[StringResolver.ResolveString(-1195798146)]));
         bool flag = GetGracePeriodDays() == 0 || GetGracePeriodDays() == -1;
         bool flag2 = flag;
         if (flag2)
@@ -621,7 +621,7 @@ public sealed partial class AppConfig
         SetServerName(ValueConverter.Decrypt(ValueConverter.ToText(System.Configuration.ConfigurationManager.AppSettings[ValueConverter.Encrypt(StringResolver.ResolveString(-1195690522))])));
         SetClientName(ValueConverter.Decrypt(ValueConverter.ToText(System.Configuration.ConfigurationManager.AppSettings[ValueConverter.Encrypt(StringResolver.ResolveString(-1195798209))])));
         SetUserName(ValueConverter.ToText(System.Configuration.ConfigurationManager.AppSettings[StringResolver.ResolveString(-1195798239)]));
-        SetLegacyMode(ValueConverter.ToBool(System.Configuration.ConfigurationManager.AppSettings[StringResolver.ResolveString(-1195798232)]));
+        SetLegacyMode(ValueConverter.ToBoolean(System.Configuration.ConfigurationManager.AppSettings[StringResolver.ResolveString(-1195798232)]));
     }
 
     public static void SaveConfiguration()
@@ -639,7 +639,7 @@ public sealed partial class AppConfig
         configuration.AppSettings.Settings.Add(StringResolver.ResolveString(-1195798220), GetBackupDirectory());
         configuration.AppSettings.Settings.Add(ValueConverter.Encrypt(StringResolver.ResolveString(-1195690522)), ValueConverter.Encrypt(GetServerName()));
         configuration.AppSettings.Settings.Add(ValueConverter.Encrypt(StringResolver.ResolveString(-1195798209)), ValueConverter.Encrypt(GetClientName()));
-        configuration.AppSettings.Settings.Add(StringResolver.ResolveString(-1195798232), ValueConverter.ToInt(IsLegacyMode()).ToString());
+        configuration.AppSettings.Settings.Add(StringResolver.ResolveString(-1195798232), ValueConverter.ToInteger(IsLegacyMode()).ToString());
         configuration.Save(System.Configuration.ConfigurationSaveMode.Modified);
         System.Configuration.ConfigurationManager.RefreshSection(StringResolver.ResolveString(-1195798453));
     }

@@ -19,7 +19,7 @@ internal sealed partial class XmlDocumentSource : InstanceValidator
         return result;
     }
     public DateTime ParseLatestDate(object value) {
-        string text = ValueConverter.boj(value);
+        string text = ValueConverter.ToText(value);
         string[] dates;
         string earliest, latest;
         DateTime parsed;
@@ -52,7 +52,7 @@ internal sealed partial class XmlDocumentSource : InstanceValidator
             else {
                 elementId = nodes[i].Name.Replace(':','_');
             }
-            if (! Regex.IsMatch(ValueConverter.boj(nodes[i].InnerText),pattern)) {
+            if (! Regex.IsMatch(ValueConverter.ToText(nodes[i].InnerText),pattern)) {
                 if (GetAttributeValue(nodes[i],StringResolver.ResolveString(-1195682996)) == string.Empty) {
                     AddError(section,StringResolver.ResolveString(-1195744051) + nodes[i].InnerText + StringResolver.ResolveString(-1195744079) + GetAttributeValue(nodes[i],StringResolver.ResolveString(-1195644745)) + StringResolver.ResolveString(-1195697387),13,elementId,currentRecordId,InstanceValidator.ValidationRule.ValidPANNumber,GetAttributeValue(nodes[i],StringResolver.ResolveString(-1195644745)));
                 }
@@ -70,7 +70,7 @@ internal sealed partial class XmlDocumentSource : InstanceValidator
         for (int i = 0; i < nodes.Count; i++) {
             currentRecordId = GetAttributeValue(nodes[i],StringResolver.ResolveString(-1195682983));
             contextRef = GetAttributeValue(nodes[i],StringResolver.ResolveString(-1195644745));
-            if (ValueConverter.boe(nodes[i].InnerText) > 100d || ValueConverter.boe(nodes[i].InnerText) < 0d) {
+            if (ValueConverter.ToDouble(nodes[i].InnerText) > 100d || ValueConverter.ToDouble(nodes[i].InnerText) < 0d) {
                 AddError(section,StringResolver.ResolveString(-1195743916) + contextRef,5,elementId,currentRecordId,InstanceValidator.ValidationRule.Percent,contextRef);
             }
         }
@@ -92,13 +92,13 @@ internal sealed partial class XmlDocumentSource : InstanceValidator
                     string message, dimensionMessage;
                     if (dimension == string.Empty) {
                         message = StringResolver.ResolveString(-1195743957) + duplicateValue + StringResolver.ResolveString(-1195743994) + FormatContextPeriod(periodText,contextRef) + StringResolver.ResolveString(-1195697387);
-                        if (errorTable.Select(StringResolver.ResolveString(-1195669981) + SqlEscaper.ddl(elementName.Replace(StringResolver.ResolveString(-1195682236),StringResolver.ResolveString(-1195678522))) + StringResolver.ResolveString(-1195660679) + SqlEscaper.ddl(message) + StringResolver.ResolveString(-1195674986)).Length <= 0) {
+                        if (errorTable.Select(StringResolver.ResolveString(-1195669981) + SqlEscaper.Escape(elementName.Replace(StringResolver.ResolveString(-1195682236),StringResolver.ResolveString(-1195678522))) + StringResolver.ResolveString(-1195660679) + SqlEscaper.Escape(message) + StringResolver.ResolveString(-1195674986)).Length <= 0) {
                             errorTable = AddError(elementName,message,10,elementName.Replace(':','_'),string.Empty,InstanceValidator.ValidationRule.Context,contextRef,periodText);
                         }
                     }
                     else {
                         dimensionMessage = StringResolver.ResolveString(-1195743957) + duplicateValue + StringResolver.ResolveString(-1195743751) + dimension.Replace(StringResolver.ResolveString(-1195688008),string.Empty).Replace(StringResolver.ResolveString(-1195687994),string.Empty).Replace(StringResolver.ResolveString(-1195665586),string.Empty) + StringResolver.ResolveString(-1195682301) + FormatContextPeriod(periodText,contextRef) + StringResolver.ResolveString(-1195697387);
-                        if (errorTable.Select(StringResolver.ResolveString(-1195669981) + SqlEscaper.ddl(elementName.Replace(StringResolver.ResolveString(-1195682236),StringResolver.ResolveString(-1195678522))) + StringResolver.ResolveString(-1195660679) + SqlEscaper.ddl(dimensionMessage) + StringResolver.ResolveString(-1195674986)).Length <= 0) {
+                        if (errorTable.Select(StringResolver.ResolveString(-1195669981) + SqlEscaper.Escape(elementName.Replace(StringResolver.ResolveString(-1195682236),StringResolver.ResolveString(-1195678522))) + StringResolver.ResolveString(-1195660679) + SqlEscaper.Escape(dimensionMessage) + StringResolver.ResolveString(-1195674986)).Length <= 0) {
                             errorTable = AddError(elementName,dimensionMessage,10,elementName.Replace(':','_'),string.Empty,InstanceValidator.ValidationRule.Context,contextRef,periodText,dimension,string.Empty,axis);
                         }
                     }
@@ -112,10 +112,10 @@ internal sealed partial class XmlDocumentSource : InstanceValidator
         if (previousInstantContext == null) {
             key = string.Empty;
             context.SetPeriodKind(ReportFactory.PeriodKind.Instant);
-            context.SetInstantDate(ValueConverter.bop(periodEnd));
-            string previousYear = ValueConverter.boj(periodEnd.Year - 1);
-            context.SetContextPath(StringResolver.ResolveString(-1195660738) + previousYear + StringResolver.ResolveString(-1195660755) + ValueConverter.boj(periodEnd.Year));
-            key = StringResolver.ResolveString(-1195660738) + previousYear + StringResolver.ResolveString(-1195660755) + ValueConverter.boj(periodEnd.Year);
+            context.SetInstantDate(ValueConverter.ToDateTime(periodEnd));
+            string previousYear = ValueConverter.ToText(periodEnd.Year - 1);
+            context.SetContextPath(StringResolver.ResolveString(-1195660738) + previousYear + StringResolver.ResolveString(-1195660755) + ValueConverter.ToText(periodEnd.Year));
+            key = StringResolver.ResolveString(-1195660738) + previousYear + StringResolver.ResolveString(-1195660755) + ValueConverter.ToText(periodEnd.Year);
             buy[key] = context;
             previousInstantContext = context;
         }
@@ -123,10 +123,10 @@ internal sealed partial class XmlDocumentSource : InstanceValidator
             key = string.Empty;
             context = new ReportContext();
             context.SetPeriodKind(ReportFactory.PeriodKind.Instant);
-            context.SetInstantDate(ValueConverter.bop(priorPeriodEnd));
-            string priorYear = ValueConverter.boj(priorPeriodEnd.Year - 1);
-            context.SetContextPath(StringResolver.ResolveString(-1195660738) + priorYear + StringResolver.ResolveString(-1195660755) + ValueConverter.boj(priorPeriodEnd.Year));
-            key = StringResolver.ResolveString(-1195660738) + priorYear + StringResolver.ResolveString(-1195660755) + ValueConverter.boj(priorPeriodEnd.Year);
+            context.SetInstantDate(ValueConverter.ToDateTime(priorPeriodEnd));
+            string priorYear = ValueConverter.ToText(priorPeriodEnd.Year - 1);
+            context.SetContextPath(StringResolver.ResolveString(-1195660738) + priorYear + StringResolver.ResolveString(-1195660755) + ValueConverter.ToText(priorPeriodEnd.Year));
+            key = StringResolver.ResolveString(-1195660738) + priorYear + StringResolver.ResolveString(-1195660755) + ValueConverter.ToText(priorPeriodEnd.Year);
             buy[key] = context;
             previousDurationContext = context;
         }

@@ -71,7 +71,7 @@ public sealed class DetailGridForm : RadForm
         Dictionary<string, bool> seenKeys = new Dictionary<string, bool>();
         if (this.viewMode == StringResolver.ResolveString(-1195684251))
         {
-            rows = this.sourceTable.Select(string.Concat(StringResolver.ResolveString(-1195675039), SqlEscaper.ddl(this.filterValue), StringResolver.ResolveString(-1195823185)));
+            rows = this.sourceTable.Select(string.Concat(StringResolver.ResolveString(-1195675039), SqlEscaper.Escape(this.filterValue), StringResolver.ResolveString(-1195823185)));
         }
         else if (this.linkId <= 0)
         {
@@ -84,7 +84,7 @@ public sealed class DetailGridForm : RadForm
         for (int i = 0; i < rows.Length; i++)
         {
             DataRow sourceRow = rows[i];
-            if (this.viewMode == StringResolver.ResolveString(-1195684300) && seenKeys.ContainsKey(ValueConverter.boj(sourceRow[StringResolver.ResolveString(-1195674076)])))
+            if (this.viewMode == StringResolver.ResolveString(-1195684300) && seenKeys.ContainsKey(ValueConverter.ToText(sourceRow[StringResolver.ResolveString(-1195674076)])))
             {
                 continue;
             }
@@ -92,7 +92,7 @@ public sealed class DetailGridForm : RadForm
             {
                 if (this.viewMode == StringResolver.ResolveString(-1195684300))
                 {
-                    seenKeys.Add(ValueConverter.boj(sourceRow[StringResolver.ResolveString(-1195674076)]), true);
+                    seenKeys.Add(ValueConverter.ToText(sourceRow[StringResolver.ResolveString(-1195674076)]), true);
                 }
                 DataRow newRow = this.treeTable.NewRow();
                 for (int j = 0; j < this.treeTable.Columns.Count - 1; j++)
@@ -100,14 +100,14 @@ public sealed class DetailGridForm : RadForm
                     newRow[j] = sourceRow[j];
                 }
                 this.treeTable.Rows.Add(newRow);
-                if (parentIds.ContainsKey(ValueConverter.boj(sourceRow[StringResolver.ResolveString(-1195675164)])))
+                if (parentIds.ContainsKey(ValueConverter.ToText(sourceRow[StringResolver.ResolveString(-1195675164)])))
                 {
-                    newRow[StringResolver.ResolveString(-1195675298)] = parentIds[ValueConverter.boj(sourceRow[StringResolver.ResolveString(-1195675164)])];
+                    newRow[StringResolver.ResolveString(-1195675298)] = parentIds[ValueConverter.ToText(sourceRow[StringResolver.ResolveString(-1195675164)])];
                 }
                 else
                 {
                     DataRow parentRow = this.treeTable.NewRow();
-                    DataRow foundRow = this.mainForm.Owner.FindFirstRow(this.sourceTable, string.Concat(StringResolver.ResolveString(-1195824079), SqlEscaper.ddl(ValueConverter.boj(newRow[StringResolver.ResolveString(-1195675164)])), StringResolver.ResolveString(-1195824093)));
+                    DataRow foundRow = this.mainForm.Owner.FindFirstRow(this.sourceTable, string.Concat(StringResolver.ResolveString(-1195824079), SqlEscaper.Escape(ValueConverter.ToText(newRow[StringResolver.ResolveString(-1195675164)])), StringResolver.ResolveString(-1195824093)));
                     if (foundRow != null)
                     {
                         for (int k = 0; k < this.treeTable.Columns.Count - 1; k++)
@@ -116,28 +116,28 @@ public sealed class DetailGridForm : RadForm
                         }
                         this.treeTable.Rows.Add(parentRow);
                         newRow[StringResolver.ResolveString(-1195675298)] = parentRow[StringResolver.ResolveString(-1195682983)];
-                        parentIds[ValueConverter.boj(sourceRow[StringResolver.ResolveString(-1195675164)])] = ValueConverter.bog(parentRow[StringResolver.ResolveString(-1195682983)]);
+                        parentIds[ValueConverter.ToText(sourceRow[StringResolver.ResolveString(-1195675164)])] = ValueConverter.ToInteger(parentRow[StringResolver.ResolveString(-1195682983)]);
                     }
                 }
                 if (this.viewMode != StringResolver.ResolveString(-1195684300))
                 {
-                    if (ValueConverter.bog(newRow[StringResolver.ResolveString(-1195682983)]) != this.selectedId)
+                    if (ValueConverter.ToInteger(newRow[StringResolver.ResolveString(-1195682983)]) != this.selectedId)
                     {
                         continue;
                     }
-                    Text = string.Concat(StringResolver.ResolveString(-1195823901), ValueConverter.boj(newRow[StringResolver.ResolveString(-1195685930)]));
+                    Text = string.Concat(StringResolver.ResolveString(-1195823901), ValueConverter.ToText(newRow[StringResolver.ResolveString(-1195685930)]));
                     continue;
                 }
-                else if (ValueConverter.bog(newRow[StringResolver.ResolveString(-1195682983)]) == this.selectedId)
+                else if (ValueConverter.ToInteger(newRow[StringResolver.ResolveString(-1195682983)]) == this.selectedId)
                 {
                     newRow[StringResolver.ResolveString(-1195675180)] = 100;
-                    Text = string.Concat(StringResolver.ResolveString(-1195824101), ValueConverter.boj(newRow[StringResolver.ResolveString(-1195685930)]));
+                    Text = string.Concat(StringResolver.ResolveString(-1195824101), ValueConverter.ToText(newRow[StringResolver.ResolveString(-1195685930)]));
                 }
-                else if (ValueConverter.boe(newRow[StringResolver.ResolveString(-1195652593)]) != -1)
+                else if (ValueConverter.ToDouble(newRow[StringResolver.ResolveString(-1195652593)]) != -1)
                 {
-                    if (ValueConverter.boe(newRow[StringResolver.ResolveString(-1195652593)]) != (double)1)
+                    if (ValueConverter.ToDouble(newRow[StringResolver.ResolveString(-1195652593)]) != (double)1)
                     {
-                        newRow[StringResolver.ResolveString(-1195823886)] = ValueConverter.boe(newRow[StringResolver.ResolveString(-1195652593)]).ToString();
+                        newRow[StringResolver.ResolveString(-1195823886)] = ValueConverter.ToDouble(newRow[StringResolver.ResolveString(-1195652593)]).ToString();
                     }
                     else
                     {
@@ -174,7 +174,7 @@ public sealed class DetailGridForm : RadForm
                 return;
             }
             DataRowView item = gridDataCellElement.RowInfo.DataBoundItem as DataRowView;
-            if (item == null || ValueConverter.bog(item[StringResolver.ResolveString(-1195675180)]) == 0)
+            if (item == null || ValueConverter.ToInteger(item[StringResolver.ResolveString(-1195675180)]) == 0)
             {
                 contextMenuOpeningEventArg.Cancel = true;
                 return;
@@ -182,7 +182,7 @@ public sealed class DetailGridForm : RadForm
             contextMenuOpeningEventArg.ContextMenu = this.contextMenu.DropDown;
             this.contextCell = gridDataCellElement;
             this.firstMenuItem.Enabled = this.viewMode != StringResolver.ResolveString(-1195684251);
-            this.secondMenuItem.Enabled = ValueConverter.boc(item[StringResolver.ResolveString(-1195675221)]);
+            this.secondMenuItem.Enabled = ValueConverter.ToBoolean(item[StringResolver.ResolveString(-1195675221)]);
         };
         this.gridView.RowFormatting += new RowFormattingEventHandler(this.GridView_RowFormatting);
         this.gridView.ToolTipTextNeeded += delegate(object element, ToolTipTextNeededEventArgs toolTipTextNeededEventArg)
@@ -257,8 +257,8 @@ public sealed class DetailGridForm : RadForm
         for (int l = 0; l < this.contextTable.Rows.Count; l++)
         {
             DataRow contextRow = this.contextTable.Rows[l];
-            GridViewTextBoxColumn gridViewTextBoxColumn = new GridViewTextBoxColumn(string.Concat(StringResolver.ResolveString(-1195702538), ValueConverter.boj(contextRow[StringResolver.ResolveString(-1195702555)])), string.Concat(StringResolver.ResolveString(-1195702538), ValueConverter.boj(contextRow[StringResolver.ResolveString(-1195702555)])));
-            gridViewTextBoxColumn.HeaderText = ValueConverter.boj(contextRow[StringResolver.ResolveString(-1195704153)]);
+            GridViewTextBoxColumn gridViewTextBoxColumn = new GridViewTextBoxColumn(string.Concat(StringResolver.ResolveString(-1195702538), ValueConverter.ToText(contextRow[StringResolver.ResolveString(-1195702555)])), string.Concat(StringResolver.ResolveString(-1195702538), ValueConverter.ToText(contextRow[StringResolver.ResolveString(-1195702555)])));
+            gridViewTextBoxColumn.HeaderText = ValueConverter.ToText(contextRow[StringResolver.ResolveString(-1195704153)]);
             gridViewTextBoxColumn.Width = 50;
             gridViewTextBoxColumn.TextAlignment = ContentAlignment.MiddleRight;
             gridViewTextBoxColumn.AllowResize = true;
@@ -270,10 +270,10 @@ public sealed class DetailGridForm : RadForm
                 gridViewTextBoxColumn.IsVisible = false;
             }
             this.gridView.MasterTemplate.Columns.Add(gridViewTextBoxColumn);
-            gridViewTextBoxColumn = new GridViewTextBoxColumn(string.Concat(StringResolver.ResolveString(-1195702602), ValueConverter.boj(contextRow[StringResolver.ResolveString(-1195702555)])), string.Concat(StringResolver.ResolveString(-1195702602), ValueConverter.boj(contextRow[StringResolver.ResolveString(-1195702555)])));
+            gridViewTextBoxColumn = new GridViewTextBoxColumn(string.Concat(StringResolver.ResolveString(-1195702602), ValueConverter.ToText(contextRow[StringResolver.ResolveString(-1195702555)])), string.Concat(StringResolver.ResolveString(-1195702602), ValueConverter.ToText(contextRow[StringResolver.ResolveString(-1195702555)])));
             gridViewTextBoxColumn.IsVisible = false;
             this.gridView.MasterTemplate.Columns.Add(gridViewTextBoxColumn);
-            gridViewTextBoxColumn = new GridViewTextBoxColumn(string.Concat(StringResolver.ResolveString(-1195702586), ValueConverter.boj(contextRow[StringResolver.ResolveString(-1195702555)])), string.Concat(StringResolver.ResolveString(-1195702586), ValueConverter.boj(contextRow[StringResolver.ResolveString(-1195702555)])));
+            gridViewTextBoxColumn = new GridViewTextBoxColumn(string.Concat(StringResolver.ResolveString(-1195702586), ValueConverter.ToText(contextRow[StringResolver.ResolveString(-1195702555)])), string.Concat(StringResolver.ResolveString(-1195702586), ValueConverter.ToText(contextRow[StringResolver.ResolveString(-1195702555)])));
             gridViewTextBoxColumn.IsVisible = false;
             this.gridView.MasterTemplate.Columns.Add(gridViewTextBoxColumn);
         }
@@ -328,33 +328,33 @@ public sealed class DetailGridForm : RadForm
         }
         DataTable baseTable = this.mainForm.BaseTable;
         DataRowView dataBoundItem = row.DataBoundItem as DataRowView;
-        if (dataBoundItem == null || ValueConverter.boc(dataBoundItem[StringResolver.ResolveString(-1195675212)]))
+        if (dataBoundItem == null || ValueConverter.ToBoolean(dataBoundItem[StringResolver.ResolveString(-1195675212)]))
         {
             return;
         }
-        string str = ValueConverter.boj(dataBoundItem[StringResolver.ResolveString(-1195671928)]);
+        string str = ValueConverter.ToText(dataBoundItem[StringResolver.ResolveString(-1195671928)]);
         for (int i = this.ParentGrid.fixedColumnCount + 2; i < this.gridView.ColumnCount; i++)
         {
-            DataRow dataRow = this.mainForm.Owner.FindFirstRow(baseTable, string.Concat(new object[] { StringResolver.ResolveString(-1195671688), SqlEscaper.ddl(ValueConverter.boj(dataBoundItem[StringResolver.ResolveString(-1195686680)])), StringResolver.ResolveString(-1195674862), SqlEscaper.ddl(this.ParentGrid.Key), StringResolver.ResolveString(-1195674350), SqlEscaper.ddl(ValueConverter.boj(dataBoundItem[StringResolver.ResolveString(-1195686015)])), StringResolver.ResolveString(-1195674869), SqlEscaper.ddl(this.ParentGrid.FilterText), StringResolver.ResolveString(-1195674118), SqlEscaper.ddl((this.gridView.Columns[i] as GridViewColumn).Name), StringResolver.ResolveString(-1195674986) }));
+            DataRow dataRow = this.mainForm.Owner.FindFirstRow(baseTable, string.Concat(new object[] { StringResolver.ResolveString(-1195671688), SqlEscaper.Escape(ValueConverter.ToText(dataBoundItem[StringResolver.ResolveString(-1195686680)])), StringResolver.ResolveString(-1195674862), SqlEscaper.Escape(this.ParentGrid.Key), StringResolver.ResolveString(-1195674350), SqlEscaper.Escape(ValueConverter.ToText(dataBoundItem[StringResolver.ResolveString(-1195686015)])), StringResolver.ResolveString(-1195674869), SqlEscaper.Escape(this.ParentGrid.FilterText), StringResolver.ResolveString(-1195674118), SqlEscaper.Escape((this.gridView.Columns[i] as GridViewColumn).Name), StringResolver.ResolveString(-1195674986) }));
             if (this.mainForm.Owner.MatchesFilterList((this.gridView.Columns[i] as GridViewColumn).Name.Split(new char[] { '>' }), str))
             {
                 row.Cells[i].Tag = StringResolver.ResolveString(-1195673964);
                 row.Cells[i].ReadOnly = true;
             }
-            if (dataRow == null || ValueConverter.bob(dataRow[StringResolver.ResolveString(-1195686665)]) || ValueConverter.boc(dataRow[StringResolver.ResolveString(-1195671731)]))
+            if (dataRow == null || ValueConverter.IsBlank(dataRow[StringResolver.ResolveString(-1195686665)]) || ValueConverter.ToBoolean(dataRow[StringResolver.ResolveString(-1195671731)]))
             {
                 row.Cells[i].Value = DBNull.Value;
             }
             else
             {
-                row.Cells[i].Value = ValueConverter.boj(dataRow[StringResolver.ResolveString(-1195686665)]);
+                row.Cells[i].Value = ValueConverter.ToText(dataRow[StringResolver.ResolveString(-1195686665)]);
             }
         }
     }
 
     private void GridView_RowFormatting(object sender, RowFormattingEventArgs e)
     {
-        if (ValueConverter.bog(e.RowElement.RowInfo.Cells[StringResolver.ResolveString(-1195682983)].Value) == this.selectedId)
+        if (ValueConverter.ToInteger(e.RowElement.RowInfo.Cells[StringResolver.ResolveString(-1195682983)].Value) == this.selectedId)
         {
             e.RowElement.ForeColor = Color.Purple;
         }
@@ -369,21 +369,21 @@ public sealed class DetailGridForm : RadForm
             e.RowElement.ResetValue(VisualElement.BackColorProperty, ValueResetFlags.Local);
             return;
         }
-        if (ValueConverter.bog(e.RowElement.RowInfo.Cells[StringResolver.ResolveString(-1195675212)].Value) == 1 || ValueConverter.bog(e.RowElement.RowInfo.Cells[StringResolver.ResolveString(-1195675227)].Value) == 1)
+        if (ValueConverter.ToInteger(e.RowElement.RowInfo.Cells[StringResolver.ResolveString(-1195675212)].Value) == 1 || ValueConverter.ToInteger(e.RowElement.RowInfo.Cells[StringResolver.ResolveString(-1195675227)].Value) == 1)
         {
             e.RowElement.DrawFill = true;
             e.RowElement.NumberOfColors = 1;
             e.RowElement.BackColor = Color.FromArgb(242, 242, 242);
             return;
         }
-        if (ValueConverter.bog(e.RowElement.RowInfo.Cells[StringResolver.ResolveString(-1195675259)].Value) == 1)
+        if (ValueConverter.ToInteger(e.RowElement.RowInfo.Cells[StringResolver.ResolveString(-1195675259)].Value) == 1)
         {
             e.RowElement.DrawFill = true;
             e.RowElement.NumberOfColors = 1;
             e.RowElement.BackColor = Color.FromArgb(254, 236, 244);
             return;
         }
-        if (ValueConverter.bog(e.RowElement.RowInfo.Cells[StringResolver.ResolveString(-1195675221)].Value) == 1)
+        if (ValueConverter.ToInteger(e.RowElement.RowInfo.Cells[StringResolver.ResolveString(-1195675221)].Value) == 1)
         {
             e.RowElement.DrawFill = true;
             e.RowElement.NumberOfColors = 1;
@@ -407,12 +407,12 @@ public sealed class DetailGridForm : RadForm
             return;
         }
         ColumnMappingForm parentGrid = this.ParentGrid;
-        if (parentGrid != null && parentGrid.PageTable.Rows.Find(ValueConverter.bog(dataBoundItem[StringResolver.ResolveString(-1195748251)])) != null)
+        if (parentGrid != null && parentGrid.PageTable.Rows.Find(ValueConverter.ToInteger(dataBoundItem[StringResolver.ResolveString(-1195748251)])) != null)
         {
-            this.ParentGrid.NavigateToRow(ValueConverter.boj(dataBoundItem[StringResolver.ResolveString(-1195748251)]), string.Empty);
+            this.ParentGrid.NavigateToRow(ValueConverter.ToText(dataBoundItem[StringResolver.ResolveString(-1195748251)]), string.Empty);
             return;
         }
-        RadTreeNode radTreeNode = this.mainForm.FindNode(ValueConverter.boj(dataBoundItem[StringResolver.ResolveString(-1195702732)]));
+        RadTreeNode radTreeNode = this.mainForm.FindNode(ValueConverter.ToText(dataBoundItem[StringResolver.ResolveString(-1195702732)]));
         if (radTreeNode == null)
         {
             return;
@@ -425,14 +425,14 @@ public sealed class DetailGridForm : RadForm
         RadMenuItem radMenuItem = sender as RadMenuItem;
         if (radMenuItem != null && this.contextCell != null)
         {
-            string str = ValueConverter.boj(radMenuItem.Tag);
+            string str = ValueConverter.ToText(radMenuItem.Tag);
             DataRowView dataBoundItem = this.contextCell.RowInfo.DataBoundItem as DataRowView;
             if (dataBoundItem == null)
             {
                 return;
             }
             base.Cursor = Cursors.WaitCursor;
-            DetailGridForm detailGridForm = new DetailGridForm(this.mainForm, ValueConverter.boj(dataBoundItem[StringResolver.ResolveString(-1195686680)]), str, this.sourceTable, this.contextTable, ValueConverter.bog(dataBoundItem[StringResolver.ResolveString(-1195682983)]), ValueConverter.bog(dataBoundItem[StringResolver.ResolveString(-1195671954)]), ValueConverter.bog(dataBoundItem[StringResolver.ResolveString(-1195671982)]));
+            DetailGridForm detailGridForm = new DetailGridForm(this.mainForm, ValueConverter.ToText(dataBoundItem[StringResolver.ResolveString(-1195686680)]), str, this.sourceTable, this.contextTable, ValueConverter.ToInteger(dataBoundItem[StringResolver.ResolveString(-1195682983)]), ValueConverter.ToInteger(dataBoundItem[StringResolver.ResolveString(-1195671954)]), ValueConverter.ToInteger(dataBoundItem[StringResolver.ResolveString(-1195671982)]));
             detailGridForm.Show(base.Owner);
             base.Cursor = Cursors.Default;
         }

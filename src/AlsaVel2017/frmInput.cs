@@ -40,7 +40,7 @@ public sealed partial class SpreadsheetForm : RadForm
 
 	private SheetView itemSheet;
 
-	private IDataGateway dataGateway = DataAccessFactory.cee();
+	private IDataGateway dataGateway = DataAccessFactory.Create();
 
 	private FormMode mode = FormMode.Load;
 
@@ -197,7 +197,7 @@ public sealed partial class SpreadsheetForm : RadForm
 			spread.Sheets[i].Visible = false;
 		}
 		DataRow dataRow = FindFirstRow(mainForm.Owner.GetElementTable(), StringResolver.ResolveString(-1195684483) + ItemCode + StringResolver.ResolveString(-1195674986));
-		itemSheet = spread.Sheets.Find(MakeSheetName(ValueConverter.boj(dataRow[StringResolver.ResolveString(-1195682961)])));
+		itemSheet = spread.Sheets.Find(MakeSheetName(ValueConverter.ToText(dataRow[StringResolver.ResolveString(-1195682961)])));
 		itemSheet.FrozenColumnCount = ReportExporter.DescriptionColumn + 1;
 		itemSheet.RowCount = itemSheet.GetLastNonEmptyRow(NonEmptyItemFlag.Data) + 1;
 		itemSheet.Visible = true;
@@ -229,7 +229,7 @@ public sealed partial class SpreadsheetForm : RadForm
 		int num = ReportExporter.FirstDataRow + 1;
 		for (int i = num + 1; i < sheetView.RowCount; i++)
 		{
-			if (ValueConverter.boa(sheetView.Cells[i, ReportExporter.DescriptionColumn].Value))
+			if (ValueConverter.IsEmpty(sheetView.Cells[i, ReportExporter.DescriptionColumn].Value))
 			{
 				break;
 			}
@@ -251,13 +251,13 @@ public sealed partial class SpreadsheetForm : RadForm
 		}
 		else
 		{
-			mainForm.DataSource.Select(StringResolver.ResolveString(-1195689197) + SqlEscaper.ddl(ItemCode) + StringResolver.ResolveString(-1195774022) + SqlEscaper.ddl(SubFilter) + StringResolver.ResolveString(-1195688992)).CopyToDataTable(dataTable, LoadOption.OverwriteChanges);
+			mainForm.DataSource.Select(StringResolver.ResolveString(-1195689197) + SqlEscaper.Escape(ItemCode) + StringResolver.ResolveString(-1195774022) + SqlEscaper.Escape(SubFilter) + StringResolver.ResolveString(-1195688992)).CopyToDataTable(dataTable, LoadOption.OverwriteChanges);
 		}
 		dataTable.EndLoadData();
 		dataTable.DefaultView.Sort = StringResolver.ResolveString(-1195774055);
 		for (int k = 0; k < dataTable.DefaultView.Count; k++)
 		{
-			periodIndexes[mainForm.ExtractNodeLabel(ValueConverter.boj(dataTable.DefaultView[k][StringResolver.ResolveString(-1195702661)]), ItemCode)] = 0;
+			periodIndexes[mainForm.ExtractNodeLabel(ValueConverter.ToText(dataTable.DefaultView[k][StringResolver.ResolveString(-1195702661)]), ItemCode)] = 0;
 		}
 		List<string> list = new List<string>();
 		foreach (string key in periodIndexes.Keys)
@@ -277,33 +277,33 @@ public sealed partial class SpreadsheetForm : RadForm
 		string currentCode = mainForm.CurrentCode;
 		for (int m = num + 1; m < sheetView.RowCount; m++)
 		{
-			if (ValueConverter.boa(sheetView.Cells[m, ReportExporter.DescriptionColumn].Value))
+			if (ValueConverter.IsEmpty(sheetView.Cells[m, ReportExporter.DescriptionColumn].Value))
 			{
 				return;
 			}
-			string code = ValueConverter.boj(sheetView.Cells[m, ReportExporter.CodeColumn].Value);
-			string name = ValueConverter.boj(sheetView.Cells[m, ReportExporter.NameColumn].Value);
-			string text = ValueConverter.boj(sheetView.Cells[m, ReportExporter.TypeColumn].Value);
-			string text2 = ValueConverter.boj(sheetView.Cells[m, ReportExporter.ValueColumn].Value);
-			string text3 = ValueConverter.boj(sheetView.Cells[m, ReportExporter.FormatColumn].Value);
-			if (code == StringResolver.ResolveString(-1195772402) || ValueConverter.boj(sheetView.Cells[m, ReportExporter.FirstPeriodColumn].Value) == StringResolver.ResolveString(-1195770568))
+			string code = ValueConverter.ToText(sheetView.Cells[m, ReportExporter.CodeColumn].Value);
+			string name = ValueConverter.ToText(sheetView.Cells[m, ReportExporter.NameColumn].Value);
+			string text = ValueConverter.ToText(sheetView.Cells[m, ReportExporter.TypeColumn].Value);
+			string text2 = ValueConverter.ToText(sheetView.Cells[m, ReportExporter.ValueColumn].Value);
+			string text3 = ValueConverter.ToText(sheetView.Cells[m, ReportExporter.FormatColumn].Value);
+			if (code == StringResolver.ResolveString(-1195772402) || ValueConverter.ToText(sheetView.Cells[m, ReportExporter.FirstPeriodColumn].Value) == StringResolver.ResolveString(-1195770568))
 			{
 				sheetView.Rows[m].Visible = false;
 				continue;
 			}
 			DataRow[] array = new DataRow[0];
-			array = ((!(SubFilter == string.Empty)) ? source.Select(StringResolver.ResolveString(-1195675039) + SqlEscaper.ddl(code) + StringResolver.ResolveString(-1195674350) + SqlEscaper.ddl(text) + StringResolver.ResolveString(-1195689350) + SqlEscaper.ddl(name) + StringResolver.ResolveString(-1195689390) + SqlEscaper.ddl(text2) + StringResolver.ResolveString(-1195774022) + SqlEscaper.ddl(SubFilter) + StringResolver.ResolveString(-1195688992)) : source.Select(StringResolver.ResolveString(-1195675039) + SqlEscaper.ddl(code) + StringResolver.ResolveString(-1195674350) + SqlEscaper.ddl(text) + StringResolver.ResolveString(-1195689350) + SqlEscaper.ddl(name) + StringResolver.ResolveString(-1195689390) + SqlEscaper.ddl(text2) + StringResolver.ResolveString(-1195684526)));
+			array = ((!(SubFilter == string.Empty)) ? source.Select(StringResolver.ResolveString(-1195675039) + SqlEscaper.Escape(code) + StringResolver.ResolveString(-1195674350) + SqlEscaper.Escape(text) + StringResolver.ResolveString(-1195689350) + SqlEscaper.Escape(name) + StringResolver.ResolveString(-1195689390) + SqlEscaper.Escape(text2) + StringResolver.ResolveString(-1195774022) + SqlEscaper.Escape(SubFilter) + StringResolver.ResolveString(-1195688992)) : source.Select(StringResolver.ResolveString(-1195675039) + SqlEscaper.Escape(code) + StringResolver.ResolveString(-1195674350) + SqlEscaper.Escape(text) + StringResolver.ResolveString(-1195689350) + SqlEscaper.Escape(name) + StringResolver.ResolveString(-1195689390) + SqlEscaper.Escape(text2) + StringResolver.ResolveString(-1195684526)));
 			DataRow[] array2 = array;
 			foreach (DataRow dataRow in array2)
 			{
-				if (!ValueConverter.boc(dataRow[StringResolver.ResolveString(-1195675212)]) && !ValueConverter.boc(dataRow[StringResolver.ResolveString(-1195675227)]))
+				if (!ValueConverter.ToBoolean(dataRow[StringResolver.ResolveString(-1195675212)]) && !ValueConverter.ToBoolean(dataRow[StringResolver.ResolveString(-1195675227)]))
 				{
-					int num2 = ReportExporter.FirstPeriodColumn + 2 * periodIndexes[mainForm.ExtractNodeLabel(ValueConverter.boj(dataRow[StringResolver.ResolveString(-1195702661)]), ItemCode)];
-					if (source.Columns.Contains(StringResolver.ResolveString(-1195702538) + currentKey) && ValueConverter.boc(dataRow[StringResolver.ResolveString(-1195702602) + currentKey]))
+					int num2 = ReportExporter.FirstPeriodColumn + 2 * periodIndexes[mainForm.ExtractNodeLabel(ValueConverter.ToText(dataRow[StringResolver.ResolveString(-1195702661)]), ItemCode)];
+					if (source.Columns.Contains(StringResolver.ResolveString(-1195702538) + currentKey) && ValueConverter.ToBoolean(dataRow[StringResolver.ResolveString(-1195702602) + currentKey]))
 					{
 						sheetView.Cells[m, num2].Value = GetCellValue(text3, currentKey, dataRow);
 					}
-					if (currentCode != string.Empty && source.Columns.Contains(StringResolver.ResolveString(-1195702538) + currentCode) && ValueConverter.boc(dataRow[StringResolver.ResolveString(-1195702602) + currentCode]))
+					if (currentCode != string.Empty && source.Columns.Contains(StringResolver.ResolveString(-1195702538) + currentCode) && ValueConverter.ToBoolean(dataRow[StringResolver.ResolveString(-1195702602) + currentCode]))
 					{
 						sheetView.Cells[m, num2 + 1].Value = GetCellValue(text3, currentCode, dataRow);
 					}
@@ -314,21 +314,21 @@ public sealed partial class SpreadsheetForm : RadForm
 
 	private object GetCellValue(string text, string column, DataRow dataRow)
 	{
-		if (!ValueConverter.boc(dataRow[StringResolver.ResolveString(-1195702602) + column]))
+		if (!ValueConverter.ToBoolean(dataRow[StringResolver.ResolveString(-1195702602) + column]))
 		{
 			return null;
 		}
 		if (TaxonomyLoader.IsNoFlag(text))
 		{
-			if (!ValueConverter.boa(dataRow[StringResolver.ResolveString(-1195702538) + column]))
+			if (!ValueConverter.IsEmpty(dataRow[StringResolver.ResolveString(-1195702538) + column]))
 			{
-				return ValueConverter.bop(dataRow[StringResolver.ResolveString(-1195702538) + column]);
+				return ValueConverter.ToDateTime(dataRow[StringResolver.ResolveString(-1195702538) + column]);
 			}
 			return null;
 		}
 		if (TaxonomyLoader.IsNumericType(text))
 		{
-			return ValueConverter.boe(dataRow[StringResolver.ResolveString(-1195702538) + column]);
+			return ValueConverter.ToDouble(dataRow[StringResolver.ResolveString(-1195702538) + column]);
 		}
 		return dataRow[StringResolver.ResolveString(-1195702538) + column];
 	}
@@ -345,7 +345,7 @@ public sealed partial class SpreadsheetForm : RadForm
 		}
 		else
 		{
-			mainForm.DataSource.Select(StringResolver.ResolveString(-1195689197) + SqlEscaper.ddl(ItemCode) + StringResolver.ResolveString(-1195774022) + SqlEscaper.ddl(SubFilter) + StringResolver.ResolveString(-1195688992)).CopyToDataTable(dataTable2, LoadOption.OverwriteChanges);
+			mainForm.DataSource.Select(StringResolver.ResolveString(-1195689197) + SqlEscaper.Escape(ItemCode) + StringResolver.ResolveString(-1195774022) + SqlEscaper.Escape(SubFilter) + StringResolver.ResolveString(-1195688992)).CopyToDataTable(dataTable2, LoadOption.OverwriteChanges);
 		}
 		dataTable2.EndLoadData();
 		dataTable2.DefaultView.Sort = StringResolver.ResolveString(-1195774055);
@@ -355,15 +355,15 @@ public sealed partial class SpreadsheetForm : RadForm
 		{
 			for (int num = dataTable2.DefaultView.Count - 1; num >= 1; num--)
 			{
-				mainForm.CurrentNode = mainForm.FindNode(ValueConverter.boj(dataTable2.DefaultView[num][StringResolver.ResolveString(-1195702732)]));
+				mainForm.CurrentNode = mainForm.FindNode(ValueConverter.ToText(dataTable2.DefaultView[num][StringResolver.ResolveString(-1195702732)]));
 				mainForm.ShiftOrdinals(-1);
 				mainForm.RemoveNode(mainForm.CurrentNode);
 			}
 		}
-		mainForm.CurrentNode = mainForm.FindNode(ValueConverter.boj(dataTable2.DefaultView[0][StringResolver.ResolveString(-1195702732)]));
+		mainForm.CurrentNode = mainForm.FindNode(ValueConverter.ToText(dataTable2.DefaultView[0][StringResolver.ResolveString(-1195702732)]));
 		for (int i = ReportExporter.SecondPeriodColumn + 1; i < sheetView.ColumnCount && sheetView.Columns[i].Visible; i += 2)
 		{
-			string column = ((SubFilter != string.Empty) ? (SubFilter + StringResolver.ResolveString(-1195682260)) : string.Empty) + ValueConverter.boj(sheetView.Cells[ReportExporter.FirstDataRow, i].Value) + StringResolver.ResolveString(-1195682236) + ItemCode;
+			string column = ((SubFilter != string.Empty) ? (SubFilter + StringResolver.ResolveString(-1195682260)) : string.Empty) + ValueConverter.ToText(sheetView.Cells[ReportExporter.FirstDataRow, i].Value) + StringResolver.ResolveString(-1195682236) + ItemCode;
 			mainForm.AddFactCopy(column);
 		}
 		ReportExporter exporter = new ReportExporter();
@@ -382,22 +382,22 @@ public sealed partial class SpreadsheetForm : RadForm
 	{
 		SheetView sheetView = itemSheet;
 		DataRow[] array = new DataRow[0];
-		array = ((SubFilter == string.Empty) ? mainForm.DataSource.Select(StringResolver.ResolveString(-1195689197) + ItemCode + StringResolver.ResolveString(-1195674986)) : mainForm.DataSource.Select(StringResolver.ResolveString(-1195689197) + SqlEscaper.ddl(ItemCode) + StringResolver.ResolveString(-1195774022) + SqlEscaper.ddl(SubFilter) + StringResolver.ResolveString(-1195688992)));
+		array = ((SubFilter == string.Empty) ? mainForm.DataSource.Select(StringResolver.ResolveString(-1195689197) + ItemCode + StringResolver.ResolveString(-1195674986)) : mainForm.DataSource.Select(StringResolver.ResolveString(-1195689197) + SqlEscaper.Escape(ItemCode) + StringResolver.ResolveString(-1195774022) + SqlEscaper.Escape(SubFilter) + StringResolver.ResolveString(-1195688992)));
 		mainForm.ClearHistory();
 		mainForm.MainGrid.DataSource = null;
 		DataRow[] array2 = new DataRow[0];
 		for (int i = 0; i < array.Length; i++)
 		{
-			string text = mainForm.ExtractNodeLabel(ValueConverter.boj(array[i][StringResolver.ResolveString(-1195702661)]), ItemCode);
+			string text = mainForm.ExtractNodeLabel(ValueConverter.ToText(array[i][StringResolver.ResolveString(-1195702661)]), ItemCode);
 			if (!(text == StringResolver.ResolveString(-1195690752)))
 			{
 				string text2 = StringResolver.ResolveString(-1195688982) + (periodIndexes[text] + 1) + StringResolver.ResolveString(-1195682236) + ItemCode;
-				RadTreeNode radTreeNode = mainForm.FindNode(ValueConverter.boj(array[i][StringResolver.ResolveString(-1195702732)]));
+				RadTreeNode radTreeNode = mainForm.FindNode(ValueConverter.ToText(array[i][StringResolver.ResolveString(-1195702732)]));
 				if (radTreeNode != null)
 				{
 					radTreeNode.Tag = text2;
 				}
-				DataRow[] array3 = mainForm.DataSource.Select(StringResolver.ResolveString(-1195774859) + SqlEscaper.ddl(ValueConverter.boj(array[i][StringResolver.ResolveString(-1195702661)])) + StringResolver.ResolveString(-1195674986));
+				DataRow[] array3 = mainForm.DataSource.Select(StringResolver.ResolveString(-1195774859) + SqlEscaper.Escape(ValueConverter.ToText(array[i][StringResolver.ResolveString(-1195702661)])) + StringResolver.ResolveString(-1195674986));
 				foreach (DataRow dataRow in array3)
 				{
 					dataRow[StringResolver.ResolveString(-1195702661)] = (StringResolver.ResolveString(-1195774873) + text2);
@@ -407,9 +407,9 @@ public sealed partial class SpreadsheetForm : RadForm
 		array2 = mainForm.DataSource.Select(StringResolver.ResolveString(-1195774871));
 		for (int j = 0; j < array2.Length; j++)
 		{
-			array2[j][StringResolver.ResolveString(-1195702661)] = ValueConverter.boj(array2[j][StringResolver.ResolveString(-1195702661)]).Replace(StringResolver.ResolveString(-1195774873), string.Empty);
+			array2[j][StringResolver.ResolveString(-1195702661)] = ValueConverter.ToText(array2[j][StringResolver.ResolveString(-1195702661)]).Replace(StringResolver.ResolveString(-1195774873), string.Empty);
 		}
-		mainForm.CurrentNode = mainForm.FindNode(ValueConverter.boj(array[0][StringResolver.ResolveString(-1195702732)]));
+		mainForm.CurrentNode = mainForm.FindNode(ValueConverter.ToText(array[0][StringResolver.ResolveString(-1195702732)]));
 		bool flag = false;
 		for (int k = ReportExporter.SecondPeriodColumn + 1; k < sheetView.ColumnCount; k++)
 		{
@@ -417,15 +417,15 @@ public sealed partial class SpreadsheetForm : RadForm
 			{
 				break;
 			}
-			string column = ((SubFilter != string.Empty) ? (SubFilter + StringResolver.ResolveString(-1195682260)) : string.Empty) + ValueConverter.boj(sheetView.Cells[ReportExporter.FirstDataRow, k].Value) + StringResolver.ResolveString(-1195682236) + ItemCode;
-			if (ContainsPeriod(array, ValueConverter.boj(sheetView.Cells[ReportExporter.FirstDataRow, k].Value)))
+			string column = ((SubFilter != string.Empty) ? (SubFilter + StringResolver.ResolveString(-1195682260)) : string.Empty) + ValueConverter.ToText(sheetView.Cells[ReportExporter.FirstDataRow, k].Value) + StringResolver.ResolveString(-1195682236) + ItemCode;
+			if (ContainsPeriod(array, ValueConverter.ToText(sheetView.Cells[ReportExporter.FirstDataRow, k].Value)))
 			{
 				k++;
 				continue;
 			}
 			if (!flag)
 			{
-				mainForm.CurrentNode = mainForm.FindNodeAtLevel(mainForm.CurrentNode, ValueConverter.boj(sheetView.Cells[ReportExporter.FirstDataRow, k].Value));
+				mainForm.CurrentNode = mainForm.FindNodeAtLevel(mainForm.CurrentNode, ValueConverter.ToText(sheetView.Cells[ReportExporter.FirstDataRow, k].Value));
 				flag = true;
 			}
 			mainForm.AddFactCopy(column);
@@ -444,7 +444,7 @@ public sealed partial class SpreadsheetForm : RadForm
 	{
 		for (int i = 0; i < dataRows.Length; i++)
 		{
-			if (mainForm.ExtractNodeLabel(ValueConverter.boj(dataRows[i][StringResolver.ResolveString(-1195702661)]), ItemCode) == tableCode)
+			if (mainForm.ExtractNodeLabel(ValueConverter.ToText(dataRows[i][StringResolver.ResolveString(-1195702661)]), ItemCode) == tableCode)
 			{
 				return true;
 			}
@@ -463,7 +463,7 @@ public sealed partial class SpreadsheetForm : RadForm
 				break;
 			}
 		}
-		if (num < itemSheet.Columns.Count - 1 && ValueConverter.boj(itemSheet.Cells[ReportExporter.FirstDataRow + 1, num].Value).ToLower().Contains(StringResolver.ResolveString(-1195774899)))
+		if (num < itemSheet.Columns.Count - 1 && ValueConverter.ToText(itemSheet.Cells[ReportExporter.FirstDataRow + 1, num].Value).ToLower().Contains(StringResolver.ResolveString(-1195774899)))
 		{
 			itemSheet.Columns[num].Visible = true;
 			itemSheet.Columns[num + 1].Visible = true;
@@ -494,17 +494,17 @@ public sealed partial class SpreadsheetForm : RadForm
 
 	private void LoadSavedValues()
 	{
-		string filterString = StringResolver.ResolveString(-1195774922) + SqlEscaper.ddl(tableCode) + StringResolver.ResolveString(-1195674986);
-		DataTable dataTable = dataGateway.__n0ca7288ee99645123fdeafd4(filterString);
+		string filterString = StringResolver.ResolveString(-1195774922) + SqlEscaper.Escape(tableCode) + StringResolver.ResolveString(-1195674986);
+		DataTable dataTable = dataGateway.QueryDataTable(filterString);
 		if (dataTable != null)
 		{
 			for (int i = 0; i < dataTable.Rows.Count; i++)
 			{
 				DataRow dataRow = dataTable.Rows[i];
-				Cell cell = FindCell(ValueConverter.boj(dataRow[StringResolver.ResolveString(-1195703206)]));
-				if (cell != null && ValueConverter.bob(cell.Formula))
+				Cell cell = FindCell(ValueConverter.ToText(dataRow[StringResolver.ResolveString(-1195703206)]));
+				if (cell != null && ValueConverter.IsBlank(cell.Formula))
 				{
-					cell.Value = ValueConverter.boj(dataRow[StringResolver.ResolveString(-1195777365)]);
+					cell.Value = ValueConverter.ToText(dataRow[StringResolver.ResolveString(-1195777365)]);
 				}
 			}
 		}
@@ -525,20 +525,20 @@ public sealed partial class SpreadsheetForm : RadForm
 			{
 				for (int k = 0; k < 17; k++)
 				{
-					if (ValueConverter.bob(sheetViews[i].Cells[j, k].Formula) && !ValueConverter.bob(sheetViews[i].Cells[j, k].Value))
+					if (ValueConverter.IsBlank(sheetViews[i].Cells[j, k].Formula) && !ValueConverter.IsBlank(sheetViews[i].Cells[j, k].Value))
 					{
 						DataRowCollection rows = dataTable.Rows;
 						object[] obj = new object[2]
 						{
 							GetCellAddress(sheetViews[i].Cells[j, k]),
-							ValueConverter.boj(sheetViews[i].Cells[j, k].Value)
+							ValueConverter.ToText(sheetViews[i].Cells[j, k].Value)
 						};
 						rows.Add(obj);
 					}
 				}
 			}
 		}
-		dataGateway.__nc6d1066a47d1bafd83d6aab4(dataTable, tableCode, null);
+		dataGateway.InsertRows(dataTable, tableCode, null);
 	}
 
 	private DataRow FindFirstRow(DataTable tableIn, string filterString)
@@ -570,7 +570,7 @@ public sealed partial class SpreadsheetForm : RadForm
 	private Cell FindCell(string ApplyIndex)
 	{
 		string text = GetSheetName(ApplyIndex);
-		if (ValueConverter.boa(text))
+		if (ValueConverter.IsEmpty(text))
 		{
 			return null;
 		}
@@ -578,9 +578,9 @@ public sealed partial class SpreadsheetForm : RadForm
 		if (sheetView != null)
 		{
 			ApplyIndex = ApplyIndex.Replace(text + StringResolver.ResolveString(-1195695603), string.Empty).Replace(StringResolver.ResolveString(-1195695371), string.Empty);
-			int row = ValueConverter.bog(ApplyIndex.Substring(0, ApplyIndex.IndexOf(StringResolver.ResolveString(-1195685515)))) - 1;
+			int row = ValueConverter.ToInteger(ApplyIndex.Substring(0, ApplyIndex.IndexOf(StringResolver.ResolveString(-1195685515)))) - 1;
 			ApplyIndex = ApplyIndex.Substring(ApplyIndex.IndexOf(StringResolver.ResolveString(-1195685515)) + 1);
-			int col = ValueConverter.bog(ApplyIndex) - 1;
+			int col = ValueConverter.ToInteger(ApplyIndex) - 1;
 			if (row >= 0 && col >= 0)
 			{
 				return sheetView.Cells[row, col];
@@ -627,33 +627,33 @@ public sealed partial class SpreadsheetForm : RadForm
 			{
 				return;
 			}
-			string unit = ValueConverter.boj(spread.ActiveSheet.Cells[1, 12].Value);
+			string unit = ValueConverter.ToText(spread.ActiveSheet.Cells[1, 12].Value);
 			double num = 1.0;
-			DataRow[] array = mainForm.DropDownTable.Select(StringResolver.ResolveString(-1195774964) + SqlEscaper.ddl(unit) + StringResolver.ResolveString(-1195674986));
+			DataRow[] array = mainForm.DropDownTable.Select(StringResolver.ResolveString(-1195774964) + SqlEscaper.Escape(unit) + StringResolver.ResolveString(-1195674986));
 			if (array.Length > 0)
 			{
-				num = ValueConverter.boe(array[0][StringResolver.ResolveString(-1195774722)]);
+				num = ValueConverter.ToDouble(array[0][StringResolver.ResolveString(-1195774722)]);
 			}
-			string cellText = ValueConverter.boj(spread.ActiveSheet.Cells[e.Row, e.Column].Value);
-			spread.ActiveSheet.Cells[e.Row, e.Column].Value = ValueConverter.boe(cellText) * num;
+			string cellText = ValueConverter.ToText(spread.ActiveSheet.Cells[e.Row, e.Column].Value);
+			spread.ActiveSheet.Cells[e.Row, e.Column].Value = ValueConverter.ToDouble(cellText) * num;
 			return;
 		}
 		if (mode != FormMode.MetricsDefinition || e.Column < ReportExporter.FirstPeriodColumn || e.Row <= ReportExporter.FirstDataRow + 1)
 		{
 			return;
 		}
-		string format = ValueConverter.boj(spread.ActiveSheet.Cells[e.Row, ReportExporter.FormatColumn].Value);
+		string format = ValueConverter.ToText(spread.ActiveSheet.Cells[e.Row, ReportExporter.FormatColumn].Value);
 		if (TaxonomyLoader.IsNumericType(format))
 		{
-			string unit2 = ValueConverter.boj(spread.ActiveSheet.Cells[1, 12].Value);
+			string unit2 = ValueConverter.ToText(spread.ActiveSheet.Cells[1, 12].Value);
 			double num2 = 1.0;
-			DataRow[] array2 = mainForm.DropDownTable.Select(StringResolver.ResolveString(-1195774964) + SqlEscaper.ddl(unit2) + StringResolver.ResolveString(-1195674986));
+			DataRow[] array2 = mainForm.DropDownTable.Select(StringResolver.ResolveString(-1195774964) + SqlEscaper.Escape(unit2) + StringResolver.ResolveString(-1195674986));
 			if (array2.Length > 0)
 			{
-				num2 = ValueConverter.boe(array2[0][StringResolver.ResolveString(-1195774722)]);
+				num2 = ValueConverter.ToDouble(array2[0][StringResolver.ResolveString(-1195774722)]);
 			}
-			string cellText2 = ValueConverter.boj(spread.ActiveSheet.Cells[e.Row, e.Column].Value);
-			spread.ActiveSheet.Cells[e.Row, e.Column].Value = ValueConverter.boe(cellText2) * num2;
+			string cellText2 = ValueConverter.ToText(spread.ActiveSheet.Cells[e.Row, e.Column].Value);
+			spread.ActiveSheet.Cells[e.Row, e.Column].Value = ValueConverter.ToDouble(cellText2) * num2;
 		}
 	}
 

@@ -114,7 +114,7 @@ public class InstanceValidator
                 XmlNode instantNode = instantNodeList[0];
                 ReportContext instantContext = new ReportContext();
                 instantContext.SetPeriodKind(ReportFactory.PeriodKind.Instant);
-                instantContext.SetInstantDate(ValueConverter.ToDate(instantNode.InnerText));
+                instantContext.SetInstantDate(ValueConverter.ToDateTime(instantNode.InnerText));
                 instantContext.SetContextPath(contextId);
                 instantContext.SetIsAmended(IsDimension);
                 instantContext.SetContextKey(contextKey);
@@ -130,8 +130,8 @@ public class InstanceValidator
                 XmlNode endNode = endNodeList[0];
                 ReportContext durationContext = new ReportContext();
                 durationContext.SetPeriodKind(ReportFactory.PeriodKind.DateRange);
-                durationContext.SetStartDate(ValueConverter.ToDate(startNode.ChildNodes[0].Value));
-                durationContext.SetEndDate(ValueConverter.ToDate(endNode.ChildNodes[0].Value));
+                durationContext.SetStartDate(ValueConverter.ToDateTime(startNode.ChildNodes[0].Value));
+                durationContext.SetEndDate(ValueConverter.ToDateTime(endNode.ChildNodes[0].Value));
                 durationContext.SetContextPath(contextId);
                 durationContext.SetIsAmended(IsDimension);
                 durationContext.SetContextKey(contextKey);
@@ -217,7 +217,7 @@ public class InstanceValidator
         DataTable dtSimpleTypes = taxonomy.GetSimpleTypeTable();
         DataRow[] distinctRows = null;
         string uomQuery = StringResolver.ResolveString(-1195703659);
-        DataTable dtUom = dataGateway.GetDataTable(uomQuery);
+        DataTable dtUom = dataGateway.QueryDataTable(uomQuery);
         string nodeinnertext = string.Empty;
         string elemntCompanyCIN = string.Empty;
         string parentname = string.Empty;
@@ -240,7 +240,7 @@ public class InstanceValidator
                 {
                     nodeinnertext = xn.InnerText;
                 }
-                elementname = ValueConverter.CheckForNULLString(xn.Prefix) + "_" + ValueConverter.CheckForNULLString(xn.LocalName);
+                elementname = ValueConverter.ToText(xn.Prefix) + "_" + ValueConverter.ToText(xn.LocalName);
                 dr = dtElements.Rows.Find(elementname);
 
                 // Company identification number check
@@ -250,10 +250,10 @@ public class InstanceValidator
                     if (CINNumber.Length == 21)
                     {
                         CINPattern1 = "[A-Z]{1}[0-9]{5}[A-Z]{2}[0-9]{4}[A-Z]{3}[0-9]{6}";
-                        if (!Regex.IsMatch(ValueConverter.CheckForNULLString(CINNumber), CINPattern1))
+                        if (!Regex.IsMatch(ValueConverter.ToText(CINNumber), CINPattern1))
                         {
-                            elemntCompanyCIN = StringResolver.ResolveString(-1195643922) + ValueConverter.CheckForNULLString(CINNumber) + StringResolver.ResolveString(-1195643976);
-                            distinctRows = errorTable.Select(StringResolver.ResolveString(-1195644019) + SqlEscaper.EscapeSQLString(elemntCompanyCIN) + "'");
+                            elemntCompanyCIN = StringResolver.ResolveString(-1195643922) + ValueConverter.ToText(CINNumber) + StringResolver.ResolveString(-1195643976);
+                            distinctRows = errorTable.Select(StringResolver.ResolveString(-1195644019) + SqlEscaper.Escape(elemntCompanyCIN) + "'");
                             if (distinctRows.Length == 0)
                             {
                                 AddError(StringResolver.ResolveString(-1195644880), elemntCompanyCIN, 2, string.Empty, string.Empty, ValidationRule.CompanyCINNumber, string.Empty, new string[0]);
@@ -262,8 +262,8 @@ public class InstanceValidator
                     }
                     else
                     {
-                        elemntCompanyCIN = "Incorrect length for CompanyCINNumber: " + ValueConverter.CheckForNULLString(CINNumber) + StringResolver.ResolveString(-1195644711);
-                        distinctRows = errorTable.Select(StringResolver.ResolveString(-1195644019) + SqlEscaper.EscapeSQLString(elemntCompanyCIN) + "'");
+                        elemntCompanyCIN = "Incorrect length for CompanyCINNumber: " + ValueConverter.ToText(CINNumber) + StringResolver.ResolveString(-1195644711);
+                        distinctRows = errorTable.Select(StringResolver.ResolveString(-1195644019) + SqlEscaper.Escape(elemntCompanyCIN) + "'");
                         if (distinctRows.Length == 0)
                         {
                             AddError(StringResolver.ResolveString(-1195644880), elemntCompanyCIN, 2, string.Empty, string.Empty, ValidationRule.CompanyCINNumber, string.Empty, new string[0]);
@@ -281,7 +281,7 @@ public class InstanceValidator
                     {
                         parentname = string.Empty;
                     }
-                    string nodeKind = ValueConverter.CheckForNULLString(dr[StringResolver.ResolveString(-1195702713)]).ToLower();
+                    string nodeKind = ValueConverter.ToText(dr[StringResolver.ResolveString(-1195702713)]).ToLower();
                     parentNameValue = GetAttributeValue(xn, "ParentName");
                     attribute = GetAttributeValue(xn, "Attribute");
                     attributeValue = GetAttributeValue(xn, "AttributeValue");
@@ -305,7 +305,7 @@ public class InstanceValidator
                                 {
                                     childContext = GetAttributeValue(dimensionChild, "contextRef");
                                     ReportContext childReportContext = Context[childContext];
-                                    if (ValueConverter.CheckForNULLString(childReportContext.GetPeriodKind()).ToLower() == StringResolver.ResolveString(-1195639043))
+                                    if (ValueConverter.ToText(childReportContext.GetPeriodKind()).ToLower() == StringResolver.ResolveString(-1195639043))
                                     {
                                         contextDates.Add(childReportContext.GetInstantDate());
                                     }
@@ -341,22 +341,22 @@ public class InstanceValidator
                     if (!ValueConverter.ToBoolean(dr[StringResolver.ResolveString(-1195675212)]))
                     {
                         //check sign for all elements
-                        if (elementname.ToLower().Contains("positive") && !Regex.IsMatch(ValueConverter.CheckForNULLString(nodeinnertext).Trim(), @"^[^\-].*$"))
+                        if (elementname.ToLower().Contains("positive") && !Regex.IsMatch(ValueConverter.ToText(nodeinnertext).Trim(), @"^[^\-].*$"))
                         {
                             AddError(elementname, StringResolver.ResolveString(-1195644489) + FormatContextPeriod(dimensionName, contextRef) + ".", 23, parentname, parentNameValue, ValidationRule.MembershipNumber, contextRef, errorAttributes);
                         }
-                        if (elementname.ToLower().Contains("negative") && !Regex.IsMatch(ValueConverter.CheckForNULLString(nodeinnertext).Trim(), @"^-?([1-9]\d*|0)(\.\d+)?$"))
+                        if (elementname.ToLower().Contains("negative") && !Regex.IsMatch(ValueConverter.ToText(nodeinnertext).Trim(), @"^-?([1-9]\d*|0)(\.\d+)?$"))
                         {
                             AddError(elementname, StringResolver.ResolveString(-1195643352) + FormatContextPeriod(dimensionName, contextRef) + ".", 23, parentname, parentNameValue, ValidationRule.MembershipNumber, contextRef, errorAttributes);
                         }
 
-                        string elementUnitType = ValueConverter.CheckForNULLString(dr["Type"]).ToLower();
-                        if (ValueConverter.CheckForNULLString(elementUnitType) != string.Empty)
+                        string elementUnitType = ValueConverter.ToText(dr["Type"]).ToLower();
+                        if (ValueConverter.ToText(elementUnitType) != string.Empty)
                         {
                             //Check Unit type for monetary values
                             if (TaxonomyLoader.IsTotalMarker(elementUnitType))
                             {
-                                DataRow[] drUom = dtUom.Select("UOM='" + SqlEscaper.EscapeSQLString(ValueConverter.CheckForNULLString(nodeinnertext).Replace("'", StringResolver.ResolveString(-1195671718)).Trim()) + "'");
+                                DataRow[] drUom = dtUom.Select("UOM='" + SqlEscaper.Escape(ValueConverter.ToText(nodeinnertext).Replace("'", StringResolver.ResolveString(-1195671718)).Trim()) + "'");
                                 if (drUom.GetLength(0) == 0)
                                 {
                                     if (attribute == string.Empty)
@@ -376,7 +376,7 @@ public class InstanceValidator
                                 {
                                     AddError(elementname, StringResolver.ResolveString(-1195643121) + FormatContextPeriod(dimensionName, contextRef) + ".", 4, parentname, parentNameValue, ValidationRule.NumericValue, contextRef, errorAttributes);
                                 }
-                                if (ValueConverter.HasValue(GetAttributeValue(xn, StringResolver.ResolveString(-1195642926))))
+                                if (ValueConverter.IsEmpty(GetAttributeValue(xn, StringResolver.ResolveString(-1195642926))))
                                 {
                                     AddError(elementname, StringResolver.ResolveString(-1195642944) + FormatContextPeriod(dimensionName, contextRef) + ".", 0, parentname, parentNameValue, ValidationRule.NoUnit, contextRef, errorAttributes);
                                 }
@@ -399,8 +399,8 @@ public class InstanceValidator
                                             AddError(elementname, StringResolver.ResolveString(-1195643822) + FormatContextPeriod(dimensionName, contextRef) + ".", 4, parentname, parentNameValue, ValidationRule.DecimalDigit, contextRef, errorAttributes);
                                         }
                                     }
-                                    var Parentname = ValueConverter.CheckForNULLString(xn.ParentNode.LocalName);
-                                    if (AppConfig.GetProfile() == AppConfig.UserProfile.ESTB && Parentname != "DividendPerSharePreferenceEquityShares" && Parentname != "DilutedEarningsPerShareOrdinaryShare" && Parentname != "BasicEarningsPerShareOrdinaryShare" && ValueConverter.CheckForNULLString(GetAttributeValue(xn, StringResolver.ResolveString(-1195642926))).ToLower() != "decimals")
+                                    var Parentname = ValueConverter.ToText(xn.ParentNode.LocalName);
+                                    if (AppConfig.GetProfile() == AppConfig.UserProfile.ESTB && Parentname != "DividendPerSharePreferenceEquityShares" && Parentname != "DilutedEarningsPerShareOrdinaryShare" && Parentname != "BasicEarningsPerShareOrdinaryShare" && ValueConverter.ToText(GetAttributeValue(xn, StringResolver.ResolveString(-1195642926))).ToLower() != "decimals")
                                     {
                                         AddError(elementname, StringResolver.ResolveString(-1195643762) + FormatContextPeriod(dimensionName, contextRef) + ".", 2, parentname, parentNameValue, ValidationRule.IndianCurrencyCode, contextRef, errorAttributes);
                                     }
@@ -416,7 +416,7 @@ public class InstanceValidator
                             else if (TaxonomyLoader.IsNoFlag(elementUnitType))
                             {
                                 var innerText = DateTime.Now;
-                                if (!DateTime.TryParse(ValueConverter.CheckForNULLString(xn.InnerText).Trim(), out innerText))
+                                if (!DateTime.TryParse(ValueConverter.ToText(xn.InnerText).Trim(), out innerText))
                                 {
                                     AddError(elementname, StringResolver.ResolveString(-1195643647) + contextRef + ".", 16, parentname, parentNameValue, ValidationRule.ValidDate, contextRef, errorAttributes);
                                 }
@@ -426,21 +426,21 @@ public class InstanceValidator
                                 DataRow simpleTypeRow = dtSimpleTypes.Rows.Find(elementUnitType);
                                 if (simpleTypeRow != null && !TaxonomyLoader.IsTotalMarker(elementUnitType))
                                 {
-                                    if (TaxonomyLoader.ContainsTotalMarker(ValueConverter.CheckForNULLString(simpleTypeRow[StringResolver.ResolveString(-1195673877)])))
+                                    if (TaxonomyLoader.ContainsTotalMarker(ValueConverter.ToText(simpleTypeRow[StringResolver.ResolveString(-1195673877)])))
                                     {
-                                        string enumerationValues = StringResolver.ResolveString(-1195673950) + ValueConverter.CheckForNULLString(simpleTypeRow[StringResolver.ResolveString(-1195654787)]) + StringResolver.ResolveString(-1195673950);
-                                        nodeinnertext = StringResolver.ResolveString(-1195673950) + ValueConverter.CheckForNULLString(nodeinnertext) + StringResolver.ResolveString(-1195673950);
-                                        if (!enumerationValues.Contains(ValueConverter.CheckForNULLString(nodeinnertext).Replace(StringResolver.ResolveString(-1195639662), StringResolver.ResolveString(-1195675002))))
+                                        string enumerationValues = StringResolver.ResolveString(-1195673950) + ValueConverter.ToText(simpleTypeRow[StringResolver.ResolveString(-1195654787)]) + StringResolver.ResolveString(-1195673950);
+                                        nodeinnertext = StringResolver.ResolveString(-1195673950) + ValueConverter.ToText(nodeinnertext) + StringResolver.ResolveString(-1195673950);
+                                        if (!enumerationValues.Contains(ValueConverter.ToText(nodeinnertext).Replace(StringResolver.ResolveString(-1195639662), StringResolver.ResolveString(-1195675002))))
                                         {
-                                            AddError(elementname, StringResolver.ResolveString(-1195643456) + ValueConverter.CheckForNULLString(nodeinnertext).Trim('$') + StringResolver.ResolveString(-1195643463) + FormatContextPeriod(dimensionName, contextRef) + ".", 22, parentname, parentNameValue, ValidationRule.None, contextRef, errorAttributes);
+                                            AddError(elementname, StringResolver.ResolveString(-1195643456) + ValueConverter.ToText(nodeinnertext).Trim('$') + StringResolver.ResolveString(-1195643463) + FormatContextPeriod(dimensionName, contextRef) + ".", 22, parentname, parentNameValue, ValidationRule.None, contextRef, errorAttributes);
                                         }
                                     }
                                     else
                                     {
-                                        if (ValueConverter.ToInt(simpleTypeRow[StringResolver.ResolveString(-1195654816)]) < 0 || ValueConverter.CheckForNULLString(nodeinnertext).Length != ValueConverter.ToInt(simpleTypeRow[StringResolver.ResolveString(-1195654816)]))
+                                        if (ValueConverter.ToInteger(simpleTypeRow[StringResolver.ResolveString(-1195654816)]) < 0 || ValueConverter.ToText(nodeinnertext).Length != ValueConverter.ToInteger(simpleTypeRow[StringResolver.ResolveString(-1195654816)]))
                                         {
                                             string expectedLength = string.Empty;
-                                            expectedLength = ValueConverter.CheckForNULLString(simpleTypeRow[StringResolver.ResolveString(-1195654816)]);
+                                            expectedLength = ValueConverter.ToText(simpleTypeRow[StringResolver.ResolveString(-1195654816)]);
                                             if (elementname == StringResolver.ResolveString(-1195666837) || elementname == StringResolver.ResolveString(-1195666892) || elementname == StringResolver.ResolveString(-1195666920))
                                             {
                                                 expectedLength = StringResolver.ResolveString(-1195650253);
@@ -449,7 +449,7 @@ public class InstanceValidator
                                             {
                                                 expectedLength = StringResolver.ResolveString(-1195666728);
                                             }
-                                            if ((elementname == StringResolver.ResolveString(-1195666837) || elementname == StringResolver.ResolveString(-1195666892) || elementname == StringResolver.ResolveString(-1195666920)) && ValueConverter.CheckForNULLString(nodeinnertext).Length == 4 || elementname == StringResolver.ResolveString(-1195666714) && ValueConverter.CheckForNULLString(nodeinnertext).Length == 6)
+                                            if ((elementname == StringResolver.ResolveString(-1195666837) || elementname == StringResolver.ResolveString(-1195666892) || elementname == StringResolver.ResolveString(-1195666920)) && ValueConverter.ToText(nodeinnertext).Length == 4 || elementname == StringResolver.ResolveString(-1195666714) && ValueConverter.ToText(nodeinnertext).Length == 6)
                                             {
                                                 continue;
                                             }
@@ -460,40 +460,40 @@ public class InstanceValidator
                                                 {
                                                     relatedNodes = instanceDocument.SelectNodes(StringResolver.ResolveString(-1195666628) + dimensionName + StringResolver.ResolveString(-1195666806) + attributeValue + StringResolver.ResolveString(-1195666586) + attribute + StringResolver.ResolveString(-1195666593) + ruleName + StringResolver.ResolveString(-1195666635), namespaceManager);
                                                 }
-                                                if (relatedNodes.Count > 0 && ValueConverter.CheckForNULLString(relatedNodes[0].InnerText).Trim().ToLower() != StringResolver.ResolveString(-1195666433).ToLower())
+                                                if (relatedNodes.Count > 0 && ValueConverter.ToText(relatedNodes[0].InnerText).Trim().ToLower() != StringResolver.ResolveString(-1195666433).ToLower())
                                                 {
                                                     continue;
                                                 }
                                             }
                                             if (attribute == string.Empty)
                                             {
-                                                AddError(elementname, StringResolver.ResolveString(-1195666480) + ValueConverter.CheckForNULLString(nodeinnertext) + StringResolver.ResolveString(-1195666497) + expectedLength + StringResolver.ResolveString(-1195666514) + FormatContextPeriod(dimensionName, contextRef) + ".", 23, parentname, parentNameValue, ValidationRule.ElementLength, contextRef, errorAttributes);
+                                                AddError(elementname, StringResolver.ResolveString(-1195666480) + ValueConverter.ToText(nodeinnertext) + StringResolver.ResolveString(-1195666497) + expectedLength + StringResolver.ResolveString(-1195666514) + FormatContextPeriod(dimensionName, contextRef) + ".", 23, parentname, parentNameValue, ValidationRule.ElementLength, contextRef, errorAttributes);
                                             }
                                             else
                                             {
-                                                AddError(elementname, StringResolver.ResolveString(-1195666480) + ValueConverter.CheckForNULLString(nodeinnertext) + StringResolver.ResolveString(-1195666497) + expectedLength + StringResolver.ResolveString(-1195666542) + attribute.Replace(StringResolver.ResolveString(-1195688008), string.Empty).Replace(StringResolver.ResolveString(-1195687994), string.Empty) + StringResolver.ResolveString(-1195682301) + FormatContextPeriod(GetAttributeValue(xn, StringResolver.ResolveString(-1195666548)), contextRef) + ".", 23, parentname, parentNameValue, ValidationRule.ElementLength, contextRef, errorAttributes);
+                                                AddError(elementname, StringResolver.ResolveString(-1195666480) + ValueConverter.ToText(nodeinnertext) + StringResolver.ResolveString(-1195666497) + expectedLength + StringResolver.ResolveString(-1195666542) + attribute.Replace(StringResolver.ResolveString(-1195688008), string.Empty).Replace(StringResolver.ResolveString(-1195687994), string.Empty) + StringResolver.ResolveString(-1195682301) + FormatContextPeriod(GetAttributeValue(xn, StringResolver.ResolveString(-1195666548)), contextRef) + ".", 23, parentname, parentNameValue, ValidationRule.ElementLength, contextRef, errorAttributes);
                                             }
                                         }
                                         string Pattern = string.Empty;
-                                        if (TaxonomyLoader.IsDurationType(ValueConverter.CheckForNULLString(simpleTypeRow[0])))
+                                        if (TaxonomyLoader.IsDurationType(ValueConverter.ToText(simpleTypeRow[0])))
                                         {
                                             Pattern = StringResolver.ResolveString(-1195667329);
                                         }
                                         else
                                         {
-                                            Pattern = "^(" + ValueConverter.CheckForNULLString(simpleTypeRow["Pattern"]) + ")$";
+                                            Pattern = "^(" + ValueConverter.ToText(simpleTypeRow["Pattern"]) + ")$";
                                         }
-                                        if (ValueConverter.CheckForNULLString(simpleTypeRow["Pattern"]) != string.Empty || TaxonomyLoader.IsDurationType(ValueConverter.CheckForNULLString(simpleTypeRow[0])))
+                                        if (ValueConverter.ToText(simpleTypeRow["Pattern"]) != string.Empty || TaxonomyLoader.IsDurationType(ValueConverter.ToText(simpleTypeRow[0])))
                                         {
-                                            if (!Regex.IsMatch(ValueConverter.CheckForNULLString(nodeinnertext), Pattern))
+                                            if (!Regex.IsMatch(ValueConverter.ToText(nodeinnertext), Pattern))
                                             {
                                                 if (attribute == string.Empty)
                                                 {
-                                                    AddError(elementname, StringResolver.ResolveString(-1195667395) + ValueConverter.CheckForNULLString(nodeinnertext) + StringResolver.ResolveString(-1195667437) + FormatContextPeriod(dimensionName, contextRef) + ".", 23, parentname, parentNameValue, ValidationRule.ValuePattern, contextRef, errorAttributes);
+                                                    AddError(elementname, StringResolver.ResolveString(-1195667395) + ValueConverter.ToText(nodeinnertext) + StringResolver.ResolveString(-1195667437) + FormatContextPeriod(dimensionName, contextRef) + ".", 23, parentname, parentNameValue, ValidationRule.ValuePattern, contextRef, errorAttributes);
                                                 }
                                                 else
                                                 {
-                                                    AddError(elementname, StringResolver.ResolveString(-1195667395) + ValueConverter.CheckForNULLString(nodeinnertext) + StringResolver.ResolveString(-1195667227) + attribute.Replace(StringResolver.ResolveString(-1195688008), string.Empty).Replace(StringResolver.ResolveString(-1195687994), string.Empty) + StringResolver.ResolveString(-1195682301) + FormatContextPeriod(dimensionName, contextRef) + ".", 23, parentname, parentNameValue, ValidationRule.ValuePattern, contextRef, errorAttributes);
+                                                    AddError(elementname, StringResolver.ResolveString(-1195667395) + ValueConverter.ToText(nodeinnertext) + StringResolver.ResolveString(-1195667227) + attribute.Replace(StringResolver.ResolveString(-1195688008), string.Empty).Replace(StringResolver.ResolveString(-1195687994), string.Empty) + StringResolver.ResolveString(-1195682301) + FormatContextPeriod(dimensionName, contextRef) + ".", 23, parentname, parentNameValue, ValidationRule.ValuePattern, contextRef, errorAttributes);
                                                 }
                                             }
                                         }
@@ -513,14 +513,14 @@ public class InstanceValidator
                             }
                             else
                             {
-                                int expectedPeriodKind = ValueConverter.ToInt(ValueConverter.CheckForNULLString(dr[StringResolver.ResolveString(-1195688152)]).ToLower() == StringResolver.ResolveString(-1195639043) ? 1 : 2);
+                                int expectedPeriodKind = ValueConverter.ToInteger(ValueConverter.ToText(dr[StringResolver.ResolveString(-1195688152)]).ToLower() == StringResolver.ResolveString(-1195639043) ? 1 : 2);
                                 if ((int)factReportContext.GetPeriodKind() != expectedPeriodKind)
                                 {
                                     AddError(elementname, StringResolver.ResolveString(-1195667083) + (expectedPeriodKind == 1 ? StringResolver.ResolveString(-1195667149) : StringResolver.ResolveString(-1195667134)) + StringResolver.ResolveString(-1195667167), 0, parentname, parentNameValue, ValidationRule.PeriodsMismatch, contextRef, errorAttributes);
                                 }
                             }
                         }
-                        else if (factContext == string.Empty && factContext != StringResolver.ResolveString(-1195667183) && ValueConverter.CheckForNULLString(dr[StringResolver.ResolveString(-1195702713)]).ToLower() != "dimension")
+                        else if (factContext == string.Empty && factContext != StringResolver.ResolveString(-1195667183) && ValueConverter.ToText(dr[StringResolver.ResolveString(-1195702713)]).ToLower() != "dimension")
                         {
                             AddError(elementname, StringResolver.ResolveString(-1195667199), 0, parentname, parentNameValue, ValidationRule.NoPeriods, contextRef, errorAttributes);
                         }
@@ -691,7 +691,7 @@ public class InstanceValidator
         rwError["AttributeValue"] = attributes.Length > 2 ? attributes[2] : string.Empty;
         rwError["RuleName"] = attributes.Length > 3 ? attributes[3] : string.Empty;
         rwError["Dimension"] = attributes.Length > 1 ? attributes[0] : string.Empty;
-        rwError["Period"] = attributes.Length > 4 ? ValueConverter.CheckForNULLString(attributes[4]) : string.Empty;
+        rwError["Period"] = attributes.Length > 4 ? ValueConverter.ToText(attributes[4]) : string.Empty;
         string ruleDetails = Application.StartupPath + StringResolver.ResolveString(-1195665620) + rule + StringResolver.ResolveString(-1195665659);
         rwError["RuleDetails"] = ruleDetails;
         errorTable.Rows.Add(rwError);

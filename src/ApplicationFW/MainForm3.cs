@@ -25,11 +25,11 @@ public sealed partial class MainForm3 : RadForm
             }
             IsDirty2 = true;
             string text = ContextCell.ColumnInfo.Name.Replace(StringResolver.ResolveString(-1195702538), string.Empty);
-            ValueConverter.boj(dataRowView[StringResolver.ResolveString(-1195702586) + text]);
+            ValueConverter.ToText(dataRowView[StringResolver.ResolveString(-1195702586) + text]);
             dataRowView.Row.BeginEdit();
-            dataRowView[StringResolver.ResolveString(-1195702538) + text] = ValueConverter.boe(dataRowView[StringResolver.ResolveString(-1195702538) + text]) * ValueConverter.boe(radMenuItem.Tag);
+            dataRowView[StringResolver.ResolveString(-1195702538) + text] = ValueConverter.ToDouble(dataRowView[StringResolver.ResolveString(-1195702538) + text]) * ValueConverter.ToDouble(radMenuItem.Tag);
             dataRowView.Row.EndEdit();
-            RecalculateRow(ValueConverter.bog(dataRowView[StringResolver.ResolveString(-1195682983)]), DataSource, text);
+            RecalculateRow(ValueConverter.ToInteger(dataRowView[StringResolver.ResolveString(-1195682983)]), DataSource, text);
         }
     }
 
@@ -45,8 +45,8 @@ public sealed partial class MainForm3 : RadForm
             }
             IsDirty2 = true;
             string text = ContextCell.ColumnInfo.Name.Replace(StringResolver.ResolveString(-1195702538), string.Empty);
-            string text2 = ValueConverter.boj(dataRowView[StringResolver.ResolveString(-1195702586) + text]);
-            string text3 = ValueConverter.boj(radMenuItem.Tag);
+            string text2 = ValueConverter.ToText(dataRowView[StringResolver.ResolveString(-1195702586) + text]);
+            string text3 = ValueConverter.ToText(radMenuItem.Tag);
             if (text3 == StringResolver.ResolveString(-1195685694))
             {
                 DetailTable2.DefaultView.RowFilter = StringResolver.ResolveString(-1195673160) + text2 + StringResolver.ResolveString(-1195674986);
@@ -61,7 +61,7 @@ public sealed partial class MainForm3 : RadForm
             }
             if (text3 == StringResolver.ResolveString(-1195695207))
             {
-                string text4 = ValueConverter.boj(dataRowView[StringResolver.ResolveString(-1195682996)]);
+                string text4 = ValueConverter.ToText(dataRowView[StringResolver.ResolveString(-1195682996)]);
                 var array = new char[2];
                 array[0] = '|';
                 array[1] = ' ';
@@ -70,9 +70,9 @@ public sealed partial class MainForm3 : RadForm
                 while (row != null && text5.Contains(StringResolver.ResolveString(-1195674890)))
                 {
                     row = row.GetParentRow(StringResolver.ResolveString(-1195675313));
-                    if (row != null && !ValueConverter.bob(row[StringResolver.ResolveString(-1195682996)]))
+                    if (row != null && !ValueConverter.IsBlank(row[StringResolver.ResolveString(-1195682996)]))
                     {
-                        string text6 = ValueConverter.boj(row[StringResolver.ResolveString(-1195682996)]);
+                        string text6 = ValueConverter.ToText(row[StringResolver.ResolveString(-1195682996)]);
                         var array2 = new char[2];
                         array2[0] = '|';
                         array2[1] = ' ';
@@ -83,7 +83,7 @@ public sealed partial class MainForm3 : RadForm
                 {
                     return;
                 }
-                object obj = FindOrCreateEditor(ValueConverter.boj(dataRowView[StringResolver.ResolveString(-1195703925)]), text5, text, false);
+                object obj = FindOrCreateEditor(ValueConverter.ToText(dataRowView[StringResolver.ResolveString(-1195703925)]), text5, text, false);
                 if (obj == null)
                 {
                     return;
@@ -97,7 +97,7 @@ public sealed partial class MainForm3 : RadForm
                 {
                     ((Form) obj).Show(this);
                 }
-                ((ColumnMappingForm)obj).ExpandToRow(ValueConverter.boj(dataRowView[StringResolver.ResolveString(-1195682983)]));
+                ((ColumnMappingForm)obj).ExpandToRow(ValueConverter.ToText(dataRowView[StringResolver.ResolveString(-1195682983)]));
                 return;
             }
             dataRowView.Row.BeginEdit();
@@ -118,18 +118,18 @@ public sealed partial class MainForm3 : RadForm
                 dataRowView[StringResolver.ResolveString(-1195702569) + text] = DBNull.Value;
                 dataRow[StringResolver.ResolveString(-1195702538) + text] = DBNull.Value;
                 dataRow[StringResolver.ResolveString(-1195702569) + text] = DBNull.Value;
-                RecalculateRow(ValueConverter.bog(dataRowView[StringResolver.ResolveString(-1195682983)]), DataSource, text);
-                RecalculateRow(ValueConverter.bog(dataRowView[StringResolver.ResolveString(-1195682983)]), ColumnMap, text);
+                RecalculateRow(ValueConverter.ToInteger(dataRowView[StringResolver.ResolveString(-1195682983)]), DataSource, text);
+                RecalculateRow(ValueConverter.ToInteger(dataRowView[StringResolver.ResolveString(-1195682983)]), ColumnMap, text);
                 bool flag = false;
                 for (int i = 0; i < DataSource.Columns.Count; i++)
                 {
                     if (DataSource.Columns[i].ColumnName.StartsWith(StringResolver.ResolveString(-1195702602)) &&
-                        ValueConverter.boc(dataRowView[DataSource.Columns[i].ColumnName]))
+                        ValueConverter.ToBoolean(dataRowView[DataSource.Columns[i].ColumnName]))
                     {
                         flag = true;
                     }
                 }
-                HighlightNodeByName(ValueConverter.boj(dataRowView[StringResolver.ResolveString(-1195702732)]), flag);
+                HighlightNodeByName(ValueConverter.ToText(dataRowView[StringResolver.ResolveString(-1195702732)]), flag);
             }
             dataRowView.Row.EndEdit();
         }
@@ -170,11 +170,11 @@ public sealed partial class MainForm3 : RadForm
         var radMenuItem = sender as RadMenuItem;
         if (radMenuItem != null && ContextRow != null)
         {
-            string text = ValueConverter.boj(radMenuItem.Tag);
+            string text = ValueConverter.ToText(radMenuItem.Tag);
             var dataRow = ContextRow;
             Cursor = Cursors.WaitCursor;
-            var detailGridForm = new DetailGridForm(this, ValueConverter.boj(dataRow[StringResolver.ResolveString(-1195686680)]), text, DataSource, ChildTable, ValueConverter.bog(dataRow[StringResolver.ResolveString(-1195682983)]),
-                ValueConverter.bog(dataRow[StringResolver.ResolveString(-1195671954)]), ValueConverter.bog(dataRow[StringResolver.ResolveString(-1195671982)]));
+            var detailGridForm = new DetailGridForm(this, ValueConverter.ToText(dataRow[StringResolver.ResolveString(-1195686680)]), text, DataSource, ChildTable, ValueConverter.ToInteger(dataRow[StringResolver.ResolveString(-1195682983)]),
+                ValueConverter.ToInteger(dataRow[StringResolver.ResolveString(-1195671954)]), ValueConverter.ToInteger(dataRow[StringResolver.ResolveString(-1195671982)]));
             detailGridForm.Show(this);
             Cursor = Cursors.Default;
         }
@@ -195,20 +195,20 @@ public sealed partial class MainForm3 : RadForm
             args.ContextMenu = GridContextMenu.DropDown;
             ContextCell = gridDataCellElement;
             var dataRowView = gridDataCellElement.RowInfo.DataBoundItem as DataRowView;
-            if (dataRowView == null || ValueConverter.bog(dataRowView[StringResolver.ResolveString(-1195675180)]) == 0)
+            if (dataRowView == null || ValueConverter.ToInteger(dataRowView[StringResolver.ResolveString(-1195675180)]) == 0)
             {
                 args.Cancel = true;
                 return;
             }
             ContextRow = dataRowView.Row;
-            ToggleItem.Enabled = ValueConverter.boc(dataRowView[StringResolver.ResolveString(-1195675221)]);
+            ToggleItem.Enabled = ValueConverter.ToBoolean(dataRowView[StringResolver.ResolveString(-1195675221)]);
             DeleteItem.Enabled = false;
             OpenItem.Enabled = false;
             TreeItem.Visibility = ElementVisibility.Collapsed;
-            CurrentNode = FindNode(ValueConverter.boj(dataRowView[StringResolver.ResolveString(-1195702732)]));
+            CurrentNode = FindNode(ValueConverter.ToText(dataRowView[StringResolver.ResolveString(-1195702732)]));
             if (CurrentNode != null)
             {
-                string nodeLabel = ExtractNodeLabel(ValueConverter.boj(CurrentNode.Tag), GetNodeSegment0(CurrentNode.Name));
+                string nodeLabel = ExtractNodeLabel(ValueConverter.ToText(CurrentNode.Tag), GetNodeSegment0(CurrentNode.Name));
                 if (nodeLabel != string.Empty)
                 {
                     TreeItem.Visibility = ElementVisibility.Visible;
@@ -223,37 +223,37 @@ public sealed partial class MainForm3 : RadForm
         else if (gridDataCellElement.ColumnInfo.Name.StartsWith(StringResolver.ResolveString(-1195702538)))
         {
             var dataRowView2 = gridDataCellElement.RowInfo.DataBoundItem as DataRowView;
-            if (dataRowView2 != null && !ValueConverter.boc(dataRowView2[StringResolver.ResolveString(-1195675212)]) &&
-                !ValueConverter.boc(dataRowView2[StringResolver.ResolveString(-1195675227)]))
+            if (dataRowView2 != null && !ValueConverter.ToBoolean(dataRowView2[StringResolver.ResolveString(-1195675212)]) &&
+                !ValueConverter.ToBoolean(dataRowView2[StringResolver.ResolveString(-1195675227)]))
             {
                 string text = gridDataCellElement.ColumnInfo.Name.Replace(StringResolver.ResolveString(-1195702538), string.Empty);
-                if (ValueConverter.boc(dataRowView2[StringResolver.ResolveString(-1195702620) + text]))
+                if (ValueConverter.ToBoolean(dataRowView2[StringResolver.ResolveString(-1195702620) + text]))
                 {
                     args.Cancel = true;
                     return;
                 }
                 ContextCell = gridDataCellElement;
                 args.ContextMenu = CellContextMenu.DropDown;
-                CodeComboItem.ComboBoxElement.SelectedValue = ValueConverter.bog(dataRowView2[StringResolver.ResolveString(-1195686870)]).ToString();
-                PeriodComboItem.ComboBoxElement.SelectedValue = ValueConverter.boj(dataRowView2[StringResolver.ResolveString(-1195686861)]);
-                bool enabled = ValueConverter.boc(dataRowView2[StringResolver.ResolveString(-1195702602) + text]);
+                CodeComboItem.ComboBoxElement.SelectedValue = ValueConverter.ToInteger(dataRowView2[StringResolver.ResolveString(-1195686870)]).ToString();
+                PeriodComboItem.ComboBoxElement.SelectedValue = ValueConverter.ToText(dataRowView2[StringResolver.ResolveString(-1195686861)]);
+                bool enabled = ValueConverter.ToBoolean(dataRowView2[StringResolver.ResolveString(-1195702602) + text]);
                 PeriodComboItem.Enabled = enabled;
                 CodeComboItem.Enabled = enabled;
                 ApplyItem.Enabled = enabled;
                 CopyMappingItem.Visibility = ElementVisibility.Collapsed;
-                DetailItem.Enabled = enabled && TaxonomyLoader.IsNumericType(ValueConverter.boj(dataRowView2[StringResolver.ResolveString(-1195674158)]));
-                DetailItem.Visibility = !ValueConverter.boc(dataRowView2[StringResolver.ResolveString(-1195675221)]) && ValueConverter.bog(dataRowView2[StringResolver.ResolveString(-1195674173)]) <= 0
+                DetailItem.Enabled = enabled && TaxonomyLoader.IsNumericType(ValueConverter.ToText(dataRowView2[StringResolver.ResolveString(-1195674158)]));
+                DetailItem.Visibility = !ValueConverter.ToBoolean(dataRowView2[StringResolver.ResolveString(-1195675221)]) && ValueConverter.ToInteger(dataRowView2[StringResolver.ResolveString(-1195674173)]) <= 0
                     ? ElementVisibility.Visible
                     : ElementVisibility.Collapsed;
                 EnableItem.Visibility = (enabled ? ElementVisibility.Visible : ElementVisibility.Collapsed);
                 MapToCellItem.Enabled = enabled &&
-                             (!ValueConverter.boc(dataRowView2[StringResolver.ResolveString(-1195675221)]) ||
-                              ValueConverter.boc(dataRowView2[StringResolver.ResolveString(-1195675259)]));
-                ManualItem.Visibility = enabled || ValueConverter.boc(dataRowView2[StringResolver.ResolveString(-1195675221)]) &&
-                                !ValueConverter.boc(dataRowView2[StringResolver.ResolveString(-1195675259)])
+                             (!ValueConverter.ToBoolean(dataRowView2[StringResolver.ResolveString(-1195675221)]) ||
+                              ValueConverter.ToBoolean(dataRowView2[StringResolver.ResolveString(-1195675259)]));
+                ManualItem.Visibility = enabled || ValueConverter.ToBoolean(dataRowView2[StringResolver.ResolveString(-1195675221)]) &&
+                                !ValueConverter.ToBoolean(dataRowView2[StringResolver.ResolveString(-1195675259)])
                     ? ElementVisibility.Collapsed
                     : ElementVisibility.Visible;
-                if (!ValueConverter.bob(dataRowView2[StringResolver.ResolveString(-1195682996)]))
+                if (!ValueConverter.IsBlank(dataRowView2[StringResolver.ResolveString(-1195682996)]))
                 {
                     CopyMappingItem.Visibility = ElementVisibility.Visible;
                     ManualItem.Visibility = ElementVisibility.Collapsed;
@@ -284,12 +284,12 @@ public sealed partial class MainForm3 : RadForm
             return;
         }
         var dataRowView = (DataRowView)gridViewHierarchyRowInfo.DataBoundItem;
-        if (dataRowView == null || ValueConverter.boc(dataRowView[StringResolver.ResolveString(-1195675212)]) ||
-            ValueConverter.boc(dataRowView[StringResolver.ResolveString(-1195675227)]))
+        if (dataRowView == null || ValueConverter.ToBoolean(dataRowView[StringResolver.ResolveString(-1195675212)]) ||
+            ValueConverter.ToBoolean(dataRowView[StringResolver.ResolveString(-1195675227)]))
         {
             return;
         }
-        string text = ValueConverter.boj(dataRowView[StringResolver.ResolveString(-1195674004)]);
+        string text = ValueConverter.ToText(dataRowView[StringResolver.ResolveString(-1195674004)]);
         if (TaxonomyLoader.IsAnyNumericType(text))
         {
             if (TaxonomyLoader.IsNumericType(text))
@@ -298,7 +298,7 @@ public sealed partial class MainForm3 : RadForm
                 if (TaxonomyLoader.IsIntegerType(text) || TaxonomyLoader.IsPercentType(text))
                 {
                     gridSpinEditor.MinValue = new decimal(-1, -1, -1, true, 0);
-                    if (ValueConverter.boc(MasterTable.Rows[0][StringResolver.ResolveString(-1195674019)]))
+                    if (ValueConverter.ToBoolean(MasterTable.Rows[0][StringResolver.ResolveString(-1195674019)]))
                     {
                         gridSpinEditor.MaxValue = new decimal(-1, -1, -1, false, 0);
                     }
@@ -329,7 +329,7 @@ public sealed partial class MainForm3 : RadForm
                 args.EditorType = typeof(RadDateTimeEditor);
                 return;
             }
-            if (ValueConverter.boj(dataRowView[StringResolver.ResolveString(-1195674076)]) == StringResolver.ResolveString(-1195674092))
+            if (ValueConverter.ToText(dataRowView[StringResolver.ResolveString(-1195674076)]) == StringResolver.ResolveString(-1195674092))
             {
                 EditorDataSource = StatusList;
                 args.Editor = new RadDropDownListEditor();
@@ -345,7 +345,7 @@ public sealed partial class MainForm3 : RadForm
         DataRow dataRow = FindRow(Owner.GetSimpleTypeTable(), StringResolver.ResolveString(-1195673864) + text + StringResolver.ResolveString(-1195674986));
         if (dataRow != null)
         {
-            if (TaxonomyLoader.ContainsTotalMarker(ValueConverter.boj(dataRow[StringResolver.ResolveString(-1195673877)])) || text == StringResolver.ResolveString(-1195673915))
+            if (TaxonomyLoader.ContainsTotalMarker(ValueConverter.ToText(dataRow[StringResolver.ResolveString(-1195673877)])) || text == StringResolver.ResolveString(-1195673915))
             {
                 if (text == StringResolver.ResolveString(-1195673915))
                 {
@@ -353,7 +353,7 @@ public sealed partial class MainForm3 : RadForm
                 }
                 else
                 {
-                    string text2 = ValueConverter.boj(dataRow[StringResolver.ResolveString(-1195673921)]);
+                    string text2 = ValueConverter.ToText(dataRow[StringResolver.ResolveString(-1195673921)]);
                     var array = new string[1];
                     array[0] = StringResolver.ResolveString(-1195673950);
                     EditorDataSource = text2.Split(array, StringSplitOptions.None);
@@ -376,27 +376,27 @@ public sealed partial class MainForm3 : RadForm
                 return;
             }
             string text = args.Column.Name.Replace(StringResolver.ResolveString(-1195702538), string.Empty);
-            if (!ValueConverter.bob(dataRowView[StringResolver.ResolveString(-1195682996)]) ||
-                ValueConverter.boj(dataRowView[StringResolver.ResolveString(-1195674004)]).ToLower().Contains(StringResolver.ResolveString(-1195695219)))
+            if (!ValueConverter.IsBlank(dataRowView[StringResolver.ResolveString(-1195682996)]) ||
+                ValueConverter.ToText(dataRowView[StringResolver.ResolveString(-1195674004)]).ToLower().Contains(StringResolver.ResolveString(-1195695219)))
             {
                 args.Cancel = true;
                 Dialogs.ShowWarning(StringResolver.ResolveString(-1195696016));
                 return;
             }
-            if (ValueConverter.boc(dataRowView[StringResolver.ResolveString(-1195675212)]) || ValueConverter.boc(dataRowView[StringResolver.ResolveString(-1195675227)]) ||
-                (ValueConverter.boc(dataRowView[StringResolver.ResolveString(-1195675221)]) && !ValueConverter.boc(dataRowView[StringResolver.ResolveString(-1195675259)])) ||
-                TaxonomyLoader.IsTokenType(ValueConverter.boj(dataRowView[StringResolver.ResolveString(-1195674004)])))
+            if (ValueConverter.ToBoolean(dataRowView[StringResolver.ResolveString(-1195675212)]) || ValueConverter.ToBoolean(dataRowView[StringResolver.ResolveString(-1195675227)]) ||
+                (ValueConverter.ToBoolean(dataRowView[StringResolver.ResolveString(-1195675221)]) && !ValueConverter.ToBoolean(dataRowView[StringResolver.ResolveString(-1195675259)])) ||
+                TaxonomyLoader.IsTokenType(ValueConverter.ToText(dataRowView[StringResolver.ResolveString(-1195674004)])))
             {
                 args.Cancel = true;
                 return;
             }
-            if (ValueConverter.boc(dataRowView[StringResolver.ResolveString(-1195702620) + text]))
+            if (ValueConverter.ToBoolean(dataRowView[StringResolver.ResolveString(-1195702620) + text]))
             {
                 args.Cancel = true;
                 Dialogs.ShowWarning(StringResolver.ResolveString(-1195696067));
                 return;
             }
-            if (ValueConverter.boj(dataRowView[StringResolver.ResolveString(-1195686680)]) == StringResolver.ResolveString(-1195673734))
+            if (ValueConverter.ToText(dataRowView[StringResolver.ResolveString(-1195686680)]) == StringResolver.ResolveString(-1195673734))
             {
                 args.Cancel = true;
                 DataRow index;
@@ -405,7 +405,7 @@ public sealed partial class MainForm3 : RadForm
                 string text2;
                 if (index != null)
                 {
-                    text2 = ValueConverter.boj(index[StringResolver.ResolveString(-1195702538) + text]);
+                    text2 = ValueConverter.ToText(index[StringResolver.ResolveString(-1195702538) + text]);
                 }
                 else
                 {
@@ -414,13 +414,13 @@ public sealed partial class MainForm3 : RadForm
                 string text3;
                 if (dataRow != null)
                 {
-                    text3 = ValueConverter.boj(dataRow[StringResolver.ResolveString(-1195702538) + text]);
+                    text3 = ValueConverter.ToText(dataRow[StringResolver.ResolveString(-1195702538) + text]);
                 }
                 else
                 {
                     text3 = string.Empty;
                 }
-                var editDialog = new ValueEditDialog(ValueEditDialog.EditDialogKind.bqo, ValueConverter.boj(dataRowView[args.Column.Name]),
+                var editDialog = new ValueEditDialog(ValueEditDialog.EditDialogKind.bqo, ValueConverter.ToText(dataRowView[args.Column.Name]),
                     text3, text2);
                 DialogResult dialogResult = editDialog.ShowDialog();
                 var dictionary = editDialog.bqq;
@@ -450,15 +450,15 @@ public sealed partial class MainForm3 : RadForm
                 }
                 return;
             }
-            if (TaxonomyLoader.IsDurationType(ValueConverter.boj(dataRowView[StringResolver.ResolveString(-1195674004)])))
+            if (TaxonomyLoader.IsDurationType(ValueConverter.ToText(dataRowView[StringResolver.ResolveString(-1195674004)])))
             {
                 args.Cancel = true;
                 DataRow index2;
                 DataRow dataRow2;
                 FindLinkedRows(dataRowView.Row, out index2, out dataRow2);
-                string text4 = index2 != null ? ValueConverter.boj(index2[StringResolver.ResolveString(-1195702538) + text]) : string.Empty;
-                string text5 = dataRow2 != null ? ValueConverter.boj(dataRow2[StringResolver.ResolveString(-1195702538) + text]) : string.Empty;
-                var editDialog2 = new ValueEditDialog(ValueEditDialog.EditDialogKind.bqn, ValueConverter.boj(dataRowView[args.Column.Name]), text5, text4);
+                string text4 = index2 != null ? ValueConverter.ToText(index2[StringResolver.ResolveString(-1195702538) + text]) : string.Empty;
+                string text5 = dataRow2 != null ? ValueConverter.ToText(dataRow2[StringResolver.ResolveString(-1195702538) + text]) : string.Empty;
+                var editDialog2 = new ValueEditDialog(ValueEditDialog.EditDialogKind.bqn, ValueConverter.ToText(dataRowView[args.Column.Name]), text5, text4);
                 DialogResult dialogResult2 = editDialog2.ShowDialog();
                 var dictionary2 = editDialog2.bqq;
                 if (dialogResult2 == DialogResult.Yes || dialogResult2 == DialogResult.OK)
@@ -467,7 +467,7 @@ public sealed partial class MainForm3 : RadForm
                     dataRowView[args.Column.Name] = dictionary2[StringResolver.ResolveString(-1195686665)];
                     dataRowView[StringResolver.ResolveString(-1195702602) + text] = true;
                     dataRowView.EndEdit();
-                    if (ValueConverter.boj(dataRowView[StringResolver.ResolveString(-1195686680)]) == StringResolver.ResolveString(-1195673797))
+                    if (ValueConverter.ToText(dataRowView[StringResolver.ResolveString(-1195686680)]) == StringResolver.ResolveString(-1195673797))
                     {
                         LastEditedValue = dictionary2[StringResolver.ResolveString(-1195686665)];
                     }
@@ -491,7 +491,7 @@ public sealed partial class MainForm3 : RadForm
                 }
                 return;
             }
-            if (TaxonomyLoader.IsDateTypeName(ValueConverter.boj(dataRowView[StringResolver.ResolveString(-1195674004)])))
+            if (TaxonomyLoader.IsDateTypeName(ValueConverter.ToText(dataRowView[StringResolver.ResolveString(-1195674004)])))
             {
                 ((System.ComponentModel.CancelEventArgs) args).Cancel = true;
                 DataRow index3;
@@ -502,7 +502,7 @@ public sealed partial class MainForm3 : RadForm
                 string text6;
                 if (index3 != null)
                 {
-                    text6 = ValueConverter.boj(index3[StringResolver.ResolveString(-1195702538) + text]);
+                    text6 = ValueConverter.ToText(index3[StringResolver.ResolveString(-1195702538) + text]);
                 }
                 else
                 {
@@ -511,7 +511,7 @@ public sealed partial class MainForm3 : RadForm
                 string text7;
                 if (dataRow3 != null)
                 {
-                    text7 = ValueConverter.boj(dataRow3[StringResolver.ResolveString(-1195702538) + text]);
+                    text7 = ValueConverter.ToText(dataRow3[StringResolver.ResolveString(-1195702538) + text]);
                 }
                 else
                 {
@@ -520,7 +520,7 @@ public sealed partial class MainForm3 : RadForm
                 string text8;
                 if (dataRow4 != null)
                 {
-                    text8 = ValueConverter.boj(dataRow4[StringResolver.ResolveString(-1195702538) + text]);
+                    text8 = ValueConverter.ToText(dataRow4[StringResolver.ResolveString(-1195702538) + text]);
                 }
                 else
                 {
@@ -529,13 +529,13 @@ public sealed partial class MainForm3 : RadForm
                 string text9;
                 if (dataRow5 != null)
                 {
-                    text9 = ValueConverter.boj(dataRow5[StringResolver.ResolveString(-1195702538) + text]);
+                    text9 = ValueConverter.ToText(dataRow5[StringResolver.ResolveString(-1195702538) + text]);
                 }
                 else
                 {
                     text9 = string.Empty;
                 }
-                var editDialog3 = new ValueEditDialog(LastEditedValue, ValueConverter.boj(dataRowView[args.Column.Name]), text9,
+                var editDialog3 = new ValueEditDialog(LastEditedValue, ValueConverter.ToText(dataRowView[args.Column.Name]), text9,
                     (text6 + StringResolver.ResolveString(-1195682301) + text7).Trim() + StringResolver.ResolveString(-1195682301) + text8);
                 DialogResult dialogResult3 = editDialog3.ShowDialog();
                 var dictionary3 = editDialog3.bqq;

@@ -9,7 +9,7 @@ internal sealed partial class ReportChecker : InstanceValidator
     private string ReportScope = string.Empty;
     private string ParentNodeName = string.Empty;
     private string NodeKey = string.Empty;
-    private IDataGateway provider = DataAccessFactory.ceg(true);
+    private IDataGateway provider = DataAccessFactory.Create(true);
 
     public ReportChecker(string companyCode, string instanceId, DateTime startDate, DateTime endDate, ReportFactory.ReportType reportType)
         : base(companyCode, instanceId, startDate, endDate, reportType)

@@ -23,17 +23,17 @@ public sealed class CostRecordSet : TaxonomyLoader
     public CostRecordSet()
     {
         _dtMapping = null;
-        var db = DataAccessFactory.ceg(true);
+        var db = DataAccessFactory.Create(true);
         var sQuery = StringResolver.ResolveString(-1195710288);
-        _dtMapping = db.__n0ca7288ee99645123fdeafd4(sQuery);
+        _dtMapping = db.QueryDataTable(sQuery);
     }
 
     public CostRecordSet(string fileNumber) : base(fileNumber)
     {
         _dtMapping = null;
-        var db = DataAccessFactory.ceg(true);
+        var db = DataAccessFactory.Create(true);
         var sQuery = StringResolver.ResolveString(-1195710288);
-        _dtMapping = db.__n0ca7288ee99645123fdeafd4(sQuery);
+        _dtMapping = db.QueryDataTable(sQuery);
     }
     #endregion
 
@@ -44,7 +44,7 @@ public sealed class CostRecordSet : TaxonomyLoader
         base.__n1cafba60177db725f1f6b52b(iDocumentType);
 
         var dr = AddFactRecord(StringResolver.ResolveString(-1195710106), StringResolver.ResolveString(-1195652531), StringResolver.ResolveString(-1195710178), 1.99999, string.Empty);
-        isDefaultRowNo = ValueConverter.bog(dr[StringResolver.ResolveString(-1195690522)]);
+        isDefaultRowNo = ValueConverter.ToInteger(dr[StringResolver.ResolveString(-1195690522)]);
     }
 
     public override void __n5268cff57fccc9ddca3dc9f1(bool isTxtFile)
@@ -54,7 +54,7 @@ public sealed class CostRecordSet : TaxonomyLoader
         try
         {
             var dr = FindFirstRow(FactIndexTable, StringResolver.ResolveString(-1195710075));
-            var stRows = string.Concat(StringResolver.ResolveString(-1195645607), ValueConverter.bog(dr[StringResolver.ResolveString(-1195690631)]));
+            var stRows = string.Concat(StringResolver.ResolveString(-1195645607), ValueConverter.ToInteger(dr[StringResolver.ResolveString(-1195690631)]));
             var drStc = FindFirstRow(RelationTable, stRows);
             var drRows = RelationTable.Rows.Find(isDefaultRowNo);
             RelationTable.Rows.Remove(drRows);
@@ -73,7 +73,7 @@ public sealed class CostRecordSet : TaxonomyLoader
 
     public override bool AcceptsFile(string iFilenumber, string iDimension, bool isAuthority)
     {
-        _dtMapping.Select(StringResolver.ResolveString(-1195687958) + SqlEscaper.ddl(iFilenumber.Replace(StringResolver.ResolveString(-1195687994), StringResolver.ResolveString(-1195688011)).Replace(StringResolver.ResolveString(-1195688008), StringResolver.ResolveString(-1195688023)).Replace(StringResolver.ResolveString(-1195665586), StringResolver.ResolveString(-1195665601))) + StringResolver.ResolveString(-1195674986));
+        _dtMapping.Select(StringResolver.ResolveString(-1195687958) + SqlEscaper.Escape(iFilenumber.Replace(StringResolver.ResolveString(-1195687994), StringResolver.ResolveString(-1195688011)).Replace(StringResolver.ResolveString(-1195688008), StringResolver.ResolveString(-1195688023)).Replace(StringResolver.ResolveString(-1195665586), StringResolver.ResolveString(-1195665601))) + StringResolver.ResolveString(-1195674986));
 
         if ((iDimension.ToLower().Contains(StringResolver.ResolveString(-1195708700)))
             && (Array.IndexOf(ExclusionLists.dbn, iFilenumber) >= 0))
@@ -166,10 +166,10 @@ public sealed class CostRecordSet : TaxonomyLoader
 
         if (isAuditModule)
         {
-            var jDatabase = DataAccessFactory.ceg(true);
+            var jDatabase = DataAccessFactory.Create(true);
 
             string query = StringResolver.ResolveString(-1195708734) + (documentType == ReportFactory.ReportType.CostAudit ? StringResolver.ResolveString(-1195708587) : StringResolver.ResolveString(-1195708576)) + StringResolver.ResolveString(-1195674986);
-            _dtLabels = jDatabase.__n0ca7288ee99645123fdeafd4(query);
+            _dtLabels = jDatabase.QueryDataTable(query);
 
             _dtLabels.PrimaryKey = new[] { _dtLabels.Columns[StringResolver.ResolveString(-1195718145)] };
         }
@@ -184,7 +184,7 @@ public sealed class CostRecordSet : TaxonomyLoader
 
     protected override DataRow CreateRowFromSource(DataRow drAnswer, DataRow drCurrent)
     {
-        var contextNumber = ValueConverter.boj(drAnswer[StringResolver.ResolveString(-1195683505)]);
+        var contextNumber = ValueConverter.ToText(drAnswer[StringResolver.ResolveString(-1195683505)]);
 
         if ((contextNumber == string.Empty) || !drCurrent.Table.Columns.Contains(StringResolver.ResolveString(-1195702586) + contextNumber))
         {
@@ -219,14 +219,14 @@ public sealed class CostRecordSet : TaxonomyLoader
 
         if (UseInlineFormat)
         {
-            if ((ValueConverter.boj(drAnswer[StringResolver.ResolveString(-1195686680)]) == StringResolver.ResolveString(-1195708578))
-                || (ValueConverter.boj(drAnswer[StringResolver.ResolveString(-1195686680)]) == StringResolver.ResolveString(-1195708639)))
+            if ((ValueConverter.ToText(drAnswer[StringResolver.ResolveString(-1195686680)]) == StringResolver.ResolveString(-1195708578))
+                || (ValueConverter.ToText(drAnswer[StringResolver.ResolveString(-1195686680)]) == StringResolver.ResolveString(-1195708639)))
             {
-                drCurrent[StringResolver.ResolveString(-1195702661)] = (ValueConverter.boj(drAnswer[StringResolver.ResolveString(-1195675116)]) + ValueConverter.boj(drAnswer[StringResolver.ResolveString(-1195674667)]));
+                drCurrent[StringResolver.ResolveString(-1195702661)] = (ValueConverter.ToText(drAnswer[StringResolver.ResolveString(-1195675116)]) + ValueConverter.ToText(drAnswer[StringResolver.ResolveString(-1195674667)]));
             }
         }
 
-        var drDimensions = drCurrent.Table.Rows.Find(ValueConverter.bog(drAnswer[StringResolver.ResolveString(-1195682983)]));
+        var drDimensions = drCurrent.Table.Rows.Find(ValueConverter.ToInteger(drAnswer[StringResolver.ResolveString(-1195682983)]));
         if (drDimensions != null)
         {
             drCurrent[StringResolver.ResolveString(-1195703908)] = drDimensions[StringResolver.ResolveString(-1195703908)];
@@ -241,7 +241,7 @@ public sealed class CostRecordSet : TaxonomyLoader
     {
         if (isDefaultDimensions && UseInlineFormat)
         {
-            if (ValueConverter.boj(drAnswer[StringResolver.ResolveString(-1195686680)]) == StringResolver.ResolveString(-1195666892) || ValueConverter.boj(drAnswer[StringResolver.ResolveString(-1195686680)]) == StringResolver.ResolveString(-1195708495) || ValueConverter.boj(drAnswer[StringResolver.ResolveString(-1195686680)]) == StringResolver.ResolveString(-1195708523) || ValueConverter.boj(drAnswer[StringResolver.ResolveString(-1195686680)]) == StringResolver.ResolveString(-1195709315))
+            if (ValueConverter.ToText(drAnswer[StringResolver.ResolveString(-1195686680)]) == StringResolver.ResolveString(-1195666892) || ValueConverter.ToText(drAnswer[StringResolver.ResolveString(-1195686680)]) == StringResolver.ResolveString(-1195708495) || ValueConverter.ToText(drAnswer[StringResolver.ResolveString(-1195686680)]) == StringResolver.ResolveString(-1195708523) || ValueConverter.ToText(drAnswer[StringResolver.ResolveString(-1195686680)]) == StringResolver.ResolveString(-1195709315))
             {
                 return false;
             }
@@ -255,14 +255,14 @@ public sealed class CostRecordSet : TaxonomyLoader
             }
         }
 
-        if (!AcceptsFile(ValueConverter.boj(drAnswer[StringResolver.ResolveString(-1195686680)]), ValueConverter.boj(drAnswer[StringResolver.ResolveString(-1195703925)]), iContextNumber == PeriodEnd))
+        if (!AcceptsFile(ValueConverter.ToText(drAnswer[StringResolver.ResolveString(-1195686680)]), ValueConverter.ToText(drAnswer[StringResolver.ResolveString(-1195703925)]), iContextNumber == PeriodEnd))
         {
             return true;
         }
 
-        if ((!ValueConverter.boc(drAnswer[StringResolver.ResolveString(-1195702602) + iContextNumber])) && checkForUnLabelledRows && ValueConverter.boj(drAnswer[StringResolver.ResolveString(-1195686015)]).ToLower() != StringResolver.ResolveString(-1195673683).ToLower() && !HasRenderedKey(drAnswer, iContextNumber) && _dtLabels.Rows.Find(ValueConverter.boj(drAnswer[StringResolver.ResolveString(-1195686680)]).Replace(StringResolver.ResolveString(-1195687994), StringResolver.ResolveString(-1195688011)).Replace(StringResolver.ResolveString(-1195688008), StringResolver.ResolveString(-1195688023)).Replace(StringResolver.ResolveString(-1195665586), StringResolver.ResolveString(-1195665601))) != null)
+        if ((!ValueConverter.ToBoolean(drAnswer[StringResolver.ResolveString(-1195702602) + iContextNumber])) && checkForUnLabelledRows && ValueConverter.ToText(drAnswer[StringResolver.ResolveString(-1195686015)]).ToLower() != StringResolver.ResolveString(-1195673683).ToLower() && !HasRenderedKey(drAnswer, iContextNumber) && _dtLabels.Rows.Find(ValueConverter.ToText(drAnswer[StringResolver.ResolveString(-1195686680)]).Replace(StringResolver.ResolveString(-1195687994), StringResolver.ResolveString(-1195688011)).Replace(StringResolver.ResolveString(-1195688008), StringResolver.ResolveString(-1195688023)).Replace(StringResolver.ResolveString(-1195665586), StringResolver.ResolveString(-1195665601))) != null)
         {
-            if (!TaxonomyLoader.IsNumericType(ValueConverter.boj(drAnswer[StringResolver.ResolveString(-1195674004)])))
+            if (!TaxonomyLoader.IsNumericType(ValueConverter.ToText(drAnswer[StringResolver.ResolveString(-1195674004)])))
             {
                 return true;
             }
@@ -272,12 +272,12 @@ public sealed class CostRecordSet : TaxonomyLoader
                 return true;
             }
 
-            if (ReportKind == ReportFactory.ReportType.CostAudit && IsCostAuditCode(ValueConverter.boj(drAnswer[StringResolver.ResolveString(-1195703925)])))
+            if (ReportKind == ReportFactory.ReportType.CostAudit && IsCostAuditCode(ValueConverter.ToText(drAnswer[StringResolver.ResolveString(-1195703925)])))
             {
                 return false;
             }
 
-            if (ReportKind == ReportFactory.ReportType.CostCompliance && IsComplianceCode(ValueConverter.boj(drAnswer[StringResolver.ResolveString(-1195703925)])))
+            if (ReportKind == ReportFactory.ReportType.CostCompliance && IsComplianceCode(ValueConverter.ToText(drAnswer[StringResolver.ResolveString(-1195703925)])))
             {
                 return false;
             }
@@ -285,33 +285,33 @@ public sealed class CostRecordSet : TaxonomyLoader
             return true;
         }
 
-        if (ValueConverter.boj(drAnswer[StringResolver.ResolveString(-1195686680)]) == StringResolver.ResolveString(-1195717025) && iContextNumber == PeriodEnd)
+        if (ValueConverter.ToText(drAnswer[StringResolver.ResolveString(-1195686680)]) == StringResolver.ResolveString(-1195717025) && iContextNumber == PeriodEnd)
         {
             return false;
         }
 
-        if ((ValueConverter.boc(drAnswer[StringResolver.ResolveString(-1195702602) + iContextNumber]))
-            && (ValueConverter.bob(drAnswer[StringResolver.ResolveString(-1195702538) + iContextNumber])) && (ValueConverter.bob(drAnswer[StringResolver.ResolveString(-1195702569) + iContextNumber])))
+        if ((ValueConverter.ToBoolean(drAnswer[StringResolver.ResolveString(-1195702602) + iContextNumber]))
+            && (ValueConverter.IsBlank(drAnswer[StringResolver.ResolveString(-1195702538) + iContextNumber])) && (ValueConverter.IsBlank(drAnswer[StringResolver.ResolveString(-1195702569) + iContextNumber])))
         {
             return true;
         }
 
-        if (!ValueConverter.boc(drAnswer[StringResolver.ResolveString(-1195702602) + iContextNumber]) || HasRenderedKey(drAnswer, iContextNumber))
+        if (!ValueConverter.ToBoolean(drAnswer[StringResolver.ResolveString(-1195702602) + iContextNumber]) || HasRenderedKey(drAnswer, iContextNumber))
         {
             return true;
         }
 
-        if (ValueConverter.boc(drAnswer[StringResolver.ResolveString(-1195702602) + iContextNumber]) && ValueConverter.boj(drAnswer[StringResolver.ResolveString(-1195686015)]).ToLower() == StringResolver.ResolveString(-1195673683).ToLower())
+        if (ValueConverter.ToBoolean(drAnswer[StringResolver.ResolveString(-1195702602) + iContextNumber]) && ValueConverter.ToText(drAnswer[StringResolver.ResolveString(-1195686015)]).ToLower() == StringResolver.ResolveString(-1195673683).ToLower())
         {
             return true;
         }
 
-        if (ReportKind == ReportFactory.ReportType.CostAudit && !IsCostAuditCode(ValueConverter.boj(drAnswer[StringResolver.ResolveString(-1195703925)])))
+        if (ReportKind == ReportFactory.ReportType.CostAudit && !IsCostAuditCode(ValueConverter.ToText(drAnswer[StringResolver.ResolveString(-1195703925)])))
         {
             return true;
         }
 
-        if (ReportKind == ReportFactory.ReportType.CostCompliance && !IsComplianceCode(ValueConverter.boj(drAnswer[StringResolver.ResolveString(-1195703925)])))
+        if (ReportKind == ReportFactory.ReportType.CostCompliance && !IsComplianceCode(ValueConverter.ToText(drAnswer[StringResolver.ResolveString(-1195703925)])))
         {
             return true;
         }
@@ -321,13 +321,13 @@ public sealed class CostRecordSet : TaxonomyLoader
 
     protected override bool HasRenderedKey(DataRow drAnswer, string iContextNumber)
     {
-        if (ValueConverter.boj(drAnswer[StringResolver.ResolveString(-1195686015)]).ToLower() == StringResolver.ResolveString(-1195673683).ToLower())
+        if (ValueConverter.ToText(drAnswer[StringResolver.ResolveString(-1195686015)]).ToLower() == StringResolver.ResolveString(-1195673683).ToLower())
         {
             iContextNumber = StringResolver.ResolveString(-1195688296);
         }
 
-        return ProcessedKeys.ContainsKey(ValueConverter.boj(drAnswer[StringResolver.ResolveString(-1195702661)]) + StringResolver.ResolveString(-1195682220) +
-                                         ValueConverter.boj(drAnswer[StringResolver.ResolveString(-1195686680)]) + StringResolver.ResolveString(-1195682220) + iContextNumber);
+        return ProcessedKeys.ContainsKey(ValueConverter.ToText(drAnswer[StringResolver.ResolveString(-1195702661)]) + StringResolver.ResolveString(-1195682220) +
+                                         ValueConverter.ToText(drAnswer[StringResolver.ResolveString(-1195686680)]) + StringResolver.ResolveString(-1195682220) + iContextNumber);
     }
 
     public static bool IsComplianceCode(string iFilenumber)
@@ -392,12 +392,12 @@ public sealed class CostRecordSet : TaxonomyLoader
 
     protected override string GetRowKey(DataRow drAnswer, string iAnswer)
     {
-        return ValueConverter.boj(drAnswer[StringResolver.ResolveString(-1195702661)]).Replace(StringResolver.ResolveString(-1195682236), StringResolver.ResolveString(-1195682301) + iAnswer + StringResolver.ResolveString(-1195711109));
+        return ValueConverter.ToText(drAnswer[StringResolver.ResolveString(-1195702661)]).Replace(StringResolver.ResolveString(-1195682236), StringResolver.ResolveString(-1195682301) + iAnswer + StringResolver.ResolveString(-1195711109));
     }
 
     protected override string SelectLabel(DataRow drAnswer, DataRow drCurrent, string iContextNumber)
     {
-        if (ValueConverter.boj(drAnswer[StringResolver.ResolveString(-1195686680)]) == StringResolver.ResolveString(-1195717025))
+        if (ValueConverter.ToText(drAnswer[StringResolver.ResolveString(-1195686680)]) == StringResolver.ResolveString(-1195717025))
         {
             if (ReportKind == default(ReportFactory.ReportType))
             {
@@ -410,25 +410,25 @@ public sealed class CostRecordSet : TaxonomyLoader
         }
         else
         {
-            if (TaxonomyLoader.IsYesFlag(ValueConverter.boj(drCurrent[StringResolver.ResolveString(-1195674004)])))
+            if (TaxonomyLoader.IsYesFlag(ValueConverter.ToText(drCurrent[StringResolver.ResolveString(-1195674004)])))
             {
-                return ValueConverter.boj(drAnswer[StringResolver.ResolveString(-1195702538) + iContextNumber]).ToLower();
+                return ValueConverter.ToText(drAnswer[StringResolver.ResolveString(-1195702538) + iContextNumber]).ToLower();
             }
-            if (TaxonomyLoader.IsIntegerType(ValueConverter.boj(drCurrent[StringResolver.ResolveString(-1195674004)])) || TaxonomyLoader.IsPercentType(ValueConverter.boj(drCurrent[StringResolver.ResolveString(-1195674004)])))
+            if (TaxonomyLoader.IsIntegerType(ValueConverter.ToText(drCurrent[StringResolver.ResolveString(-1195674004)])) || TaxonomyLoader.IsPercentType(ValueConverter.ToText(drCurrent[StringResolver.ResolveString(-1195674004)])))
             {
-                return decimal.Round(ValueConverter.bod(drAnswer[StringResolver.ResolveString(-1195702538) + iContextNumber]) / 100, 4).ToString();
+                return decimal.Round(ValueConverter.ToDecimal(drAnswer[StringResolver.ResolveString(-1195702538) + iContextNumber]) / 100, 4).ToString();
             }
-            if (TaxonomyLoader.IsTokenType(ValueConverter.boj(drCurrent[StringResolver.ResolveString(-1195674004)])))
+            if (TaxonomyLoader.IsTokenType(ValueConverter.ToText(drCurrent[StringResolver.ResolveString(-1195674004)])))
             {
-                return ValueConverter.boj(drAnswer[StringResolver.ResolveString(-1195702569) + iContextNumber]);
+                return ValueConverter.ToText(drAnswer[StringResolver.ResolveString(-1195702569) + iContextNumber]);
             }
         }
-        return ValueConverter.boj(drAnswer[StringResolver.ResolveString(-1195702538) + iContextNumber]);
+        return ValueConverter.ToText(drAnswer[StringResolver.ResolveString(-1195702538) + iContextNumber]);
     }
 
     protected override string __n7bceca8f5015f7555f69c6ae(DataRow drAnswer, DataRow drCurrent, string iContextNumber, string iAnswer)
     {
-        if (AppConfig.IsSupportEnabled && ValueConverter.boj(drAnswer[StringResolver.ResolveString(-1195686680)]).ToLower() == StringResolver.ResolveString(-1195646399).ToLower())
+        if (AppConfig.IsSupportEnabled && ValueConverter.ToText(drAnswer[StringResolver.ResolveString(-1195686680)]).ToLower() == StringResolver.ResolveString(-1195646399).ToLower())
         {
             return StringResolver.ResolveString(-1195646405);
         }
@@ -438,24 +438,24 @@ public sealed class CostRecordSet : TaxonomyLoader
 
     public override void OnPeriodEvaluated(DataRow drAnswer, DataRow drDim, DataRow drDimTyped, string iContextNumber, DateTime iPeriodFromDate, DateTime iPeriodToDate, ReportFactory.ConsolidationLevel iEntityIdentifierType)
     {
-        var questionNumber = ValueConverter.boj(drAnswer[StringResolver.ResolveString(-1195686680)]).ToLower();
+        var questionNumber = ValueConverter.ToText(drAnswer[StringResolver.ResolveString(-1195686680)]).ToLower();
 
-        if (ValueConverter.boj(drAnswer[StringResolver.ResolveString(-1195675164)]).ToLower() == StringResolver.ResolveString(-1195729310).ToLower()
-            || ValueConverter.boj(drAnswer[StringResolver.ResolveString(-1195675164)]).ToLower() == StringResolver.ResolveString(-1195732282).ToLower()
-            || ValueConverter.boj(drAnswer[StringResolver.ResolveString(-1195675164)]).ToLower() == StringResolver.ResolveString(-1195709364).ToLower())
+        if (ValueConverter.ToText(drAnswer[StringResolver.ResolveString(-1195675164)]).ToLower() == StringResolver.ResolveString(-1195729310).ToLower()
+            || ValueConverter.ToText(drAnswer[StringResolver.ResolveString(-1195675164)]).ToLower() == StringResolver.ResolveString(-1195732282).ToLower()
+            || ValueConverter.ToText(drAnswer[StringResolver.ResolveString(-1195675164)]).ToLower() == StringResolver.ResolveString(-1195709364).ToLower())
         {
             if (questionNumber == StringResolver.ResolveString(-1195646399).ToLower()
                 || questionNumber == StringResolver.ResolveString(-1195711161).ToLower())
             {
                 if (iContextNumber == PeriodEnd)
                 {
-                    if (ValueConverter.boa(drDim[StringResolver.ResolveString(-1195683374)]))
+                    if (ValueConverter.IsEmpty(drDim[StringResolver.ResolveString(-1195683374)]))
                     {
                         return;
                     }
 
                     drAnswer[StringResolver.ResolveString(-1195702538) + iContextNumber] =
-                        ValueConverter.boj(drDim[StringResolver.ResolveString(-1195683374)]);
+                        ValueConverter.ToText(drDim[StringResolver.ResolveString(-1195683374)]);
                     return;
                 }
             }
@@ -464,23 +464,23 @@ public sealed class CostRecordSet : TaxonomyLoader
             {
                 if (iContextNumber == PeriodEnd)
                 {
-                    if (ValueConverter.boa(drDim[StringResolver.ResolveString(-1195704107)]))
+                    if (ValueConverter.IsEmpty(drDim[StringResolver.ResolveString(-1195704107)]))
                     {
                         return;
                     }
 
                     drAnswer[StringResolver.ResolveString(-1195702538) + iContextNumber] =
-                        ValueConverter.boj(drDim[StringResolver.ResolveString(-1195704107)]);
+                        ValueConverter.ToText(drDim[StringResolver.ResolveString(-1195704107)]);
                     return;
                 }
             }
 
             if (questionNumber == StringResolver.ResolveString(-1195711005).ToLower() && iContextNumber == PeriodEnd)
             {
-                if (!ValueConverter.boa(drDim[StringResolver.ResolveString(-1195711052)]))
+                if (!ValueConverter.IsEmpty(drDim[StringResolver.ResolveString(-1195711052)]))
                 {
                     drAnswer[StringResolver.ResolveString(-1195702538) + iContextNumber] =
-                        ValueConverter.boj(drDim[StringResolver.ResolveString(-1195711052)]);
+                        ValueConverter.ToText(drDim[StringResolver.ResolveString(-1195711052)]);
                 }
 
                 return;
@@ -490,23 +490,23 @@ public sealed class CostRecordSet : TaxonomyLoader
             {
                 if (iContextNumber == PeriodEnd)
                 {
-                    if (ValueConverter.boa(drDim[StringResolver.ResolveString(-1195709846)]) || iContextNumber != PeriodEnd)
+                    if (ValueConverter.IsEmpty(drDim[StringResolver.ResolveString(-1195709846)]) || iContextNumber != PeriodEnd)
                     {
                         return;
                     }
 
                     drAnswer[StringResolver.ResolveString(-1195702538) + iContextNumber] =
-                        ValueConverter.boj(drDim[StringResolver.ResolveString(-1195709846)]);
+                        ValueConverter.ToText(drDim[StringResolver.ResolveString(-1195709846)]);
                     return;
                 }
             }
 
             if (questionNumber == StringResolver.ResolveString(-1195709864).ToLower() && iContextNumber == PeriodEnd)
             {
-                if (!ValueConverter.boa(drDim[StringResolver.ResolveString(-1195709891)]))
+                if (!ValueConverter.IsEmpty(drDim[StringResolver.ResolveString(-1195709891)]))
                 {
                     drAnswer[StringResolver.ResolveString(-1195702538) + iContextNumber] =
-                        ValueConverter.boj(drDim[StringResolver.ResolveString(-1195709891)]);
+                        ValueConverter.ToText(drDim[StringResolver.ResolveString(-1195709891)]);
                 }
 
                 return;
@@ -521,7 +521,7 @@ public sealed class CostRecordSet : TaxonomyLoader
 
             if (questionNumber == StringResolver.ResolveString(-1195709703).ToLower() || questionNumber == StringResolver.ResolveString(-1195709760).ToLower())
             {
-                if (!ValueConverter.boa(drDimTyped[StringResolver.ResolveString(-1195696650)]))
+                if (!ValueConverter.IsEmpty(drDimTyped[StringResolver.ResolveString(-1195696650)]))
                 {
                     drAnswer[StringResolver.ResolveString(-1195702538) + iContextNumber] =
                         iPeriodFromDate.ToString(StringResolver.ResolveString(-1195673635));
@@ -558,39 +558,39 @@ public sealed class CostRecordSet : TaxonomyLoader
             {
                 if (iContextNumber == PeriodEnd)
                 {
-                    if (ValueConverter.boa(drDimTyped[StringResolver.ResolveString(-1195703162)]))
+                    if (ValueConverter.IsEmpty(drDimTyped[StringResolver.ResolveString(-1195703162)]))
                     {
                         return;
                     }
 
                     drAnswer[StringResolver.ResolveString(-1195702538) + iContextNumber] =
-                        ValueConverter.boj(drDimTyped[StringResolver.ResolveString(-1195703162)]);
+                        ValueConverter.ToText(drDimTyped[StringResolver.ResolveString(-1195703162)]);
                     return;
                 }
             }
 
             if (questionNumber == StringResolver.ResolveString(-1195710357).ToLower() && iContextNumber == PeriodEnd)
             {
-                if (!ValueConverter.boa(drDimTyped[StringResolver.ResolveString(-1195710392)]))
+                if (!ValueConverter.IsEmpty(drDimTyped[StringResolver.ResolveString(-1195710392)]))
                 {
                     drAnswer[StringResolver.ResolveString(-1195702538) + iContextNumber] =
-                        ValueConverter.boj(drDimTyped[StringResolver.ResolveString(-1195710392)]);
+                        ValueConverter.ToText(drDimTyped[StringResolver.ResolveString(-1195710392)]);
                 }
             }
             else if (questionNumber == StringResolver.ResolveString(-1195710407).ToLower() && iContextNumber == PeriodEnd)
             {
-                if (!ValueConverter.boa(drDimTyped[StringResolver.ResolveString(-1195710437)]))
+                if (!ValueConverter.IsEmpty(drDimTyped[StringResolver.ResolveString(-1195710437)]))
                 {
                     drAnswer[StringResolver.ResolveString(-1195702538) + iContextNumber] =
-                        ValueConverter.boj(drDimTyped[StringResolver.ResolveString(-1195710437)]);
+                        ValueConverter.ToText(drDimTyped[StringResolver.ResolveString(-1195710437)]);
                 }
             }
             else if (questionNumber == StringResolver.ResolveString(-1195710456).ToLower() && iContextNumber == PeriodEnd)
             {
-                if (!ValueConverter.boa(drDimTyped[StringResolver.ResolveString(-1195710252)]))
+                if (!ValueConverter.IsEmpty(drDimTyped[StringResolver.ResolveString(-1195710252)]))
                 {
                     drAnswer[StringResolver.ResolveString(-1195702538) + iContextNumber] =
-                        ValueConverter.boj(drDimTyped[StringResolver.ResolveString(-1195710252)]);
+                        ValueConverter.ToText(drDimTyped[StringResolver.ResolveString(-1195710252)]);
                 }
             }
         }

@@ -31,7 +31,7 @@ public sealed partial class MainForm3 : RadForm
                         sourceRow[args.Column.Name.Replace(StringResolver.ResolveString(-1195702538), StringResolver.ResolveString(-1195702602))] = true;
                         if (TaxonomyLoader.IsNoFlag(ValueConverter.ToText(rowView[StringResolver.ResolveString(-1195674004)])))
                         {
-                            dateValue = ValueConverter.ToDate(args.Value);
+                            dateValue = ValueConverter.ToDateTime(args.Value);
                             if (dateValue.Year > 1800)
                             {
                                 rowView[args.Column.Name] = dateValue.ToString(StringResolver.ResolveString(-1195673635));
@@ -43,18 +43,18 @@ public sealed partial class MainForm3 : RadForm
                                 sourceRow[args.Column.Name] = DBNull.Value;
                             }
                         }
-                        else if (TaxonomyLoader.IsStringType(ValueConverter.ToText(rowView[StringResolver.ResolveString(-1195674004)])) && ValueConverter.ToInt(ScopeDropDown.SelectedItem.Value) > 1 && !ValueConverter.IsEmpty(rowView[args.Column.Name]))
+                        else if (TaxonomyLoader.IsStringType(ValueConverter.ToText(rowView[StringResolver.ResolveString(-1195674004)])) && ValueConverter.ToInteger(ScopeDropDown.SelectedItem.Value) > 1 && !ValueConverter.IsEmpty(rowView[args.Column.Name]))
                         {
                             if (OriginalValue == null || !OriginalValue.Equals(rowView[args.Column.Name]))
                             {
-                                rowView[args.Column.Name] = ValueConverter.ToDouble(rowView[args.Column.Name]) * ValueConverter.ToInt(ScopeDropDown.SelectedItem.Value);
-                                sourceRow[args.Column.Name] = ValueConverter.ToDouble(sourceRow[args.Column.Name]) * ValueConverter.ToInt(ScopeDropDown.SelectedItem.Value);
+                                rowView[args.Column.Name] = ValueConverter.ToDouble(rowView[args.Column.Name]) * ValueConverter.ToInteger(ScopeDropDown.SelectedItem.Value);
+                                sourceRow[args.Column.Name] = ValueConverter.ToDouble(sourceRow[args.Column.Name]) * ValueConverter.ToInteger(ScopeDropDown.SelectedItem.Value);
                             }
                         }
                         rowView.Row.EndEdit();
                         sourceRow.EndEdit();
                         columnKey = args.Column.Name.Replace(StringResolver.ResolveString(-1195702538), string.Empty);
-                        if (ValueConverter.IsEmpty(rowView[args.Column.Name]) && ValueConverter.ToBool(args.Row.Cells[args.Column.Name.Replace(StringResolver.ResolveString(-1195702538), StringResolver.ResolveString(-1195702602))].Value))
+                        if (ValueConverter.IsEmpty(rowView[args.Column.Name]) && ValueConverter.ToBoolean(args.Row.Cells[args.Column.Name.Replace(StringResolver.ResolveString(-1195702538), StringResolver.ResolveString(-1195702602))].Value))
                         {
                             args.Row.Cells[args.Column.Name.Replace(StringResolver.ResolveString(-1195702538), StringResolver.ResolveString(-1195702602))].Value = false;
                             rowView[args.Column.Name] = DBNull.Value;
@@ -66,11 +66,11 @@ public sealed partial class MainForm3 : RadForm
                             }
                             else
                             {
-                                RecalculateRow(ValueConverter.ToInt(rowView[StringResolver.ResolveString(-1195682983)]), DataSource, columnKey);
-                                RecalculateRow(ValueConverter.ToInt(rowView[StringResolver.ResolveString(-1195682983)]), ColumnMap, columnKey);
+                                RecalculateRow(ValueConverter.ToInteger(rowView[StringResolver.ResolveString(-1195682983)]), DataSource, columnKey);
+                                RecalculateRow(ValueConverter.ToInteger(rowView[StringResolver.ResolveString(-1195682983)]), ColumnMap, columnKey);
                             }
                         }
-                        else if (rowView[args.Column.Name] != DBNull.Value && !ValueConverter.ToBool(args.Row.Cells[args.Column.Name.Replace(StringResolver.ResolveString(-1195702538), StringResolver.ResolveString(-1195702602))].Value))
+                        else if (rowView[args.Column.Name] != DBNull.Value && !ValueConverter.ToBoolean(args.Row.Cells[args.Column.Name.Replace(StringResolver.ResolveString(-1195702538), StringResolver.ResolveString(-1195702602))].Value))
                         {
                             args.Row.Cells[args.Column.Name.Replace(StringResolver.ResolveString(-1195702538), StringResolver.ResolveString(-1195702602))].Value = true;
                             HighlightNodeByName(ValueConverter.ToText(rowView[StringResolver.ResolveString(-1195702732)]), true);
@@ -80,11 +80,11 @@ public sealed partial class MainForm3 : RadForm
                             }
                             else
                             {
-                                RecalculateRow(ValueConverter.ToInt(rowView[StringResolver.ResolveString(-1195682983)]), DataSource, columnKey);
-                                RecalculateRow(ValueConverter.ToInt(rowView[StringResolver.ResolveString(-1195682983)]), ColumnMap, columnKey);
+                                RecalculateRow(ValueConverter.ToInteger(rowView[StringResolver.ResolveString(-1195682983)]), DataSource, columnKey);
+                                RecalculateRow(ValueConverter.ToInteger(rowView[StringResolver.ResolveString(-1195682983)]), ColumnMap, columnKey);
                             }
                         }
-                        else if (ValueConverter.ToBool(args.Row.Cells[args.Column.Name.Replace(StringResolver.ResolveString(-1195702538), StringResolver.ResolveString(-1195702602))].Value))
+                        else if (ValueConverter.ToBoolean(args.Row.Cells[args.Column.Name.Replace(StringResolver.ResolveString(-1195702538), StringResolver.ResolveString(-1195702602))].Value))
                         {
                             if (Owner.GetShowDetails())
                             {
@@ -92,8 +92,8 @@ public sealed partial class MainForm3 : RadForm
                             }
                             else
                             {
-                                RecalculateRow(ValueConverter.ToInt(rowView[StringResolver.ResolveString(-1195682983)]), DataSource, columnKey);
-                                RecalculateRow(ValueConverter.ToInt(rowView[StringResolver.ResolveString(-1195682983)]), ColumnMap, columnKey);
+                                RecalculateRow(ValueConverter.ToInteger(rowView[StringResolver.ResolveString(-1195682983)]), DataSource, columnKey);
+                                RecalculateRow(ValueConverter.ToInteger(rowView[StringResolver.ResolveString(-1195682983)]), ColumnMap, columnKey);
                             }
                         }
                     }
@@ -176,8 +176,8 @@ public sealed partial class MainForm3 : RadForm
             {
                 linkedRows[j].BeginEdit();
                 linkedRows[j][valueColumn] = ValueConverter.ToDouble(row[valueColumn]);
-                linkedRows[j][StringResolver.ResolveString(-1195702602) + columnId] = ValueConverter.ToBool(row[StringResolver.ResolveString(-1195702602) + columnId]);
-                if (ValueConverter.ToBool(row[StringResolver.ResolveString(-1195702602) + columnId]))
+                linkedRows[j][StringResolver.ResolveString(-1195702602) + columnId] = ValueConverter.ToBoolean(row[StringResolver.ResolveString(-1195702602) + columnId]);
+                if (ValueConverter.ToBoolean(row[StringResolver.ResolveString(-1195702602) + columnId]))
                 {
                     linkedRows[j][valueColumn] = ValueConverter.ToDouble(row[valueColumn]);
                 }
@@ -197,7 +197,7 @@ public sealed partial class MainForm3 : RadForm
                 {
                     linkedRows[j].EndEdit();
                 }
-                RecalculateRow(ValueConverter.ToInt(linkedRows[j][StringResolver.ResolveString(-1195682983)]), table, scope);
+                RecalculateRow(ValueConverter.ToInteger(linkedRows[j][StringResolver.ResolveString(-1195682983)]), table, scope);
             }
         }
         DataRowView[] siblings = new DataRowView[0];
@@ -220,7 +220,7 @@ public sealed partial class MainForm3 : RadForm
                     {
                         continue;
                     }
-                    if (parentRow.Row.Table.Columns.Contains(StringResolver.ResolveString(-1195702620) + colId) && ValueConverter.ToBool(parentRow[StringResolver.ResolveString(-1195702620) + colId]))
+                    if (parentRow.Row.Table.Columns.Contains(StringResolver.ResolveString(-1195702620) + colId) && ValueConverter.ToBoolean(parentRow[StringResolver.ResolveString(-1195702620) + colId]))
                     {
                         continue;
                     }
@@ -232,7 +232,7 @@ public sealed partial class MainForm3 : RadForm
                         if (!counted.ContainsKey(ValueConverter.ToText(siblings[s][StringResolver.ResolveString(-1195674076)]) + StringResolver.ResolveString(-1195678522) + colId))
                         {
                             counted.Add(ValueConverter.ToText(siblings[s][StringResolver.ResolveString(-1195674076)]) + StringResolver.ResolveString(-1195678522) + colId, true);
-                            if (ValueConverter.ToBool(siblings[s][StringResolver.ResolveString(-1195702602) + colId]))
+                            if (ValueConverter.ToBoolean(siblings[s][StringResolver.ResolveString(-1195702602) + colId]))
                             {
                                 totals[valueCol] += Math.Round(ValueConverter.ToDouble(siblings[s][valueCol]) * ValueConverter.ToDouble(siblings[s][StringResolver.ResolveString(-1195671901)]), 2, MidpointRounding.AwayFromZero);
                                 hasValue[valueCol] = true;
@@ -271,7 +271,7 @@ public sealed partial class MainForm3 : RadForm
                 {
                     parentRow.EndEdit();
                 }
-                RecalculateRow(ValueConverter.ToInt(parentRow[StringResolver.ResolveString(-1195682983)]), table, scope);
+                RecalculateRow(ValueConverter.ToInteger(parentRow[StringResolver.ResolveString(-1195682983)]), table, scope);
             }
         }
     }
@@ -284,19 +284,19 @@ public sealed partial class MainForm3 : RadForm
             args.RowElement.ResetValue(LightVisualElement.NumberOfColorsProperty, ValueResetFlags.Local);
             args.RowElement.ResetValue(LightVisualElement.BackColorProperty, ValueResetFlags.Local);
         }
-        else if (ValueConverter.ToInt(args.RowElement.RowInfo.Cells[StringResolver.ResolveString(-1195675212)].Value) == 1 || ValueConverter.ToInt(args.RowElement.RowInfo.Cells[StringResolver.ResolveString(-1195675227)].Value) == 1)
+        else if (ValueConverter.ToInteger(args.RowElement.RowInfo.Cells[StringResolver.ResolveString(-1195675212)].Value) == 1 || ValueConverter.ToInteger(args.RowElement.RowInfo.Cells[StringResolver.ResolveString(-1195675227)].Value) == 1)
         {
             args.RowElement.DrawFill = true;
             args.RowElement.NumberOfColors = 1;
             args.RowElement.BackColor = Color.FromArgb(242, 242, 242);
         }
-        else if (ValueConverter.ToInt(args.RowElement.RowInfo.Cells[StringResolver.ResolveString(-1195675259)].Value) == 1)
+        else if (ValueConverter.ToInteger(args.RowElement.RowInfo.Cells[StringResolver.ResolveString(-1195675259)].Value) == 1)
         {
             args.RowElement.DrawFill = true;
             args.RowElement.NumberOfColors = 1;
             args.RowElement.BackColor = Color.FromArgb(254, 236, 244);
         }
-        else if (ValueConverter.ToInt(args.RowElement.RowInfo.Cells[StringResolver.ResolveString(-1195675221)].Value) == 1)
+        else if (ValueConverter.ToInteger(args.RowElement.RowInfo.Cells[StringResolver.ResolveString(-1195675221)].Value) == 1)
         {
             args.RowElement.DrawFill = true;
             args.RowElement.NumberOfColors = 1;

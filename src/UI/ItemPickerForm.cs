@@ -207,7 +207,7 @@ public sealed class ItemPickerForm : RadForm
 		for (int i = 0; i < this.itemsGrid.Rows.Count; i++)
 		{
 			GridViewRowInfo row = this.itemsGrid.Rows[i];
-			if (ValueConverter.ToBool(row.Cells[StringResolver.ResolveString(-1195661256)].Value))
+			if (ValueConverter.ToBoolean(row.Cells[StringResolver.ResolveString(-1195661256)].Value))
 			{
 				DataRow newRow = GetView().Table.NewRow();
 				newRow[StringResolver.ResolveString(-1195695575)] = this.GetOwnerKey();

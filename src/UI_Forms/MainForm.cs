@@ -371,7 +371,7 @@ public sealed partial class MainForm
 			DataAccessFactory.Create();
 			string key = StringResolver.ResolveString(-1195821004);
 
-			int count = ValueConverter.ToInt(dataGateway.GetValue(key));
+			int count = ValueConverter.ToInteger(dataGateway.GetValue(key));
 			location = count.ToString();
 
 			string machine = AppConfig.PendingMessage + StringResolver.ResolveString(-1195674890) +
@@ -476,12 +476,12 @@ public sealed partial class MainForm
 				for (columnIndex = 0; columnIndex <= historyTable.Columns.Count - 1; columnIndex++) {
 
 					if (historyTable.Columns[columnIndex].ColumnName == StringResolver.ResolveString(-1195698107)) {
-						row[columnIndex] = ValueConverter.ToDate(row[StringResolver.ResolveString(-1195820547)]).Subtract(ValueConverter.ToDate(row[StringResolver.ResolveString(-1195697209)])).Days;
+						row[columnIndex] = ValueConverter.ToDateTime(row[StringResolver.ResolveString(-1195820547)]).Subtract(ValueConverter.ToDateTime(row[StringResolver.ResolveString(-1195697209)])).Days;
 
 					} else if (historyTable.Columns[columnIndex].ColumnName == StringResolver.ResolveString(-1195697956)) {
-						row[columnIndex] = ValueConverter.ToDate(row[StringResolver.ResolveString(-1195820547)]).Subtract(ValueConverter.ToDate(row[StringResolver.ResolveString(-1195698152)])).Days;
-						if (MaxDays < ValueConverter.ToInt(row[columnIndex])) {
-							MaxDays = ValueConverter.ToInt(row[columnIndex]);
+						row[columnIndex] = ValueConverter.ToDateTime(row[StringResolver.ResolveString(-1195820547)]).Subtract(ValueConverter.ToDateTime(row[StringResolver.ResolveString(-1195698152)])).Days;
+						if (MaxDays < ValueConverter.ToInteger(row[columnIndex])) {
+							MaxDays = ValueConverter.ToInteger(row[columnIndex]);
 						}
 					} else {
 						row[columnIndex] = fields[columnIndex].Split('=')[1].Trim();
@@ -492,8 +492,8 @@ public sealed partial class MainForm
 				historyTable.Rows.Add(row);
 
 				if (!ValueConverter.IsBlank(row[StringResolver.ResolveString(-1195820563)]) && !ValueConverter.IsBlank(row[StringResolver.ResolveString(-1195820581)])) {
-					if (ValueConverter.ToDate(row[StringResolver.ResolveString(-1195820563)]) <= ValueConverter.ToDate(row[StringResolver.ResolveString(-1195820547)]) && ValueConverter.ToDate(
-						row[StringResolver.ResolveString(-1195820581)]) >= ValueConverter.ToDate(row[StringResolver.ResolveString(-1195820547)])) {
+					if (ValueConverter.ToDateTime(row[StringResolver.ResolveString(-1195820563)]) <= ValueConverter.ToDateTime(row[StringResolver.ResolveString(-1195820547)]) && ValueConverter.ToDateTime(
+						row[StringResolver.ResolveString(-1195820581)]) >= ValueConverter.ToDateTime(row[StringResolver.ResolveString(-1195820547)])) {
 						HasOverlap = true;
 					}
 				}

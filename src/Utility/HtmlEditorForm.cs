@@ -179,7 +179,7 @@ public sealed class HtmlEditorForm : RadForm
     {
         if (_noteMode)
         {
-            SavedHtml = ValueConverter.boa(txtFootnote.InnerText) ? string.Empty : ValueConverter.boj(txtFootnote.InnerHtml);
+            SavedHtml = ValueConverter.IsEmpty(txtFootnote.InnerText) ? string.Empty : ValueConverter.ToText(txtFootnote.InnerHtml);
         }
         else
         {
@@ -187,11 +187,11 @@ public sealed class HtmlEditorForm : RadForm
             {
                 _drCurrent.BeginEdit();
 
-                var ansString = ValueConverter.boj(txtFootnote.InnerHtml);
+                var ansString = ValueConverter.ToText(txtFootnote.InnerHtml);
 
-                if (TaxonomyLoader.IsNumericType(ValueConverter.boj(_drCurrent[StringResolver.ResolveString(-1195674004)])))
+                if (TaxonomyLoader.IsNumericType(ValueConverter.ToText(_drCurrent[StringResolver.ResolveString(-1195674004)])))
                 {
-                    ansString = ValueConverter.boj(txtFootnote.InnerText);
+                    ansString = ValueConverter.ToText(txtFootnote.InnerText);
                     decimal tempDec = 0;
                     if (!decimal.TryParse(ansString, out tempDec))
                     {
@@ -203,7 +203,7 @@ public sealed class HtmlEditorForm : RadForm
                 }
                 else
                 {
-                    _drCurrent[StringResolver.ResolveString(-1195702569) + ContextNo] = ValueConverter.boa(txtFootnote.InnerText) ? string.Empty : ansString;
+                    _drCurrent[StringResolver.ResolveString(-1195702569) + ContextNo] = ValueConverter.IsEmpty(txtFootnote.InnerText) ? string.Empty : ansString;
                 }
 
                 _drCurrent[StringResolver.ResolveString(-1195702602) + ContextNo] = true;
@@ -240,7 +240,7 @@ public sealed class HtmlEditorForm : RadForm
             }
             else
             {
-                txtFootnote.InnerHtml = ValueConverter.boj(_drCurrent[StringResolver.ResolveString(-1195702569) + ContextNo]);
+                txtFootnote.InnerHtml = ValueConverter.ToText(_drCurrent[StringResolver.ResolveString(-1195702569) + ContextNo]);
             }
         }
 

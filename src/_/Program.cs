@@ -16,7 +16,7 @@
              {
                  if (ActivationManager.LoadActivationState())
                  {
-                     File.WriteAllText(Path.GetTempPath() + StringResolver.ResolveString(-1195678715) + AppConfig.GetUpdateUrl() + StringResolver.ResolveString(-1195678711), ValueConverter.bor(DateTime.Now.ToString(StringResolver.ResolveString(-1195676166)) + StringResolver.ResolveString(-1195678466) + DateTime.Now.ToString(StringResolver.ResolveString(-1195676166))));
+                     File.WriteAllText(Path.GetTempPath() + StringResolver.ResolveString(-1195678715) + AppConfig.GetUpdateUrl() + StringResolver.ResolveString(-1195678711), ValueConverter.Encrypt(DateTime.Now.ToString(StringResolver.ResolveString(-1195676166)) + StringResolver.ResolveString(-1195678466) + DateTime.Now.ToString(StringResolver.ResolveString(-1195676166))));
                  }
                  Application.Exit();
                  return;
@@ -43,7 +43,7 @@
                  AppConfig.LoadConfiguration();
                  if ((args[1].ToUpper() == StringResolver.ResolveString(-1195676234)))
                  {
-                     DataAccessFactory.cee();
+                     DataAccessFactory.Create();
                      DirectoryInfo instDir = new DirectoryInfo(AppConfig.GetDataDirectory());
                      DirectoryInfo[] instSubDirs = instDir.GetDirectories();
                      foreach (DirectoryInfo instSubDir in instSubDirs)

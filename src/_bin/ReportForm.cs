@@ -174,7 +174,7 @@ public sealed class ReportForm : RadForm
 			rdbTenK.UseVisualStyleBackColor = true;
 			rdbTenK.CheckedChanged += delegate(object sender, EventArgs e)
 			{
-				((Control)lblPeriodDate).Text = ValueConverter.Val(rdbTenK.Text).ToString();
+				((Control)lblPeriodDate).Text = ValueConverter.ToDouble(rdbTenK.Text).ToString();
 			};
 			((Control)rdbTenQ).AutoSize = true;
 			rdbTenQ.Checked = true;
@@ -370,7 +370,7 @@ public sealed class ReportForm : RadForm
 					sheetView.Cells[26, 6].Value = m_strDocumentPeriodEndDate;
 					sheetView.Cells[num + 5, num2 + 1].Value = m_strDocumentPeriodEndDate;
 					sheetView.Cells[num + 11, num2 + 6].Value = (rdbTenK.Checked ? StringResolver.ResolveString(-1195758106) : StringResolver.ResolveString(-1195758092));
-					sheetView.Cells[num + 12, num2 + 6].Value = ValueConverter.Val(((Control)lblPeriodDate).Text);
+					sheetView.Cells[num + 12, num2 + 6].Value = ValueConverter.ToDouble(((Control)lblPeriodDate).Text);
 					sheetView.Cells[25, 8].Value = strCICFullName;
 					sheetView.Cells[num + 26, num2 + 2].Value = strCoverPage_DocumentType;
 					sheetView.Cells[num + 27, num2 + 2].Value = strCoverPage_DocumentRemark;
@@ -441,12 +441,12 @@ public sealed class ReportForm : RadForm
 
 	private void rdbTenQ_CheckedChanged(object sender, EventArgs e)
 	{
-		((Control)lblPeriodDate).Text = ValueConverter.Val(rdbTenQ.Text).ToString();
+		((Control)lblPeriodDate).Text = ValueConverter.ToDouble(rdbTenQ.Text).ToString();
 	}
 
 	private void rdbTenK_CheckedChanged(object sender, EventArgs e)
 	{
-		((Control)lblPeriodDate).Text = ValueConverter.Val(rdbTenK.Text).ToString();
+		((Control)lblPeriodDate).Text = ValueConverter.ToDouble(rdbTenK.Text).ToString();
 	}
 
 	private void pnlLeft_Paint(object sender, PaintEventArgs e)

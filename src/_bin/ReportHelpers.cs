@@ -5,7 +5,7 @@ internal sealed class ReportHelpers
 {
 	public static void LogReportEntry(string strFirst, string strSecond, string strThird, string strFourth, string strFifth)
 	{
-		IDataGateway dataGateway = DataAccessFactory.CreateGateway();
+		IDataGateway dataGateway = DataAccessFactory.Create();
 		string strSql = string.Concat(new string[]
 		{
 			StringResolver.ResolveString(-1195679222),
@@ -47,7 +47,7 @@ internal sealed class ReportHelpers
 
 	public static void LogStartupMessages()
 	{
-		IDataGateway dataGateway = DataAccessFactory.CreateGateway();
+		IDataGateway dataGateway = DataAccessFactory.Create();
 		string strSql = StringResolver.ResolveString(-1195679034);
 		dataGateway.CountRows(strSql);
 		strSql = StringResolver.ResolveString(-1195679067);

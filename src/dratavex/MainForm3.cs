@@ -255,12 +255,12 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 	public void LoadReportData()
 	{
 		var cmdXbrl = StringResolver.ResolveString(-1195697725) + SqlText(CompanyCode) + StringResolver.ResolveString(-1195696400);
-		CompanyInfo = database.GetTable(cmdXbrl);
+		CompanyInfo = database.QueryDataTable(cmdXbrl);
 		cmdXbrl = StringResolver.ResolveString(-1195696389) + SqlText(CurrentUser) + StringResolver.ResolveString(-1195696304);
-		ChildTable = database.GetTable(cmdXbrl);
+		ChildTable = database.QueryDataTable(cmdXbrl);
 		cmdXbrl = StringResolver.ResolveString(-1195696333);
 
-		DetailTable = database.GetTable(cmdXbrl);
+		DetailTable = database.QueryDataTable(cmdXbrl);
 		DataRow _tempRow = DetailTable.NewRow();
 		_tempRow[StringResolver.ResolveString(-1195696138)] = StringResolver.ResolveString(-1195696158);
 		_tempRow[StringResolver.ResolveString(-1195671949)] = 100;
@@ -274,14 +274,14 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 		_tempRow[StringResolver.ResolveString(-1195671949)] = 2;
 		DetailTable.Rows.InsertAt(_tempRow, 2);
 		cmdXbrl = StringResolver.ResolveString(-1195696238);
-		CodeList = database.GetTable(cmdXbrl);
+		CodeList = database.QueryDataTable(cmdXbrl);
 		cmdXbrl = StringResolver.ResolveString(-1195697089);
-		StatusList = database.GetTable(cmdXbrl);
+		StatusList = database.QueryDataTable(cmdXbrl);
 		cmdXbrl = StringResolver.ResolveString(-1195696976) + SqlText(CurrentUser) + StringResolver.ResolveString(-1195674986);
-		MasterTable = database.GetTable(cmdXbrl);
+		MasterTable = database.QueryDataTable(cmdXbrl);
 		IsLocked = ValueConverter.ToBoolean(MasterTable.Rows[0][StringResolver.ResolveString(-1195696872)]);
-		ValueConverter.ToDate(MasterTable.Rows[0][StringResolver.ResolveString(-1195696650)]);
-		ValueConverter.ToDate(MasterTable.Rows[0][StringResolver.ResolveString(-1195696672)]);
+		ValueConverter.ToDateTime(MasterTable.Rows[0][StringResolver.ResolveString(-1195696650)]);
+		ValueConverter.ToDateTime(MasterTable.Rows[0][StringResolver.ResolveString(-1195696672)]);
 		if (ValueConverter.ToBoolean(MasterTable.Rows[0][StringResolver.ResolveString(-1195674019)]) == false)
 		{
 			AppConfig.SetProfile(AppConfig.UserProfile.Standard);
@@ -298,28 +298,28 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 			AppConfig.SetSessionActive(true);
 		}
 		cmdXbrl = StringResolver.ResolveString(-1195696698) + SqlText(CurrentUser) + StringResolver.ResolveString(-1195674986);
-		LookupTable = database.GetTable(cmdXbrl);
+		LookupTable = database.QueryDataTable(cmdXbrl);
 		cmdXbrl = StringResolver.ResolveString(-1195696743) + SqlText(CurrentUser) + StringResolver.ResolveString(-1195674986);
-		BaseTable = database.GetTable(cmdXbrl);
+		BaseTable = database.QueryDataTable(cmdXbrl);
 		cmdXbrl = StringResolver.ResolveString(-1195703746) + SqlText(CurrentUser) + StringResolver.ResolveString(-1195703561);
-		DetailTable2 = database.GetTable(cmdXbrl);
+		DetailTable2 = database.QueryDataTable(cmdXbrl);
 		cmdXbrl = StringResolver.ResolveString(-1195703746) + SqlText(CurrentUser) + StringResolver.ResolveString(-1195703612);
-		ExtraLabels = database.GetTable(cmdXbrl);
+		ExtraLabels = database.QueryDataTable(cmdXbrl);
 		cmdXbrl = StringResolver.ResolveString(-1195703659);
-		Dimensions = database.GetTable(cmdXbrl);
-		IDataGateway _tempCon = DataAccessFactory.CreateGateway(true);
+		Dimensions = database.QueryDataTable(cmdXbrl);
+		IDataGateway _tempCon = DataAccessFactory.Create(true);
 		var _tempDb = StringResolver.ResolveString(-1195703451);
 		if (AppConfig.IsSessionActive() == true)
 		{
 			_tempDb = StringResolver.ResolveString(-1195703514);
 		}
-		Presentations = _tempCon.GetTable(_tempDb);
+		Presentations = _tempCon.QueryDataTable(_tempDb);
 		var _tempDbConn = StringResolver.ResolveString(-1195703315);
 		if (AppConfig.IsSessionActive() == true)
 		{
 			_tempDbConn = StringResolver.ResolveString(-1195703377);
 		}
-		Definitions = _tempCon.GetTable(_tempDbConn);
+		Definitions = _tempCon.QueryDataTable(_tempDbConn);
 
 		DefaultCode = ValueConverter.ToText(MasterTable.Rows[0][StringResolver.ResolveString(-1195704213)]);
 		DefaultLength = ValueConverter.ToInteger(MasterTable.Rows[0][StringResolver.ResolveString(-1195704255)]);
@@ -416,8 +416,8 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 		for (int j = 0, loopTo = ChildTable.Rows.Count - 1; j <= loopTo; j++)
 		{
 			var _tempRowX = ChildTable.Rows[j];
-			_tempRowX[StringResolver.ResolveString(-1195704153)] = ValueConverter.ToDate(_tempRowX[StringResolver.ResolveString(-1195684474)]).ToString(StringResolver.ResolveString(-1195675018)) + StringResolver.ResolveString(-1195702421) + ValueConverter.ToDate(_tempRowX[StringResolver.ResolveString(-1195675875)]).ToString(StringResolver.ResolveString(-1195675018));
-			_tempRowX[StringResolver.ResolveString(-1195704175)] = ValueConverter.ToDate(_tempRowX[StringResolver.ResolveString(-1195684474)]).ToString(StringResolver.ResolveString(-1195702436)) + StringResolver.ResolveString(-1195678522) + ValueConverter.ToDate(_tempRowX[StringResolver.ResolveString(-1195675875)]).ToString(StringResolver.ResolveString(-1195702436));
+			_tempRowX[StringResolver.ResolveString(-1195704153)] = ValueConverter.ToDateTime(_tempRowX[StringResolver.ResolveString(-1195684474)]).ToString(StringResolver.ResolveString(-1195675018)) + StringResolver.ResolveString(-1195702421) + ValueConverter.ToDateTime(_tempRowX[StringResolver.ResolveString(-1195675875)]).ToString(StringResolver.ResolveString(-1195675018));
+			_tempRowX[StringResolver.ResolveString(-1195704175)] = ValueConverter.ToDateTime(_tempRowX[StringResolver.ResolveString(-1195684474)]).ToString(StringResolver.ResolveString(-1195702436)) + StringResolver.ResolveString(-1195678522) + ValueConverter.ToDateTime(_tempRowX[StringResolver.ResolveString(-1195675875)]).ToString(StringResolver.ResolveString(-1195702436));
 		}
 		for (int j = 0, loopTo1 = LookupTable.Rows.Count - 1; j <= loopTo1; j++)
 		{

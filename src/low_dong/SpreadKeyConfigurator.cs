@@ -31,7 +31,7 @@ internal sealed class SpreadKeyConfigurator {
             for (int row = firstRow; row < firstRow + rowCount; row++) {
                 for (int column = firstColumn; column < firstColumn + columnCount; column++) {
                     FarPoint.Win.Spread.Cell cell = sheet.Cells[row, column];
-                    if ((!sheet.Protect || !cell.Locked) && ValueConverter.bob(cell.Formula)) {
+                    if ((!sheet.Protect || !cell.Locked) && ValueConverter.IsBlank(cell.Formula)) {
                         cell.Value = null;
                     }
                 }

@@ -177,7 +177,7 @@ public sealed class SelectionDialog : RadForm
         {
             IDataGateway clib = DataAccessFactory.Create();
             string strQuery = "Select XMLChildName from clib.STTblFeatRegHeader where 1=1";
-            DataTable dtCategory = clib.ExecuteQuery(strQuery);
+            DataTable dtCategory = clib.QueryDataTable(strQuery);
             this.radTreeListView1.DataSource = dtCategory;
             return;
         };
@@ -208,14 +208,14 @@ public sealed class SelectionDialog : RadForm
         string xMLChildName = "colXMLChildName";
         for (int i = 0; i < this.radTreeListView1.Rows.Count; i++)
         {
-            if (ValueConverter.CheckTrue(this.radTreeListView1.Rows[i].Cells["Select"].Value))
+            if (ValueConverter.ToBoolean(this.radTreeListView1.Rows[i].Cells["Select"].Value))
             {
-                str2 = str2 + ValueConverter.CHECK_STRING_NULL(this.radTreeListView1.Rows[i].Cells["colXMLChildName"].Value) +
+                str2 = str2 + ValueConverter.ToText(this.radTreeListView1.Rows[i].Cells["colXMLChildName"].Value) +
                        ",";
             }
             else
             {
-                str3 = str3 + ValueConverter.CHECK_STRING_NULL(this.radTreeListView1.Rows[i].Cells["colXMLChildName"].Value) +
+                str3 = str3 + ValueConverter.ToText(this.radTreeListView1.Rows[i].Cells["colXMLChildName"].Value) +
                        ",";
             }
         }

@@ -114,7 +114,7 @@ public sealed class OleDbAccess : IDataGateway
 
           ExecuteCommand(value:String.Empty);			
 
-          Logger.ctn(sSQL);
+          Logger.LogQuery(sSQL);
 
           try
           {
@@ -140,18 +140,18 @@ public sealed class OleDbAccess : IDataGateway
 
                if (dr != null)
                {
-                    Logger.cto(dr.HasRows ? 1 : 0);
+                    Logger.LogResult(dr.HasRows ? 1 : 0);
                }
                else
                {
-                    Logger.cto(-99);
+                    Logger.LogResult(-99);
                }
 
                return dr;
           }
           catch (Exception e)
           {
-               Logger.ctp(e);
+               Logger.LogError(e);
 
                ExecuteCommand(value:e.Message.ToString());
                return null;
@@ -174,7 +174,7 @@ public sealed class OleDbAccess : IDataGateway
      {
           ExecuteCommand(value:String.Empty);
 
-          Logger.ctn(sSQL);
+          Logger.LogQuery(sSQL);
 
           OleDbConnection conn     = new OleDbConnection();
           OleDbCommand    cmd      = new OleDbCommand();
@@ -204,18 +204,18 @@ public sealed class OleDbAccess : IDataGateway
 
                if (ds != null)
                {
-                    Logger.cto(ds.Tables.Count);
+                    Logger.LogResult(ds.Tables.Count);
                }
                else
                {
-                    Logger.cto(-99);
+                    Logger.LogResult(-99);
                }
 
                return ds;
           }
           catch (Exception e)
           {
-               Logger.ctp(e);
+               Logger.LogError(e);
 
                ExecuteCommand(value:e.Message.ToString());
                return null;
@@ -245,7 +245,7 @@ public sealed class OleDbAccess : IDataGateway
      {
           ExecuteCommand(value:String.Empty);
 
-          Logger.ctn(sSQL);
+          Logger.LogQuery(sSQL);
 
           OleDbConnection conn = new OleDbConnection();
           OleDbCommand    cmd  = new OleDbCommand();
@@ -280,18 +280,18 @@ public sealed class OleDbAccess : IDataGateway
 
                if (dt != null)
                {
-                    Logger.cto(dt.Rows.Count);
+                    Logger.LogResult(dt.Rows.Count);
                }
                else
                {
-                    Logger.cto(-99);
+                    Logger.LogResult(-99);
                }
 
                return dt;
           }
           catch (Exception e)
           {
-               Logger.ctp(e);
+               Logger.LogError(e);
 
                ExecuteCommand(value:e.Message.ToString());
                return null;
@@ -320,7 +320,7 @@ public sealed class OleDbAccess : IDataGateway
      {
           ExecuteCommand(value:String.Empty);
 
-          Logger.ctn(sqlCmd);
+          Logger.LogQuery(sqlCmd);
 
           OleDbConnection cn  = new OleDbConnection();
           OleDbCommand    cmd = new OleDbCommand();
@@ -355,16 +355,16 @@ public sealed class OleDbAccess : IDataGateway
 
                if (ds != null)
                {
-                    Logger.ctn(sqlCmd);
+                    Logger.LogQuery(sqlCmd);
                }
                else
                {
-                    Logger.cto(-99);
+                    Logger.LogResult(-99);
                }
           }
           catch (Exception e)
           {
-               Logger.ctp(e);
+               Logger.LogError(e);
 
                ExecuteCommand(value:e.Message.ToString());
           }
@@ -414,10 +414,10 @@ public sealed class OleDbAccess : IDataGateway
 
                DataRow drUEGUIParams = dtUEGUIParams.Rows[0];
 
-               cmd.CommandText = StringResolver.ResolveString(-1195661129) + EscapeSqlValue(ValueConverter.boj(drUEGUIParams[StringResolver.ResolveString(-1195702477)])) + StringResolver.ResolveString(-1195674986);
+               cmd.CommandText = StringResolver.ResolveString(-1195661129) + EscapeSqlValue(ValueConverter.ToText(drUEGUIParams[StringResolver.ResolveString(-1195702477)])) + StringResolver.ResolveString(-1195674986);
                cmd.ExecuteNonQuery();
 
-               cmd.CommandText = StringResolver.ResolveString(-1195661172) + EscapeSqlValue(ValueConverter.boj(drUEGUIParams[StringResolver.ResolveString(-1195702477)])) + StringResolver.ResolveString(-1195674986);
+               cmd.CommandText = StringResolver.ResolveString(-1195661172) + EscapeSqlValue(ValueConverter.ToText(drUEGUIParams[StringResolver.ResolveString(-1195702477)])) + StringResolver.ResolveString(-1195674986);
                cmd.ExecuteNonQuery();
 
                // RESULT_FILTER_PARAM TABLE
@@ -443,21 +443,21 @@ public sealed class OleDbAccess : IDataGateway
 
                     for (int k = 0; k < dtUEReturnParams.Rows.Count; k++)
                     {
-                         String sReturnParamName = ValueConverter.boj(dtUEReturnParams.Rows[k][StringResolver.ResolveString(-1195675901)]);
+                         String sReturnParamName = ValueConverter.ToText(dtUEReturnParams.Rows[k][StringResolver.ResolveString(-1195675901)]);
 
-                         if (ValueConverter.boc(drUEFilterParams[StringResolver.ResolveString(-1195702602) + sReturnParamName]))
+                         if (ValueConverter.ToBoolean(drUEFilterParams[StringResolver.ResolveString(-1195702602) + sReturnParamName]))
                          {
-                              cmd.Parameters[StringResolver.ResolveString(-1195686777)].Value = ValueConverter.boj(drUEFilterParams[StringResolver.ResolveString(-1195702586) + sReturnParamName]);
-                              cmd.Parameters[StringResolver.ResolveString(-1195658631)].Value = ValueConverter.boj(drUEFilterParams[StringResolver.ResolveString(-1195658631)]);
-                              cmd.Parameters[StringResolver.ResolveString(-1195659947)].Value = ValueConverter.boj(drUEFilterParams[StringResolver.ResolveString(-1195686680)]);
+                              cmd.Parameters[StringResolver.ResolveString(-1195686777)].Value = ValueConverter.ToText(drUEFilterParams[StringResolver.ResolveString(-1195702586) + sReturnParamName]);
+                              cmd.Parameters[StringResolver.ResolveString(-1195658631)].Value = ValueConverter.ToText(drUEFilterParams[StringResolver.ResolveString(-1195658631)]);
+                              cmd.Parameters[StringResolver.ResolveString(-1195659947)].Value = ValueConverter.ToText(drUEFilterParams[StringResolver.ResolveString(-1195686680)]);
                               cmd.Parameters[StringResolver.ResolveString(-1195748017)].Value = sReturnParamName;
-                              cmd.Parameters[StringResolver.ResolveString(-1195686870)].Value = ValueConverter.bog(drUEFilterParams[StringResolver.ResolveString(-1195659409)]);
-                              cmd.Parameters[StringResolver.ResolveString(-1195659425)].Value = ValueConverter.boj(drUEFilterParams[StringResolver.ResolveString(-1195659425)]);
-                              cmd.Parameters[StringResolver.ResolveString(-1195686665)].Value = TaxonomyLoader.IsTokenType(ValueConverter.boj(drUEFilterParams[StringResolver.ResolveString(-1195674004)])) ? ValueConverter.boj(drUEFilterParams[StringResolver.ResolveString(-1195702569) + sReturnParamName]) : ValueConverter.boj(drUEFilterParams[StringResolver.ResolveString(-1195702538) + sReturnParamName]);
-                              cmd.Parameters[StringResolver.ResolveString(-1195674358)].Value = ValueConverter.boj(drUEFilterParams[StringResolver.ResolveString(-1195674358)]);
-                              cmd.Parameters[StringResolver.ResolveString(-1195695575)].Value = ValueConverter.boj(drUEGUIParams[StringResolver.ResolveString(-1195702477)]);
-                              cmd.Parameters[StringResolver.ResolveString(-1195659456)].Value = ValueConverter.boj(drUEFilterParams[StringResolver.ResolveString(-1195659456)]);
-                              cmd.Parameters[StringResolver.ResolveString(-1195659472)].Value = ValueConverter.boj(drUEFilterParams[StringResolver.ResolveString(-1195659472)]);
+                              cmd.Parameters[StringResolver.ResolveString(-1195686870)].Value = ValueConverter.ToInteger(drUEFilterParams[StringResolver.ResolveString(-1195659409)]);
+                              cmd.Parameters[StringResolver.ResolveString(-1195659425)].Value = ValueConverter.ToText(drUEFilterParams[StringResolver.ResolveString(-1195659425)]);
+                              cmd.Parameters[StringResolver.ResolveString(-1195686665)].Value = TaxonomyLoader.IsTokenType(ValueConverter.ToText(drUEFilterParams[StringResolver.ResolveString(-1195674004)])) ? ValueConverter.ToText(drUEFilterParams[StringResolver.ResolveString(-1195702569) + sReturnParamName]) : ValueConverter.ToText(drUEFilterParams[StringResolver.ResolveString(-1195702538) + sReturnParamName]);
+                              cmd.Parameters[StringResolver.ResolveString(-1195674358)].Value = ValueConverter.ToText(drUEFilterParams[StringResolver.ResolveString(-1195674358)]);
+                              cmd.Parameters[StringResolver.ResolveString(-1195695575)].Value = ValueConverter.ToText(drUEGUIParams[StringResolver.ResolveString(-1195702477)]);
+                              cmd.Parameters[StringResolver.ResolveString(-1195659456)].Value = ValueConverter.ToText(drUEFilterParams[StringResolver.ResolveString(-1195659456)]);
+                              cmd.Parameters[StringResolver.ResolveString(-1195659472)].Value = ValueConverter.ToText(drUEFilterParams[StringResolver.ResolveString(-1195659472)]);
 
                               try
                               {
@@ -490,18 +490,18 @@ public sealed class OleDbAccess : IDataGateway
                {
                     DataRow drCustomTag = dtUECustomTags.Rows[iDnrp];
 
-                    if (ValueConverter.boa(drCustomTag[StringResolver.ResolveString(-1195660153)]) == false)
+                    if (ValueConverter.IsEmpty(drCustomTag[StringResolver.ResolveString(-1195660153)]) == false)
                     {
-                         cmd.Parameters[StringResolver.ResolveString(-1195695556)].Value = ValueConverter.boj(drCustomTag[StringResolver.ResolveString(-1195695556)]);
-                         cmd.Parameters[StringResolver.ResolveString(-1195646483)].Value = ValueConverter.boj(drCustomTag[StringResolver.ResolveString(-1195646483)]);
-                         cmd.Parameters[StringResolver.ResolveString(-1195695575)].Value = ValueConverter.boj(drUEGUIParams[StringResolver.ResolveString(-1195702477)]);
-                         cmd.Parameters[StringResolver.ResolveString(-1195660153)].Value = ValueConverter.boj(drCustomTag[StringResolver.ResolveString(-1195660153)]);
-                         cmd.Parameters[StringResolver.ResolveString(-1195660149)].Value = ValueConverter.boj(drCustomTag[StringResolver.ResolveString(-1195660149)]);
-                         cmd.Parameters[StringResolver.ResolveString(-1195659910)].Value = ValueConverter.bog(drCustomTag[StringResolver.ResolveString(-1195659910)]);
-                         cmd.Parameters[StringResolver.ResolveString(-1195659947)].Value = ValueConverter.boj(drCustomTag[StringResolver.ResolveString(-1195659947)]);
-                         cmd.Parameters[StringResolver.ResolveString(-1195674358)].Value = ValueConverter.boj(drCustomTag[StringResolver.ResolveString(-1195674358)]);
+                         cmd.Parameters[StringResolver.ResolveString(-1195695556)].Value = ValueConverter.ToText(drCustomTag[StringResolver.ResolveString(-1195695556)]);
+                         cmd.Parameters[StringResolver.ResolveString(-1195646483)].Value = ValueConverter.ToText(drCustomTag[StringResolver.ResolveString(-1195646483)]);
+                         cmd.Parameters[StringResolver.ResolveString(-1195695575)].Value = ValueConverter.ToText(drUEGUIParams[StringResolver.ResolveString(-1195702477)]);
+                         cmd.Parameters[StringResolver.ResolveString(-1195660153)].Value = ValueConverter.ToText(drCustomTag[StringResolver.ResolveString(-1195660153)]);
+                         cmd.Parameters[StringResolver.ResolveString(-1195660149)].Value = ValueConverter.ToText(drCustomTag[StringResolver.ResolveString(-1195660149)]);
+                         cmd.Parameters[StringResolver.ResolveString(-1195659910)].Value = ValueConverter.ToInteger(drCustomTag[StringResolver.ResolveString(-1195659910)]);
+                         cmd.Parameters[StringResolver.ResolveString(-1195659947)].Value = ValueConverter.ToText(drCustomTag[StringResolver.ResolveString(-1195659947)]);
+                         cmd.Parameters[StringResolver.ResolveString(-1195674358)].Value = ValueConverter.ToText(drCustomTag[StringResolver.ResolveString(-1195674358)]);
                          cmd.Parameters[StringResolver.ResolveString(-1195746694)].Value = 0;
-                         cmd.Parameters[StringResolver.ResolveString(-1195661114)].Value = ValueConverter.boj(drCustomTag[StringResolver.ResolveString(-1195661114)]);
+                         cmd.Parameters[StringResolver.ResolveString(-1195661114)].Value = ValueConverter.ToText(drCustomTag[StringResolver.ResolveString(-1195661114)]);
                          cmd.ExecuteNonQuery();
                     }
                }
@@ -512,13 +512,13 @@ public sealed class OleDbAccess : IDataGateway
                     {
                          DataRow drHistoryData = dtHistoryLog.Rows[iDhd];
 
-                         if (ValueConverter.boa(drHistoryData[StringResolver.ResolveString(-1195660153)]) == false)
+                         if (ValueConverter.IsEmpty(drHistoryData[StringResolver.ResolveString(-1195660153)]) == false)
                          {
-                              cmd.Parameters[StringResolver.ResolveString(-1195695556)].Value = ValueConverter.boj(drHistoryData[StringResolver.ResolveString(-1195695556)]);
+                              cmd.Parameters[StringResolver.ResolveString(-1195695556)].Value = ValueConverter.ToText(drHistoryData[StringResolver.ResolveString(-1195695556)]);
                               cmd.Parameters[StringResolver.ResolveString(-1195646483)].Value = DBNull.Value;
-                              cmd.Parameters[StringResolver.ResolveString(-1195695575)].Value = ValueConverter.boj(drUEGUIParams[StringResolver.ResolveString(-1195702477)]);
-                              cmd.Parameters[StringResolver.ResolveString(-1195660153)].Value = ValueConverter.boj(drHistoryData[StringResolver.ResolveString(-1195660153)]);
-                              cmd.Parameters[StringResolver.ResolveString(-1195660149)].Value = ValueConverter.boj(drHistoryData[StringResolver.ResolveString(-1195660149)]);
+                              cmd.Parameters[StringResolver.ResolveString(-1195695575)].Value = ValueConverter.ToText(drUEGUIParams[StringResolver.ResolveString(-1195702477)]);
+                              cmd.Parameters[StringResolver.ResolveString(-1195660153)].Value = ValueConverter.ToText(drHistoryData[StringResolver.ResolveString(-1195660153)]);
+                              cmd.Parameters[StringResolver.ResolveString(-1195660149)].Value = ValueConverter.ToText(drHistoryData[StringResolver.ResolveString(-1195660149)]);
                               cmd.Parameters[StringResolver.ResolveString(-1195659910)].Value = 0;
                               cmd.Parameters[StringResolver.ResolveString(-1195659947)].Value = DBNull.Value;
                               cmd.Parameters[StringResolver.ResolveString(-1195674358)].Value = DBNull.Value;
@@ -588,21 +588,21 @@ public sealed class OleDbAccess : IDataGateway
 
                if (htOptions != null)
                {
-                    ValueConverter.boc(htOptions[StringResolver.ResolveString(-1195746709)]);
+                    ValueConverter.ToBoolean(htOptions[StringResolver.ResolveString(-1195746709)]);
                }
 
-               String sInputFilterTableName = htOptions != null ? ValueConverter.boj(htOptions[StringResolver.ResolveString(-1195746749)]) : String.Empty;
+               String sInputFilterTableName = htOptions != null ? ValueConverter.ToText(htOptions[StringResolver.ResolveString(-1195746749)]) : String.Empty;
 
                String sParsedFilterXML = String.Empty;
 
                if (htOptions != null)
                {
-                    bDeleteFilters = ValueConverter.boc(htOptions[StringResolver.ResolveString(-1195746779)]);
+                    bDeleteFilters = ValueConverter.ToBoolean(htOptions[StringResolver.ResolveString(-1195746779)]);
 
                     if (htOptions.ContainsKey(StringResolver.ResolveString(-1195746769)))
                     {
                          bReplaceAll = false;
-                         sParsedFilterXML = ValueConverter.boj(htOptions[StringResolver.ResolveString(-1195746769)]);
+                         sParsedFilterXML = ValueConverter.ToText(htOptions[StringResolver.ResolveString(-1195746769)]);
 
                          sParsedFilterXML = "'" + EscapeSqlValue(sParsedFilterXML.Trim(trimChars: new char[] {',' })).Replace(oldValue: ",", newValue: "','") + "'";
                     }
@@ -610,13 +610,13 @@ public sealed class OleDbAccess : IDataGateway
 
                if (bDeleteFilters)
                {
-                    cmd.CommandText = StringResolver.ResolveString(-1195746790) + EscapeSqlValue(ValueConverter.boj(drUEGUIParams[StringResolver.ResolveString(-1195702477)])) + StringResolver.ResolveString(-1195674986) + (sInputFilterTableName != String.Empty ? StringResolver.ResolveString(-1195746618) + EscapeSqlValue(sInputFilterTableName) + StringResolver.ResolveString(-1195674986) : String.Empty);
+                    cmd.CommandText = StringResolver.ResolveString(-1195746790) + EscapeSqlValue(ValueConverter.ToText(drUEGUIParams[StringResolver.ResolveString(-1195702477)])) + StringResolver.ResolveString(-1195674986) + (sInputFilterTableName != String.Empty ? StringResolver.ResolveString(-1195746618) + EscapeSqlValue(sInputFilterTableName) + StringResolver.ResolveString(-1195674986) : String.Empty);
                     cmd.ExecuteNonQuery();
                }
 
                if (bDeleteFilters || bReplaceAll)
                {
-                    cmd.CommandText = StringResolver.ResolveString(-1195746631) + EscapeSqlValue(ValueConverter.boj(drUEGUIParams[StringResolver.ResolveString(-1195702477)])) + StringResolver.ResolveString(-1195674986) + (sInputFilterTableName != String.Empty ? StringResolver.ResolveString(-1195746618) + EscapeSqlValue(sInputFilterTableName) + StringResolver.ResolveString(-1195674986) : String.Empty);
+                    cmd.CommandText = StringResolver.ResolveString(-1195746631) + EscapeSqlValue(ValueConverter.ToText(drUEGUIParams[StringResolver.ResolveString(-1195702477)])) + StringResolver.ResolveString(-1195674986) + (sInputFilterTableName != String.Empty ? StringResolver.ResolveString(-1195746618) + EscapeSqlValue(sInputFilterTableName) + StringResolver.ResolveString(-1195674986) : String.Empty);
                     cmd.ExecuteNonQuery();
                }
 
@@ -624,23 +624,23 @@ public sealed class OleDbAccess : IDataGateway
                {
                     if (bReplaceAll)
                     {
-                         cmdInsert.CommandText = StringResolver.ResolveString(-1195746460) + EscapeSqlValue(ValueConverter.boj(drUEGUIParams[StringResolver.ResolveString(-1195702477)])) + StringResolver.ResolveString(-1195674986);
+                         cmdInsert.CommandText = StringResolver.ResolveString(-1195746460) + EscapeSqlValue(ValueConverter.ToText(drUEGUIParams[StringResolver.ResolveString(-1195702477)])) + StringResolver.ResolveString(-1195674986);
                          cmdInsert.ExecuteNonQuery();
                     }
                }
 
                if (sParsedFilterXML.Trim(new char[] { '\'', ' ' }) != String.Empty)
                {
-                    cmdInsert.CommandText = StringResolver.ResolveString(-1195746540) + sParsedFilterXML + StringResolver.ResolveString(-1195746393) + EscapeSqlValue(ValueConverter.boj(drUEGUIParams[StringResolver.ResolveString(-1195702477)])) + StringResolver.ResolveString(-1195747211) + EscapeSqlValue(ValueConverter.boj(drUEGUIParams[StringResolver.ResolveString(-1195702477)])) + StringResolver.ResolveString(-1195674986);
+                    cmdInsert.CommandText = StringResolver.ResolveString(-1195746540) + sParsedFilterXML + StringResolver.ResolveString(-1195746393) + EscapeSqlValue(ValueConverter.ToText(drUEGUIParams[StringResolver.ResolveString(-1195702477)])) + StringResolver.ResolveString(-1195747211) + EscapeSqlValue(ValueConverter.ToText(drUEGUIParams[StringResolver.ResolveString(-1195702477)])) + StringResolver.ResolveString(-1195674986);
                     cmdInsert.ExecuteNonQuery();
 
-                    cmdInsert.CommandText = StringResolver.ResolveString(-1195747233) + sParsedFilterXML + StringResolver.ResolveString(-1195747123) + EscapeSqlValue(ValueConverter.boj(drUEGUIParams[StringResolver.ResolveString(-1195702477)])) + StringResolver.ResolveString(-1195674986);
+                    cmdInsert.CommandText = StringResolver.ResolveString(-1195747233) + sParsedFilterXML + StringResolver.ResolveString(-1195747123) + EscapeSqlValue(ValueConverter.ToText(drUEGUIParams[StringResolver.ResolveString(-1195702477)])) + StringResolver.ResolveString(-1195674986);
                     cmdInsert.ExecuteNonQuery();
 
-                    cmd.CommandText = StringResolver.ResolveString(-1195747177) + sParsedFilterXML + StringResolver.ResolveString(-1195746393) + EscapeSqlValue(ValueConverter.boj(drUEGUIParams[StringResolver.ResolveString(-1195702477)])) + StringResolver.ResolveString(-1195674986) + (sInputFilterTableName != String.Empty ? StringResolver.ResolveString(-1195746618) + EscapeSqlValue(sInputFilterTableName) + StringResolver.ResolveString(-1195674986) : String.Empty);
+                    cmd.CommandText = StringResolver.ResolveString(-1195747177) + sParsedFilterXML + StringResolver.ResolveString(-1195746393) + EscapeSqlValue(ValueConverter.ToText(drUEGUIParams[StringResolver.ResolveString(-1195702477)])) + StringResolver.ResolveString(-1195674986) + (sInputFilterTableName != String.Empty ? StringResolver.ResolveString(-1195746618) + EscapeSqlValue(sInputFilterTableName) + StringResolver.ResolveString(-1195674986) : String.Empty);
                     cmd.ExecuteNonQuery();
 
-                    cmd.CommandText = StringResolver.ResolveString(-1195746961) + sParsedFilterXML + StringResolver.ResolveString(-1195747030) + EscapeSqlValue(ValueConverter.boj(drUEGUIParams[StringResolver.ResolveString(-1195702477)])) + StringResolver.ResolveString(-1195674986) + (sInputFilterTableName != String.Empty ? StringResolver.ResolveString(-1195746618) + EscapeSqlValue(sInputFilterTableName) + StringResolver.ResolveString(-1195674986) : String.Empty);
+                    cmd.CommandText = StringResolver.ResolveString(-1195746961) + sParsedFilterXML + StringResolver.ResolveString(-1195747030) + EscapeSqlValue(ValueConverter.ToText(drUEGUIParams[StringResolver.ResolveString(-1195702477)])) + StringResolver.ResolveString(-1195674986) + (sInputFilterTableName != String.Empty ? StringResolver.ResolveString(-1195746618) + EscapeSqlValue(sInputFilterTableName) + StringResolver.ResolveString(-1195674986) : String.Empty);
                     cmd.ExecuteNonQuery();
                }
 
@@ -675,26 +675,26 @@ public sealed class OleDbAccess : IDataGateway
 
                     for (int k = 0; k < dtUEReturnParams.Rows.Count; k++)
                     {
-                         String sReturnParamName = ValueConverter.boj(dtUEReturnParams.Rows[k][StringResolver.ResolveString(-1195675901)]);
+                         String sReturnParamName = ValueConverter.ToText(dtUEReturnParams.Rows[k][StringResolver.ResolveString(-1195675901)]);
 
-                         if (ValueConverter.boc(drUEFilterParams[StringResolver.ResolveString(-1195702602) + sReturnParamName]))
+                         if (ValueConverter.ToBoolean(drUEFilterParams[StringResolver.ResolveString(-1195702602) + sReturnParamName]))
                          {
-                              cmd.Parameters[StringResolver.ResolveString(-1195686870)].Value = ValueConverter.bog(drUEFilterParams[StringResolver.ResolveString(-1195659409)]);
-                              cmd.Parameters[StringResolver.ResolveString(-1195659425)].Value = ValueConverter.boj(drUEFilterParams[StringResolver.ResolveString(-1195659425)]);
-                              cmd.Parameters[StringResolver.ResolveString(-1195686665)].Value = TaxonomyLoader.IsTokenType(ValueConverter.boj(drUEFilterParams[StringResolver.ResolveString(-1195674004)])) ? ValueConverter.boj(drUEFilterParams[StringResolver.ResolveString(-1195702569) + sReturnParamName]) : ValueConverter.boj(drUEFilterParams[StringResolver.ResolveString(-1195702538) + sReturnParamName]);
-                              cmd.Parameters[StringResolver.ResolveString(-1195686777)].Value = ValueConverter.boj(drUEFilterParams[StringResolver.ResolveString(-1195702586) + sReturnParamName]);
+                              cmd.Parameters[StringResolver.ResolveString(-1195686870)].Value = ValueConverter.ToInteger(drUEFilterParams[StringResolver.ResolveString(-1195659409)]);
+                              cmd.Parameters[StringResolver.ResolveString(-1195659425)].Value = ValueConverter.ToText(drUEFilterParams[StringResolver.ResolveString(-1195659425)]);
+                              cmd.Parameters[StringResolver.ResolveString(-1195686665)].Value = TaxonomyLoader.IsTokenType(ValueConverter.ToText(drUEFilterParams[StringResolver.ResolveString(-1195674004)])) ? ValueConverter.ToText(drUEFilterParams[StringResolver.ResolveString(-1195702569) + sReturnParamName]) : ValueConverter.ToText(drUEFilterParams[StringResolver.ResolveString(-1195702538) + sReturnParamName]);
+                              cmd.Parameters[StringResolver.ResolveString(-1195686777)].Value = ValueConverter.ToText(drUEFilterParams[StringResolver.ResolveString(-1195702586) + sReturnParamName]);
 
-                              cmdInsert.Parameters[StringResolver.ResolveString(-1195686777)].Value = ValueConverter.boj(drUEFilterParams[StringResolver.ResolveString(-1195702586) + sReturnParamName]);
-                              cmdInsert.Parameters[StringResolver.ResolveString(-1195658631)].Value = ValueConverter.boj(drUEFilterParams[StringResolver.ResolveString(-1195658631)]);
-                              cmdInsert.Parameters[StringResolver.ResolveString(-1195659947)].Value = ValueConverter.boj(drUEFilterParams[StringResolver.ResolveString(-1195686680)]);
+                              cmdInsert.Parameters[StringResolver.ResolveString(-1195686777)].Value = ValueConverter.ToText(drUEFilterParams[StringResolver.ResolveString(-1195702586) + sReturnParamName]);
+                              cmdInsert.Parameters[StringResolver.ResolveString(-1195658631)].Value = ValueConverter.ToText(drUEFilterParams[StringResolver.ResolveString(-1195658631)]);
+                              cmdInsert.Parameters[StringResolver.ResolveString(-1195659947)].Value = ValueConverter.ToText(drUEFilterParams[StringResolver.ResolveString(-1195686680)]);
                               cmdInsert.Parameters[StringResolver.ResolveString(-1195748017)].Value = sReturnParamName;
-                              cmdInsert.Parameters[StringResolver.ResolveString(-1195686870)].Value = ValueConverter.bog(drUEFilterParams[StringResolver.ResolveString(-1195659409)]);
-                              cmdInsert.Parameters[StringResolver.ResolveString(-1195659425)].Value = ValueConverter.boj(drUEFilterParams[StringResolver.ResolveString(-1195659425)]);
-                              cmdInsert.Parameters[StringResolver.ResolveString(-1195686665)].Value = TaxonomyLoader.IsTokenType(ValueConverter.boj(drUEFilterParams[StringResolver.ResolveString(-1195674004)])) ? ValueConverter.boj(drUEFilterParams[StringResolver.ResolveString(-1195702569) + sReturnParamName]) : ValueConverter.boj(drUEFilterParams[StringResolver.ResolveString(-1195702538) + sReturnParamName]);
-                              cmdInsert.Parameters[StringResolver.ResolveString(-1195674358)].Value = ValueConverter.boj(drUEFilterParams[StringResolver.ResolveString(-1195674358)]);
-                              cmdInsert.Parameters[StringResolver.ResolveString(-1195695575)].Value = ValueConverter.boj(drUEGUIParams[StringResolver.ResolveString(-1195702477)]);
-                              cmdInsert.Parameters[StringResolver.ResolveString(-1195659456)].Value = ValueConverter.boj(drUEFilterParams[StringResolver.ResolveString(-1195659456)]);
-                              cmdInsert.Parameters[StringResolver.ResolveString(-1195659472)].Value = ValueConverter.boj(drUEFilterParams[StringResolver.ResolveString(-1195659472)]);
+                              cmdInsert.Parameters[StringResolver.ResolveString(-1195686870)].Value = ValueConverter.ToInteger(drUEFilterParams[StringResolver.ResolveString(-1195659409)]);
+                              cmdInsert.Parameters[StringResolver.ResolveString(-1195659425)].Value = ValueConverter.ToText(drUEFilterParams[StringResolver.ResolveString(-1195659425)]);
+                              cmdInsert.Parameters[StringResolver.ResolveString(-1195686665)].Value = TaxonomyLoader.IsTokenType(ValueConverter.ToText(drUEFilterParams[StringResolver.ResolveString(-1195674004)])) ? ValueConverter.ToText(drUEFilterParams[StringResolver.ResolveString(-1195702569) + sReturnParamName]) : ValueConverter.ToText(drUEFilterParams[StringResolver.ResolveString(-1195702538) + sReturnParamName]);
+                              cmdInsert.Parameters[StringResolver.ResolveString(-1195674358)].Value = ValueConverter.ToText(drUEFilterParams[StringResolver.ResolveString(-1195674358)]);
+                              cmdInsert.Parameters[StringResolver.ResolveString(-1195695575)].Value = ValueConverter.ToText(drUEGUIParams[StringResolver.ResolveString(-1195702477)]);
+                              cmdInsert.Parameters[StringResolver.ResolveString(-1195659456)].Value = ValueConverter.ToText(drUEFilterParams[StringResolver.ResolveString(-1195659456)]);
+                              cmdInsert.Parameters[StringResolver.ResolveString(-1195659472)].Value = ValueConverter.ToText(drUEFilterParams[StringResolver.ResolveString(-1195659472)]);
 
                               try
                               {
@@ -712,7 +712,7 @@ public sealed class OleDbAccess : IDataGateway
                }
 
                cmd.Parameters.Clear();
-               cmd.CommandText = StringResolver.ResolveString(-1195746888) + EscapeSqlValue(ValueConverter.boj(drUEGUIParams[StringResolver.ResolveString(-1195702477)])) + StringResolver.ResolveString(-1195674986);
+               cmd.CommandText = StringResolver.ResolveString(-1195746888) + EscapeSqlValue(ValueConverter.ToText(drUEGUIParams[StringResolver.ResolveString(-1195702477)])) + StringResolver.ResolveString(-1195674986);
                cmd.ExecuteNonQuery();
 
                // RESULT_FILTER_TABLE
@@ -747,39 +747,39 @@ public sealed class OleDbAccess : IDataGateway
                for (int iDsnfp = 0; iDsnfp < dtUEFilterStructure.Rows.Count; iDsnfp++)
                {
                     DataRow drFilter = dtUEFilterStructure.Rows[iDsnfp];
-                    cmd.Parameters[StringResolver.ResolveString(-1195686870)].Value = ValueConverter.bog(drFilter[StringResolver.ResolveString(-1195659409)]);
-                    cmd.Parameters[StringResolver.ResolveString(-1195686861)].Value = ValueConverter.boj(drFilter[StringResolver.ResolveString(-1195659425)]);
+                    cmd.Parameters[StringResolver.ResolveString(-1195686870)].Value = ValueConverter.ToInteger(drFilter[StringResolver.ResolveString(-1195659409)]);
+                    cmd.Parameters[StringResolver.ResolveString(-1195686861)].Value = ValueConverter.ToText(drFilter[StringResolver.ResolveString(-1195659425)]);
 
-                    if (ValueConverter.boc(drFilter[StringResolver.ResolveString(-1195674720)]))
+                    if (ValueConverter.ToBoolean(drFilter[StringResolver.ResolveString(-1195674720)]))
                     {
                          cmd.Parameters[StringResolver.ResolveString(-1195686665)].Value = DBNull.Value;
                     }
                     else
                     {
-                         cmd.Parameters[StringResolver.ResolveString(-1195686665)].Value = ValueConverter.boj(drFilter[StringResolver.ResolveString(-1195686665)]);
+                         cmd.Parameters[StringResolver.ResolveString(-1195686665)].Value = ValueConverter.ToText(drFilter[StringResolver.ResolveString(-1195686665)]);
                     }
 
-                    cmd.Parameters[StringResolver.ResolveString(-1195745780)].Value = ValueConverter.boj(drFilter[StringResolver.ResolveString(-1195745780)]);
-                    cmd.Parameters[StringResolver.ResolveString(-1195674667)].Value = ValueConverter.boj(drFilter[StringResolver.ResolveString(-1195674667)]);
-                    cmdInsert.Parameters[StringResolver.ResolveString(-1195745780)].Value = ValueConverter.boj(drFilter[StringResolver.ResolveString(-1195745780)]);
-                    cmdInsert.Parameters[StringResolver.ResolveString(-1195686680)].Value = ValueConverter.boj(drFilter[StringResolver.ResolveString(-1195686680)]);
-                    cmdInsert.Parameters[StringResolver.ResolveString(-1195686015)].Value = ValueConverter.boj(drFilter[StringResolver.ResolveString(-1195686015)]);
-                    cmdInsert.Parameters[StringResolver.ResolveString(-1195683505)].Value = ValueConverter.boj(drFilter[StringResolver.ResolveString(-1195683505)]);
-                    cmdInsert.Parameters[StringResolver.ResolveString(-1195686870)].Value = ValueConverter.bog(drFilter[StringResolver.ResolveString(-1195659409)]);
-                    cmdInsert.Parameters[StringResolver.ResolveString(-1195675077)].Value = ValueConverter.bog(drFilter[StringResolver.ResolveString(-1195675077)]);
-                    cmdInsert.Parameters[StringResolver.ResolveString(-1195686861)].Value = ValueConverter.boj(drFilter[StringResolver.ResolveString(-1195659425)]);
-                    cmdInsert.Parameters[StringResolver.ResolveString(-1195686665)].Value = ValueConverter.boj(drFilter[StringResolver.ResolveString(-1195686665)]);
-                    cmdInsert.Parameters[StringResolver.ResolveString(-1195695575)].Value = ValueConverter.boj(drUEGUIParams[StringResolver.ResolveString(-1195702477)]);
-                    cmdInsert.Parameters[StringResolver.ResolveString(-1195674667)].Value = ValueConverter.boj(drFilter[StringResolver.ResolveString(-1195674667)]);
-                    cmdInsert.Parameters[StringResolver.ResolveString(-1195672010)].Value = ValueConverter.boj(drFilter[StringResolver.ResolveString(-1195672010)]);
-                    cmdInsert.Parameters[StringResolver.ResolveString(-1195675116)].Value = ValueConverter.boj(drFilter[StringResolver.ResolveString(-1195675116)]);
-                    cmdInsert.Parameters[StringResolver.ResolveString(-1195745502)].Value = ValueConverter.boj(drFilter[StringResolver.ResolveString(-1195745502)]);
+                    cmd.Parameters[StringResolver.ResolveString(-1195745780)].Value = ValueConverter.ToText(drFilter[StringResolver.ResolveString(-1195745780)]);
+                    cmd.Parameters[StringResolver.ResolveString(-1195674667)].Value = ValueConverter.ToText(drFilter[StringResolver.ResolveString(-1195674667)]);
+                    cmdInsert.Parameters[StringResolver.ResolveString(-1195745780)].Value = ValueConverter.ToText(drFilter[StringResolver.ResolveString(-1195745780)]);
+                    cmdInsert.Parameters[StringResolver.ResolveString(-1195686680)].Value = ValueConverter.ToText(drFilter[StringResolver.ResolveString(-1195686680)]);
+                    cmdInsert.Parameters[StringResolver.ResolveString(-1195686015)].Value = ValueConverter.ToText(drFilter[StringResolver.ResolveString(-1195686015)]);
+                    cmdInsert.Parameters[StringResolver.ResolveString(-1195683505)].Value = ValueConverter.ToText(drFilter[StringResolver.ResolveString(-1195683505)]);
+                    cmdInsert.Parameters[StringResolver.ResolveString(-1195686870)].Value = ValueConverter.ToInteger(drFilter[StringResolver.ResolveString(-1195659409)]);
+                    cmdInsert.Parameters[StringResolver.ResolveString(-1195675077)].Value = ValueConverter.ToInteger(drFilter[StringResolver.ResolveString(-1195675077)]);
+                    cmdInsert.Parameters[StringResolver.ResolveString(-1195686861)].Value = ValueConverter.ToText(drFilter[StringResolver.ResolveString(-1195659425)]);
+                    cmdInsert.Parameters[StringResolver.ResolveString(-1195686665)].Value = ValueConverter.ToText(drFilter[StringResolver.ResolveString(-1195686665)]);
+                    cmdInsert.Parameters[StringResolver.ResolveString(-1195695575)].Value = ValueConverter.ToText(drUEGUIParams[StringResolver.ResolveString(-1195702477)]);
+                    cmdInsert.Parameters[StringResolver.ResolveString(-1195674667)].Value = ValueConverter.ToText(drFilter[StringResolver.ResolveString(-1195674667)]);
+                    cmdInsert.Parameters[StringResolver.ResolveString(-1195672010)].Value = ValueConverter.ToText(drFilter[StringResolver.ResolveString(-1195672010)]);
+                    cmdInsert.Parameters[StringResolver.ResolveString(-1195675116)].Value = ValueConverter.ToText(drFilter[StringResolver.ResolveString(-1195675116)]);
+                    cmdInsert.Parameters[StringResolver.ResolveString(-1195745502)].Value = ValueConverter.ToText(drFilter[StringResolver.ResolveString(-1195745502)]);
 
                     try
                     {
                          int iRows = cmd.ExecuteNonQuery();
 
-                         if (iRows <= 0 && ValueConverter.boc(drFilter[StringResolver.ResolveString(-1195674720)]) == false)
+                         if (iRows <= 0 && ValueConverter.ToBoolean(drFilter[StringResolver.ResolveString(-1195674720)]) == false)
                          {
                               cmdInsert.ExecuteNonQuery();
                          }
@@ -790,7 +790,7 @@ public sealed class OleDbAccess : IDataGateway
                }
 
                cmd.Parameters.Clear();
-               cmd.CommandText = StringResolver.ResolveString(-1195745511) + EscapeSqlValue(ValueConverter.boj(drUEGUIParams[StringResolver.ResolveString(-1195702477)])) + StringResolver.ResolveString(-1195674986);
+               cmd.CommandText = StringResolver.ResolveString(-1195745511) + EscapeSqlValue(ValueConverter.ToText(drUEGUIParams[StringResolver.ResolveString(-1195702477)])) + StringResolver.ResolveString(-1195674986);
                cmd.ExecuteNonQuery();
 
                // RESULT_TABLE
@@ -820,21 +820,21 @@ public sealed class OleDbAccess : IDataGateway
                {
                     DataRow drCustomTag = dtUECustomTags.Rows[iDnrp];
 
-                    if (ValueConverter.boa(drCustomTag[StringResolver.ResolveString(-1195660153)]) == false)
+                    if (ValueConverter.IsEmpty(drCustomTag[StringResolver.ResolveString(-1195660153)]) == false)
                     {
-                         cmd.Parameters[StringResolver.ResolveString(-1195660153)].Value = ValueConverter.boj(drCustomTag[StringResolver.ResolveString(-1195660153)]);
-                         cmd.Parameters[StringResolver.ResolveString(-1195660149)].Value = ValueConverter.boj(drCustomTag[StringResolver.ResolveString(-1195660149)]);
-                         cmd.Parameters[StringResolver.ResolveString(-1195695556)].Value = ValueConverter.boj(drCustomTag[StringResolver.ResolveString(-1195695556)]);
-                         cmdInsert.Parameters[StringResolver.ResolveString(-1195695556)].Value = ValueConverter.boj(drCustomTag[StringResolver.ResolveString(-1195695556)]);
-                         cmdInsert.Parameters[StringResolver.ResolveString(-1195646483)].Value = ValueConverter.boj(drCustomTag[StringResolver.ResolveString(-1195646483)]);
-                         cmdInsert.Parameters[StringResolver.ResolveString(-1195695575)].Value = ValueConverter.boj(drUEGUIParams[StringResolver.ResolveString(-1195702477)]);
-                         cmdInsert.Parameters[StringResolver.ResolveString(-1195660153)].Value = ValueConverter.boj(drCustomTag[StringResolver.ResolveString(-1195660153)]);
-                         cmdInsert.Parameters[StringResolver.ResolveString(-1195660149)].Value = ValueConverter.boj(drCustomTag[StringResolver.ResolveString(-1195660149)]);
-                         cmdInsert.Parameters[StringResolver.ResolveString(-1195659910)].Value = ValueConverter.bog(drCustomTag[StringResolver.ResolveString(-1195659910)]);
-                         cmdInsert.Parameters[StringResolver.ResolveString(-1195659947)].Value = ValueConverter.boj(drCustomTag[StringResolver.ResolveString(-1195659947)]);
-                         cmdInsert.Parameters[StringResolver.ResolveString(-1195674358)].Value = ValueConverter.boj(drCustomTag[StringResolver.ResolveString(-1195674358)]);
+                         cmd.Parameters[StringResolver.ResolveString(-1195660153)].Value = ValueConverter.ToText(drCustomTag[StringResolver.ResolveString(-1195660153)]);
+                         cmd.Parameters[StringResolver.ResolveString(-1195660149)].Value = ValueConverter.ToText(drCustomTag[StringResolver.ResolveString(-1195660149)]);
+                         cmd.Parameters[StringResolver.ResolveString(-1195695556)].Value = ValueConverter.ToText(drCustomTag[StringResolver.ResolveString(-1195695556)]);
+                         cmdInsert.Parameters[StringResolver.ResolveString(-1195695556)].Value = ValueConverter.ToText(drCustomTag[StringResolver.ResolveString(-1195695556)]);
+                         cmdInsert.Parameters[StringResolver.ResolveString(-1195646483)].Value = ValueConverter.ToText(drCustomTag[StringResolver.ResolveString(-1195646483)]);
+                         cmdInsert.Parameters[StringResolver.ResolveString(-1195695575)].Value = ValueConverter.ToText(drUEGUIParams[StringResolver.ResolveString(-1195702477)]);
+                         cmdInsert.Parameters[StringResolver.ResolveString(-1195660153)].Value = ValueConverter.ToText(drCustomTag[StringResolver.ResolveString(-1195660153)]);
+                         cmdInsert.Parameters[StringResolver.ResolveString(-1195660149)].Value = ValueConverter.ToText(drCustomTag[StringResolver.ResolveString(-1195660149)]);
+                         cmdInsert.Parameters[StringResolver.ResolveString(-1195659910)].Value = ValueConverter.ToInteger(drCustomTag[StringResolver.ResolveString(-1195659910)]);
+                         cmdInsert.Parameters[StringResolver.ResolveString(-1195659947)].Value = ValueConverter.ToText(drCustomTag[StringResolver.ResolveString(-1195659947)]);
+                         cmdInsert.Parameters[StringResolver.ResolveString(-1195674358)].Value = ValueConverter.ToText(drCustomTag[StringResolver.ResolveString(-1195674358)]);
                          cmdInsert.Parameters[StringResolver.ResolveString(-1195746694)].Value = 0;
-                         cmdInsert.Parameters[StringResolver.ResolveString(-1195661114)].Value = ValueConverter.boj(drCustomTag[StringResolver.ResolveString(-1195661114)]);
+                         cmdInsert.Parameters[StringResolver.ResolveString(-1195661114)].Value = ValueConverter.ToText(drCustomTag[StringResolver.ResolveString(-1195661114)]);
 
                          try
                          {
@@ -857,16 +857,16 @@ public sealed class OleDbAccess : IDataGateway
                     {
                          DataRow drHistoryData = dtHistoryLog.Rows[iDhd];
 
-                         if (ValueConverter.boa(drHistoryData[StringResolver.ResolveString(-1195660153)]) == false)
+                         if (ValueConverter.IsEmpty(drHistoryData[StringResolver.ResolveString(-1195660153)]) == false)
                          {
-                              cmd.Parameters[StringResolver.ResolveString(-1195660153)].Value = ValueConverter.boj(drHistoryData[StringResolver.ResolveString(-1195660153)]);
-                              cmd.Parameters[StringResolver.ResolveString(-1195660149)].Value = ValueConverter.boj(drHistoryData[StringResolver.ResolveString(-1195660149)]);
-                              cmd.Parameters[StringResolver.ResolveString(-1195695556)].Value = ValueConverter.boj(drHistoryData[StringResolver.ResolveString(-1195695556)]);
-                              cmdInsert.Parameters[StringResolver.ResolveString(-1195695556)].Value = ValueConverter.boj(drHistoryData[StringResolver.ResolveString(-1195695556)]);
+                              cmd.Parameters[StringResolver.ResolveString(-1195660153)].Value = ValueConverter.ToText(drHistoryData[StringResolver.ResolveString(-1195660153)]);
+                              cmd.Parameters[StringResolver.ResolveString(-1195660149)].Value = ValueConverter.ToText(drHistoryData[StringResolver.ResolveString(-1195660149)]);
+                              cmd.Parameters[StringResolver.ResolveString(-1195695556)].Value = ValueConverter.ToText(drHistoryData[StringResolver.ResolveString(-1195695556)]);
+                              cmdInsert.Parameters[StringResolver.ResolveString(-1195695556)].Value = ValueConverter.ToText(drHistoryData[StringResolver.ResolveString(-1195695556)]);
                               cmdInsert.Parameters[StringResolver.ResolveString(-1195646483)].Value = DBNull.Value;
-                              cmdInsert.Parameters[StringResolver.ResolveString(-1195695575)].Value = ValueConverter.boj(drUEGUIParams[StringResolver.ResolveString(-1195702477)]);
-                              cmdInsert.Parameters[StringResolver.ResolveString(-1195660153)].Value = ValueConverter.boj(drHistoryData[StringResolver.ResolveString(-1195660153)]);
-                              cmdInsert.Parameters[StringResolver.ResolveString(-1195660149)].Value = ValueConverter.boj(drHistoryData[StringResolver.ResolveString(-1195660149)]);
+                              cmdInsert.Parameters[StringResolver.ResolveString(-1195695575)].Value = ValueConverter.ToText(drUEGUIParams[StringResolver.ResolveString(-1195702477)]);
+                              cmdInsert.Parameters[StringResolver.ResolveString(-1195660153)].Value = ValueConverter.ToText(drHistoryData[StringResolver.ResolveString(-1195660153)]);
+                              cmdInsert.Parameters[StringResolver.ResolveString(-1195660149)].Value = ValueConverter.ToText(drHistoryData[StringResolver.ResolveString(-1195660149)]);
                               cmdInsert.Parameters[StringResolver.ResolveString(-1195659910)].Value = 0;
                               cmdInsert.Parameters[StringResolver.ResolveString(-1195659947)].Value = DBNull.Value;
                               cmdInsert.Parameters[StringResolver.ResolveString(-1195674358)].Value = DBNull.Value;
@@ -890,7 +890,7 @@ public sealed class OleDbAccess : IDataGateway
                }
 
                cmd.Parameters.Clear();
-               cmd.CommandText = StringResolver.ResolveString(-1195746191) + EscapeSqlValue(ValueConverter.boj(drUEGUIParams[StringResolver.ResolveString(-1195702477)])) + StringResolver.ResolveString(-1195674986);
+               cmd.CommandText = StringResolver.ResolveString(-1195746191) + EscapeSqlValue(ValueConverter.ToText(drUEGUIParams[StringResolver.ResolveString(-1195702477)])) + StringResolver.ResolveString(-1195674986);
                cmd.ExecuteNonQuery();
 
                return 1;
@@ -960,15 +960,15 @@ public sealed class OleDbAccess : IDataGateway
 
                if (htOptions != null)
                {
-                    ValueConverter.boc(htOptions[StringResolver.ResolveString(-1195746709)]);
+                    ValueConverter.ToBoolean(htOptions[StringResolver.ResolveString(-1195746709)]);
                }
 
-               String sInputFilterTableName = htOptions != null ? ValueConverter.boj(htOptions[StringResolver.ResolveString(-1195746749)]) : String.Empty;
+               String sInputFilterTableName = htOptions != null ? ValueConverter.ToText(htOptions[StringResolver.ResolveString(-1195746749)]) : String.Empty;
 
                if (htOptions != null && htOptions.ContainsKey(StringResolver.ResolveString(-1195746769)))
                {
                     bReplaceAll = false;
-                    sParsedFilterXML = ValueConverter.boj(htOptions[StringResolver.ResolveString(-1195746769)]);
+                    sParsedFilterXML = ValueConverter.ToText(htOptions[StringResolver.ResolveString(-1195746769)]);
 
                     sParsedFilterXML = "'" + EscapeSqlValue(sParsedFilterXML.Trim(trimChars: new char[] {',' })).Replace(oldValue: ",", newValue: "','") + "'";
                }
@@ -998,11 +998,11 @@ public sealed class OleDbAccess : IDataGateway
                {
                     DataRow drFilter = dtRows.Rows[iEsf];
                     cmd.Parameters[StringResolver.ResolveString(-1195695575)].Value = sTableName;
-                    cmd.Parameters[StringResolver.ResolveString(-1195659837)].Value = ValueConverter.boj(drFilter[StringResolver.ResolveString(-1195659837)]);
-                    cmd.Parameters[StringResolver.ResolveString(-1195659843)].Value = ValueConverter.boj(drFilter[StringResolver.ResolveString(-1195659843)]);
-                    cmd.Parameters[StringResolver.ResolveString(-1195745941)].Value = ValueConverter.boj(drFilter[StringResolver.ResolveString(-1195745941)]);
-                    cmd.Parameters[StringResolver.ResolveString(-1195672010)].Value = ValueConverter.boj(drFilter[StringResolver.ResolveString(-1195672010)]);
-                    cmd.Parameters[StringResolver.ResolveString(-1195683505)].Value = ValueConverter.boj(drFilter[StringResolver.ResolveString(-1195683505)]);
+                    cmd.Parameters[StringResolver.ResolveString(-1195659837)].Value = ValueConverter.ToText(drFilter[StringResolver.ResolveString(-1195659837)]);
+                    cmd.Parameters[StringResolver.ResolveString(-1195659843)].Value = ValueConverter.ToText(drFilter[StringResolver.ResolveString(-1195659843)]);
+                    cmd.Parameters[StringResolver.ResolveString(-1195745941)].Value = ValueConverter.ToText(drFilter[StringResolver.ResolveString(-1195745941)]);
+                    cmd.Parameters[StringResolver.ResolveString(-1195672010)].Value = ValueConverter.ToText(drFilter[StringResolver.ResolveString(-1195672010)]);
+                    cmd.Parameters[StringResolver.ResolveString(-1195683505)].Value = ValueConverter.ToText(drFilter[StringResolver.ResolveString(-1195683505)]);
 
                     try
                     {
@@ -1048,7 +1048,7 @@ public sealed class OleDbAccess : IDataGateway
      {
           ExecuteCommand(value:String.Empty);
 
-          Logger.ctn(sSQL);
+          Logger.LogQuery(sSQL);
 
           OleDbConnection conn = new OleDbConnection();
           OleDbCommand    cmd  = new OleDbCommand();
@@ -1090,13 +1090,13 @@ public sealed class OleDbAccess : IDataGateway
           {
                Int32 iRows = cmd.ExecuteNonQuery();
 
-               Logger.cto(iRows);
+               Logger.LogResult(iRows);
 
                return iRows;
           }
           catch (Exception e)
           {
-               Logger.ctp(e);
+               Logger.LogError(e);
 
                ExecuteCommand(value:e.Message.ToString());
 
@@ -1123,7 +1123,7 @@ public sealed class OleDbAccess : IDataGateway
      {
           ExecuteCommand(value:String.Empty);
 
-          Logger.ctn(sInsertSQL);
+          Logger.LogQuery(sInsertSQL);
 
           OleDbConnection conn = new OleDbConnection();
           OleDbCommand    cmd  = new OleDbCommand();
@@ -1161,13 +1161,13 @@ public sealed class OleDbAccess : IDataGateway
 
                transaction.Commit();
 
-               Logger.cto(iAffectedRows);
+               Logger.LogResult(iAffectedRows);
 
                return iAffectedRows;
           }
           catch (Exception e)
           {
-               Logger.ctp(e);
+               Logger.LogError(e);
 
                ExecuteCommand(value:e.Message.ToString());
                transaction.Rollback();
@@ -1206,7 +1206,7 @@ public sealed class OleDbAccess : IDataGateway
      {
           ExecuteCommand(value:String.Empty);
 
-          Logger.ctn(sInsertSQL);
+          Logger.LogQuery(sInsertSQL);
 
           OleDbConnection conn = new OleDbConnection();
           OleDbCommand    cmd  = new OleDbCommand();
@@ -1246,13 +1246,13 @@ public sealed class OleDbAccess : IDataGateway
 
                transaction.Commit();
 
-               Logger.cto(iAffectedRows);
+               Logger.LogResult(iAffectedRows);
 
                return iAffectedRows;
           }
           catch (Exception e)
           {
-               Logger.ctp(e);
+               Logger.LogError(e);
 
                ExecuteCommand(value:e.Message.ToString());
                transaction.Rollback();
@@ -1351,7 +1351,7 @@ public sealed class OleDbAccess : IDataGateway
      /// </summary>
      public int ExecuteStoredProcedure(HybridDictionary htParameters, HybridDictionary htParameterTypes, String sProcedureName)
      {
-          Logger.ctn(sProcedureName);
+          Logger.LogQuery(sProcedureName);
 
           OleDbConnection conn = new OleDbConnection();
           OleDbCommand    cmd  = new OleDbCommand();
@@ -1396,13 +1396,13 @@ public sealed class OleDbAccess : IDataGateway
 
                transaction.Commit();
 
-               Logger.cto(iAffectedRows);
+               Logger.LogResult(iAffectedRows);
 
                return iAffectedRows;
           }
           catch (Exception e)
           {
-               Logger.ctp(e);
+               Logger.LogError(e);
 
                ExecuteCommand(value:e.Message.ToString());
                transaction.Rollback();
@@ -1424,7 +1424,7 @@ public sealed class OleDbAccess : IDataGateway
      /// </summary>
      public int RunStoredProcedure(HybridDictionary htParameters, String sProcedureName)
      {
-          Logger.ctn(sProcedureName);
+          Logger.LogQuery(sProcedureName);
 
           OleDbConnection conn = new OleDbConnection();
           OleDbCommand    cmd  = new OleDbCommand();
@@ -1467,13 +1467,13 @@ public sealed class OleDbAccess : IDataGateway
 
                transaction.Commit();
 
-               Logger.cto(iAffectedRows);
+               Logger.LogResult(iAffectedRows);
 
                return iAffectedRows;
           }
           catch (Exception e)
           {
-               Logger.ctp(e);
+               Logger.LogError(e);
 
                ExecuteCommand(value:e.Message.ToString());
                transaction.Rollback();
@@ -1497,7 +1497,7 @@ public sealed class OleDbAccess : IDataGateway
      {
           ExecuteCommand(value:String.Empty);
 
-          Logger.ctn(sSQL);
+          Logger.LogQuery(sSQL);
 
           OleDbConnection conn = new OleDbConnection();
           OleDbCommand    cmd  = new OleDbCommand();
@@ -1522,13 +1522,13 @@ public sealed class OleDbAccess : IDataGateway
           {
                Int32 iRows = cmd.ExecuteNonQuery();
 
-               Logger.cto(iRows);
+               Logger.LogResult(iRows);
 
                return iRows;
           }
           catch (Exception e)
           {
-               Logger.ctp(e);
+               Logger.LogError(e);
 
                ExecuteCommand(value:e.Message.ToString());
 
@@ -1549,7 +1549,7 @@ public sealed class OleDbAccess : IDataGateway
      /// </summary>
      public HybridDictionary ExecuteProcedureWithOutput(HybridDictionary htParameters, HybridDictionary htOutputParameters, String sProcedureName)
      {
-          Logger.ctn(sProcedureName);
+          Logger.LogQuery(sProcedureName);
 
           OleDbConnection conn = new OleDbConnection();
           OleDbCommand    cmd  = new OleDbCommand();
@@ -1598,7 +1598,7 @@ public sealed class OleDbAccess : IDataGateway
 
                transaction.Commit();
 
-               Logger.cto(iAffectedRows);
+               Logger.LogResult(iAffectedRows);
 
                htOutputParameters.Clear();
 
@@ -1614,7 +1614,7 @@ public sealed class OleDbAccess : IDataGateway
           }
           catch (Exception e)
           {
-               Logger.ctp(e);
+               Logger.LogError(e);
 
                ExecuteCommand(value:e.Message.ToString());
                transaction.Rollback();
@@ -1636,7 +1636,7 @@ public sealed class OleDbAccess : IDataGateway
      /// </summary>
      public HybridDictionary ExecuteProcedureWithInOut(HybridDictionary htParameters, HybridDictionary htParameterTypes, HybridDictionary htOutputParameters, String sProcedureName)
      {
-          Logger.ctn(sProcedureName);
+          Logger.LogQuery(sProcedureName);
 
           OleDbConnection conn = new OleDbConnection();
           OleDbCommand    cmd  = new OleDbCommand();
@@ -1687,7 +1687,7 @@ public sealed class OleDbAccess : IDataGateway
 
                transaction.Commit();
 
-               Logger.cto(iAffectedRows);
+               Logger.LogResult(iAffectedRows);
 
                htOutputParameters.Clear();
 
@@ -1703,7 +1703,7 @@ public sealed class OleDbAccess : IDataGateway
           }
           catch (Exception e)
           {
-               Logger.ctp(e);
+               Logger.LogError(e);
 
                ExecuteCommand(value:e.Message.ToString());
                transaction.Rollback();
@@ -1729,7 +1729,7 @@ public sealed class OleDbAccess : IDataGateway
      {
           ExecuteCommand(value:String.Empty);
 
-          Logger.ctn(sSQL);
+          Logger.LogQuery(sSQL);
 
           OleDbCommand cmd = new OleDbCommand();
 
@@ -1754,13 +1754,13 @@ public sealed class OleDbAccess : IDataGateway
 
                Object oValue = cmd.ExecuteScalar();
 
-               Logger.cto(oValue != null ? 1 : -99);
+               Logger.LogResult(oValue != null ? 1 : -99);
 
                return oValue;
           }
           catch (Exception e)
           {
-               Logger.ctp(e);
+               Logger.LogError(e);
 
                ExecuteCommand(value:e.Message.ToString());
                return null;
@@ -1789,7 +1789,7 @@ public sealed class OleDbAccess : IDataGateway
           ExecuteCommand(value:String.Empty);
 
 
-          Logger.ctn(sSQL);
+          Logger.LogQuery(sSQL);
 
 
           OleDbCommand cmd = new OleDbCommand();
@@ -1815,13 +1815,13 @@ public sealed class OleDbAccess : IDataGateway
 
                Object oValue = cmd.ExecuteScalar();
 
-               Logger.cto(oValue != null ? 1 : -99);
+               Logger.LogResult(oValue != null ? 1 : -99);
 
                return oValue != null ? oValue.ToString() : String.Empty;
           }
           catch (Exception e)
           {
-               Logger.ctp(e);
+               Logger.LogError(e);
 
                ExecuteCommand(value:e.Message.ToString());
                return null;

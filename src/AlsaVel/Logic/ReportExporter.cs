@@ -68,8 +68,8 @@ internal sealed class ReportExporter
     private int formulaRow;
     private int sharedRangeRow;
 
-    private IDataGateway gateway = DataAccessFactory.cee();
-    private IDataGateway versionGateway = DataAccessFactory.ceg(true);
+    private IDataGateway gateway = DataAccessFactory.Create();
+    private IDataGateway versionGateway = DataAccessFactory.Create(true);
 
     private DataTable versionDefinitionTable;
 
@@ -189,7 +189,7 @@ internal sealed class ReportExporter
         formulaRow = 0;
         elementsRow = 0;
         sharedRangeRow = 0;
-        versionDefinitionTable = versionGateway.__n0ca7288ee99645123fdeafd4(StringResolver.ResolveString(-1195742610));
+        versionDefinitionTable = versionGateway.QueryDataTable(StringResolver.ResolveString(-1195742610));
         DataTable dtElements = Repository.GetFactTable().DefaultView.ToTable();
 
         SheetView svIndex = new SheetView(StringResolver.ResolveString(-1195773621));
@@ -213,11 +213,11 @@ internal sealed class ReportExporter
         spread.Sheets.Add(svFixedCellFormula);
 
         string q = StringResolver.ResolveString(-1195703659);
-        DataTable dt1 = gateway.__n0ca7288ee99645123fdeafd4(q);
+        DataTable dt1 = gateway.QueryDataTable(q);
 
         for (int a = 0; a < dt1.Rows.Count; a++)
         {
-            svFixedCellFormula.Cells[a, 0].Value = ValueConverter.boj(dt1.Rows[a][StringResolver.ResolveString(-1195773468)]);
+            svFixedCellFormula.Cells[a, 0].Value = ValueConverter.ToText(dt1.Rows[a][StringResolver.ResolveString(-1195773468)]);
         }
 
         SheetView svCommonCellFormulas = new SheetView(StringResolver.ResolveString(-1195773482));
@@ -262,8 +262,8 @@ internal sealed class ReportExporter
         DataRow[] drVersions = Repository.GetRelationTable().Select(StringResolver.ResolveString(-1195773522));
         for (int i = 0; i < drVersions.Length; i++)
         {
-            versionLinks[true + ValueConverter.boj(drVersions[i][StringResolver.ResolveString(-1195671982)])] = string.Empty;
-            versionLinks[false + ValueConverter.boj(drVersions[i][StringResolver.ResolveString(-1195671982)])] = string.Empty;
+            versionLinks[true + ValueConverter.ToText(drVersions[i][StringResolver.ResolveString(-1195671982)])] = string.Empty;
+            versionLinks[false + ValueConverter.ToText(drVersions[i][StringResolver.ResolveString(-1195671982)])] = string.Empty;
         }
 
         AddElementSheets(dtElements.Select(StringResolver.ResolveString(-1195691817)), dtElements, false, false, string.Empty, string.Empty, string.Empty);
@@ -289,12 +289,12 @@ internal sealed class ReportExporter
                 return;
             }
 
-            if (dtElements.Select(StringResolver.ResolveString(-1195772303) + SqlEscaper.ddl(ValueConverter.boj(drParent[StringResolver.ResolveString(-1195674742)])) + StringResolver.ResolveString(-1195674986)).Length > 0)
+            if (dtElements.Select(StringResolver.ResolveString(-1195772303) + SqlEscaper.Escape(ValueConverter.ToText(drParent[StringResolver.ResolveString(-1195674742)])) + StringResolver.ResolveString(-1195674986)).Length > 0)
             {
                 string sheetName = string.Empty;
                 if (cumulative)
                 {
-                    sheetName = MakeSheetName(ValueConverter.boj(drParent[StringResolver.ResolveString(-1195682961)]));
+                    sheetName = MakeSheetName(ValueConverter.ToText(drParent[StringResolver.ResolveString(-1195682961)]));
                 }
                 else if (breadcrumb)
                 {
@@ -303,11 +303,11 @@ internal sealed class ReportExporter
                 }
                 else
                 {
-                    sheetName = MakeSheetName(ValueConverter.boj(drParent[StringResolver.ResolveString(-1195685930)]));
+                    sheetName = MakeSheetName(ValueConverter.ToText(drParent[StringResolver.ResolveString(-1195685930)]));
                 }
                 SheetView sv = new SheetView(sheetName);
 
-                RegisterSheet(sv, breadcrumb ? headerText : ValueConverter.boj(drParent[StringResolver.ResolveString(-1195685930)]), cumulative, breadcrumb);
+                RegisterSheet(sv, breadcrumb ? headerText : ValueConverter.ToText(drParent[StringResolver.ResolveString(-1195685930)]), cumulative, breadcrumb);
                 spread.Sheets.Add(sv);
 
                 sv.Cells[0, 0].Value = breadcrumb ? StringResolver.ResolveString(-1195772351) : StringResolver.ResolveString(-1195772330);
@@ -326,7 +326,7 @@ internal sealed class ReportExporter
                 sv.Rows[currentRow].VerticalAlignment = CellVerticalAlignment.Center;
 
                 sv.Rows[currentRow].Font = new Font(FontFamily.GenericSansSerif, 12.0F, FontStyle.Bold);
-                sv.Cells[currentRow, DescriptionColumn].Value = ValueConverter.boj(drParent[StringResolver.ResolveString(-1195685930)]);
+                sv.Cells[currentRow, DescriptionColumn].Value = ValueConverter.ToText(drParent[StringResolver.ResolveString(-1195685930)]);
                 if (breadcrumb)
                 {
                     sv.Cells[currentRow, DescriptionColumn].Value = headerText;
@@ -393,7 +393,7 @@ internal sealed class ReportExporter
                         sv.Columns[FirstPeriodColumn + i1 * 2].Width = 125;
                         sv.Columns[FirstPeriodColumn + i1 * 2 + 1].Width = 125;
 
-                        if (ValueConverter.boc(drParent[StringResolver.ResolveString(-1195688165)]))
+                        if (ValueConverter.ToBoolean(drParent[StringResolver.ResolveString(-1195688165)]))
                         {
                             sv.Cells[currentRow + 2, FirstPeriodColumn + i1 * 2].Border = lb;
                             sv.Cells[currentRow + 2, FirstPeriodColumn + i1 * 2].ColumnSpan = 2;
@@ -439,18 +439,18 @@ internal sealed class ReportExporter
 
                 currentRow++;
 
-                if (ValueConverter.boc(drParent[StringResolver.ResolveString(-1195688165)]))
+                if (ValueConverter.ToBoolean(drParent[StringResolver.ResolveString(-1195688165)]))
                 {
                     sv.Rows[currentRow].VerticalAlignment = CellVerticalAlignment.Center;
                     sv.Cells[currentRow, CodeColumn].Value = StringResolver.ResolveString(-1195772402);
-                    sv.Cells[currentRow, ValueColumn].Value = ValueConverter.boj(drParent[StringResolver.ResolveString(-1195702677)]);
+                    sv.Cells[currentRow, ValueColumn].Value = ValueConverter.ToText(drParent[StringResolver.ResolveString(-1195702677)]);
 
                     sv.Rows[currentRow].Font = new Font(FontFamily.GenericSansSerif, 8.0F, FontStyle.Bold);
                     sv.Cells[currentRow, DescriptionColumn].Value = StringResolver.ResolveString(-1195772187);
                     currentRow++;
                 }
 
-                AddElementRows(sv, dtElements, ValueConverter.boj(drParent[StringResolver.ResolveString(-1195674742)]), 0, cumulative, breadcrumb, breadcrumbName);
+                AddElementRows(sv, dtElements, ValueConverter.ToText(drParent[StringResolver.ResolveString(-1195674742)]), 0, cumulative, breadcrumb, breadcrumbName);
 
                 sv.Columns[FirstPeriodColumn].Width = 125;
                 sv.Columns[SecondPeriodColumn].Width = 125;
@@ -467,7 +467,7 @@ internal sealed class ReportExporter
 
         SheetView svBreadcrumbList = spread.Sheets[StringResolver.ResolveString(-1195683037)];
         DataTable dtBreadCrumb = Repository.GetDimensionTable();
-        DataRow[] drBCs = dtBreadCrumb.Select(StringResolver.ResolveString(-1195674730) + SqlEscaper.ddl(breadcrumbName) + StringResolver.ResolveString(-1195674986));
+        DataRow[] drBCs = dtBreadCrumb.Select(StringResolver.ResolveString(-1195674730) + SqlEscaper.Escape(breadcrumbName) + StringResolver.ResolveString(-1195674986));
 
         if (drBCs.Length < 1)
         {
@@ -478,7 +478,7 @@ internal sealed class ReportExporter
 
         for (int i = 0; i < drBCs.Length; i++)
         {
-            drBCrumbItems = dtBreadCrumb.Select(StringResolver.ResolveString(-1195674725) + SqlEscaper.ddl(ValueConverter.boj(drBCs[i][StringResolver.ResolveString(-1195674742)])) + StringResolver.ResolveString(-1195675547));
+            drBCrumbItems = dtBreadCrumb.Select(StringResolver.ResolveString(-1195674725) + SqlEscaper.Escape(ValueConverter.ToText(drBCs[i][StringResolver.ResolveString(-1195674742)])) + StringResolver.ResolveString(-1195675547));
             if (drBCrumbItems.Length > 0)
             {
                 break;
@@ -488,19 +488,19 @@ internal sealed class ReportExporter
         for (int i = 0; i < drBCrumbItems.Length; i++)
         {
             sv.Rows[currentRow].Locked = true;
-            DataRow drBCRefElement = Repository.FindFirstRow(dtBreadCrumb, StringResolver.ResolveString(-1195674725) + SqlEscaper.ddl(ValueConverter.boj(drBCrumbItems[i][StringResolver.ResolveString(-1195674742)])) + StringResolver.ResolveString(-1195675576));
-            sv.Cells[currentRow, CodeColumn].Value = ValueConverter.boj(drBCrumbItems[i][StringResolver.ResolveString(-1195685980)]);
+            DataRow drBCRefElement = Repository.FindFirstRow(dtBreadCrumb, StringResolver.ResolveString(-1195674725) + SqlEscaper.Escape(ValueConverter.ToText(drBCrumbItems[i][StringResolver.ResolveString(-1195674742)])) + StringResolver.ResolveString(-1195675576));
+            sv.Cells[currentRow, CodeColumn].Value = ValueConverter.ToText(drBCrumbItems[i][StringResolver.ResolveString(-1195685980)]);
 
             sv.Cells[currentRow, FormatColumn].Value = StringResolver.ResolveString(-1195683037);
-            sv.Cells[currentRow, TypeColumn].Value = ValueConverter.boj(drBCrumbItems[i][StringResolver.ResolveString(-1195675608)]);
-            sv.Cells[currentRow, DescriptionColumn].Value = ValueConverter.boj(drBCrumbItems[i][StringResolver.ResolveString(-1195685930)]);
+            sv.Cells[currentRow, TypeColumn].Value = ValueConverter.ToText(drBCrumbItems[i][StringResolver.ResolveString(-1195675608)]);
+            sv.Cells[currentRow, DescriptionColumn].Value = ValueConverter.ToText(drBCrumbItems[i][StringResolver.ResolveString(-1195685930)]);
 
             sv.Rows[currentRow].Font = new Font(FontFamily.GenericSansSerif, 9.0F, FontStyle.Bold);
             sv.Rows[currentRow].BackColor = Color.Orange;
 
-            if (drBCRefElement != null && ValueConverter.boc(drBCRefElement[StringResolver.ResolveString(-1195675405)]) && ValueConverter.boc(drBCRefElement[StringResolver.ResolveString(-1195772226)]))
+            if (drBCRefElement != null && ValueConverter.ToBoolean(drBCRefElement[StringResolver.ResolveString(-1195675405)]) && ValueConverter.ToBoolean(drBCRefElement[StringResolver.ResolveString(-1195772226)]))
             {
-                sv.Cells[currentRow, ValueColumn].Value = StringResolver.ResolveString(-1195674946) + ValueConverter.boj(drBCRefElement[StringResolver.ResolveString(-1195685930)]);
+                sv.Cells[currentRow, ValueColumn].Value = StringResolver.ResolveString(-1195674946) + ValueConverter.ToText(drBCRefElement[StringResolver.ResolveString(-1195685930)]);
             }
 
             for (int j = 0; j < MaxRowCount / 2; j++)
@@ -533,13 +533,13 @@ internal sealed class ReportExporter
             else
             {
                 svBreadcrumbList.Cells[0, breadcrumbColumn].Value = breadcrumbsheet + StringResolver.ResolveString(-1195695603) + (currentRow + 1);
-                svBreadcrumbList.Cells[1, breadcrumbColumn].Value = ValueConverter.boj(drBCrumbItems[i][StringResolver.ResolveString(-1195685930)]);
-                if (ValueConverter.boc(drBCRefElement[StringResolver.ResolveString(-1195675418)]) && ValueConverter.boc(drBCRefElement[StringResolver.ResolveString(-1195654760)]))
+                svBreadcrumbList.Cells[1, breadcrumbColumn].Value = ValueConverter.ToText(drBCrumbItems[i][StringResolver.ResolveString(-1195685930)]);
+                if (ValueConverter.ToBoolean(drBCRefElement[StringResolver.ResolveString(-1195675418)]) && ValueConverter.ToBoolean(drBCRefElement[StringResolver.ResolveString(-1195654760)]))
                 {
-                    svBreadcrumbList.Cells[2, breadcrumbColumn].Value = StringResolver.ResolveString(-1195674946) + ValueConverter.boj(drBCRefElement[StringResolver.ResolveString(-1195685930)]);
+                    svBreadcrumbList.Cells[2, breadcrumbColumn].Value = StringResolver.ResolveString(-1195674946) + ValueConverter.ToText(drBCRefElement[StringResolver.ResolveString(-1195685930)]);
                     breadcrumbListRow = 3;
                 }
-                WriteBreadcrumbTree(svBreadcrumbList, ValueConverter.boj(drBCRefElement[StringResolver.ResolveString(-1195674742)]), 0);
+                WriteBreadcrumbTree(svBreadcrumbList, ValueConverter.ToText(drBCRefElement[StringResolver.ResolveString(-1195674742)]), 0);
                 breadcrumbColumn++;
                 currentRow++;
             }
@@ -549,14 +549,14 @@ internal sealed class ReportExporter
     private void WriteBreadcrumbTree(SheetView svBreadcrumbList, string srno, int indent)
     {
         DataTable dtBreadCrumb = Repository.GetDimensionTable();
-        DataRow[] drbc = dtBreadCrumb.Select(StringResolver.ResolveString(-1195674725) + SqlEscaper.ddl(srno) + StringResolver.ResolveString(-1195675496));
+        DataRow[] drbc = dtBreadCrumb.Select(StringResolver.ResolveString(-1195674725) + SqlEscaper.Escape(srno) + StringResolver.ResolveString(-1195675496));
         for (int i = 0; i < drbc.Length; i++)
         {
-            if (ValueConverter.boc(drbc[i][StringResolver.ResolveString(-1195675405)]))
+            if (ValueConverter.ToBoolean(drbc[i][StringResolver.ResolveString(-1195675405)]))
             {
-                svBreadcrumbList.Cells[breadcrumbListRow++, breadcrumbColumn].Value = new string(' ', 15 * indent) + ValueConverter.boj(drbc[i][StringResolver.ResolveString(-1195685930)]);
+                svBreadcrumbList.Cells[breadcrumbListRow++, breadcrumbColumn].Value = new string(' ', 15 * indent) + ValueConverter.ToText(drbc[i][StringResolver.ResolveString(-1195685930)]);
             }
-            WriteBreadcrumbTree(svBreadcrumbList, ValueConverter.boj(drbc[i][StringResolver.ResolveString(-1195674742)]), indent + 1);
+            WriteBreadcrumbTree(svBreadcrumbList, ValueConverter.ToText(drbc[i][StringResolver.ResolveString(-1195674742)]), indent + 1);
         }
     }
 
@@ -566,11 +566,11 @@ internal sealed class ReportExporter
 
         if (breadcrumb)
         {
-            dr = dtElements.Select(StringResolver.ResolveString(-1195772303) + SqlEscaper.ddl(parentSrno) + StringResolver.ResolveString(-1195772265) + SqlEscaper.ddl(breadcrumbName) + StringResolver.ResolveString(-1195675391));
+            dr = dtElements.Select(StringResolver.ResolveString(-1195772303) + SqlEscaper.Escape(parentSrno) + StringResolver.ResolveString(-1195772265) + SqlEscaper.Escape(breadcrumbName) + StringResolver.ResolveString(-1195675391));
         }
         else
         {
-            dr = dtElements.Select(StringResolver.ResolveString(-1195772303) + SqlEscaper.ddl(parentSrno) + StringResolver.ResolveString(-1195674986));
+            dr = dtElements.Select(StringResolver.ResolveString(-1195772303) + SqlEscaper.Escape(parentSrno) + StringResolver.ResolveString(-1195674986));
         }
 
         for (int i = 0; i < dr.Length; i++)
@@ -578,28 +578,28 @@ internal sealed class ReportExporter
             DataRow drRow = dr[i];
             sv.Rows[currentRow].VerticalAlignment = CellVerticalAlignment.Center;
 
-            if (ValueConverter.boc(drRow[StringResolver.ResolveString(-1195675212)]))
+            if (ValueConverter.ToBoolean(drRow[StringResolver.ResolveString(-1195675212)]))
             {
                 sv.Rows[currentRow].BackColor = Color.FromArgb(197, 217, 241);
             }
             if (sourcelevel == 0)
             {
-                sv.Rows[currentRow].Font = new Font(FontFamily.GenericSansSerif, 11.0F, ValueConverter.boc(drRow[StringResolver.ResolveString(-1195675212)]) ? FontStyle.Bold : FontStyle.Regular);
+                sv.Rows[currentRow].Font = new Font(FontFamily.GenericSansSerif, 11.0F, ValueConverter.ToBoolean(drRow[StringResolver.ResolveString(-1195675212)]) ? FontStyle.Bold : FontStyle.Regular);
             }
             else if (sourcelevel == 1)
             {
-                sv.Rows[currentRow].Font = new Font(FontFamily.GenericSansSerif, 10.0F, ValueConverter.boc(drRow[StringResolver.ResolveString(-1195675212)]) ? FontStyle.Bold : FontStyle.Regular);
+                sv.Rows[currentRow].Font = new Font(FontFamily.GenericSansSerif, 10.0F, ValueConverter.ToBoolean(drRow[StringResolver.ResolveString(-1195675212)]) ? FontStyle.Bold : FontStyle.Regular);
             }
             else if (sourcelevel == 2)
             {
-                sv.Rows[currentRow].Font = new Font(FontFamily.GenericSansSerif, 9.0F, ValueConverter.boc(drRow[StringResolver.ResolveString(-1195675212)]) ? FontStyle.Bold : FontStyle.Regular);
+                sv.Rows[currentRow].Font = new Font(FontFamily.GenericSansSerif, 9.0F, ValueConverter.ToBoolean(drRow[StringResolver.ResolveString(-1195675212)]) ? FontStyle.Bold : FontStyle.Regular);
             }
             else
             {
-                sv.Rows[currentRow].Font = new Font(FontFamily.GenericSansSerif, 8.5F, ValueConverter.boc(drRow[StringResolver.ResolveString(-1195675212)]) ? FontStyle.Bold : FontStyle.Regular);
+                sv.Rows[currentRow].Font = new Font(FontFamily.GenericSansSerif, 8.5F, ValueConverter.ToBoolean(drRow[StringResolver.ResolveString(-1195675212)]) ? FontStyle.Bold : FontStyle.Regular);
             }
 
-            sv.Cells[currentRow, DescriptionColumn].Value = ValueConverter.boj(drRow[StringResolver.ResolveString(-1195685930)]);
+            sv.Cells[currentRow, DescriptionColumn].Value = ValueConverter.ToText(drRow[StringResolver.ResolveString(-1195685930)]);
 
             sv.Cells[currentRow, DescriptionColumn].TextIndent = sourcelevel * 15;
 
@@ -608,17 +608,17 @@ internal sealed class ReportExporter
             sv.Cells[currentRow, DescriptionColumn].CellType = tbct;
             sv.Rows[currentRow].Height = sv.Rows[currentRow].GetPreferredHeight() + 5;
             sv.Rows[currentRow].Height = sv.Rows[currentRow].Height < 20 ? 20 : sv.Rows[currentRow].Height;
-            DataRow[] drval = versionDefinitionTable.Select(StringResolver.ResolveString(-1195687958) + SqlEscaper.ddl(ValueConverter.boj(drRow[StringResolver.ResolveString(-1195685980)]).Replace(StringResolver.ResolveString(-1195687994), StringResolver.ResolveString(-1195688011)).Replace(StringResolver.ResolveString(-1195688008), StringResolver.ResolveString(-1195688023)).Replace(StringResolver.ResolveString(-1195688034), StringResolver.ResolveString(-1195688052))) + StringResolver.ResolveString(-1195674986));
+            DataRow[] drval = versionDefinitionTable.Select(StringResolver.ResolveString(-1195687958) + SqlEscaper.Escape(ValueConverter.ToText(drRow[StringResolver.ResolveString(-1195685980)]).Replace(StringResolver.ResolveString(-1195687994), StringResolver.ResolveString(-1195688011)).Replace(StringResolver.ResolveString(-1195688008), StringResolver.ResolveString(-1195688023)).Replace(StringResolver.ResolveString(-1195688034), StringResolver.ResolveString(-1195688052))) + StringResolver.ResolveString(-1195674986));
 
             string exttalink = string.Empty;
-            if (!ValueConverter.bob(drRow[StringResolver.ResolveString(-1195698428)]))
+            if (!ValueConverter.IsBlank(drRow[StringResolver.ResolveString(-1195698428)]))
             {
-                exttalink = exttalink + StringResolver.ResolveString(-1195687937) + ValueConverter.boj(drRow[StringResolver.ResolveString(-1195698428)]) + StringResolver.ResolveString(-1195674683);
+                exttalink = exttalink + StringResolver.ResolveString(-1195687937) + ValueConverter.ToText(drRow[StringResolver.ResolveString(-1195698428)]) + StringResolver.ResolveString(-1195674683);
             }
 
-            if (!ValueConverter.bob(drRow[StringResolver.ResolveString(-1195674004)]) && !ValueConverter.boc(drRow[StringResolver.ResolveString(-1195675212)]))
+            if (!ValueConverter.IsBlank(drRow[StringResolver.ResolveString(-1195674004)]) && !ValueConverter.ToBoolean(drRow[StringResolver.ResolveString(-1195675212)]))
             {
-                exttalink = exttalink + StringResolver.ResolveString(-1195772278) + ValueConverter.boj(drRow[StringResolver.ResolveString(-1195674004)]) + StringResolver.ResolveString(-1195674683);
+                exttalink = exttalink + StringResolver.ResolveString(-1195772278) + ValueConverter.ToText(drRow[StringResolver.ResolveString(-1195674004)]) + StringResolver.ResolveString(-1195674683);
             }
             if (drval.Length > 0)
             {
@@ -627,16 +627,16 @@ internal sealed class ReportExporter
 
             for (int i1 = 0; i1 < drval.Length; i1++)
             {
-                exttalink = exttalink + ValueConverter.boj(drval[i1][StringResolver.ResolveString(-1195688853)]) + StringResolver.ResolveString(-1195672521);
+                exttalink = exttalink + ValueConverter.ToText(drval[i1][StringResolver.ResolveString(-1195688853)]) + StringResolver.ResolveString(-1195672521);
             }
 
             bool htmqdvd = false;
             bool htmqdf = false;
-            if (!ValueConverter.boc(drRow[StringResolver.ResolveString(-1195690872)]) && !ValueConverter.boc(drRow[StringResolver.ResolveString(-1195675227)]))
+            if (!ValueConverter.ToBoolean(drRow[StringResolver.ResolveString(-1195690872)]) && !ValueConverter.ToBoolean(drRow[StringResolver.ResolveString(-1195675227)]))
             {
-                htmqdvd = !Repository.AcceptsFile(ValueConverter.boj(drRow[StringResolver.ResolveString(-1195685980)]), ValueConverter.boj(drRow[StringResolver.ResolveString(-1195684606)]), true);
-                htmqdf = !Repository.AcceptsFile(ValueConverter.boj(drRow[StringResolver.ResolveString(-1195685980)]), ValueConverter.boj(drRow[StringResolver.ResolveString(-1195684606)]), false);
-                if (!breadcrumb && !ValueConverter.bob(drRow[StringResolver.ResolveString(-1195682996)]))
+                htmqdvd = !Repository.AcceptsFile(ValueConverter.ToText(drRow[StringResolver.ResolveString(-1195685980)]), ValueConverter.ToText(drRow[StringResolver.ResolveString(-1195684606)]), true);
+                htmqdf = !Repository.AcceptsFile(ValueConverter.ToText(drRow[StringResolver.ResolveString(-1195685980)]), ValueConverter.ToText(drRow[StringResolver.ResolveString(-1195684606)]), false);
+                if (!breadcrumb && !ValueConverter.IsBlank(drRow[StringResolver.ResolveString(-1195682996)]))
                 {
                     htmqdvd = true;
                     htmqdf = true;
@@ -674,14 +674,14 @@ internal sealed class ReportExporter
 
             sv.Cells[currentRow, StatusColumn].Value = exttalink;
             sv.Cells[currentRow, DescriptionColumn].Locked = true;
-            sv.Cells[currentRow, CodeColumn].Value = ValueConverter.boj(drRow[StringResolver.ResolveString(-1195685980)]);
-            sv.Cells[currentRow, TypeColumn].Value = ValueConverter.boj(drRow[StringResolver.ResolveString(-1195686015)]);
-            sv.Cells[currentRow, NameColumn].Value = ValueConverter.boj(drRow[StringResolver.ResolveString(-1195684606)]);
-            sv.Cells[currentRow, ValueColumn].Value = ValueConverter.boj(drRow[StringResolver.ResolveString(-1195702677)]);
-            sv.Cells[currentRow, FormatColumn].Value = ValueConverter.boj(drRow[StringResolver.ResolveString(-1195674004)]);
+            sv.Cells[currentRow, CodeColumn].Value = ValueConverter.ToText(drRow[StringResolver.ResolveString(-1195685980)]);
+            sv.Cells[currentRow, TypeColumn].Value = ValueConverter.ToText(drRow[StringResolver.ResolveString(-1195686015)]);
+            sv.Cells[currentRow, NameColumn].Value = ValueConverter.ToText(drRow[StringResolver.ResolveString(-1195684606)]);
+            sv.Cells[currentRow, ValueColumn].Value = ValueConverter.ToText(drRow[StringResolver.ResolveString(-1195702677)]);
+            sv.Cells[currentRow, FormatColumn].Value = ValueConverter.ToText(drRow[StringResolver.ResolveString(-1195674004)]);
             if (breadcrumb)
             {
-                string[] elementSrnos = ValueConverter.boj(drRow[StringResolver.ResolveString(-1195671928)]).Trim(new char[] { ' ', '|' }).Split(new char[] { '|' });
+                string[] elementSrnos = ValueConverter.ToText(drRow[StringResolver.ResolveString(-1195671928)]).Trim(new char[] { ' ', '|' }).Split(new char[] { '|' });
                 string biElementsName = string.Empty;
                 for (int i1 = 0; i1 < elementSrnos.Length; i1++)
                 {
@@ -690,28 +690,28 @@ internal sealed class ReportExporter
                     {
                         continue;
                     }
-                    DataRow dtr = Repository.FindFirstRow(Repository.GetDimensionTable(), StringResolver.ResolveString(-1195674730) + SqlEscaper.ddl(elementSrnos[i1]) + StringResolver.ResolveString(-1195674986));
+                    DataRow dtr = Repository.FindFirstRow(Repository.GetDimensionTable(), StringResolver.ResolveString(-1195674730) + SqlEscaper.Escape(elementSrnos[i1]) + StringResolver.ResolveString(-1195674986));
 
                     if (dtr != null)
                     {
-                        biElementsName = biElementsName + ValueConverter.boj(dtr[StringResolver.ResolveString(-1195685930)]) + StringResolver.ResolveString(-1195674890);
+                        biElementsName = biElementsName + ValueConverter.ToText(dtr[StringResolver.ResolveString(-1195685930)]) + StringResolver.ResolveString(-1195674890);
                     }
                 }
                 sv.Cells[currentRow, ValueColumn].Value = biElementsName.Trim(new char[] { '|' });
             }
-            if (ValueConverter.boj(drRow[StringResolver.ResolveString(-1195702713)]).ToLower() == StringResolver.ResolveString(-1195690586))
+            if (ValueConverter.ToText(drRow[StringResolver.ResolveString(-1195702713)]).ToLower() == StringResolver.ResolveString(-1195690586))
             {
-                string finalsrnoorelementname = ValueConverter.boj(drRow[StringResolver.ResolveString(-1195684606)]);
-                DataRow drsro = Repository.FindFirstRow(Repository.GetDimensionTable(), StringResolver.ResolveString(-1195684483) + ValueConverter.boj(drRow[StringResolver.ResolveString(-1195685980)]) + StringResolver.ResolveString(-1195684506) + finalsrnoorelementname + StringResolver.ResolveString(-1195684526));
+                string finalsrnoorelementname = ValueConverter.ToText(drRow[StringResolver.ResolveString(-1195684606)]);
+                DataRow drsro = Repository.FindFirstRow(Repository.GetDimensionTable(), StringResolver.ResolveString(-1195684483) + ValueConverter.ToText(drRow[StringResolver.ResolveString(-1195685980)]) + StringResolver.ResolveString(-1195684506) + finalsrnoorelementname + StringResolver.ResolveString(-1195684526));
                 if (drsro == null)
                 {
-                    drsro = Repository.FindFirstRow(Repository.GetDimensionTable(), StringResolver.ResolveString(-1195684483) + SqlEscaper.ddl(ValueConverter.boj(drRow[StringResolver.ResolveString(-1195685980)])) + StringResolver.ResolveString(-1195684539) + SqlEscaper.ddl(finalsrnoorelementname) + StringResolver.ResolveString(-1195684548));
+                    drsro = Repository.FindFirstRow(Repository.GetDimensionTable(), StringResolver.ResolveString(-1195684483) + SqlEscaper.Escape(ValueConverter.ToText(drRow[StringResolver.ResolveString(-1195685980)])) + StringResolver.ResolveString(-1195684539) + SqlEscaper.Escape(finalsrnoorelementname) + StringResolver.ResolveString(-1195684548));
                     if (drsro == null)
                     {
-                        drsro = Repository.FindFirstRow(Repository.GetDimensionTable(), StringResolver.ResolveString(-1195684483) + SqlEscaper.ddl(ValueConverter.boj(drRow[StringResolver.ResolveString(-1195685980)])) + StringResolver.ResolveString(-1195772131) + SqlEscaper.ddl(finalsrnoorelementname.Substring(0, finalsrnoorelementname.Length - 1)) + StringResolver.ResolveString(-1195684526));
+                        drsro = Repository.FindFirstRow(Repository.GetDimensionTable(), StringResolver.ResolveString(-1195684483) + SqlEscaper.Escape(ValueConverter.ToText(drRow[StringResolver.ResolveString(-1195685980)])) + StringResolver.ResolveString(-1195772131) + SqlEscaper.Escape(finalsrnoorelementname.Substring(0, finalsrnoorelementname.Length - 1)) + StringResolver.ResolveString(-1195684526));
                         if (drsro == null)
                         {
-                            drsro = Repository.FindFirstRow(Repository.GetDimensionTable(), StringResolver.ResolveString(-1195684483) + SqlEscaper.ddl(ValueConverter.boj(drRow[StringResolver.ResolveString(-1195685980)])) + StringResolver.ResolveString(-1195684539) + SqlEscaper.ddl(finalsrnoorelementname.Substring(0, finalsrnoorelementname.Length - 1)) + StringResolver.ResolveString(-1195684548));
+                            drsro = Repository.FindFirstRow(Repository.GetDimensionTable(), StringResolver.ResolveString(-1195684483) + SqlEscaper.Escape(ValueConverter.ToText(drRow[StringResolver.ResolveString(-1195685980)])) + StringResolver.ResolveString(-1195684539) + SqlEscaper.Escape(finalsrnoorelementname.Substring(0, finalsrnoorelementname.Length - 1)) + StringResolver.ResolveString(-1195684548));
                             if (drsro == null)
                             {
                                 continue;
@@ -720,24 +720,24 @@ internal sealed class ReportExporter
                     }
                     else
                     {
-                        finalsrnoorelementname = ValueConverter.boj(drsro[StringResolver.ResolveString(-1195684606)]);
+                        finalsrnoorelementname = ValueConverter.ToText(drsro[StringResolver.ResolveString(-1195684606)]);
                     }
                 }
                 int cux1 = currentRow;
                 currentRow = 0;
 
-                DataRow[] drchildren = dtElements.Select(StringResolver.ResolveString(-1195684483) + SqlEscaper.ddl(ValueConverter.boj(drsro[StringResolver.ResolveString(-1195684361)])) + StringResolver.ResolveString(-1195674986));
+                DataRow[] drchildren = dtElements.Select(StringResolver.ResolveString(-1195684483) + SqlEscaper.Escape(ValueConverter.ToText(drsro[StringResolver.ResolveString(-1195684361)])) + StringResolver.ResolveString(-1195674986));
                 DataRow drchild = drchildren[0];
                 for (int i11 = 0; i11 < drchildren.Length; i11++)
                 {
-                    if (ValueConverter.boj(drRow[StringResolver.ResolveString(-1195684606)]) == ValueConverter.boj(drchildren[i11][StringResolver.ResolveString(-1195645568)]))
+                    if (ValueConverter.ToText(drRow[StringResolver.ResolveString(-1195684606)]) == ValueConverter.ToText(drchildren[i11][StringResolver.ResolveString(-1195645568)]))
                     {
                         drchild = drchildren[i11];
                         break;
                     }
                 }
 
-                AddElementSheets(new DataRow[] { drchild }, dtElements, false, true, ValueConverter.boj(drRow[StringResolver.ResolveString(-1195685980)]), finalsrnoorelementname, ValueConverter.boj(drRow[StringResolver.ResolveString(-1195685930)]));
+                AddElementSheets(new DataRow[] { drchild }, dtElements, false, true, ValueConverter.ToText(drRow[StringResolver.ResolveString(-1195685980)]), finalsrnoorelementname, ValueConverter.ToText(drRow[StringResolver.ResolveString(-1195685930)]));
                 currentRow = cux1;
                 AddIndexEntry(sv.Cells[currentRow, FirstPeriodColumn], StringResolver.ResolveString(-1195695207), lastBreadcrumbSheet);
 
@@ -746,15 +746,15 @@ internal sealed class ReportExporter
                 currentRow++;
                 continue;
             }
-            if (ValueConverter.boc(drRow[StringResolver.ResolveString(-1195690872)]))
+            if (ValueConverter.ToBoolean(drRow[StringResolver.ResolveString(-1195690872)]))
             {
                 sv.Rows[currentRow].BackColor = Color.FromArgb(234, 234, 234);
                 sv.Rows[currentRow].Locked = true;
             }
-            else if (ValueConverter.boc(drRow[StringResolver.ResolveString(-1195675227)]))
+            else if (ValueConverter.ToBoolean(drRow[StringResolver.ResolveString(-1195675227)]))
             {
                 sv.Rows[currentRow].BackColor = Color.FromArgb(215, 228, 188);
-                string tempgubbin = MakeSheetName(ValueConverter.boj(drRow[StringResolver.ResolveString(-1195682961)]));
+                string tempgubbin = MakeSheetName(ValueConverter.ToText(drRow[StringResolver.ResolveString(-1195682961)]));
                 AddIndexEntry(sv.Cells[currentRow, FirstPeriodColumn], StringResolver.ResolveString(-1195772149), tempgubbin);
                 sv.Cells[currentRow, FirstPeriodColumn].ColumnSpan = 2;
                 sv.Cells[currentRow, FirstPeriodColumn].Value = tempgubbin;
@@ -767,22 +767,22 @@ internal sealed class ReportExporter
             }
             else
             {
-                DataRow drElements = Repository.GetRelationTable().Rows.Find(ValueConverter.bog(drRow[StringResolver.ResolveString(-1195690631)]));
+                DataRow drElements = Repository.GetRelationTable().Rows.Find(ValueConverter.ToInteger(drRow[StringResolver.ResolveString(-1195690631)]));
                 bool blnok = false;
                 if (drElements != null)
                 {
-                    if (!breadcrumb && versionLinks.ContainsKey(breadcrumb + ValueConverter.boj(drElements[StringResolver.ResolveString(-1195671954)])))
+                    if (!breadcrumb && versionLinks.ContainsKey(breadcrumb + ValueConverter.ToText(drElements[StringResolver.ResolveString(-1195671954)])))
                     {
-                        versionLinks[breadcrumb + ValueConverter.boj(drElements[StringResolver.ResolveString(-1195671954)])] = StringResolver.ResolveString(-1195674986) + sv.SheetName + StringResolver.ResolveString(-1195771905) + (currentRow + 1);
+                        versionLinks[breadcrumb + ValueConverter.ToText(drElements[StringResolver.ResolveString(-1195671954)])] = StringResolver.ResolveString(-1195674986) + sv.SheetName + StringResolver.ResolveString(-1195771905) + (currentRow + 1);
                     }
-                    if (ValueConverter.bog(drElements[StringResolver.ResolveString(-1195673245)]) > 0)
+                    if (ValueConverter.ToInteger(drElements[StringResolver.ResolveString(-1195673245)]) > 0)
                     {
-                        string levelKey = breadcrumb + ValueConverter.boj(drElements[StringResolver.ResolveString(-1195673245)]);
+                        string levelKey = breadcrumb + ValueConverter.ToText(drElements[StringResolver.ResolveString(-1195673245)]);
                         string cs = string.Empty;
                         levelFormulas.TryGetValue(levelKey, out cs);
-                        levelFormulas[levelKey] = ValueConverter.boj(cs) + StringResolver.ResolveString(-1195674758) + ValueConverter.boe(drElements[StringResolver.ResolveString(-1195671901)]) + StringResolver.ResolveString(-1195771935) + (currentRow + 1) + StringResolver.ResolveString(-1195771928);
+                        levelFormulas[levelKey] = ValueConverter.ToText(cs) + StringResolver.ResolveString(-1195674758) + ValueConverter.ToDouble(drElements[StringResolver.ResolveString(-1195671901)]) + StringResolver.ResolveString(-1195771935) + (currentRow + 1) + StringResolver.ResolveString(-1195771928);
                         levelTotals.TryGetValue(levelKey, out cs);
-                        levelTotals[levelKey] = ValueConverter.boj(cs) + sv.Columns[FormulaColumn].Label + (currentRow + 1) + StringResolver.ResolveString(-1195674555);
+                        levelTotals[levelKey] = ValueConverter.ToText(cs) + sv.Columns[FormulaColumn].Label + (currentRow + 1) + StringResolver.ResolveString(-1195674555);
 
                         string f = string.Empty;
                         for (int j = FirstPeriodColumn; j < sv.ColumnCount; j++)
@@ -795,12 +795,12 @@ internal sealed class ReportExporter
                         f = f.Trim(new char[] { '+', ' ' });
                         sv.Cells[currentRow, FormulaColumn].Formula = f;
                     }
-                    if (ValueConverter.boc(drElements[StringResolver.ResolveString(-1195675221)]))
+                    if (ValueConverter.ToBoolean(drElements[StringResolver.ResolveString(-1195675221)]))
                     {
-                        defaultVersionCells[breadcrumb + ValueConverter.boj(drElements[StringResolver.ResolveString(-1195671954)])] = sv.SheetName + StringResolver.ResolveString(-1195695590) + (currentRow + 1) + StringResolver.ResolveString(-1195685515) + (FirstPeriodColumn + 1);
+                        defaultVersionCells[breadcrumb + ValueConverter.ToText(drElements[StringResolver.ResolveString(-1195671954)])] = sv.SheetName + StringResolver.ResolveString(-1195695590) + (currentRow + 1) + StringResolver.ResolveString(-1195685515) + (FirstPeriodColumn + 1);
                         sv.Cells[currentRow, FlagColumn].Value = 1;
                         blnok = true;
-                        if (ValueConverter.boc(drElements[StringResolver.ResolveString(-1195675259)]))
+                        if (ValueConverter.ToBoolean(drElements[StringResolver.ResolveString(-1195675259)]))
                         {
                             for (int j = FirstPeriodColumn; j < sv.ColumnCount; j++)
                             {
@@ -818,11 +818,11 @@ internal sealed class ReportExporter
                             sv.Rows[currentRow].Locked = true;
                         }
                     }
-                    if (ValueConverter.bog(drElements[StringResolver.ResolveString(-1195702753)]) > 0)
+                    if (ValueConverter.ToInteger(drElements[StringResolver.ResolveString(-1195702753)]) > 0)
                     {
                         sv.Cells[currentRow, FlagColumn].Value = 1;
-                        defaultVersionCells[false + ValueConverter.boj(drElements[StringResolver.ResolveString(-1195671954)])] = sv.SheetName + StringResolver.ResolveString(-1195695590) + (currentRow + 1) + StringResolver.ResolveString(-1195685515) + (FirstPeriodColumn + 1);
-                        defaultLinkCells[false + ValueConverter.boj(drElements[StringResolver.ResolveString(-1195671954)])] = AddIndexEntry(sv.Cells[currentRow, DescriptionColumn], StringResolver.ResolveString(-1195694383), string.Empty);
+                        defaultVersionCells[false + ValueConverter.ToText(drElements[StringResolver.ResolveString(-1195671954)])] = sv.SheetName + StringResolver.ResolveString(-1195695590) + (currentRow + 1) + StringResolver.ResolveString(-1195685515) + (FirstPeriodColumn + 1);
+                        defaultLinkCells[false + ValueConverter.ToText(drElements[StringResolver.ResolveString(-1195671954)])] = AddIndexEntry(sv.Cells[currentRow, DescriptionColumn], StringResolver.ResolveString(-1195694383), string.Empty);
                         sv.Rows[currentRow].Locked = true;
                         sv.Cells[currentRow, FirstPeriodColumn].BackColor = Color.FromArgb(234, 234, 234);
                         sv.Cells[currentRow, SecondPeriodColumn].BackColor = Color.FromArgb(234, 234, 234);
@@ -830,7 +830,7 @@ internal sealed class ReportExporter
                 }
                 if (!blnok)
                 {
-                    string datatype = ValueConverter.boj(drRow[StringResolver.ResolveString(-1195674158)]);
+                    string datatype = ValueConverter.ToText(drRow[StringResolver.ResolveString(-1195674158)]);
 
                     if (TaxonomyLoader.IsAnyNumericType(datatype))
                     {
@@ -878,7 +878,7 @@ internal sealed class ReportExporter
                             {
                                 if (!sv.Cells[currentRow, j].Locked)
                                 {
-                                    Cell c = AddSharedRangeEntry(sv.Cells[currentRow, j], ValueConverter.boj(drRow[StringResolver.ResolveString(-1195685980)]));
+                                    Cell c = AddSharedRangeEntry(sv.Cells[currentRow, j], ValueConverter.ToText(drRow[StringResolver.ResolveString(-1195685980)]));
                                     sv.Cells[currentRow, j].Value = GetCellReference(c, true);
                                     sv.Cells[currentRow, j].Locked = true;
                                     AddIndexEntry(sv.Cells[currentRow, j], StringResolver.ResolveString(-1195771959), GetRowReference(c));
@@ -889,9 +889,9 @@ internal sealed class ReportExporter
                     else
                     {
                         DataRow drList = FindRow(Repository.GetSimpleTypeTable(), StringResolver.ResolveString(-1195673864) + datatype + StringResolver.ResolveString(-1195674986));
-                        if (drList != null && (TaxonomyLoader.ContainsTotalMarker(ValueConverter.boj(drList[StringResolver.ResolveString(-1195673877)])) || datatype == StringResolver.ResolveString(-1195673915)))
+                        if (drList != null && (TaxonomyLoader.ContainsTotalMarker(ValueConverter.ToText(drList[StringResolver.ResolveString(-1195673877)])) || datatype == StringResolver.ResolveString(-1195673915)))
                         {
-                            string[] strs = ValueConverter.boj(drList[StringResolver.ResolveString(-1195673921)]).Split(new string[] { StringResolver.ResolveString(-1195673950) }, StringSplitOptions.None);
+                            string[] strs = ValueConverter.ToText(drList[StringResolver.ResolveString(-1195673921)]).Split(new string[] { StringResolver.ResolveString(-1195673950) }, StringSplitOptions.None);
                             for (int j = FirstPeriodColumn; j < sv.ColumnCount; j++)
                             {
                                 if (datatype == StringResolver.ResolveString(-1195673915))
@@ -902,7 +902,7 @@ internal sealed class ReportExporter
                                 ComboBoxCellType cct = new ComboBoxCellType();
                                 cct.Items = strs;
                                 sv.Cells[currentRow, j].CellType = cct;
-                                if (ValueConverter.boj(drList[StringResolver.ResolveString(-1195673921)]).Replace(StringResolver.ResolveString(-1195673950), StringResolver.ResolveString(-1195681293)).Length > 254)
+                                if (ValueConverter.ToText(drList[StringResolver.ResolveString(-1195673921)]).Replace(StringResolver.ResolveString(-1195673950), StringResolver.ResolveString(-1195681293)).Length > 254)
                                 {
                                     AddCommonFormula(sv.Cells[currentRow, j], datatype);
                                 }
@@ -912,7 +912,7 @@ internal sealed class ReportExporter
                 }
                 else
                 {
-                    string datatype = ValueConverter.boj(drRow[StringResolver.ResolveString(-1195674158)]);
+                    string datatype = ValueConverter.ToText(drRow[StringResolver.ResolveString(-1195674158)]);
                     if (TaxonomyLoader.IsNumericType(datatype))
                     {
                         for (int j = FirstPeriodColumn; j < sv.ColumnCount; j++)
@@ -935,9 +935,9 @@ internal sealed class ReportExporter
                 }
             }
             currentRow++;
-            if (!ValueConverter.boc(drRow[StringResolver.ResolveString(-1195675227)]))
+            if (!ValueConverter.ToBoolean(drRow[StringResolver.ResolveString(-1195675227)]))
             {
-                AddElementRows(sv, dtElements, ValueConverter.boj(drRow[StringResolver.ResolveString(-1195674742)]), sourcelevel + 1, cumulative, breadcrumb, breadcrumbName);
+                AddElementRows(sv, dtElements, ValueConverter.ToText(drRow[StringResolver.ResolveString(-1195674742)]), sourcelevel + 1, cumulative, breadcrumb, breadcrumbName);
             }
         }
     }
@@ -1050,14 +1050,14 @@ internal sealed class ReportExporter
 
         foreach (DataRow drVersion in Repository.GetRelationTable().Select(StringResolver.ResolveString(-1195773522)))
         {
-            Cell c1 = FindCell(LookupValue(defaultVersionCells, false + ValueConverter.boj(drVersion[StringResolver.ResolveString(-1195671954)])));
-            Cell c2 = FindCell(LookupValue(defaultLinkCells, false + ValueConverter.boj(drVersion[StringResolver.ResolveString(-1195671954)])));
+            Cell c1 = FindCell(LookupValue(defaultVersionCells, false + ValueConverter.ToText(drVersion[StringResolver.ResolveString(-1195671954)])));
+            Cell c2 = FindCell(LookupValue(defaultLinkCells, false + ValueConverter.ToText(drVersion[StringResolver.ResolveString(-1195671954)])));
 
             if (c1 != null)
             {
                 SheetView sv = c1.Parent.Parent as SheetView;
 
-                string hs = LookupValue(versionLinks, false + ValueConverter.boj(drVersion[StringResolver.ResolveString(-1195671982)]));
+                string hs = LookupValue(versionLinks, false + ValueConverter.ToText(drVersion[StringResolver.ResolveString(-1195671982)]));
                 if (hs != string.Empty)
                 {
                     if (c2 != null)
@@ -1095,15 +1095,15 @@ internal sealed class ReportExporter
 
     private void LoadDocumentTables(string documentPath, string documentName)
     {
-        string dtString = StringResolver.ResolveString(-1195771985) + SqlEscaper.ddl(documentPath) + StringResolver.ResolveString(-1195696400);
-        accessTable = gateway.__n0ca7288ee99645123fdeafd4(dtString);
-        dtString = StringResolver.ResolveString(-1195772718) + SqlEscaper.ddl(documentName) + StringResolver.ResolveString(-1195696304);
-        documentTable = gateway.__n0ca7288ee99645123fdeafd4(dtString);
-        firstVersion = ValueConverter.boj(documentTable.Rows[0][StringResolver.ResolveString(-1195675901)]);
+        string dtString = StringResolver.ResolveString(-1195771985) + SqlEscaper.Escape(documentPath) + StringResolver.ResolveString(-1195696400);
+        accessTable = gateway.QueryDataTable(dtString);
+        dtString = StringResolver.ResolveString(-1195772718) + SqlEscaper.Escape(documentName) + StringResolver.ResolveString(-1195696304);
+        documentTable = gateway.QueryDataTable(dtString);
+        firstVersion = ValueConverter.ToText(documentTable.Rows[0][StringResolver.ResolveString(-1195675901)]);
 
         if (documentTable.Rows.Count > 1)
         {
-            secondVersion = ValueConverter.boj(documentTable.Rows[1][StringResolver.ResolveString(-1195675901)]);
+            secondVersion = ValueConverter.ToText(documentTable.Rows[1][StringResolver.ResolveString(-1195675901)]);
         }
         else
         {
@@ -1120,7 +1120,7 @@ internal sealed class ReportExporter
             documentTable.AcceptChanges();
         }
         dtString = StringResolver.ResolveString(-1195772623);
-        codePrefixTable = gateway.__n0ca7288ee99645123fdeafd4(dtString);
+        codePrefixTable = gateway.QueryDataTable(dtString);
 
         DataRow dr = codePrefixTable.NewRow();
         dr[StringResolver.ResolveString(-1195696138)] = StringResolver.ResolveString(-1195696158);
@@ -1136,29 +1136,29 @@ internal sealed class ReportExporter
         codePrefixTable.Rows.InsertAt(dr, 2);
 
         dtString = StringResolver.ResolveString(-1195696238);
-        accessPathTable = gateway.__n0ca7288ee99645123fdeafd4(dtString);
-        dtString = StringResolver.ResolveString(-1195696976) + SqlEscaper.ddl(documentName) + StringResolver.ResolveString(-1195674986);
-        toFileTable = gateway.__n0ca7288ee99645123fdeafd4(dtString);
+        accessPathTable = gateway.QueryDataTable(dtString);
+        dtString = StringResolver.ResolveString(-1195696976) + SqlEscaper.Escape(documentName) + StringResolver.ResolveString(-1195674986);
+        toFileTable = gateway.QueryDataTable(dtString);
 
         if (draftVersion == string.Empty)
         {
             dtString = StringResolver.ResolveString(-1195772479);
-            notesTable = gateway.__n0ca7288ee99645123fdeafd4(dtString);
+            notesTable = gateway.QueryDataTable(dtString);
         }
         else
         {
-            dtString = StringResolver.ResolveString(-1195772538) + SqlEscaper.ddl(documentName) + StringResolver.ResolveString(-1195771298) + SqlEscaper.ddl(documentName) + StringResolver.ResolveString(-1195675053) + SqlEscaper.ddl(ValueConverter.boj(draftVersion)) + StringResolver.ResolveString(-1195753255);
-            notesTable = gateway.__n0ca7288ee99645123fdeafd4(dtString);
-            dtString = StringResolver.ResolveString(-1195772538) + SqlEscaper.ddl(documentName) + StringResolver.ResolveString(-1195771145) + SqlEscaper.ddl(documentName) + StringResolver.ResolveString(-1195675053) + SqlEscaper.ddl(ValueConverter.boj(draftVersion)) + StringResolver.ResolveString(-1195753255);
-            DataTable t = gateway.__n0ca7288ee99645123fdeafd4(dtString);
+            dtString = StringResolver.ResolveString(-1195772538) + SqlEscaper.Escape(documentName) + StringResolver.ResolveString(-1195771298) + SqlEscaper.Escape(documentName) + StringResolver.ResolveString(-1195675053) + SqlEscaper.Escape(ValueConverter.ToText(draftVersion)) + StringResolver.ResolveString(-1195753255);
+            notesTable = gateway.QueryDataTable(dtString);
+            dtString = StringResolver.ResolveString(-1195772538) + SqlEscaper.Escape(documentName) + StringResolver.ResolveString(-1195771145) + SqlEscaper.Escape(documentName) + StringResolver.ResolveString(-1195675053) + SqlEscaper.Escape(ValueConverter.ToText(draftVersion)) + StringResolver.ResolveString(-1195753255);
+            DataTable t = gateway.QueryDataTable(dtString);
             notesTable.Merge(t);
         }
         dtString = StringResolver.ResolveString(-1195703659);
-        fcfTable = gateway.__n0ca7288ee99645123fdeafd4(dtString);
+        fcfTable = gateway.QueryDataTable(dtString);
         dtString = StringResolver.ResolveString(-1195771220);
-        groupLinksTable = gateway.__n0ca7288ee99645123fdeafd4(dtString);
-        targetDocumentName = ValueConverter.boj(toFileTable.Rows[0][StringResolver.ResolveString(-1195704213)]);
-        targetStatus = ValueConverter.bog(toFileTable.Rows[0][StringResolver.ResolveString(-1195704255)]);
+        groupLinksTable = gateway.QueryDataTable(dtString);
+        targetDocumentName = ValueConverter.ToText(toFileTable.Rows[0][StringResolver.ResolveString(-1195704213)]);
+        targetStatus = ValueConverter.ToInteger(toFileTable.Rows[0][StringResolver.ResolveString(-1195704255)]);
 
         elementValuesTable = new DataTable();
         elementValuesTable.Columns.Add(StringResolver.ResolveString(-1195686680));
@@ -1173,10 +1173,10 @@ internal sealed class ReportExporter
         for (int i = 0; i < documentTable.Rows.Count; i++)
         {
             DataRow drAccess = documentTable.Rows[i];
-            elementValuesTable.Columns.Add(StringResolver.ResolveString(-1195702538) + ValueConverter.boj(drAccess[StringResolver.ResolveString(-1195702555)]));
-            elementValuesTable.Columns.Add(StringResolver.ResolveString(-1195702586) + ValueConverter.boj(drAccess[StringResolver.ResolveString(-1195702555)]));
-            elementValuesTable.Columns.Add(StringResolver.ResolveString(-1195702602) + ValueConverter.boj(drAccess[StringResolver.ResolveString(-1195702555)]), typeof(bool));
-            elementValuesTable.Columns.Add(StringResolver.ResolveString(-1195702569) + ValueConverter.boj(drAccess[StringResolver.ResolveString(-1195702555)]));
+            elementValuesTable.Columns.Add(StringResolver.ResolveString(-1195702538) + ValueConverter.ToText(drAccess[StringResolver.ResolveString(-1195702555)]));
+            elementValuesTable.Columns.Add(StringResolver.ResolveString(-1195702586) + ValueConverter.ToText(drAccess[StringResolver.ResolveString(-1195702555)]));
+            elementValuesTable.Columns.Add(StringResolver.ResolveString(-1195702602) + ValueConverter.ToText(drAccess[StringResolver.ResolveString(-1195702555)]), typeof(bool));
+            elementValuesTable.Columns.Add(StringResolver.ResolveString(-1195702569) + ValueConverter.ToText(drAccess[StringResolver.ResolveString(-1195702555)]));
         }
         breadcrumbValuesTable = new DataTable();
         breadcrumbValuesTable.Columns.Add(StringResolver.ResolveString(-1195745780));
@@ -1195,7 +1195,7 @@ internal sealed class ReportExporter
 
         if (documentTable.Rows.Count > 0)
         {
-            Repository.PeriodEnd = ValueConverter.boj(documentTable.Rows[0][StringResolver.ResolveString(-1195675901)]);
+            Repository.PeriodEnd = ValueConverter.ToText(documentTable.Rows[0][StringResolver.ResolveString(-1195675901)]);
         }
         Repository.ReportArea = ReportFactory.ConsolidationLevel.Standalone;
     }
@@ -1212,18 +1212,18 @@ internal sealed class ReportExporter
         notesTable = dtAllowedValues;
         fcfTable = dtFCF;
         elementValuesTable = dtVersions;
-        firstVersion = ValueConverter.boj(documentTable.Rows[0][StringResolver.ResolveString(-1195675901)]);
+        firstVersion = ValueConverter.ToText(documentTable.Rows[0][StringResolver.ResolveString(-1195675901)]);
         if (documentTable.Rows.Count > 1)
         {
-            secondVersion = ValueConverter.boj(documentTable.Rows[1][StringResolver.ResolveString(-1195675901)]);
+            secondVersion = ValueConverter.ToText(documentTable.Rows[1][StringResolver.ResolveString(-1195675901)]);
         }
         else
         {
             secondVersion = string.Empty;
         }
 
-        targetDocumentName = ValueConverter.boj(toFileTable.Rows[0][StringResolver.ResolveString(-1195704213)]);
-        targetStatus = ValueConverter.bog(toFileTable.Rows[0][StringResolver.ResolveString(-1195704255)]);
+        targetDocumentName = ValueConverter.ToText(toFileTable.Rows[0][StringResolver.ResolveString(-1195704213)]);
+        targetStatus = ValueConverter.ToInteger(toFileTable.Rows[0][StringResolver.ResolveString(-1195704255)]);
     }
 
     public void ImportWorkbook(ExportLog server, string doutputpath, bool isthisserver, string poFilePath, string srchDocumentName, bool blnc, string exludedsheetslist, string grouplist, string baseclientpath, List<int> processerrrowelements, Hashtable sparams)
@@ -1272,9 +1272,9 @@ internal sealed class ReportExporter
 
         SheetView svVersion = spread.Sheets.Find(StringResolver.ResolveString(-1195770960));
 
-        string ww = ValueConverter.boj(svVersion.Cells[0, 1].Value);
+        string ww = ValueConverter.ToText(svVersion.Cells[0, 1].Value);
 
-        if (isConsolidation && ValueConverter.boj(svVersion.Cells[0, 2].Value) != StringResolver.ResolveString(-1195701701))
+        if (isConsolidation && ValueConverter.ToText(svVersion.Cells[0, 2].Value) != StringResolver.ResolveString(-1195701701))
         {
             log.bat(StringResolver.ResolveString(-1195770963));
             throw new Exception(StringResolver.ResolveString(-1195770982));
@@ -1295,7 +1295,7 @@ internal sealed class ReportExporter
 
         SheetView svElements = spread.Sheets.Find(StringResolver.ResolveString(-1195690263));
 
-        string s1 = ValueConverter.boj(svElements.Cells[1, 0].Value);
+        string s1 = ValueConverter.ToText(svElements.Cells[1, 0].Value);
         s1 = s1.Substring(s1.LastIndexOf(StringResolver.ResolveString(-1195682301))).Replace(AppConfig.GetUpdateUrl().ToString(), string.Empty).Trim().Replace(StringResolver.ResolveString(-1195697387), string.Empty);
 
         sharedRangeSheet = spread.Sheets.Find(StringResolver.ResolveString(-1195773669));
@@ -1319,7 +1319,7 @@ internal sealed class ReportExporter
 
                 log.bat(StringResolver.ResolveString(-1195771745) + sv.SheetName);
 
-                if (ValueConverter.boj(sv.Cells[0, 0].Value) != StringResolver.ResolveString(-1195772330) && ValueConverter.boj(sv.Cells[0, 0].Value) != StringResolver.ResolveString(-1195772351))
+                if (ValueConverter.ToText(sv.Cells[0, 0].Value) != StringResolver.ResolveString(-1195772330) && ValueConverter.ToText(sv.Cells[0, 0].Value) != StringResolver.ResolveString(-1195772351))
                 {
                     log.bat(StringResolver.ResolveString(-1195771541));
                     continue;
@@ -1406,7 +1406,7 @@ internal sealed class ReportExporter
                     }
                 }
 
-                bool blnbreadcrumb = ValueConverter.boj(sv.Cells[0, 0].Value) == StringResolver.ResolveString(-1195772351);
+                bool blnbreadcrumb = ValueConverter.ToText(sv.Cells[0, 0].Value) == StringResolver.ResolveString(-1195772351);
 
                 int startRowCount = blnbreadcrumb ? FindValueHeaderRow(sv) : FirstDataRow;
                 string breadcrumb = StringResolver.ResolveString(-1195674890);
@@ -1418,7 +1418,7 @@ internal sealed class ReportExporter
                         {
                             breadcrumb = StringResolver.ResolveString(-1195674890);
                         }
-                        if (ValueConverter.boa(sv.Cells[j, CodeColumn].Value))
+                        if (ValueConverter.IsEmpty(sv.Cells[j, CodeColumn].Value))
                         {
                             if (blnbreadcrumb && breadcrumb != string.Empty)
                             {
@@ -1426,12 +1426,12 @@ internal sealed class ReportExporter
                             }
                             break;
                         }
-                        if (!blnc && ValueConverter.boc(sv.Cells[j, FlagColumn].Value) && ValueConverter.bog(sv.Cells[j, FormulaColumn].Value) <= 0)
+                        if (!blnc && ValueConverter.ToBoolean(sv.Cells[j, FlagColumn].Value) && ValueConverter.ToInteger(sv.Cells[j, FormulaColumn].Value) <= 0)
                         {
                             continue;
                         }
-                        string elementdatatype = ValueConverter.boj(sv.Cells[j, FormatColumn].Value);
-                        if (ValueConverter.bob(elementdatatype))
+                        string elementdatatype = ValueConverter.ToText(sv.Cells[j, FormatColumn].Value);
+                        if (ValueConverter.IsBlank(elementdatatype))
                         {
                             continue;
                         }
@@ -1439,7 +1439,7 @@ internal sealed class ReportExporter
                         {
                             continue;
                         }
-                        if (ValueConverter.boj(sv.Cells[j, FirstPeriodColumn].Value) == StringResolver.ResolveString(-1195770568))
+                        if (ValueConverter.ToText(sv.Cells[j, FirstPeriodColumn].Value) == StringResolver.ResolveString(-1195770568))
                         {
                             continue;
                         }
@@ -1447,10 +1447,10 @@ internal sealed class ReportExporter
                         DataRow dr0 = null;
                         for (int i1 = FirstPeriodColumn; i1 < sv.NonEmptyColumnCount; i1++)
                         {
-                            string conkey = ValueConverter.boj(sv.Cells[j, i1].Value);
+                            string conkey = ValueConverter.ToText(sv.Cells[j, i1].Value);
                             if (sv.Columns[i1].Visible && TaxonomyLoader.IsTokenType(elementdatatype))
                             {
-                                conkey = CollectLinkedValues(ValueConverter.boj(sv.Cells[j, i1].Value));
+                                conkey = CollectLinkedValues(ValueConverter.ToText(sv.Cells[j, i1].Value));
                             }
                             if (!blnbreadcrumb || sv.Columns[i1].Visible)
                             {
@@ -1461,7 +1461,7 @@ internal sealed class ReportExporter
                                         continue;
                                     }
                                 }
-                                else if (blnbreadcrumb && ValueConverter.bob(conkey))
+                                else if (blnbreadcrumb && ValueConverter.IsBlank(conkey))
                                 {
                                     continue;
                                 }
@@ -1471,24 +1471,24 @@ internal sealed class ReportExporter
                                 }
 
                                 string fu = string.Empty;
-                                if (blnbreadcrumb && ValueConverter.boj(sv.Cells[startRowCount, i1].Value) == StringResolver.ResolveString(-1195772368))
+                                if (blnbreadcrumb && ValueConverter.ToText(sv.Cells[startRowCount, i1].Value) == StringResolver.ResolveString(-1195772368))
                                 {
                                     fu = BuildRoleFilter(sv, startRowCount, i1);
-                                    if (ValueConverter.boa(fu))
+                                    if (ValueConverter.IsEmpty(fu))
                                     {
                                         continue;
                                     }
                                 }
-                                else if (blnbreadcrumb && ValueConverter.boj(sv.Cells[startRowCount, i1].Value) == StringResolver.ResolveString(-1195772371))
+                                else if (blnbreadcrumb && ValueConverter.ToText(sv.Cells[startRowCount, i1].Value) == StringResolver.ResolveString(-1195772371))
                                 {
                                     fu = BuildRoleFilter(sv, startRowCount, i1 - 1);
-                                    if (ValueConverter.boa(fu))
+                                    if (ValueConverter.IsEmpty(fu))
                                     {
                                         continue;
                                     }
                                 }
                                 string versionRef = firstVersion;
-                                if (ValueConverter.boj(sv.Cells[startRowCount, i1].Value) == StringResolver.ResolveString(-1195772368))
+                                if (ValueConverter.ToText(sv.Cells[startRowCount, i1].Value) == StringResolver.ResolveString(-1195772368))
                                 {
                                     versionRef = firstVersion;
                                     if (blnbreadcrumb)
@@ -1527,14 +1527,14 @@ internal sealed class ReportExporter
                                     else
                                     {
                                         dr0[StringResolver.ResolveString(-1195702569) + versionRef] = conkey;
-                                        dr0[StringResolver.ResolveString(-1195702602) + versionRef] = !ValueConverter.bob(dr0[StringResolver.ResolveString(-1195702569) + versionRef]);
+                                        dr0[StringResolver.ResolveString(-1195702602) + versionRef] = !ValueConverter.IsBlank(dr0[StringResolver.ResolveString(-1195702569) + versionRef]);
                                     }
                                 }
-                                else if (!ValueConverter.bob(sv.Cells[j, i1].Value) || blnc)
+                                else if (!ValueConverter.IsBlank(sv.Cells[j, i1].Value) || blnc)
                                 {
                                     if (blnbreadcrumb)
                                     {
-                                        if (ValueConverter.bob(sv.Cells[j, i1].Value))
+                                        if (ValueConverter.IsBlank(sv.Cells[j, i1].Value))
                                         {
                                             dr0[StringResolver.ResolveString(-1195686665)] = DBNull.Value;
                                         }
@@ -1549,7 +1549,7 @@ internal sealed class ReportExporter
                                                 try
                                                 {
                                                     string[] parts = (sv.Cells[j, i1].Value).ToString().Split(new char[] { '-', '/' });
-                                                    DateTime thisdt = new DateTime(ValueConverter.bog(parts[2]), ValueConverter.bog(parts[1]), ValueConverter.bog(parts[0]));
+                                                    DateTime thisdt = new DateTime(ValueConverter.ToInteger(parts[2]), ValueConverter.ToInteger(parts[1]), ValueConverter.ToInteger(parts[0]));
                                                     dr0[StringResolver.ResolveString(-1195686665)] = thisdt.ToString(StringResolver.ResolveString(-1195673635));
                                                 }
                                                 catch
@@ -1559,21 +1559,21 @@ internal sealed class ReportExporter
                                         }
                                         else if (TaxonomyLoader.IsNumericType(elementdatatype))
                                         {
-                                            dr0[StringResolver.ResolveString(-1195686665)] = decimal.Round(ValueConverter.bod(sv.Cells[j, i1].Value), 2, MidpointRounding.AwayFromZero).ToString();
-                                            if (ValueConverter.boj(dr0[StringResolver.ResolveString(-1195686665)]).EndsWith(StringResolver.ResolveString(-1195770581)))
+                                            dr0[StringResolver.ResolveString(-1195686665)] = decimal.Round(ValueConverter.ToDecimal(sv.Cells[j, i1].Value), 2, MidpointRounding.AwayFromZero).ToString();
+                                            if (ValueConverter.ToText(dr0[StringResolver.ResolveString(-1195686665)]).EndsWith(StringResolver.ResolveString(-1195770581)))
                                             {
-                                                dr0[StringResolver.ResolveString(-1195686665)] = ValueConverter.boj(dr0[StringResolver.ResolveString(-1195686665)]).Replace(StringResolver.ResolveString(-1195770581), string.Empty);
+                                                dr0[StringResolver.ResolveString(-1195686665)] = ValueConverter.ToText(dr0[StringResolver.ResolveString(-1195686665)]).Replace(StringResolver.ResolveString(-1195770581), string.Empty);
                                             }
                                         }
                                         else
                                         {
-                                            dr0[StringResolver.ResolveString(-1195686665)] = ValueConverter.boj(sv.Cells[j, i1].Value);
+                                            dr0[StringResolver.ResolveString(-1195686665)] = ValueConverter.ToText(sv.Cells[j, i1].Value);
                                         }
-                                        AddNote(ValueConverter.boj(dr0[StringResolver.ResolveString(-1195745780)]), sv.Cells[j, i1].Note);
+                                        AddNote(ValueConverter.ToText(dr0[StringResolver.ResolveString(-1195745780)]), sv.Cells[j, i1].Note);
                                     }
                                     else
                                     {
-                                        if (!ValueConverter.bob(sv.Cells[j, i1].Value))
+                                        if (!ValueConverter.IsBlank(sv.Cells[j, i1].Value))
                                         {
                                             dr0[StringResolver.ResolveString(-1195702602) + versionRef] = true;
                                         }
@@ -1581,7 +1581,7 @@ internal sealed class ReportExporter
                                         {
                                             dr0[StringResolver.ResolveString(-1195702602) + versionRef] = false;
                                         }
-                                        if (ValueConverter.bob(sv.Cells[j, i1].Value))
+                                        if (ValueConverter.IsBlank(sv.Cells[j, i1].Value))
                                         {
                                             dr0[StringResolver.ResolveString(-1195702538) + versionRef] = DBNull.Value;
                                         }
@@ -1596,7 +1596,7 @@ internal sealed class ReportExporter
                                                 try
                                                 {
                                                     string[] parts = (sv.Cells[j, i1].Value).ToString().Split(new char[] { '-', '/' });
-                                                    DateTime thisdt = new DateTime(ValueConverter.bog(parts[2]), ValueConverter.bog(parts[1]), ValueConverter.bog(parts[0]));
+                                                    DateTime thisdt = new DateTime(ValueConverter.ToInteger(parts[2]), ValueConverter.ToInteger(parts[1]), ValueConverter.ToInteger(parts[0]));
                                                     dr0[StringResolver.ResolveString(-1195702538) + versionRef] = thisdt.ToString(StringResolver.ResolveString(-1195673635));
                                                 }
                                                 catch
@@ -1606,23 +1606,23 @@ internal sealed class ReportExporter
                                         }
                                         else if (TaxonomyLoader.IsNumericType(elementdatatype))
                                         {
-                                            dr0[StringResolver.ResolveString(-1195702538) + versionRef] = decimal.Round(ValueConverter.bod(sv.Cells[j, i1].Value), 2, MidpointRounding.AwayFromZero).ToString();
-                                            if (ValueConverter.boj(dr0[StringResolver.ResolveString(-1195702538) + versionRef]).EndsWith(StringResolver.ResolveString(-1195770581)))
+                                            dr0[StringResolver.ResolveString(-1195702538) + versionRef] = decimal.Round(ValueConverter.ToDecimal(sv.Cells[j, i1].Value), 2, MidpointRounding.AwayFromZero).ToString();
+                                            if (ValueConverter.ToText(dr0[StringResolver.ResolveString(-1195702538) + versionRef]).EndsWith(StringResolver.ResolveString(-1195770581)))
                                             {
-                                                dr0[StringResolver.ResolveString(-1195702538) + versionRef] = ValueConverter.boj(dr0[StringResolver.ResolveString(-1195702538) + versionRef]).Replace(StringResolver.ResolveString(-1195770581), string.Empty);
+                                                dr0[StringResolver.ResolveString(-1195702538) + versionRef] = ValueConverter.ToText(dr0[StringResolver.ResolveString(-1195702538) + versionRef]).Replace(StringResolver.ResolveString(-1195770581), string.Empty);
                                             }
                                         }
                                         else
                                         {
-                                            dr0[StringResolver.ResolveString(-1195702538) + versionRef] = ValueConverter.boj(sv.Cells[j, i1].Value);
+                                            dr0[StringResolver.ResolveString(-1195702538) + versionRef] = ValueConverter.ToText(sv.Cells[j, i1].Value);
                                         }
-                                        AddNote(ValueConverter.boj(dr0[StringResolver.ResolveString(-1195702586) + versionRef]), sv.Cells[j, i1].Note);
+                                        AddNote(ValueConverter.ToText(dr0[StringResolver.ResolveString(-1195702586) + versionRef]), sv.Cells[j, i1].Note);
                                     }
                                 }
                                 if (!blnbreadcrumb)
                                 {
-                                    if ((secondVersion == string.Empty || ValueConverter.boj(sv.Cells[startRowCount, i1].Value) == StringResolver.ResolveString(-1195772371))
-                                        && (ValueConverter.boc(dr0[StringResolver.ResolveString(-1195702602) + firstVersion]) || (secondVersion != string.Empty && ValueConverter.boc(dr0[StringResolver.ResolveString(-1195702602) + secondVersion]))))
+                                    if ((secondVersion == string.Empty || ValueConverter.ToText(sv.Cells[startRowCount, i1].Value) == StringResolver.ResolveString(-1195772371))
+                                        && (ValueConverter.ToBoolean(dr0[StringResolver.ResolveString(-1195702602) + firstVersion]) || (secondVersion != string.Empty && ValueConverter.ToBoolean(dr0[StringResolver.ResolveString(-1195702602) + secondVersion]))))
                                     {
                                         if (blnc)
                                         {
@@ -1669,7 +1669,7 @@ internal sealed class ReportExporter
         }
         if (groupLinksTable.Rows.Count > 0)
         {
-            gateway.__nc6d1066a47d1bafd83d6aab4(groupLinksTable, ValueConverter.boj(toFileTable.Rows[0][StringResolver.ResolveString(-1195702477)]), sparams);
+            gateway.InsertRows(groupLinksTable, ValueConverter.ToText(toFileTable.Rows[0][StringResolver.ResolveString(-1195702477)]), sparams);
         }
 
         log.bat(StringResolver.ResolveString(-1195770413) + DateTime.Now.ToString(StringResolver.ResolveString(-1195763255)) + StringResolver.ResolveString(-1195771070));
@@ -1726,9 +1726,9 @@ internal sealed class ReportExporter
                         {
                             DataRow dr = groupLinksTable.NewRow();
                             dr[StringResolver.ResolveString(-1195703206)] = GetCellReference(sv.Cells[j, m], true);
-                            dr[StringResolver.ResolveString(-1195777365)] = ValueConverter.boj(sv.Cells[j, m].Value);
+                            dr[StringResolver.ResolveString(-1195777365)] = ValueConverter.ToText(sv.Cells[j, m].Value);
                             dr[StringResolver.ResolveString(-1195745941)] = sv.SheetName;
-                            dr[StringResolver.ResolveString(-1195672010)] = ValueConverter.boj(sv.Cells[uu, 0].Value);
+                            dr[StringResolver.ResolveString(-1195672010)] = ValueConverter.ToText(sv.Cells[uu, 0].Value);
                             dr[StringResolver.ResolveString(-1195683505)] = vv;
                             groupLinksTable.Rows.Add(dr);
                         }
@@ -1747,22 +1747,22 @@ internal sealed class ReportExporter
                             {
                                 for (int m = keyColumnStart; m <= keyColumnStart; m++)
                                 {
-                                    test = test + ValueConverter.boj(sv.Cells[uu + 2, m].Value) + StringResolver.ResolveString(-1195674818) + ResolveLabel(ValueConverter.boj(sv.Cells[uu + 2, m].Value), ValueConverter.boj(sv.Cells[j, m].Value), ValueConverter.boj(sv.Cells[uu, 1].Value));
+                                    test = test + ValueConverter.ToText(sv.Cells[uu + 2, m].Value) + StringResolver.ResolveString(-1195674818) + ResolveLabel(ValueConverter.ToText(sv.Cells[uu + 2, m].Value), ValueConverter.ToText(sv.Cells[j, m].Value), ValueConverter.ToText(sv.Cells[uu, 1].Value));
                                 }
                                 if (grouplist.Contains(StringResolver.ResolveString(-1195777381)))
                                 {
-                                    test = test + StringResolver.ResolveString(-1195682260) + ValueConverter.boj(sv.Cells[uu + 2, keyColumnStart + 2].Value) + StringResolver.ResolveString(-1195674818) + ResolveLabel(ValueConverter.boj(sv.Cells[uu + 2, keyColumnStart + 2].Value), ValueConverter.boj(sv.Cells[j, keyColumnStart + 2].Value), ValueConverter.boj(sv.Cells[uu, 1].Value));
+                                    test = test + StringResolver.ResolveString(-1195682260) + ValueConverter.ToText(sv.Cells[uu + 2, keyColumnStart + 2].Value) + StringResolver.ResolveString(-1195674818) + ResolveLabel(ValueConverter.ToText(sv.Cells[uu + 2, keyColumnStart + 2].Value), ValueConverter.ToText(sv.Cells[j, keyColumnStart + 2].Value), ValueConverter.ToText(sv.Cells[uu, 1].Value));
                                 }
                             }
                             else
                             {
                                 if (!IsDebtorSheet(sv) && !IsStatusSheet(sv))
                                 {
-                                    test = ValueConverter.boj(sv.Cells[uu + 2, keyColumnStart - 1].Value) + StringResolver.ResolveString(-1195674818) + ValueConverter.boj(sv.Cells[uu, 2].Value) + StringResolver.ResolveString(-1195682260);
+                                    test = ValueConverter.ToText(sv.Cells[uu + 2, keyColumnStart - 1].Value) + StringResolver.ResolveString(-1195674818) + ValueConverter.ToText(sv.Cells[uu, 2].Value) + StringResolver.ResolveString(-1195682260);
                                 }
                                 for (int m = keyColumnStart; m <= keyColumnEnd; m++)
                                 {
-                                    test = test + ValueConverter.boj(sv.Cells[uu + 2, m].Value) + StringResolver.ResolveString(-1195674818) + ResolveLabel(ValueConverter.boj(sv.Cells[uu + 2, m].Value), ValueConverter.boj(sv.Cells[j, m].Value), ValueConverter.boj(sv.Cells[uu, 1].Value)) + StringResolver.ResolveString(-1195682260);
+                                    test = test + ValueConverter.ToText(sv.Cells[uu + 2, m].Value) + StringResolver.ResolveString(-1195674818) + ResolveLabel(ValueConverter.ToText(sv.Cells[uu + 2, m].Value), ValueConverter.ToText(sv.Cells[j, m].Value), ValueConverter.ToText(sv.Cells[uu, 1].Value)) + StringResolver.ResolveString(-1195682260);
                                 }
                                 test = test.Trim(new char[] { '>' }).Trim(new char[] { '#' }).Trim(new char[] { '>' });
                             }
@@ -1776,25 +1776,25 @@ internal sealed class ReportExporter
                             }
                             else if (IsAlternateSheet(sv))
                             {
-                                dr[StringResolver.ResolveString(-1195674667)] = ValueConverter.boj(sv.Cells[uu + 2, keyColumnEnd + 1].Value) + StringResolver.ResolveString(-1195674818) + ValueConverter.boj(sv.Cells[uu + 2, m].Value);
+                                dr[StringResolver.ResolveString(-1195674667)] = ValueConverter.ToText(sv.Cells[uu + 2, keyColumnEnd + 1].Value) + StringResolver.ResolveString(-1195674818) + ValueConverter.ToText(sv.Cells[uu + 2, m].Value);
                             }
                             else if (IsDebtorSheet(sv))
                             {
-                                dr[StringResolver.ResolveString(-1195674667)] = test + StringResolver.ResolveString(-1195682260) + ValueConverter.boj(sv.Cells[uu + 2, keyColumnEnd + 1].Value) + StringResolver.ResolveString(-1195674818) + ValueConverter.boj(sv.Cells[uu + 2, m].Value);
+                                dr[StringResolver.ResolveString(-1195674667)] = test + StringResolver.ResolveString(-1195682260) + ValueConverter.ToText(sv.Cells[uu + 2, keyColumnEnd + 1].Value) + StringResolver.ResolveString(-1195674818) + ValueConverter.ToText(sv.Cells[uu + 2, m].Value);
                             }
                             else
                             {
                                 dr[StringResolver.ResolveString(-1195674667)] = test.Trim(new char[] { '#' }).Trim(new char[] { '>' });
                             }
-                            dr[StringResolver.ResolveString(-1195674667)] = ValueConverter.boj(dr[StringResolver.ResolveString(-1195674667)]).Trim(new char[] { '#', '>' });
-                            if (!st.Contains(ValueConverter.boj(dr[StringResolver.ResolveString(-1195674667)])))
+                            dr[StringResolver.ResolveString(-1195674667)] = ValueConverter.ToText(dr[StringResolver.ResolveString(-1195674667)]).Trim(new char[] { '#', '>' });
+                            if (!st.Contains(ValueConverter.ToText(dr[StringResolver.ResolveString(-1195674667)])))
                             {
-                                st = st + ValueConverter.boj(dr[StringResolver.ResolveString(-1195674667)]) + StringResolver.ResolveString(-1195674890);
+                                st = st + ValueConverter.ToText(dr[StringResolver.ResolveString(-1195674667)]) + StringResolver.ResolveString(-1195674890);
                             }
-                            string activetype = ValueConverter.boj(sv.Cells[uu + 3, m].Value);
+                            string activetype = ValueConverter.ToText(sv.Cells[uu + 3, m].Value);
                             activetype = activetype == string.Empty ? StringResolver.ResolveString(-1195777168) : activetype;
 
-                            if (ValueConverter.bob(sv.Cells[j, m].Value))
+                            if (ValueConverter.IsBlank(sv.Cells[j, m].Value))
                             {
                                 dr[StringResolver.ResolveString(-1195686665)] = DBNull.Value;
                             }
@@ -1815,31 +1815,31 @@ internal sealed class ReportExporter
                             }
                             else if (TaxonomyLoader.IsNumericType(activetype))
                             {
-                                dr[StringResolver.ResolveString(-1195686665)] = decimal.Round(ValueConverter.bod(sv.Cells[j, m].Value), 2, MidpointRounding.AwayFromZero).ToString();
-                                if (ValueConverter.boj(dr[StringResolver.ResolveString(-1195686665)]).EndsWith(StringResolver.ResolveString(-1195770581)))
+                                dr[StringResolver.ResolveString(-1195686665)] = decimal.Round(ValueConverter.ToDecimal(sv.Cells[j, m].Value), 2, MidpointRounding.AwayFromZero).ToString();
+                                if (ValueConverter.ToText(dr[StringResolver.ResolveString(-1195686665)]).EndsWith(StringResolver.ResolveString(-1195770581)))
                                 {
-                                    dr[StringResolver.ResolveString(-1195686665)] = ValueConverter.boj(dr[StringResolver.ResolveString(-1195686665)]).Replace(StringResolver.ResolveString(-1195770581), string.Empty);
+                                    dr[StringResolver.ResolveString(-1195686665)] = ValueConverter.ToText(dr[StringResolver.ResolveString(-1195686665)]).Replace(StringResolver.ResolveString(-1195770581), string.Empty);
                                 }
                             }
                             else
                             {
-                                dr[StringResolver.ResolveString(-1195686665)] = ValueConverter.boj(sv.Cells[j, m].Value);
+                                dr[StringResolver.ResolveString(-1195686665)] = ValueConverter.ToText(sv.Cells[j, m].Value);
                             }
-                            AddNote(ValueConverter.boj(dr[StringResolver.ResolveString(-1195745780)]), sv.Cells[j, m].Note);
+                            AddNote(ValueConverter.ToText(dr[StringResolver.ResolveString(-1195745780)]), sv.Cells[j, m].Note);
                         }
                     }
                 }
                 string gp = st.Trim(new char[] { '|' });
                 if (gp != string.Empty)
                 {
-                    DataRow dr = Repository.FindFirstRow(breadcrumbValuesTable, StringResolver.ResolveString(-1195777175) + SqlEscaper.ddl(ValueConverter.boj(sv.Cells[uu, 0].Value)) + StringResolver.ResolveString(-1195684427) + SqlEscaper.ddl(ValueConverter.boj(sv.Cells[uu, 1].Value)) + StringResolver.ResolveString(-1195674986));
+                    DataRow dr = Repository.FindFirstRow(breadcrumbValuesTable, StringResolver.ResolveString(-1195777175) + SqlEscaper.Escape(ValueConverter.ToText(sv.Cells[uu, 0].Value)) + StringResolver.ResolveString(-1195684427) + SqlEscaper.Escape(ValueConverter.ToText(sv.Cells[uu, 1].Value)) + StringResolver.ResolveString(-1195674986));
                     if (dr == null)
                     {
                         dr = breadcrumbValuesTable.NewRow();
                         dr[StringResolver.ResolveString(-1195745780)] = Guid.NewGuid().ToString();
-                        dr[StringResolver.ResolveString(-1195686680)] = ValueConverter.boj(sv.Cells[uu, 0].Value);
-                        dr[StringResolver.ResolveString(-1195675116)] = ValueConverter.boj(sv.Cells[uu, 1].Value);
-                        if (!ValueConverter.bob(draftVersion))
+                        dr[StringResolver.ResolveString(-1195686680)] = ValueConverter.ToText(sv.Cells[uu, 0].Value);
+                        dr[StringResolver.ResolveString(-1195675116)] = ValueConverter.ToText(sv.Cells[uu, 1].Value);
+                        if (!ValueConverter.IsBlank(draftVersion))
                         {
                             dr[StringResolver.ResolveString(-1195692507)] = firstVersion;
                         }
@@ -1848,7 +1848,7 @@ internal sealed class ReportExporter
                     }
                     else
                     {
-                        gp = gp + StringResolver.ResolveString(-1195674890) + ValueConverter.boj(dr[StringResolver.ResolveString(-1195675500)]);
+                        gp = gp + StringResolver.ResolveString(-1195674890) + ValueConverter.ToText(dr[StringResolver.ResolveString(-1195675500)]);
                         gp = gp.Trim(new char[] { '|' });
                     }
                     dr[StringResolver.ResolveString(-1195686665)] = gp;
@@ -1862,7 +1862,7 @@ internal sealed class ReportExporter
     {
         for (int i = dataRowStart; i < sv.RowCount; i++)
         {
-            if (ValueConverter.bob(sv.Cells[i, keyColumnStart].Value))
+            if (ValueConverter.IsBlank(sv.Cells[i, keyColumnStart].Value))
             {
                 return i - 1;
             }
@@ -1878,7 +1878,7 @@ internal sealed class ReportExporter
         }
         for (int i = 1; i < sv.RowCount; i++)
         {
-            if (ValueConverter.boj(sv.Cells[i, 0].Value).ToLower().Contains(StringResolver.ResolveString(-1195777262)))
+            if (ValueConverter.ToText(sv.Cells[i, 0].Value).ToLower().Contains(StringResolver.ResolveString(-1195777262)))
             {
                 return i + 1;
             }
@@ -1890,7 +1890,7 @@ internal sealed class ReportExporter
     {
         for (int i = valueColumnStart; i < sv.ColumnCount; i++)
         {
-            if (ValueConverter.bob(sv.Cells[1, i].Value))
+            if (ValueConverter.IsBlank(sv.Cells[1, i].Value))
             {
                 return i - 1;
             }
@@ -1902,7 +1902,7 @@ internal sealed class ReportExporter
     {
         for (int i = 3; i < 20; i++)
         {
-            if (!ValueConverter.bob(sv.Cells[1, i].Value))
+            if (!ValueConverter.IsBlank(sv.Cells[1, i].Value))
             {
                 return i;
             }
@@ -1914,7 +1914,7 @@ internal sealed class ReportExporter
     {
         for (int i = 0; i < sv.ColumnCount; i++)
         {
-            if (ValueConverter.boj(sv.Cells[2, i].Value).ToLower() == StringResolver.ResolveString(-1195777280))
+            if (ValueConverter.ToText(sv.Cells[2, i].Value).ToLower() == StringResolver.ResolveString(-1195777280))
             {
                 return i;
             }
@@ -1926,7 +1926,7 @@ internal sealed class ReportExporter
     {
         for (int i = keyColumnStart; i < sv.ColumnCount; i++)
         {
-            if (ValueConverter.boj(sv.Cells[2, i].Value).ToLower() != StringResolver.ResolveString(-1195777280))
+            if (ValueConverter.ToText(sv.Cells[2, i].Value).ToLower() != StringResolver.ResolveString(-1195777280))
             {
                 return i - 1;
             }
@@ -1947,7 +1947,7 @@ internal sealed class ReportExporter
         }
         for (int j = linkRowStart; j < dataRowStart; j++)
         {
-            if (ValueConverter.bob(sv.Cells[j, n].Value))
+            if (ValueConverter.IsBlank(sv.Cells[j, n].Value))
             {
                 return j - 1;
             }
@@ -1970,7 +1970,7 @@ internal sealed class ReportExporter
         }
         for (int j = m; j < dataRowStart; j++)
         {
-            if (!ValueConverter.bob(sv.Cells[j, n].Value))
+            if (!ValueConverter.IsBlank(sv.Cells[j, n].Value))
             {
                 return j;
             }
@@ -1989,11 +1989,11 @@ internal sealed class ReportExporter
         bool blnf = true;
         for (int j = valueColumnStart; j < valueColumnEnd; j++)
         {
-            if (ValueConverter.boe(sv.Cells[i, j].Value) != 0)
+            if (ValueConverter.ToDouble(sv.Cells[i, j].Value) != 0)
             {
                 blnvd = false;
             }
-            if (sv2 != null && ValueConverter.boe(sv2.Cells[i, j].Value) != 0)
+            if (sv2 != null && ValueConverter.ToDouble(sv2.Cells[i, j].Value) != 0)
             {
                 blnf = false;
             }
@@ -2014,12 +2014,12 @@ internal sealed class ReportExporter
         bool bln = false;
         for (int j = stpos; j <= sv.RowCount; j++)
         {
-            string eletype = ValueConverter.boj(sv.Cells[j, FormatColumn].Value);
-            if (ValueConverter.bob(eletype) || !sv.Rows[j].Visible)
+            string eletype = ValueConverter.ToText(sv.Cells[j, FormatColumn].Value);
+            if (ValueConverter.IsBlank(eletype) || !sv.Rows[j].Visible)
             {
                 break;
             }
-            if (ValueConverter.boj(sv.Cells[j, col].Value).Replace(StringResolver.ResolveString(-1195672026), string.Empty).Replace(StringResolver.ResolveString(-1195697387), string.Empty).Trim().Length > 0 && !ValueConverter.boj(sv.Cells[j, col].Value).Contains(StringResolver.ResolveString(-1195777036)))
+            if (ValueConverter.ToText(sv.Cells[j, col].Value).Replace(StringResolver.ResolveString(-1195672026), string.Empty).Replace(StringResolver.ResolveString(-1195697387), string.Empty).Trim().Length > 0 && !ValueConverter.ToText(sv.Cells[j, col].Value).Contains(StringResolver.ResolveString(-1195777036)))
             {
                 bln = true;
                 break;
@@ -2103,11 +2103,11 @@ internal sealed class ReportExporter
     {
         DataRow dr0 = elementValuesTable.NewRow();
         dr0[StringResolver.ResolveString(-1195702586) + version] = Guid.NewGuid().ToString();
-        dr0[StringResolver.ResolveString(-1195686680)] = ValueConverter.boj(sv.Cells[i, CodeColumn].Value);
-        dr0[StringResolver.ResolveString(-1195686015)] = ValueConverter.boj(sv.Cells[i, TypeColumn].Value);
-        dr0[StringResolver.ResolveString(-1195703925)] = ValueConverter.boj(sv.Cells[i, NameColumn].Value);
-        dr0[StringResolver.ResolveString(-1195702677)] = ValueConverter.boj(sv.Cells[i, ValueColumn].Value);
-        string s11 = ValueConverter.boj(sv.Cells[i, FormatColumn].Value);
+        dr0[StringResolver.ResolveString(-1195686680)] = ValueConverter.ToText(sv.Cells[i, CodeColumn].Value);
+        dr0[StringResolver.ResolveString(-1195686015)] = ValueConverter.ToText(sv.Cells[i, TypeColumn].Value);
+        dr0[StringResolver.ResolveString(-1195703925)] = ValueConverter.ToText(sv.Cells[i, NameColumn].Value);
+        dr0[StringResolver.ResolveString(-1195702677)] = ValueConverter.ToText(sv.Cells[i, ValueColumn].Value);
+        string s11 = ValueConverter.ToText(sv.Cells[i, FormatColumn].Value);
 
         dr0[StringResolver.ResolveString(-1195674004)] = s11;
         if (TaxonomyLoader.IsNumericType(s11))
@@ -2124,13 +2124,13 @@ internal sealed class ReportExporter
         breadcrumbValuesTable.Rows.Add(dr0);
         dr0[StringResolver.ResolveString(-1195745780)] = Guid.NewGuid().ToString();
         dr0[StringResolver.ResolveString(-1195683505)] = version;
-        dr0[StringResolver.ResolveString(-1195686680)] = ValueConverter.boj(sv.Cells[i, CodeColumn].Value);
-        dr0[StringResolver.ResolveString(-1195686015)] = ValueConverter.boj(sv.Cells[i, TypeColumn].Value);
-        dr0[StringResolver.ResolveString(-1195672010)] = ValueConverter.boj(sv.Cells[1, CodeColumn].Value);
-        dr0[StringResolver.ResolveString(-1195675116)] = ValueConverter.boj(sv.Cells[2, CodeColumn].Value);
-        dr0[StringResolver.ResolveString(-1195745502)] = ValueConverter.boj(sv.Cells[headerRow - 1, TypeColumn].Value);
+        dr0[StringResolver.ResolveString(-1195686680)] = ValueConverter.ToText(sv.Cells[i, CodeColumn].Value);
+        dr0[StringResolver.ResolveString(-1195686015)] = ValueConverter.ToText(sv.Cells[i, TypeColumn].Value);
+        dr0[StringResolver.ResolveString(-1195672010)] = ValueConverter.ToText(sv.Cells[1, CodeColumn].Value);
+        dr0[StringResolver.ResolveString(-1195675116)] = ValueConverter.ToText(sv.Cells[2, CodeColumn].Value);
+        dr0[StringResolver.ResolveString(-1195745502)] = ValueConverter.ToText(sv.Cells[headerRow - 1, TypeColumn].Value);
 
-        string s7 = ValueConverter.boj(sv.Cells[i, FormatColumn].Value);
+        string s7 = ValueConverter.ToText(sv.Cells[i, FormatColumn].Value);
         if (TaxonomyLoader.IsNumericType(s7))
         {
             dr0[StringResolver.ResolveString(-1195686861)] = Repository.MapTypeName(s7, targetDocumentName);
@@ -2141,17 +2141,17 @@ internal sealed class ReportExporter
 
     private DataRow CreateGroupRow(int i, int j, string version, SheetView sv)
     {
-        string s6 = ValueConverter.boj(sv.Cells[i + 1, j].Value);
-        s6 = ValueConverter.bob(s6) ? StringResolver.ResolveString(-1195642393) : s6;
+        string s6 = ValueConverter.ToText(sv.Cells[i + 1, j].Value);
+        s6 = ValueConverter.IsBlank(s6) ? StringResolver.ResolveString(-1195642393) : s6;
         DataRow dr0 = breadcrumbValuesTable.NewRow();
         breadcrumbValuesTable.Rows.Add(dr0);
         dr0[StringResolver.ResolveString(-1195745780)] = Guid.NewGuid().ToString();
         dr0[StringResolver.ResolveString(-1195683505)] = version;
-        dr0[StringResolver.ResolveString(-1195686680)] = ValueConverter.boj(sv.Cells[i, j].Value);
+        dr0[StringResolver.ResolveString(-1195686680)] = ValueConverter.ToText(sv.Cells[i, j].Value);
         dr0[StringResolver.ResolveString(-1195686015)] = s6;
-        dr0[StringResolver.ResolveString(-1195672010)] = ValueConverter.boj(sv.Cells[i, 0].Value);
-        dr0[StringResolver.ResolveString(-1195675116)] = ValueConverter.boj(sv.Cells[i, 1].Value);
-        string s7 = ValueConverter.boj(sv.Cells[i + 3, j].Value);
+        dr0[StringResolver.ResolveString(-1195672010)] = ValueConverter.ToText(sv.Cells[i, 0].Value);
+        dr0[StringResolver.ResolveString(-1195675116)] = ValueConverter.ToText(sv.Cells[i, 1].Value);
+        string s7 = ValueConverter.ToText(sv.Cells[i + 3, j].Value);
         s7 = s7 == string.Empty ? StringResolver.ResolveString(-1195777168) : s7;
         if (TaxonomyLoader.IsNumericType(s7))
         {
@@ -2166,15 +2166,15 @@ internal sealed class ReportExporter
         string url = string.Empty;
         for (int i = j - 1; i >= FirstDataRow; i--)
         {
-            if (ValueConverter.boj(sv.Cells[i, FormatColumn].Value).ToLower().Trim() == StringResolver.ResolveString(-1195776985))
+            if (ValueConverter.ToText(sv.Cells[i, FormatColumn].Value).ToLower().Trim() == StringResolver.ResolveString(-1195776985))
             {
-                if (ValueConverter.bob(sv.Cells[i, k].Value))
+                if (ValueConverter.IsBlank(sv.Cells[i, k].Value))
                 {
                     url = string.Empty;
                     break;
                 }
 
-                url = ValueConverter.boj(sv.Cells[i, CodeColumn].Value) + StringResolver.ResolveString(-1195674818) + ResolveLabel(ValueConverter.boj(sv.Cells[i, CodeColumn].Value), ValueConverter.boj(sv.Cells[i, k].Value), ValueConverter.boj(sv.Cells[2, CodeColumn].Value)) + StringResolver.ResolveString(-1195682260) + url;
+                url = ValueConverter.ToText(sv.Cells[i, CodeColumn].Value) + StringResolver.ResolveString(-1195674818) + ResolveLabel(ValueConverter.ToText(sv.Cells[i, CodeColumn].Value), ValueConverter.ToText(sv.Cells[i, k].Value), ValueConverter.ToText(sv.Cells[2, CodeColumn].Value)) + StringResolver.ResolveString(-1195682260) + url;
             }
         }
         return url.Trim(new char[] { '>' });
@@ -2184,20 +2184,20 @@ internal sealed class ReportExporter
     {
         l = l.Trim();
         c = c.Trim();
-        DataRow dr0 = Repository.FindFirstRow(Repository.GetDimensionTable(), StringResolver.ResolveString(-1195674730) + SqlEscaper.ddl(c) + StringResolver.ResolveString(-1195674986));
-        if (dr0 != null && !ValueConverter.bob(dr0[StringResolver.ResolveString(-1195675608)]))
+        DataRow dr0 = Repository.FindFirstRow(Repository.GetDimensionTable(), StringResolver.ResolveString(-1195674730) + SqlEscaper.Escape(c) + StringResolver.ResolveString(-1195674986));
+        if (dr0 != null && !ValueConverter.IsBlank(dr0[StringResolver.ResolveString(-1195675608)]))
         {
             return l;
         }
         l = l.Replace(StringResolver.ResolveString(-1195674986), StringResolver.ResolveString(-1195671718)).Replace(StringResolver.ResolveString(-1195674946), string.Empty).Trim();
-        DataRow drLink = Repository.FindFirstRow(Repository.GetDimensionTable(), StringResolver.ResolveString(-1195776984) + SqlEscaper.ddl(l) + StringResolver.ResolveString(-1195777020) + SqlEscaper.ddl(s) + StringResolver.ResolveString(-1195674986));
+        DataRow drLink = Repository.FindFirstRow(Repository.GetDimensionTable(), StringResolver.ResolveString(-1195776984) + SqlEscaper.Escape(l) + StringResolver.ResolveString(-1195777020) + SqlEscaper.Escape(s) + StringResolver.ResolveString(-1195674986));
         if (drLink == null)
         {
-            drLink = Repository.FindFirstRow(Repository.GetDimensionTable(), StringResolver.ResolveString(-1195776984) + SqlEscaper.ddl(l) + StringResolver.ResolveString(-1195684526));
+            drLink = Repository.FindFirstRow(Repository.GetDimensionTable(), StringResolver.ResolveString(-1195776984) + SqlEscaper.Escape(l) + StringResolver.ResolveString(-1195684526));
         }
         if (drLink != null)
         {
-            return ValueConverter.boj(drLink[StringResolver.ResolveString(-1195672600)]);
+            return ValueConverter.ToText(drLink[StringResolver.ResolveString(-1195672600)]);
         }
         return l;
     }
@@ -2209,10 +2209,10 @@ internal sealed class ReportExporter
         {
             DataRow dr0 = breadcrumbValuesTable.NewRow();
             dr0[StringResolver.ResolveString(-1195745780)] = Guid.NewGuid().ToString();
-            dr0[StringResolver.ResolveString(-1195686680)] = ValueConverter.boj(sv.Cells[1, CodeColumn].Value);
-            dr0[StringResolver.ResolveString(-1195675116)] = ValueConverter.boj(sv.Cells[2, CodeColumn].Value);
+            dr0[StringResolver.ResolveString(-1195686680)] = ValueConverter.ToText(sv.Cells[1, CodeColumn].Value);
+            dr0[StringResolver.ResolveString(-1195675116)] = ValueConverter.ToText(sv.Cells[2, CodeColumn].Value);
             dr0[StringResolver.ResolveString(-1195675077)] = 1;
-            if (!ValueConverter.bob(draftVersion))
+            if (!ValueConverter.IsBlank(draftVersion))
             {
                 dr0[StringResolver.ResolveString(-1195692507)] = firstVersion;
             }
@@ -2227,7 +2227,7 @@ internal sealed class ReportExporter
     {
         for (int i = FirstDataRow; i <= 15; i++)
         {
-            if (ValueConverter.boj(sv.Cells[i, DescriptionColumn].Value).ToLower().Trim() == StringResolver.ResolveString(-1195776783))
+            if (ValueConverter.ToText(sv.Cells[i, DescriptionColumn].Value).ToLower().Trim() == StringResolver.ResolveString(-1195776783))
             {
                 return i;
             }
@@ -2237,7 +2237,7 @@ internal sealed class ReportExporter
 
     private void CollectErrorRows(DataRow dr0, string sheetname, List<int> processerrrowelements)
     {
-        string elementid = ValueConverter.boj(dr0[StringResolver.ResolveString(-1195671954)]);
+        string elementid = ValueConverter.ToText(dr0[StringResolver.ResolveString(-1195671954)]);
         if (elementid == string.Empty || elementid == StringResolver.ResolveString(-1195672026))
         {
             return;
@@ -2245,9 +2245,9 @@ internal sealed class ReportExporter
         DataRow[] drs = elementValuesTable.Select(StringResolver.ResolveString(-1195776797) + elementid + StringResolver.ResolveString(-1195674986));
         for (int j = 0; j < drs.Length; j++)
         {
-            if (!sheetname.Contains(StringResolver.ResolveString(-1195681293) + ValueConverter.boj(drs[j][StringResolver.ResolveString(-1195703925)]) + StringResolver.ResolveString(-1195681293)))
+            if (!sheetname.Contains(StringResolver.ResolveString(-1195681293) + ValueConverter.ToText(drs[j][StringResolver.ResolveString(-1195703925)]) + StringResolver.ResolveString(-1195681293)))
             {
-                processerrrowelements.Add(ValueConverter.bog(dr0[StringResolver.ResolveString(-1195682983)]));
+                processerrrowelements.Add(ValueConverter.ToInteger(dr0[StringResolver.ResolveString(-1195682983)]));
                 return;
             }
         }
@@ -2259,9 +2259,9 @@ internal sealed class ReportExporter
         Cell c = FindCell(s);
         if (c != null)
         {
-            while (!ValueConverter.bob(c.Value))
+            while (!ValueConverter.IsBlank(c.Value))
             {
-                gp = gp + ValueConverter.boj(c.Value).Trim(new char[] { '|' });
+                gp = gp + ValueConverter.ToText(c.Value).Trim(new char[] { '|' });
                 c = (c.Parent.Parent as SheetView).Cells[c.Row.Index, c.Column.Index + 1];
             }
         }
@@ -2270,7 +2270,7 @@ internal sealed class ReportExporter
 
     private void AddNote(string splitid, string note)
     {
-        if (ValueConverter.bob(note) || ValueConverter.boj(note).ToLower().Contains(StringResolver.ResolveString(-1195776813).ToLower()))
+        if (ValueConverter.IsBlank(note) || ValueConverter.ToText(note).ToLower().Contains(StringResolver.ResolveString(-1195776813).ToLower()))
         {
             return;
         }
@@ -2297,16 +2297,16 @@ internal sealed class ReportExporter
         for (int i = FirstReportSheetIndex; i < spread.Sheets.Count; i++)
         {
             SheetView sv = spread.Sheets[i];
-            if (ValueConverter.boj(sv.Cells[0, 0].Value) != StringResolver.ResolveString(-1195772330))
+            if (ValueConverter.ToText(sv.Cells[0, 0].Value) != StringResolver.ResolveString(-1195772330))
             {
                 continue;
             }
             bool blnchk = false;
-            if (ValueConverter.boj(sv.Cells[FirstDataRow, DescriptionColumn].Value) == StringResolver.ResolveString(-1195698428))
+            if (ValueConverter.ToText(sv.Cells[FirstDataRow, DescriptionColumn].Value) == StringResolver.ResolveString(-1195698428))
             {
                 blnchk = false;
             }
-            else if (ValueConverter.boj(sv.Cells[FirstDataRow + 1, DescriptionColumn].Value) == StringResolver.ResolveString(-1195698428))
+            else if (ValueConverter.ToText(sv.Cells[FirstDataRow + 1, DescriptionColumn].Value) == StringResolver.ResolveString(-1195698428))
             {
                 blnchk = true;
             }
@@ -2319,24 +2319,24 @@ internal sealed class ReportExporter
                 int y = blnchk ? FirstDataRow + 1 : FirstDataRow;
                 for (int i1 = y + 1; i1 < sv.RowCount; i1++)
                 {
-                    if (ValueConverter.boa(sv.Cells[i1, DescriptionColumn].Value))
+                    if (ValueConverter.IsEmpty(sv.Cells[i1, DescriptionColumn].Value))
                     {
                         break;
                     }
-                    string s3 = ValueConverter.boj(sv.Cells[i1, CodeColumn].Value);
-                    string s4 = ValueConverter.boj(sv.Cells[i1, NameColumn].Value);
-                    string s5 = ValueConverter.boj(sv.Cells[i1, TypeColumn].Value);
-                    string s2 = ValueConverter.boj(sv.Cells[i1, ValueColumn].Value);
-                    DataRow dr = FindRow(elementValuesTable, StringResolver.ResolveString(-1195675039) + SqlEscaper.ddl(s3) + StringResolver.ResolveString(-1195674350) + SqlEscaper.ddl(s5) + StringResolver.ResolveString(-1195689350) + SqlEscaper.ddl(s4) + StringResolver.ResolveString(-1195689390) + SqlEscaper.ddl(s2) + StringResolver.ResolveString(-1195684526));
-                    if (dr != null && !ValueConverter.boc(dr[StringResolver.ResolveString(-1195675212)]) && !ValueConverter.boc(dr[StringResolver.ResolveString(-1195675227)]))
+                    string s3 = ValueConverter.ToText(sv.Cells[i1, CodeColumn].Value);
+                    string s4 = ValueConverter.ToText(sv.Cells[i1, NameColumn].Value);
+                    string s5 = ValueConverter.ToText(sv.Cells[i1, TypeColumn].Value);
+                    string s2 = ValueConverter.ToText(sv.Cells[i1, ValueColumn].Value);
+                    DataRow dr = FindRow(elementValuesTable, StringResolver.ResolveString(-1195675039) + SqlEscaper.Escape(s3) + StringResolver.ResolveString(-1195674350) + SqlEscaper.Escape(s5) + StringResolver.ResolveString(-1195689350) + SqlEscaper.Escape(s4) + StringResolver.ResolveString(-1195689390) + SqlEscaper.Escape(s2) + StringResolver.ResolveString(-1195684526));
+                    if (dr != null && !ValueConverter.ToBoolean(dr[StringResolver.ResolveString(-1195675212)]) && !ValueConverter.ToBoolean(dr[StringResolver.ResolveString(-1195675227)]))
                     {
-                        if (elementValuesTable.Columns.Contains(StringResolver.ResolveString(-1195702538) + firstVersion) && ValueConverter.boc(dr[StringResolver.ResolveString(-1195702602) + firstVersion]))
+                        if (elementValuesTable.Columns.Contains(StringResolver.ResolveString(-1195702538) + firstVersion) && ValueConverter.ToBoolean(dr[StringResolver.ResolveString(-1195702602) + firstVersion]))
                         {
-                            sv.Cells[i1, FirstPeriodColumn].Value = ValueConverter.boj(dr[StringResolver.ResolveString(-1195702538) + firstVersion]);
+                            sv.Cells[i1, FirstPeriodColumn].Value = ValueConverter.ToText(dr[StringResolver.ResolveString(-1195702538) + firstVersion]);
                         }
-                        if (secondVersion != string.Empty && elementValuesTable.Columns.Contains(StringResolver.ResolveString(-1195702538) + secondVersion) && ValueConverter.boc(dr[StringResolver.ResolveString(-1195702602) + secondVersion]))
+                        if (secondVersion != string.Empty && elementValuesTable.Columns.Contains(StringResolver.ResolveString(-1195702538) + secondVersion) && ValueConverter.ToBoolean(dr[StringResolver.ResolveString(-1195702602) + secondVersion]))
                         {
-                            sv.Cells[i1, SecondPeriodColumn].Value = ValueConverter.boj(dr[StringResolver.ResolveString(-1195702538) + secondVersion]);
+                            sv.Cells[i1, SecondPeriodColumn].Value = ValueConverter.ToText(dr[StringResolver.ResolveString(-1195702538) + secondVersion]);
                         }
                     }
                 }
@@ -2412,7 +2412,7 @@ internal sealed class ReportExporter
     private Cell FindCell(string s)
     {
         string s1 = GetSheetName(s);
-        if (ValueConverter.boa(s1))
+        if (ValueConverter.IsEmpty(s1))
         {
             return null;
         }
@@ -2420,9 +2420,9 @@ internal sealed class ReportExporter
         if (sv != null)
         {
             s = s.Replace(s1 + StringResolver.ResolveString(-1195695603), string.Empty).Replace(StringResolver.ResolveString(-1195695371), string.Empty);
-            int row = ValueConverter.bog(s.Substring(0, s.IndexOf(StringResolver.ResolveString(-1195685515)))) - 1;
+            int row = ValueConverter.ToInteger(s.Substring(0, s.IndexOf(StringResolver.ResolveString(-1195685515)))) - 1;
             s = s.Substring(s.IndexOf(StringResolver.ResolveString(-1195685515)) + 1);
-            int c = ValueConverter.bog(s) - 1;
+            int c = ValueConverter.ToInteger(s) - 1;
             if (row >= 0 && c >= 0)
             {
                 return sv.Cells[row, c];
@@ -2440,21 +2440,21 @@ internal sealed class ReportExporter
         }
         string a = string.Empty;
         dic.TryGetValue(s, out a);
-        return ValueConverter.boj(a);
+        return ValueConverter.ToText(a);
     }
 
     private string ResolveCustomValue(string s, string pro)
     {
         DataTable dtAll = Repository.GetDimensionTable();
-        DataRow dr0 = Repository.FindFirstRow(dtAll, StringResolver.ResolveString(-1195684483) + SqlEscaper.ddl(s.Trim(new char[] { '|' })) + StringResolver.ResolveString(-1195684506) + SqlEscaper.ddl(pro) + StringResolver.ResolveString(-1195684526));
+        DataRow dr0 = Repository.FindFirstRow(dtAll, StringResolver.ResolveString(-1195684483) + SqlEscaper.Escape(s.Trim(new char[] { '|' })) + StringResolver.ResolveString(-1195684506) + SqlEscaper.Escape(pro) + StringResolver.ResolveString(-1195684526));
         if (dr0 == null)
         {
-            dr0 = Repository.FindFirstRow(dtAll, StringResolver.ResolveString(-1195684483) + SqlEscaper.ddl(s.Trim(new char[] { '|' })) + StringResolver.ResolveString(-1195684539) + SqlEscaper.ddl(pro) + StringResolver.ResolveString(-1195684548));
+            dr0 = Repository.FindFirstRow(dtAll, StringResolver.ResolveString(-1195684483) + SqlEscaper.Escape(s.Trim(new char[] { '|' })) + StringResolver.ResolveString(-1195684539) + SqlEscaper.Escape(pro) + StringResolver.ResolveString(-1195684548));
             if (dr0 == null)
             {
                 return string.Empty;
             }
-            return ValueConverter.boj(dr0[StringResolver.ResolveString(-1195684606)]);
+            return ValueConverter.ToText(dr0[StringResolver.ResolveString(-1195684606)]);
         }
         return pro;
     }
@@ -2464,24 +2464,24 @@ internal sealed class ReportExporter
         changedCells = new List<string[]>();
         changedCellKeys = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
         message = string.Empty;
-        string dtQuery = StringResolver.ResolveString(-1195776880) + SqlEscaper.ddl(documentName) + StringResolver.ResolveString(-1195684526);
-        accessTable = gateway.__n0ca7288ee99645123fdeafd4(dtQuery);
-        dtQuery = StringResolver.ResolveString(-1195776657) + SqlEscaper.ddl(documentName) + StringResolver.ResolveString(-1195684526);
-        toFileTable = gateway.__n0ca7288ee99645123fdeafd4(dtQuery);
-        dtQuery = StringResolver.ResolveString(-1195776732) + SqlEscaper.ddl(documentPath) + StringResolver.ResolveString(-1195684526);
-        breadcrumbValuesTable = gateway.__n0ca7288ee99645123fdeafd4(dtQuery);
-        dtQuery = StringResolver.ResolveString(-1195776517) + SqlEscaper.ddl(documentPath) + StringResolver.ResolveString(-1195684526);
-        elementValuesTable = gateway.__n0ca7288ee99645123fdeafd4(dtQuery);
-        dtQuery = StringResolver.ResolveString(-1195776577) + SqlEscaper.ddl(documentPath) + StringResolver.ResolveString(-1195684526);
-        groupLinksTable = gateway.__n0ca7288ee99645123fdeafd4(dtQuery);
-        dtQuery = StringResolver.ResolveString(-1195775370) + SqlEscaper.ddl(documentPath) + StringResolver.ResolveString(-1195684526);
-        notesTable = gateway.__n0ca7288ee99645123fdeafd4(dtQuery);
-        dtQuery = StringResolver.ResolveString(-1195772718) + SqlEscaper.ddl(documentPath) + StringResolver.ResolveString(-1195696304);
-        documentTable = gateway.__n0ca7288ee99645123fdeafd4(dtQuery);
-        firstVersion = ValueConverter.boj(documentTable.Rows[0][StringResolver.ResolveString(-1195675901)]);
+        string dtQuery = StringResolver.ResolveString(-1195776880) + SqlEscaper.Escape(documentName) + StringResolver.ResolveString(-1195684526);
+        accessTable = gateway.QueryDataTable(dtQuery);
+        dtQuery = StringResolver.ResolveString(-1195776657) + SqlEscaper.Escape(documentName) + StringResolver.ResolveString(-1195684526);
+        toFileTable = gateway.QueryDataTable(dtQuery);
+        dtQuery = StringResolver.ResolveString(-1195776732) + SqlEscaper.Escape(documentPath) + StringResolver.ResolveString(-1195684526);
+        breadcrumbValuesTable = gateway.QueryDataTable(dtQuery);
+        dtQuery = StringResolver.ResolveString(-1195776517) + SqlEscaper.Escape(documentPath) + StringResolver.ResolveString(-1195684526);
+        elementValuesTable = gateway.QueryDataTable(dtQuery);
+        dtQuery = StringResolver.ResolveString(-1195776577) + SqlEscaper.Escape(documentPath) + StringResolver.ResolveString(-1195684526);
+        groupLinksTable = gateway.QueryDataTable(dtQuery);
+        dtQuery = StringResolver.ResolveString(-1195775370) + SqlEscaper.Escape(documentPath) + StringResolver.ResolveString(-1195684526);
+        notesTable = gateway.QueryDataTable(dtQuery);
+        dtQuery = StringResolver.ResolveString(-1195772718) + SqlEscaper.Escape(documentPath) + StringResolver.ResolveString(-1195696304);
+        documentTable = gateway.QueryDataTable(dtQuery);
+        firstVersion = ValueConverter.ToText(documentTable.Rows[0][StringResolver.ResolveString(-1195675901)]);
         if (documentTable.Rows.Count > 1)
         {
-            secondVersion = ValueConverter.boj(documentTable.Rows[1][StringResolver.ResolveString(-1195675901)]);
+            secondVersion = ValueConverter.ToText(documentTable.Rows[1][StringResolver.ResolveString(-1195675901)]);
         }
         else
         {
@@ -2582,15 +2582,15 @@ internal sealed class ReportExporter
 
             if (worksheet != null && svLinkvalues != null)
             {
-                int colIndex = ValueConverter.bog(changedCells[index][2]);
-                int rowIndex = ValueConverter.bog(changedCells[index][3]);
+                int colIndex = ValueConverter.ToInteger(changedCells[index][2]);
+                int rowIndex = ValueConverter.ToInteger(changedCells[index][3]);
 
                 string columnLabel = changedCells[index][1];
                 try
                 {
                     Cell thisCell = svLinkvalues.Cells[rowIndex, colIndex];
                     SetCellValue(rowIndex + 1, columnLabel, thisCell.Value, worksheet);
-                    if (!ValueConverter.bob(thisCell.Note))
+                    if (!ValueConverter.IsBlank(thisCell.Note))
                     {
                         object cells = GetComProperty(worksheet, StringResolver.ResolveString(-1195775331));
                         object range = GetComRange(cells, StringResolver.ResolveString(-1195775296), rowIndex + 1, colIndex + 1);
@@ -2676,7 +2676,7 @@ internal sealed class ReportExporter
             return;
         }
         object range = GetComRange(worksheet, StringResolver.ResolveString(-1195775156), column + row.ToString(), Missing.Value);
-        if (!ValueConverter.boc(GetComProperty(range, StringResolver.ResolveString(-1195775184))))
+        if (!ValueConverter.ToBoolean(GetComProperty(range, StringResolver.ResolveString(-1195775184))))
         {
             SetComProperty(range, StringResolver.ResolveString(-1195686665), value);
         }
@@ -2748,7 +2748,7 @@ internal sealed class ReportExporter
             unlockedColumns[sheetName + column] = true;
             object cells = GetComProperty(worksheet, StringResolver.ResolveString(-1195775331));
             object firstCell = GetComRange(cells, StringResolver.ResolveString(-1195775296), 1, 1);
-            if (firstCell != null && ValueConverter.boj(GetComProperty(firstCell, StringResolver.ResolveString(-1195686665))) == StringResolver.ResolveString(-1195772351))
+            if (firstCell != null && ValueConverter.ToText(GetComProperty(firstCell, StringResolver.ResolveString(-1195686665))) == StringResolver.ResolveString(-1195772351))
             {
                 object valueColumn, factColumn;
                 if (column % 2 == 0)
@@ -2782,18 +2782,18 @@ internal sealed class ReportExporter
             sv.SheetName = sv.SheetName;
             vcSpread.Sheets.Add(sv);
             int headerRow = 0;
-            bool isBreadcrumb = ValueConverter.boj(sv.Cells[0, 0].Value) == StringResolver.ResolveString(-1195772351);
+            bool isBreadcrumb = ValueConverter.ToText(sv.Cells[0, 0].Value) == StringResolver.ResolveString(-1195772351);
             try
             {
                 if (isBreadcrumb)
                 {
-                    string breadcrumbName = ValueConverter.boj(sv.Cells[1, 0].Value);
+                    string breadcrumbName = ValueConverter.ToText(sv.Cells[1, 0].Value);
                     headerRow = isBreadcrumb ? FindValueHeaderRow(sv) : FirstDataRow;
                     List<string> processedLinks = new List<string>();
                     int firstBreadcrumbRow = headerRow - 2;
                     for (int k = headerRow - 1; k >= 0; k--)
                     {
-                        if (ValueConverter.boj(sv.Cells[k, 4].Value) != StringResolver.ResolveString(-1195683037))
+                        if (ValueConverter.ToText(sv.Cells[k, 4].Value) != StringResolver.ResolveString(-1195683037))
                         {
                             break;
                         }
@@ -2802,13 +2802,13 @@ internal sealed class ReportExporter
                     List<string> breadcrumbCodes = new List<string>();
                     for (int k = firstBreadcrumbRow; k < headerRow; k++)
                     {
-                        if (ValueConverter.boj(sv.Cells[k, 4].Value) == StringResolver.ResolveString(-1195683037))
+                        if (ValueConverter.ToText(sv.Cells[k, 4].Value) == StringResolver.ResolveString(-1195683037))
                         {
-                            breadcrumbCodes.Add(ValueConverter.boj(sv.Cells[k, 0].Value));
+                            breadcrumbCodes.Add(ValueConverter.ToText(sv.Cells[k, 0].Value));
                         }
                     }
                     DataRow[] linkRows = null;
-                    linkRows = breadcrumbValuesTable.Select(StringResolver.ResolveString(-1195774991) + SqlEscaper.ddl(breadcrumbName) + StringResolver.ResolveString(-1195774995) + SqlEscaper.ddl(ValueConverter.boj(breadcrumbCodes[0])) + StringResolver.ResolveString(-1195775040) + SqlEscaper.ddl(ValueConverter.boj(sv.Cells[2, 0].Value)) + StringResolver.ResolveString(-1195684548));
+                    linkRows = breadcrumbValuesTable.Select(StringResolver.ResolveString(-1195774991) + SqlEscaper.Escape(breadcrumbName) + StringResolver.ResolveString(-1195774995) + SqlEscaper.Escape(ValueConverter.ToText(breadcrumbCodes[0])) + StringResolver.ResolveString(-1195775040) + SqlEscaper.Escape(ValueConverter.ToText(sv.Cells[2, 0].Value)) + StringResolver.ResolveString(-1195684548));
                     DataRow labelRow = null;
                     if (linkRows != null)
                     {
@@ -2820,20 +2820,20 @@ internal sealed class ReportExporter
                             try
                             {
                                 bool used = false;
-                                if (processedLinks.IndexOf(ValueConverter.boj(linkRows[k][StringResolver.ResolveString(-1195639574)])) != -1)
+                                if (processedLinks.IndexOf(ValueConverter.ToText(linkRows[k][StringResolver.ResolveString(-1195639574)])) != -1)
                                 {
                                     continue;
                                 }
-                                string[] links = ValueConverter.boj(linkRows[k][StringResolver.ResolveString(-1195639574)]).Split(new char[] { '>' });
+                                string[] links = ValueConverter.ToText(linkRows[k][StringResolver.ResolveString(-1195639574)]).Split(new char[] { '>' });
                                 int targetRow = headerRow - links.Length;
-                                processedLinks.Add(ValueConverter.boj(linkRows[k][StringResolver.ResolveString(-1195639574)]));
+                                processedLinks.Add(ValueConverter.ToText(linkRows[k][StringResolver.ResolveString(-1195639574)]));
                                 for (int l = 0; l < links.Length; l++)
                                 {
                                     string key = links[l].Split(new char[] { '#' })[1];
                                     used = true;
                                     if (!key.Contains(StringResolver.ResolveString(-1195682260)))
                                     {
-                                        labelRow = Repository.FindFirstRow(Repository.GetDimensionTable(), StringResolver.ResolveString(-1195674730) + SqlEscaper.ddl(key) + StringResolver.ResolveString(-1195744148) + SqlEscaper.ddl(breadcrumbName) + StringResolver.ResolveString(-1195674986));
+                                        labelRow = Repository.FindFirstRow(Repository.GetDimensionTable(), StringResolver.ResolveString(-1195674730) + SqlEscaper.Escape(key) + StringResolver.ResolveString(-1195744148) + SqlEscaper.Escape(breadcrumbName) + StringResolver.ResolveString(-1195674986));
                                         if (labelRow != null)
                                         {
                                             if (l == 0)
@@ -2846,17 +2846,17 @@ internal sealed class ReportExporter
                                             sv.Cells[targetRow, valueColumn].ColumnSpan = 2;
                                             sv.Cells[targetRow, valueColumn].Border = new LineBorder(Color.Black, 2);
                                             targetRow++;
-                                            FillBreadcrumbValues(sv, breadcrumbName, ValueConverter.boj(linkRows[k][StringResolver.ResolveString(-1195639574)]), valueColumn, factColumn, headerRow);
+                                            FillBreadcrumbValues(sv, breadcrumbName, ValueConverter.ToText(linkRows[k][StringResolver.ResolveString(-1195639574)]), valueColumn, factColumn, headerRow);
                                         }
                                         else
                                         {
-                                            int pairIndex = ValueConverter.bog(key.Split(new char[] { ' ' })[1]) - 1;
-                                            string[] pair = ValueConverter.boj(periodColumnPairs[pairIndex]).Split(new char[] { ',' });
-                                            sv.Columns[ValueConverter.bog(pair[0])].Visible = true;
-                                            sv.Columns[ValueConverter.bog(pair[1])].Visible = true;
-                                            sv.Cells[targetRow, ValueConverter.bog(pair[0])].Value = key;
-                                            RegisterChangedCell(sv.Cells[targetRow, ValueConverter.bog(pair[0])]);
-                                            FillBreadcrumbValues(sv, breadcrumbName, links[l], ValueConverter.bog(pair[0]), ValueConverter.bog(pair[1]), headerRow);
+                                            int pairIndex = ValueConverter.ToInteger(key.Split(new char[] { ' ' })[1]) - 1;
+                                            string[] pair = ValueConverter.ToText(periodColumnPairs[pairIndex]).Split(new char[] { ',' });
+                                            sv.Columns[ValueConverter.ToInteger(pair[0])].Visible = true;
+                                            sv.Columns[ValueConverter.ToInteger(pair[1])].Visible = true;
+                                            sv.Cells[targetRow, ValueConverter.ToInteger(pair[0])].Value = key;
+                                            RegisterChangedCell(sv.Cells[targetRow, ValueConverter.ToInteger(pair[0])]);
+                                            FillBreadcrumbValues(sv, breadcrumbName, links[l], ValueConverter.ToInteger(pair[0]), ValueConverter.ToInteger(pair[1]), headerRow);
                                         }
                                     }
                                 }
@@ -2874,16 +2874,16 @@ internal sealed class ReportExporter
                 }
                 else
                 {
-                    if (ValueConverter.boj(sv.Cells[0, 0].Value) != StringResolver.ResolveString(-1195772330))
+                    if (ValueConverter.ToText(sv.Cells[0, 0].Value) != StringResolver.ResolveString(-1195772330))
                     {
                         continue;
                     }
                     bool blnchk = false;
-                    if (ValueConverter.boj(sv.Cells[FirstDataRow, DescriptionColumn].Value) == StringResolver.ResolveString(-1195698428))
+                    if (ValueConverter.ToText(sv.Cells[FirstDataRow, DescriptionColumn].Value) == StringResolver.ResolveString(-1195698428))
                     {
                         blnchk = false;
                     }
-                    else if (ValueConverter.boj(sv.Cells[FirstDataRow + 1, DescriptionColumn].Value) == StringResolver.ResolveString(-1195698428))
+                    else if (ValueConverter.ToText(sv.Cells[FirstDataRow + 1, DescriptionColumn].Value) == StringResolver.ResolveString(-1195698428))
                     {
                         blnchk = true;
                     }
@@ -2898,40 +2898,40 @@ internal sealed class ReportExporter
                     headerRow = blnchk ? FirstDataRow + 1 : FirstDataRow;
                     for (int row = headerRow + 1; row < sv.NonEmptyRowCount; row++)
                     {
-                        if (ValueConverter.boa(sv.Cells[row, DescriptionColumn].Value))
+                        if (ValueConverter.IsEmpty(sv.Cells[row, DescriptionColumn].Value))
                         {
                             break;
                         }
-                        string code = ValueConverter.boj(sv.Cells[row, CodeColumn].Value);
-                        string datatype = ValueConverter.boj(sv.Cells[row, FormatColumn].Value).ToLower();
+                        string code = ValueConverter.ToText(sv.Cells[row, CodeColumn].Value);
+                        string datatype = ValueConverter.ToText(sv.Cells[row, FormatColumn].Value).ToLower();
                         if (code.Contains(StringResolver.ResolveString(-1195675212)))
                         {
                             continue;
                         }
                         if (code.Contains(StringResolver.ResolveString(-1195771959)))
                         {
-                            DataRow firstRow = FindRow(elementValuesTable, StringResolver.ResolveString(-1195675039) + SqlEscaper.ddl(code) + StringResolver.ResolveString(-1195775065) + SqlEscaper.ddl(firstVersion) + StringResolver.ResolveString(-1195674986));
+                            DataRow firstRow = FindRow(elementValuesTable, StringResolver.ResolveString(-1195675039) + SqlEscaper.Escape(code) + StringResolver.ResolveString(-1195775065) + SqlEscaper.Escape(firstVersion) + StringResolver.ResolveString(-1195674986));
                             if (firstRow != null)
                             {
-                                WriteSharedRangeValue(vcSpread, code, ValueConverter.boj(sv.Cells[row, FirstPeriodColumn]).Replace(StringResolver.ResolveString(-1195667403), string.Empty), ValueConverter.boj(firstRow[StringResolver.ResolveString(-1195686665)]));
+                                WriteSharedRangeValue(vcSpread, code, ValueConverter.ToText(sv.Cells[row, FirstPeriodColumn]).Replace(StringResolver.ResolveString(-1195667403), string.Empty), ValueConverter.ToText(firstRow[StringResolver.ResolveString(-1195686665)]));
                             }
                             DataRow secondRow = null;
                             if (secondVersion != string.Empty)
                             {
-                                secondRow = FindRow(elementValuesTable, StringResolver.ResolveString(-1195675039) + SqlEscaper.ddl(code) + StringResolver.ResolveString(-1195775065) + SqlEscaper.ddl(secondVersion) + StringResolver.ResolveString(-1195674986));
+                                secondRow = FindRow(elementValuesTable, StringResolver.ResolveString(-1195675039) + SqlEscaper.Escape(code) + StringResolver.ResolveString(-1195775065) + SqlEscaper.Escape(secondVersion) + StringResolver.ResolveString(-1195674986));
                             }
                             if (secondRow != null)
                             {
-                                WriteSharedRangeValue(vcSpread, code, ValueConverter.boj(sv.Cells[row, SecondPeriodColumn]).Replace(StringResolver.ResolveString(-1195667403), string.Empty), ValueConverter.boj(secondRow[StringResolver.ResolveString(-1195686665)]));
+                                WriteSharedRangeValue(vcSpread, code, ValueConverter.ToText(sv.Cells[row, SecondPeriodColumn]).Replace(StringResolver.ResolveString(-1195667403), string.Empty), ValueConverter.ToText(secondRow[StringResolver.ResolveString(-1195686665)]));
                             }
                         }
                         else
                         {
-                            string elementId = ValueConverter.boj(sv.Cells[row, NameColumn].Value);
-                            string className = ValueConverter.boj(sv.Cells[row, TypeColumn].Value);
+                            string elementId = ValueConverter.ToText(sv.Cells[row, NameColumn].Value);
+                            string className = ValueConverter.ToText(sv.Cells[row, TypeColumn].Value);
                             try
                             {
-                                DataRow breadcrumbRow = FindRow(breadcrumbValuesTable, StringResolver.ResolveString(-1195675039) + SqlEscaper.ddl(code) + StringResolver.ResolveString(-1195775065) + SqlEscaper.ddl(firstVersion) + StringResolver.ResolveString(-1195674986));
+                                DataRow breadcrumbRow = FindRow(breadcrumbValuesTable, StringResolver.ResolveString(-1195675039) + SqlEscaper.Escape(code) + StringResolver.ResolveString(-1195775065) + SqlEscaper.Escape(firstVersion) + StringResolver.ResolveString(-1195674986));
                                 if (breadcrumbRow != null)
                                 {
                                     if (className.Contains(StringResolver.ResolveString(-1195775073)) || className.Contains(StringResolver.ResolveString(-1195775884)))
@@ -2939,11 +2939,11 @@ internal sealed class ReportExporter
                                         continue;
                                     }
                                 }
-                                DataRow[] firstRows = elementValuesTable.Select(StringResolver.ResolveString(-1195675039) + SqlEscaper.ddl(code) + StringResolver.ResolveString(-1195775901) + SqlEscaper.ddl(elementId) + StringResolver.ResolveString(-1195775065) + SqlEscaper.ddl(firstVersion) + StringResolver.ResolveString(-1195775931) + SqlEscaper.ddl(className) + StringResolver.ResolveString(-1195674986));
+                                DataRow[] firstRows = elementValuesTable.Select(StringResolver.ResolveString(-1195675039) + SqlEscaper.Escape(code) + StringResolver.ResolveString(-1195775901) + SqlEscaper.Escape(elementId) + StringResolver.ResolveString(-1195775065) + SqlEscaper.Escape(firstVersion) + StringResolver.ResolveString(-1195775931) + SqlEscaper.Escape(className) + StringResolver.ResolveString(-1195674986));
                                 DataRow secondRow = null;
                                 if (secondVersion != string.Empty)
                                 {
-                                    secondRow = FindRow(elementValuesTable, StringResolver.ResolveString(-1195675039) + SqlEscaper.ddl(code) + StringResolver.ResolveString(-1195775901) + SqlEscaper.ddl(elementId) + StringResolver.ResolveString(-1195775065) + SqlEscaper.ddl(secondVersion) + StringResolver.ResolveString(-1195775931) + SqlEscaper.ddl(className) + StringResolver.ResolveString(-1195674986));
+                                    secondRow = FindRow(elementValuesTable, StringResolver.ResolveString(-1195675039) + SqlEscaper.Escape(code) + StringResolver.ResolveString(-1195775901) + SqlEscaper.Escape(elementId) + StringResolver.ResolveString(-1195775065) + SqlEscaper.Escape(secondVersion) + StringResolver.ResolveString(-1195775931) + SqlEscaper.Escape(className) + StringResolver.ResolveString(-1195674986));
                                 }
                                 if (firstRows == null && secondRow == null)
                                 {
@@ -2957,12 +2957,12 @@ internal sealed class ReportExporter
                                         sv.Cells[row, FirstPeriodColumn].HorizontalAlignment = CellHorizontalAlignment.Right;
                                         if (className.ToLower().Contains(StringResolver.ResolveString(-1195775939)))
                                         {
-                                            sv.Cells[row, FirstPeriodColumn].Value = ValueConverter.boe(firstRows[0][StringResolver.ResolveString(-1195686665)]);
+                                            sv.Cells[row, FirstPeriodColumn].Value = ValueConverter.ToDouble(firstRows[0][StringResolver.ResolveString(-1195686665)]);
                                             RegisterChangedCell(sv.Cells[row, FirstPeriodColumn]);
                                         }
-                                        else if (!ValueConverter.bob(firstRows[0][StringResolver.ResolveString(-1195686665)]))
+                                        else if (!ValueConverter.IsBlank(firstRows[0][StringResolver.ResolveString(-1195686665)]))
                                         {
-                                            sv.Cells[row, FirstPeriodColumn].Value = ValueConverter.boe(firstRows[0][StringResolver.ResolveString(-1195686665)]);
+                                            sv.Cells[row, FirstPeriodColumn].Value = ValueConverter.ToDouble(firstRows[0][StringResolver.ResolveString(-1195686665)]);
                                             RegisterChangedCell(sv.Cells[row, FirstPeriodColumn]);
                                         }
                                     }
@@ -2972,21 +2972,21 @@ internal sealed class ReportExporter
                                         dateType.DateTimeFormat = DateTimeFormat.UserDefined;
                                         dateType.UserDefinedFormat = StringResolver.ResolveString(-1195675018);
                                         sv.Cells[row, FirstPeriodColumn].CellType = dateType;
-                                        if (ValueConverter.boj(firstRows[0][StringResolver.ResolveString(-1195686665)]) != string.Empty && !ValueConverter.boc(sv.Cells[row, FirstPeriodColumn].Locked))
+                                        if (ValueConverter.ToText(firstRows[0][StringResolver.ResolveString(-1195686665)]) != string.Empty && !ValueConverter.ToBoolean(sv.Cells[row, FirstPeriodColumn].Locked))
                                         {
-                                            sv.Cells[row, FirstPeriodColumn].Value = ValueConverter.bop(firstRows[0][StringResolver.ResolveString(-1195686665)]);
+                                            sv.Cells[row, FirstPeriodColumn].Value = ValueConverter.ToDateTime(firstRows[0][StringResolver.ResolveString(-1195686665)]);
                                             RegisterChangedCell(sv.Cells[row, FirstPeriodColumn]);
                                         }
                                     }
-                                    else if (!ValueConverter.boc(sv.Cells[row, FirstPeriodColumn].Locked))
+                                    else if (!ValueConverter.ToBoolean(sv.Cells[row, FirstPeriodColumn].Locked))
                                     {
                                         sv.Cells[row, FirstPeriodColumn].Value = firstRows[0][StringResolver.ResolveString(-1195686665)];
                                         RegisterChangedCell(sv.Cells[row, FirstPeriodColumn]);
                                     }
-                                    noteRow = FindRow(notesTable, StringResolver.ResolveString(-1195673160) + SqlEscaper.ddl(ValueConverter.boj(firstRows[0][StringResolver.ResolveString(-1195686777)])) + StringResolver.ResolveString(-1195674986));
+                                    noteRow = FindRow(notesTable, StringResolver.ResolveString(-1195673160) + SqlEscaper.Escape(ValueConverter.ToText(firstRows[0][StringResolver.ResolveString(-1195686777)])) + StringResolver.ResolveString(-1195674986));
                                     if (noteRow != null)
                                     {
-                                        sv.Cells[row, FirstPeriodColumn].Note = ValueConverter.boj(noteRow[StringResolver.ResolveString(-1195686750)]);
+                                        sv.Cells[row, FirstPeriodColumn].Note = ValueConverter.ToText(noteRow[StringResolver.ResolveString(-1195686750)]);
                                     }
                                 }
                                 if (secondRow != null)
@@ -2996,12 +2996,12 @@ internal sealed class ReportExporter
                                         sv.Cells[row, SecondPeriodColumn].HorizontalAlignment = CellHorizontalAlignment.Right;
                                         if (className.ToLower().Contains(StringResolver.ResolveString(-1195775939)))
                                         {
-                                            sv.Cells[row, SecondPeriodColumn].Value = ValueConverter.boe(secondRow[StringResolver.ResolveString(-1195686665)]);
+                                            sv.Cells[row, SecondPeriodColumn].Value = ValueConverter.ToDouble(secondRow[StringResolver.ResolveString(-1195686665)]);
                                             RegisterChangedCell(sv.Cells[row, SecondPeriodColumn]);
                                         }
-                                        else if (!ValueConverter.bob(secondRow[StringResolver.ResolveString(-1195686665)]))
+                                        else if (!ValueConverter.IsBlank(secondRow[StringResolver.ResolveString(-1195686665)]))
                                         {
-                                            sv.Cells[row, SecondPeriodColumn].Value = ValueConverter.boe(secondRow[StringResolver.ResolveString(-1195686665)]);
+                                            sv.Cells[row, SecondPeriodColumn].Value = ValueConverter.ToDouble(secondRow[StringResolver.ResolveString(-1195686665)]);
                                             RegisterChangedCell(sv.Cells[row, SecondPeriodColumn]);
                                         }
                                     }
@@ -3011,21 +3011,21 @@ internal sealed class ReportExporter
                                         dateType.DateTimeFormat = DateTimeFormat.UserDefined;
                                         dateType.UserDefinedFormat = StringResolver.ResolveString(-1195675018);
                                         sv.Cells[row, SecondPeriodColumn].CellType = dateType;
-                                        if (ValueConverter.boj(secondRow[StringResolver.ResolveString(-1195686665)]) != string.Empty && !ValueConverter.boc(sv.Cells[row, SecondPeriodColumn].Locked))
+                                        if (ValueConverter.ToText(secondRow[StringResolver.ResolveString(-1195686665)]) != string.Empty && !ValueConverter.ToBoolean(sv.Cells[row, SecondPeriodColumn].Locked))
                                         {
-                                            sv.Cells[row, SecondPeriodColumn].Value = ValueConverter.bop(secondRow[StringResolver.ResolveString(-1195686665)]);
+                                            sv.Cells[row, SecondPeriodColumn].Value = ValueConverter.ToDateTime(secondRow[StringResolver.ResolveString(-1195686665)]);
                                             RegisterChangedCell(sv.Cells[row, SecondPeriodColumn]);
                                         }
                                     }
-                                    else if (!ValueConverter.boc(sv.Cells[row, SecondPeriodColumn].Locked))
+                                    else if (!ValueConverter.ToBoolean(sv.Cells[row, SecondPeriodColumn].Locked))
                                     {
                                         sv.Cells[row, SecondPeriodColumn].Value = secondRow[StringResolver.ResolveString(-1195686665)];
                                         RegisterChangedCell(sv.Cells[row, SecondPeriodColumn]);
                                     }
-                                    noteRow = FindRow(notesTable, StringResolver.ResolveString(-1195673160) + SqlEscaper.ddl(ValueConverter.boj(secondRow[StringResolver.ResolveString(-1195686777)])) + StringResolver.ResolveString(-1195674986));
+                                    noteRow = FindRow(notesTable, StringResolver.ResolveString(-1195673160) + SqlEscaper.Escape(ValueConverter.ToText(secondRow[StringResolver.ResolveString(-1195686777)])) + StringResolver.ResolveString(-1195674986));
                                     if (noteRow != null)
                                     {
-                                        sv.Cells[row, SecondPeriodColumn].Note = ValueConverter.boj(noteRow[StringResolver.ResolveString(-1195686750)]);
+                                        sv.Cells[row, SecondPeriodColumn].Note = ValueConverter.ToText(noteRow[StringResolver.ResolveString(-1195686750)]);
                                     }
                                 }
                             }
@@ -3046,48 +3046,48 @@ internal sealed class ReportExporter
     {
         for (int row = headerRow + 1; row < sv.NonEmptyRowCount; row++)
         {
-            if (ValueConverter.boa(sv.Cells[row, DescriptionColumn].Value))
+            if (ValueConverter.IsEmpty(sv.Cells[row, DescriptionColumn].Value))
             {
                 return;
             }
-            string code = ValueConverter.boj(sv.Cells[row, CodeColumn].Value);
-            string datatype = ValueConverter.boj(sv.Cells[row, FormatColumn].Value).ToLower();
+            string code = ValueConverter.ToText(sv.Cells[row, CodeColumn].Value);
+            string datatype = ValueConverter.ToText(sv.Cells[row, FormatColumn].Value).ToLower();
             if (code.Contains(StringResolver.ResolveString(-1195675212)))
             {
                 continue;
             }
-            string className = ValueConverter.boj(sv.Cells[row, TypeColumn].Value);
+            string className = ValueConverter.ToText(sv.Cells[row, TypeColumn].Value);
             DataRow[] rows = null;
             if (className.ToLower().Contains(StringResolver.ResolveString(-1195645577)) || className.ToLower().Contains(StringResolver.ResolveString(-1195775956)))
             {
-                rows = breadcrumbValuesTable.Select(StringResolver.ResolveString(-1195675039) + SqlEscaper.ddl(code) + StringResolver.ResolveString(-1195775065) + SqlEscaper.ddl(firstVersion) + StringResolver.ResolveString(-1195775973) + SqlEscaper.ddl(linkPath) + StringResolver.ResolveString(-1195775747) + SqlEscaper.ddl(className) + StringResolver.ResolveString(-1195674986));
+                rows = breadcrumbValuesTable.Select(StringResolver.ResolveString(-1195675039) + SqlEscaper.Escape(code) + StringResolver.ResolveString(-1195775065) + SqlEscaper.Escape(firstVersion) + StringResolver.ResolveString(-1195775973) + SqlEscaper.Escape(linkPath) + StringResolver.ResolveString(-1195775747) + SqlEscaper.Escape(className) + StringResolver.ResolveString(-1195674986));
                 if (rows != null && rows.Length >= 1)
                 {
                     sv.Cells[row, valueColumn].HorizontalAlignment = CellHorizontalAlignment.Right;
-                    if (!ValueConverter.bob(rows[0][StringResolver.ResolveString(-1195686665)]))
+                    if (!ValueConverter.IsBlank(rows[0][StringResolver.ResolveString(-1195686665)]))
                     {
-                        sv.Cells[row, valueColumn].Value = ValueConverter.boe(rows[0][StringResolver.ResolveString(-1195686665)]);
+                        sv.Cells[row, valueColumn].Value = ValueConverter.ToDouble(rows[0][StringResolver.ResolveString(-1195686665)]);
                         RegisterChangedCell(sv.Cells[row, valueColumn]);
                     }
-                    DataRow noteRow = FindRow(notesTable, StringResolver.ResolveString(-1195673160) + ValueConverter.boj(rows[0][StringResolver.ResolveString(-1195745780)]) + StringResolver.ResolveString(-1195674986));
+                    DataRow noteRow = FindRow(notesTable, StringResolver.ResolveString(-1195673160) + ValueConverter.ToText(rows[0][StringResolver.ResolveString(-1195745780)]) + StringResolver.ResolveString(-1195674986));
                     if (noteRow != null)
                     {
-                        sv.Cells[row, valueColumn].Note = ValueConverter.boj(noteRow[StringResolver.ResolveString(-1195686750)]);
+                        sv.Cells[row, valueColumn].Note = ValueConverter.ToText(noteRow[StringResolver.ResolveString(-1195686750)]);
                     }
                 }
-                rows = breadcrumbValuesTable.Select(StringResolver.ResolveString(-1195675039) + SqlEscaper.ddl(code) + StringResolver.ResolveString(-1195775065) + SqlEscaper.ddl(secondVersion) + StringResolver.ResolveString(-1195775973) + SqlEscaper.ddl(linkPath) + StringResolver.ResolveString(-1195775747) + SqlEscaper.ddl(className) + StringResolver.ResolveString(-1195674986));
+                rows = breadcrumbValuesTable.Select(StringResolver.ResolveString(-1195675039) + SqlEscaper.Escape(code) + StringResolver.ResolveString(-1195775065) + SqlEscaper.Escape(secondVersion) + StringResolver.ResolveString(-1195775973) + SqlEscaper.Escape(linkPath) + StringResolver.ResolveString(-1195775747) + SqlEscaper.Escape(className) + StringResolver.ResolveString(-1195674986));
                 if (rows != null && rows.Length >= 1)
                 {
                     sv.Cells[row, factColumn].HorizontalAlignment = CellHorizontalAlignment.Right;
-                    if (!ValueConverter.bob(rows[0][StringResolver.ResolveString(-1195686665)]))
+                    if (!ValueConverter.IsBlank(rows[0][StringResolver.ResolveString(-1195686665)]))
                     {
-                        sv.Cells[row, factColumn].Value = ValueConverter.boe(rows[0][StringResolver.ResolveString(-1195686665)]);
+                        sv.Cells[row, factColumn].Value = ValueConverter.ToDouble(rows[0][StringResolver.ResolveString(-1195686665)]);
                         RegisterChangedCell(sv.Cells[row, factColumn]);
                     }
-                    DataRow noteRow = FindRow(notesTable, StringResolver.ResolveString(-1195673160) + ValueConverter.boj(rows[0][StringResolver.ResolveString(-1195745780)]) + StringResolver.ResolveString(-1195674986));
+                    DataRow noteRow = FindRow(notesTable, StringResolver.ResolveString(-1195673160) + ValueConverter.ToText(rows[0][StringResolver.ResolveString(-1195745780)]) + StringResolver.ResolveString(-1195674986));
                     if (noteRow != null)
                     {
-                        sv.Cells[row, factColumn].Note = ValueConverter.boj(noteRow[StringResolver.ResolveString(-1195686750)]);
+                        sv.Cells[row, factColumn].Note = ValueConverter.ToText(noteRow[StringResolver.ResolveString(-1195686750)]);
                     }
                 }
             }
@@ -3096,53 +3096,53 @@ internal sealed class ReportExporter
                 DataRow firstRow = FindRow(breadcrumbValuesTable, StringResolver.ResolveString(-1195675039) + code + StringResolver.ResolveString(-1195775065) + firstVersion + StringResolver.ResolveString(-1195775973) + linkPath + StringResolver.ResolveString(-1195674986));
                 if (firstRow != null)
                 {
-                    DataRow noteRow = FindRow(notesTable, StringResolver.ResolveString(-1195673160) + ValueConverter.boj(firstRow[StringResolver.ResolveString(-1195745780)]) + StringResolver.ResolveString(-1195674986));
+                    DataRow noteRow = FindRow(notesTable, StringResolver.ResolveString(-1195673160) + ValueConverter.ToText(firstRow[StringResolver.ResolveString(-1195745780)]) + StringResolver.ResolveString(-1195674986));
                     if (noteRow != null)
                     {
-                        sv.Cells[row, valueColumn].Note = ValueConverter.boj(noteRow[StringResolver.ResolveString(-1195686750)]);
+                        sv.Cells[row, valueColumn].Note = ValueConverter.ToText(noteRow[StringResolver.ResolveString(-1195686750)]);
                     }
-                    WriteSharedRangeValue(spread, code, ValueConverter.boj(sv.Cells[row, valueColumn]).Replace(StringResolver.ResolveString(-1195667403), string.Empty), ValueConverter.boj(firstRow[StringResolver.ResolveString(-1195686665)]));
+                    WriteSharedRangeValue(spread, code, ValueConverter.ToText(sv.Cells[row, valueColumn]).Replace(StringResolver.ResolveString(-1195667403), string.Empty), ValueConverter.ToText(firstRow[StringResolver.ResolveString(-1195686665)]));
                 }
                 DataRow secondRow = null;
                 if (secondVersion != string.Empty)
                 {
-                    secondRow = FindRow(breadcrumbValuesTable, StringResolver.ResolveString(-1195675039) + SqlEscaper.ddl(code) + StringResolver.ResolveString(-1195775065) + SqlEscaper.ddl(secondVersion) + StringResolver.ResolveString(-1195775973) + SqlEscaper.ddl(linkPath) + StringResolver.ResolveString(-1195674986));
+                    secondRow = FindRow(breadcrumbValuesTable, StringResolver.ResolveString(-1195675039) + SqlEscaper.Escape(code) + StringResolver.ResolveString(-1195775065) + SqlEscaper.Escape(secondVersion) + StringResolver.ResolveString(-1195775973) + SqlEscaper.Escape(linkPath) + StringResolver.ResolveString(-1195674986));
                 }
                 if (secondRow != null)
                 {
-                    DataRow noteRow = FindRow(notesTable, StringResolver.ResolveString(-1195673160) + SqlEscaper.ddl(ValueConverter.boj(secondRow[StringResolver.ResolveString(-1195745780)])) + StringResolver.ResolveString(-1195674986));
+                    DataRow noteRow = FindRow(notesTable, StringResolver.ResolveString(-1195673160) + SqlEscaper.Escape(ValueConverter.ToText(secondRow[StringResolver.ResolveString(-1195745780)])) + StringResolver.ResolveString(-1195674986));
                     if (noteRow != null)
                     {
-                        sv.Cells[row, factColumn].Note = ValueConverter.boj(noteRow[StringResolver.ResolveString(-1195686750)]);
+                        sv.Cells[row, factColumn].Note = ValueConverter.ToText(noteRow[StringResolver.ResolveString(-1195686750)]);
                     }
-                    WriteSharedRangeValue(spread, code, ValueConverter.boj(sv.Cells[row, factColumn]).Replace(StringResolver.ResolveString(-1195667403), string.Empty), ValueConverter.boj(secondRow[StringResolver.ResolveString(-1195686665)]));
+                    WriteSharedRangeValue(spread, code, ValueConverter.ToText(sv.Cells[row, factColumn]).Replace(StringResolver.ResolveString(-1195667403), string.Empty), ValueConverter.ToText(secondRow[StringResolver.ResolveString(-1195686665)]));
                 }
             }
             else
             {
-                DataRow[] firstRows = breadcrumbValuesTable.Select(StringResolver.ResolveString(-1195675039) + SqlEscaper.ddl(code) + StringResolver.ResolveString(-1195775065) + SqlEscaper.ddl(firstVersion) + StringResolver.ResolveString(-1195775785) + SqlEscaper.ddl(breadcrumbName) + StringResolver.ResolveString(-1195775973) + SqlEscaper.ddl(linkPath) + StringResolver.ResolveString(-1195674986));
+                DataRow[] firstRows = breadcrumbValuesTable.Select(StringResolver.ResolveString(-1195675039) + SqlEscaper.Escape(code) + StringResolver.ResolveString(-1195775065) + SqlEscaper.Escape(firstVersion) + StringResolver.ResolveString(-1195775785) + SqlEscaper.Escape(breadcrumbName) + StringResolver.ResolveString(-1195775973) + SqlEscaper.Escape(linkPath) + StringResolver.ResolveString(-1195674986));
                 if (firstRows != null)
                 {
                     if (firstRows.Length > 0)
                     {
-                        DataRow noteRow = FindRow(notesTable, StringResolver.ResolveString(-1195673160) + SqlEscaper.ddl(ValueConverter.boj(firstRows[0][StringResolver.ResolveString(-1195745780)])) + StringResolver.ResolveString(-1195674986));
+                        DataRow noteRow = FindRow(notesTable, StringResolver.ResolveString(-1195673160) + SqlEscaper.Escape(ValueConverter.ToText(firstRows[0][StringResolver.ResolveString(-1195745780)])) + StringResolver.ResolveString(-1195674986));
                         if (noteRow != null)
                         {
-                            sv.Cells[row, valueColumn].Note = ValueConverter.boj(noteRow[StringResolver.ResolveString(-1195686750)]);
+                            sv.Cells[row, valueColumn].Note = ValueConverter.ToText(noteRow[StringResolver.ResolveString(-1195686750)]);
                         }
                         if (datatype == StringResolver.ResolveString(-1195642063) || datatype == StringResolver.ResolveString(-1195641893) || datatype == StringResolver.ResolveString(-1195641875) || datatype == StringResolver.ResolveString(-1195641936))
                         {
                             sv.Cells[row, valueColumn].HorizontalAlignment = CellHorizontalAlignment.Right;
-                            if (className.ToLower().Contains(StringResolver.ResolveString(-1195775939)) && !ValueConverter.bob(firstRows[0][StringResolver.ResolveString(-1195686665)]))
+                            if (className.ToLower().Contains(StringResolver.ResolveString(-1195775939)) && !ValueConverter.IsBlank(firstRows[0][StringResolver.ResolveString(-1195686665)]))
                             {
-                                sv.Cells[row, valueColumn].Value = ValueConverter.boe(firstRows[0][StringResolver.ResolveString(-1195686665)]);
+                                sv.Cells[row, valueColumn].Value = ValueConverter.ToDouble(firstRows[0][StringResolver.ResolveString(-1195686665)]);
                                 RegisterChangedCell(sv.Cells[row, valueColumn]);
                             }
-                            else if (!ValueConverter.bob(firstRows[0][StringResolver.ResolveString(-1195686665)]) && !ValueConverter.boc(sv.Cells[row, valueColumn].Locked))
+                            else if (!ValueConverter.IsBlank(firstRows[0][StringResolver.ResolveString(-1195686665)]) && !ValueConverter.ToBoolean(sv.Cells[row, valueColumn].Locked))
                             {
                                 sv.Cells[row, valueColumn].Locked = false;
                                 sv.Cells[row, valueColumn].ResetBackColor();
-                                sv.Cells[row, valueColumn].Value = ValueConverter.boe(firstRows[0][StringResolver.ResolveString(-1195686665)]);
+                                sv.Cells[row, valueColumn].Value = ValueConverter.ToDouble(firstRows[0][StringResolver.ResolveString(-1195686665)]);
                                 RegisterChangedCell(sv.Cells[row, valueColumn]);
                             }
                         }
@@ -3152,13 +3152,13 @@ internal sealed class ReportExporter
                             dateType.DateTimeFormat = DateTimeFormat.UserDefined;
                             dateType.UserDefinedFormat = StringResolver.ResolveString(-1195675018);
                             sv.Cells[row, valueColumn].CellType = dateType;
-                            if (!ValueConverter.bob(firstRows[0][StringResolver.ResolveString(-1195686665)]) && !ValueConverter.boc(sv.Cells[row, valueColumn].Locked))
+                            if (!ValueConverter.IsBlank(firstRows[0][StringResolver.ResolveString(-1195686665)]) && !ValueConverter.ToBoolean(sv.Cells[row, valueColumn].Locked))
                             {
-                                sv.Cells[row, valueColumn].Value = ValueConverter.bop(firstRows[0][StringResolver.ResolveString(-1195686665)]);
+                                sv.Cells[row, valueColumn].Value = ValueConverter.ToDateTime(firstRows[0][StringResolver.ResolveString(-1195686665)]);
                                 RegisterChangedCell(sv.Cells[row, valueColumn]);
                             }
                         }
-                        else if (!ValueConverter.boc(sv.Cells[row, valueColumn].Locked) && !ValueConverter.bob(firstRows[0][StringResolver.ResolveString(-1195686665)]))
+                        else if (!ValueConverter.ToBoolean(sv.Cells[row, valueColumn].Locked) && !ValueConverter.IsBlank(firstRows[0][StringResolver.ResolveString(-1195686665)]))
                         {
                             sv.Cells[row, valueColumn].Locked = false;
                             sv.Cells[row, valueColumn].ResetBackColor();
@@ -3169,28 +3169,28 @@ internal sealed class ReportExporter
                     DataRow[] secondRows = null;
                     if (secondVersion != string.Empty)
                     {
-                        secondRows = breadcrumbValuesTable.Select(StringResolver.ResolveString(-1195675039) + SqlEscaper.ddl(code) + StringResolver.ResolveString(-1195775065) + SqlEscaper.ddl(secondVersion) + StringResolver.ResolveString(-1195775785) + SqlEscaper.ddl(breadcrumbName) + StringResolver.ResolveString(-1195775973) + SqlEscaper.ddl(linkPath) + StringResolver.ResolveString(-1195674986));
+                        secondRows = breadcrumbValuesTable.Select(StringResolver.ResolveString(-1195675039) + SqlEscaper.Escape(code) + StringResolver.ResolveString(-1195775065) + SqlEscaper.Escape(secondVersion) + StringResolver.ResolveString(-1195775785) + SqlEscaper.Escape(breadcrumbName) + StringResolver.ResolveString(-1195775973) + SqlEscaper.Escape(linkPath) + StringResolver.ResolveString(-1195674986));
                     }
                     if (secondRows != null && secondRows.Length > 0)
                     {
-                        DataRow noteRow = FindRow(notesTable, StringResolver.ResolveString(-1195673160) + SqlEscaper.ddl(ValueConverter.boj(secondRows[0][StringResolver.ResolveString(-1195745780)])) + StringResolver.ResolveString(-1195674986));
+                        DataRow noteRow = FindRow(notesTable, StringResolver.ResolveString(-1195673160) + SqlEscaper.Escape(ValueConverter.ToText(secondRows[0][StringResolver.ResolveString(-1195745780)])) + StringResolver.ResolveString(-1195674986));
                         if (noteRow != null)
                         {
-                            sv.Cells[row, factColumn].Note = ValueConverter.boj(noteRow[StringResolver.ResolveString(-1195686750)]);
+                            sv.Cells[row, factColumn].Note = ValueConverter.ToText(noteRow[StringResolver.ResolveString(-1195686750)]);
                         }
                         if (datatype == StringResolver.ResolveString(-1195642063) || datatype == StringResolver.ResolveString(-1195641893) || datatype == StringResolver.ResolveString(-1195641875) || datatype == StringResolver.ResolveString(-1195641936))
                         {
                             sv.Cells[row, factColumn].HorizontalAlignment = CellHorizontalAlignment.Right;
-                            if (className.ToLower().Contains(StringResolver.ResolveString(-1195775939)) && !ValueConverter.bob(secondRows[0][StringResolver.ResolveString(-1195686665)]))
+                            if (className.ToLower().Contains(StringResolver.ResolveString(-1195775939)) && !ValueConverter.IsBlank(secondRows[0][StringResolver.ResolveString(-1195686665)]))
                             {
-                                sv.Cells[row, factColumn].Value = ValueConverter.boe(secondRows[0][StringResolver.ResolveString(-1195686665)]);
+                                sv.Cells[row, factColumn].Value = ValueConverter.ToDouble(secondRows[0][StringResolver.ResolveString(-1195686665)]);
                                 RegisterChangedCell(sv.Cells[row, factColumn]);
                             }
-                            else if (!ValueConverter.bob(secondRows[0][StringResolver.ResolveString(-1195686665)]) && !ValueConverter.boc(sv.Cells[row, SecondPeriodColumn].Locked))
+                            else if (!ValueConverter.IsBlank(secondRows[0][StringResolver.ResolveString(-1195686665)]) && !ValueConverter.ToBoolean(sv.Cells[row, SecondPeriodColumn].Locked))
                             {
                                 sv.Cells[row, factColumn].Locked = false;
                                 sv.Cells[row, factColumn].ResetBackColor();
-                                sv.Cells[row, factColumn].Value = ValueConverter.boe(secondRows[0][StringResolver.ResolveString(-1195686665)]);
+                                sv.Cells[row, factColumn].Value = ValueConverter.ToDouble(secondRows[0][StringResolver.ResolveString(-1195686665)]);
                                 RegisterChangedCell(sv.Cells[row, factColumn]);
                             }
                         }
@@ -3200,13 +3200,13 @@ internal sealed class ReportExporter
                             dateType.DateTimeFormat = DateTimeFormat.UserDefined;
                             dateType.UserDefinedFormat = StringResolver.ResolveString(-1195675018);
                             sv.Cells[row, factColumn].CellType = dateType;
-                            if (!ValueConverter.bob(secondRows[0][StringResolver.ResolveString(-1195686665)]) && !ValueConverter.boc(sv.Cells[row, factColumn].Locked))
+                            if (!ValueConverter.IsBlank(secondRows[0][StringResolver.ResolveString(-1195686665)]) && !ValueConverter.ToBoolean(sv.Cells[row, factColumn].Locked))
                             {
-                                sv.Cells[row, factColumn].Value = ValueConverter.bop(secondRows[0][StringResolver.ResolveString(-1195686665)]);
+                                sv.Cells[row, factColumn].Value = ValueConverter.ToDateTime(secondRows[0][StringResolver.ResolveString(-1195686665)]);
                                 RegisterChangedCell(sv.Cells[row, factColumn]);
                             }
                         }
-                        else if (!ValueConverter.boc(sv.Cells[row, factColumn].Locked) && !ValueConverter.bob(secondRows[0][StringResolver.ResolveString(-1195686665)]))
+                        else if (!ValueConverter.ToBoolean(sv.Cells[row, factColumn].Locked) && !ValueConverter.IsBlank(secondRows[0][StringResolver.ResolveString(-1195686665)]))
                         {
                             sv.Cells[row, factColumn].Locked = false;
                             sv.Cells[row, factColumn].ResetBackColor();
@@ -3228,8 +3228,8 @@ internal sealed class ReportExporter
         }
         for (int row = 0; row < svShared.NonEmptyRowCount; row++)
         {
-            string name = ValueConverter.boj(svShared.Cells[row, 0].Value);
-            string location = ValueConverter.boj(svShared.Cells[row, 1].Value);
+            string name = ValueConverter.ToText(svShared.Cells[row, 0].Value);
+            string location = ValueConverter.ToText(svShared.Cells[row, 1].Value);
             if (name == code && location.Contains(StringResolver.ResolveString(-1195695603) + address))
             {
                 try
@@ -3292,13 +3292,13 @@ internal sealed class ReportExporter
             linkRowStart = FindLinkRowStart(sv);
             linkRowEnd = FindLinkRowEnd(sv);
 
-            DataRow[] links = groupLinksTable.Select(StringResolver.ResolveString(-1195775793) + SqlEscaper.ddl(ws[i1]) + StringResolver.ResolveString(-1195674986));
+            DataRow[] links = groupLinksTable.Select(StringResolver.ResolveString(-1195775793) + SqlEscaper.Escape(ws[i1]) + StringResolver.ResolveString(-1195674986));
             for (int k = 0; k < links.Length; k++)
             {
-                string address = ValueConverter.boj(links[k][StringResolver.ResolveString(-1195775815)]).Replace(ws[i1] + StringResolver.ResolveString(-1195695603), string.Empty);
+                string address = ValueConverter.ToText(links[k][StringResolver.ResolveString(-1195775815)]).Replace(ws[i1] + StringResolver.ResolveString(-1195695603), string.Empty);
                 string[] parts = address.Split(new char[] { 'C' });
-                int row = ValueConverter.bog(parts[0].Replace(StringResolver.ResolveString(-1195695371), string.Empty));
-                int column = ValueConverter.bog(parts[1]);
+                int row = ValueConverter.ToInteger(parts[0].Replace(StringResolver.ResolveString(-1195695371), string.Empty));
+                int column = ValueConverter.ToInteger(parts[1]);
                 if (ws[i1].Contains(StringResolver.ResolveString(-1195775829)))
                 {
                     row--;
@@ -3311,24 +3311,24 @@ internal sealed class ReportExporter
                     {
                         if (ws[i1].Contains(StringResolver.ResolveString(-1195775829)))
                         {
-                            activetype = ValueConverter.boj(sv.Cells[4, column].Value);
+                            activetype = ValueConverter.ToText(sv.Cells[4, column].Value);
                         }
-                        else if (ValueConverter.boj(ws[i1]).Contains(StringResolver.ResolveString(-1195775871)) || ValueConverter.boj(ws[i1]).Contains(StringResolver.ResolveString(-1195775632)))
+                        else if (ValueConverter.ToText(ws[i1]).Contains(StringResolver.ResolveString(-1195775871)) || ValueConverter.ToText(ws[i1]).Contains(StringResolver.ResolveString(-1195775632)))
                         {
-                            activetype = ValueConverter.boj(sv.Cells[keyColumnEnd - 1, column].Value);
+                            activetype = ValueConverter.ToText(sv.Cells[keyColumnEnd - 1, column].Value);
                         }
                         else
                         {
-                            activetype = ValueConverter.boj(sv.Cells[keyColumnEnd, column].Value);
+                            activetype = ValueConverter.ToText(sv.Cells[keyColumnEnd, column].Value);
                         }
                         if (activetype.ToLower() == StringResolver.ResolveString(-1195642864))
                         {
-                            sv.Cells[row, column].Value = ValueConverter.boj(links[k][StringResolver.ResolveString(-1195775644)]);
+                            sv.Cells[row, column].Value = ValueConverter.ToText(links[k][StringResolver.ResolveString(-1195775644)]);
                             RegisterChangedCell(sv.Cells[row, column]);
                         }
                         else if (TaxonomyLoader.IsNoFlag(activetype))
                         {
-                            if (links[k][StringResolver.ResolveString(-1195775644)] != null && ValueConverter.boj(links[k][StringResolver.ResolveString(-1195775644)]) != string.Empty)
+                            if (links[k][StringResolver.ResolveString(-1195775644)] != null && ValueConverter.ToText(links[k][StringResolver.ResolveString(-1195775644)]) != string.Empty)
                             {
                                 DateTime date = (DateTime)links[k][StringResolver.ResolveString(-1195775644)];
                                 if (date.Date.Year > 1900)
@@ -3344,13 +3344,13 @@ internal sealed class ReportExporter
                         }
                         else
                         {
-                            sv.Cells[row, column].Value = ValueConverter.boe(links[k][StringResolver.ResolveString(-1195775644)]);
+                            sv.Cells[row, column].Value = ValueConverter.ToDouble(links[k][StringResolver.ResolveString(-1195775644)]);
                             RegisterChangedCell(sv.Cells[row, column]);
                         }
                     }
                     else
                     {
-                        sv.Cells[row, column].Value = ValueConverter.boj(links[k][StringResolver.ResolveString(-1195775644)]);
+                        sv.Cells[row, column].Value = ValueConverter.ToText(links[k][StringResolver.ResolveString(-1195775644)]);
                         RegisterChangedCell(sv.Cells[row, column]);
                     }
                 }

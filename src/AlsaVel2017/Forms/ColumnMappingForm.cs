@@ -85,9 +85,9 @@ partial class ColumnMappingForm : Telerik.WinControls.UI.RadForm
 
             DataStore.IsDirty = true;
 
-            SetFactValue(ValueConverter.ToInt(rowView[StringResolver.ResolveString(-1195682983)]), DataStore.FactTable, ValueConverter.ToText(rowView[StringResolver.ResolveString(-1195686680)]), ValueConverter.ToText(rowView[StringResolver.ResolveString(-1195686015)]), activeCell.ColumnInfo.Name, ValueConverter.ToDouble(activeCell.RowInfo.Cells[activeCell.ColumnIndex].Value), null, null);
+            SetFactValue(ValueConverter.ToInteger(rowView[StringResolver.ResolveString(-1195682983)]), DataStore.FactTable, ValueConverter.ToText(rowView[StringResolver.ResolveString(-1195686680)]), ValueConverter.ToText(rowView[StringResolver.ResolveString(-1195686015)]), activeCell.ColumnInfo.Name, ValueConverter.ToDouble(activeCell.RowInfo.Cells[activeCell.ColumnIndex].Value), null, null);
 
-            RecalculateParents(ValueConverter.ToInt(rowView[StringResolver.ResolveString(-1195682983)]), PageTable, DataStore.FactTable, FilterText, activeCell.ColumnInfo.Name);
+            RecalculateParents(ValueConverter.ToInteger(rowView[StringResolver.ResolveString(-1195682983)]), PageTable, DataStore.FactTable, FilterText, activeCell.ColumnInfo.Name);
         }
     }
 
@@ -147,7 +147,7 @@ partial class ColumnMappingForm : Telerik.WinControls.UI.RadForm
 
                 activeCell.Value = DBNull.Value;
 
-                RecalculateParents(ValueConverter.ToInt(rowView[StringResolver.ResolveString(-1195682983)]), PageTable, DataStore.FactTable, FilterText, activeCell.ColumnInfo.Name);
+                RecalculateParents(ValueConverter.ToInteger(rowView[StringResolver.ResolveString(-1195682983)]), PageTable, DataStore.FactTable, FilterText, activeCell.ColumnInfo.Name);
             }
 
             rowView.Row.EndEdit();
@@ -204,7 +204,7 @@ partial class ColumnMappingForm : Telerik.WinControls.UI.RadForm
 
             Cursor = System.Windows.Forms.Cursors.WaitCursor;
 
-            DetailGridForm detailForm = new DetailGridForm(DataStore, ValueConverter.ToText(row[StringResolver.ResolveString(-1195686680)]), mode, DataStore.ContextTable, DataStore.EntityTable, ValueConverter.ToInt(row[StringResolver.ResolveString(-1195682983)]), ValueConverter.ToInt(row[StringResolver.ResolveString(-1195671954)]), ValueConverter.ToInt(row[StringResolver.ResolveString(-1195671982)]));
+            DetailGridForm detailForm = new DetailGridForm(DataStore, ValueConverter.ToText(row[StringResolver.ResolveString(-1195686680)]), mode, DataStore.ContextTable, DataStore.EntityTable, ValueConverter.ToInteger(row[StringResolver.ResolveString(-1195682983)]), ValueConverter.ToInteger(row[StringResolver.ResolveString(-1195671954)]), ValueConverter.ToInteger(row[StringResolver.ResolveString(-1195671982)]));
 
             detailForm.ParentGrid = this;
             detailForm.Show(DataStore);
@@ -320,7 +320,7 @@ partial class ColumnMappingForm : Telerik.WinControls.UI.RadForm
 
             if (parentFact == null)
             {
-                parentFact = SetFactValue(ValueConverter.ToInt(parentRow[StringResolver.ResolveString(-1195682983)]), valueTable, ValueConverter.ToText(parentRow[StringResolver.ResolveString(-1195686680)]), ValueConverter.ToText(parentRow[StringResolver.ResolveString(-1195686015)]), columnName, System.DBNull.Value, parentRow[StringResolver.ResolveString(-1195686861)], parentRow[StringResolver.ResolveString(-1195686870)]);
+                parentFact = SetFactValue(ValueConverter.ToInteger(parentRow[StringResolver.ResolveString(-1195682983)]), valueTable, ValueConverter.ToText(parentRow[StringResolver.ResolveString(-1195686680)]), ValueConverter.ToText(parentRow[StringResolver.ResolveString(-1195686015)]), columnName, System.DBNull.Value, parentRow[StringResolver.ResolveString(-1195686861)], parentRow[StringResolver.ResolveString(-1195686870)]);
             }
 
             if ((parentRow != null) && (summationRows.Length > 0))
@@ -364,7 +364,7 @@ partial class ColumnMappingForm : Telerik.WinControls.UI.RadForm
 
                 if (IsCreating == false)
                 {
-                    Telerik.WinControls.UI.GridViewRowInfo gridRow = FindGridRow(ValueConverter.ToInt(parentRow[StringResolver.ResolveString(-1195682983)]), DataGrid.Rows[0]);
+                    Telerik.WinControls.UI.GridViewRowInfo gridRow = FindGridRow(ValueConverter.ToInteger(parentRow[StringResolver.ResolveString(-1195682983)]), DataGrid.Rows[0]);
 
                     if ((gridRow != null) && (gridRow.Cells[columnName] != null))
                     {
@@ -374,20 +374,20 @@ partial class ColumnMappingForm : Telerik.WinControls.UI.RadForm
 
                 parentFact.EndEdit();
 
-                RecalculateParents(ValueConverter.ToInt(parentRow[StringResolver.ResolveString(-1195682983)]), table, valueTable, code, columnName);
+                RecalculateParents(ValueConverter.ToInteger(parentRow[StringResolver.ResolveString(-1195682983)]), table, valueTable, code, columnName);
             }
         }
     }
 
     Telerik.WinControls.UI.GridViewRowInfo FindGridRow(int dataPoint, Telerik.WinControls.UI.GridViewRowInfo row)
     {
-        if (ValueConverter.ToInt(row.Cells[StringResolver.ResolveString(-1195682983)].Value) == dataPoint)
+        if (ValueConverter.ToInteger(row.Cells[StringResolver.ResolveString(-1195682983)].Value) == dataPoint)
         {
             return row;
         }
         for (int index = 0; index < row.ChildRows.Count; index++)
         {
-            if (ValueConverter.ToInt(row.ChildRows[index].Cells[StringResolver.ResolveString(-1195682983)].Value) == dataPoint)
+            if (ValueConverter.ToInteger(row.ChildRows[index].Cells[StringResolver.ResolveString(-1195682983)].Value) == dataPoint)
             {
                 return row.ChildRows[index];
             }
@@ -465,7 +465,7 @@ partial class ColumnMappingForm : Telerik.WinControls.UI.RadForm
     {
         foreach (System.Collections.Generic.KeyValuePair<string, string> entry in valueMap)
         {
-            string[] parts = ValueConverter.ToText(entry.Value).Split(new string[] { StringResolver.ResolveString(-1195673676) }, StringSplitOptions.None); RecalculateParents(ValueConverter.ToInt(entry.Key.Split('@')[0]), PageTable, DataStore.FactTable, parts[0], parts[1]);
+            string[] parts = ValueConverter.ToText(entry.Value).Split(new string[] { StringResolver.ResolveString(-1195673676) }, StringSplitOptions.None); RecalculateParents(ValueConverter.ToInteger(entry.Key.Split('@')[0]), PageTable, DataStore.FactTable, parts[0], parts[1]);
         }
     }
 

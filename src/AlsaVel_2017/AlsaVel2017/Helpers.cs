@@ -150,7 +150,7 @@ public sealed class FileExportForm : RadForm
                             this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
                             string selectCommand = ("select * from Library where Inputfile=true order by pname, inputfile desc, ID asc " + AppConfig.GetUpdateUrl());
                             IDataGateway a = DataAccessFactory.Create("SELECT * FROM Sheets WHERE sheetcode = '" + SourceFile + "'");
-                            System.Data.DataTable dt = a.SelectDataTable(selectCommand);
+                            System.Data.DataTable dt = a.QueryDataTable(selectCommand);
                             if (dt == null)
                             {
                                 Dialogs.ShowError("Error while opening Library, Please check you are keeping Library (.mdb) and XBRL Helper (.exe) in same folder.");
@@ -166,8 +166,8 @@ public sealed class FileExportForm : RadForm
                             }
                             bool b = false;
                             DialogResult apply = DialogResult.OK;
-                            DataRow[] drUp = treeTable.Select("Pname='" + SqlEscaper.BackFunction(sNode.Text) + "' and Inputfile=true and FileLocation='" + SqlEscaper.BackFunction(ValueConverter.GetStringValue(sNode.Tag)) + "'  ");
-                            if (!ValueConverter.GetBoolValue(sNode.Tag) && drUp.Length > 0)
+                            DataRow[] drUp = treeTable.Select("Pname='" + SqlEscaper.Escape(sNode.Text) + "' and Inputfile=true and FileLocation='" + SqlEscaper.Escape(ValueConverter.ToText(sNode.Tag)) + "'  ");
+                            if (!ValueConverter.ToBoolean(sNode.Tag) && drUp.Length > 0)
                             {
                                 string msg = "Do you really want to override '" + sNode.Text + "'?";
                                 updateForm.LableDisplayMsg(msg);
@@ -186,7 +186,7 @@ public sealed class FileExportForm : RadForm
                             {
                                 if (apply == DialogResult.Yes)
                                 {
-                                    string fileFath = ValueConverter.GetStringValue(drUp[0]["FileLocation"]);
+                                    string fileFath = ValueConverter.ToText(drUp[0]["FileLocation"]);
                                     if (BackupManager.BackupFile(fileFath))
                                     {
                                         try
@@ -195,7 +195,7 @@ public sealed class FileExportForm : RadForm
                                             System.IO.File.Copy(SourceFile, fileFath);
                                             this.Cursor = System.Windows.Forms.Cursors.Default;
                                             b = true;
-                                            Dialogs.ShowInfo("" + ValueConverter.GetStringValue(sNode.Value) + " override successfully.");
+                                            Dialogs.ShowInfo("" + ValueConverter.ToText(sNode.Value) + " override successfully.");
                                         }
                                         catch (Exception ex)
                                         {
@@ -211,11 +211,11 @@ public sealed class FileExportForm : RadForm
                                 {
                                     if (apply == DialogResult.No)
                                     {
-                                        NewFolderName = ValueConverter.GetStringValue(sNode.Text);
+                                        NewFolderName = ValueConverter.ToText(sNode.Text);
                                         int Count = 0;
-                                        while (treeTable.Select("PName='" + SqlEscaper.BackFunction(NewFolderName) + "'  ").Length > 0)
+                                        while (treeTable.Select("PName='" + SqlEscaper.Escape(NewFolderName) + "'  ").Length > 0)
                                         {
-                                            NewFolderName = ValueConverter.GetStringValue(sNode.Text) + "_TemporaryName_" + (++Count) + "";
+                                            NewFolderName = ValueConverter.ToText(sNode.Text) + "_TemporaryName_" + (++Count) + "";
                                         }
 
                                         try
@@ -228,14 +228,14 @@ public sealed class FileExportForm : RadForm
                                                     + "Formula5,MessageType5,MessageText5,"
                                                     + "Formula6,MessageType6,MessageText6,"
                                                     + "Formula7,MessageType7,MessageText7) values "
-                                                    + " ('" + ValueConverter.GetSafeString(NewFolderName) + "' , '" + ValueConverter.GetSafeString(sNode.Text) + "'  ";
+                                                    + " ('" + ValueConverter.ToSqlText(NewFolderName) + "' , '" + ValueConverter.ToSqlText(sNode.Text) + "'  ";
                                             a.CountRows(insert);
-                                            string locationPath = SqlEscaper.GetFilePath(NewFolderName, ValueConverter.GetStringValue(sNode.Tag));
+                                            string locationPath = SqlEscaper.BuildFolderPath(NewFolderName, ValueConverter.ToText(sNode.Tag));
                                             System.IO.Directory.CreateDirectory(locationPath);
                                             System.IO.File.Copy(SourceFile, System.IO.Path.Combine(locationPath, AppConfig.GetDefaultServerName()));
                                             this.Cursor = System.Windows.Forms.Cursors.Default;
                                             b = true;
-                                            Dialogs.ShowInfo("Report'" + ValueConverter.GetStringValue(sNode.Text) + "' have been successfully saved as '" + NewFolderName + "' at root location.");
+                                            Dialogs.ShowInfo("Report'" + ValueConverter.ToText(sNode.Text) + "' have been successfully saved as '" + NewFolderName + "' at root location.");
                                         }
                                         catch (Exception ex)
                                         {
@@ -246,12 +246,12 @@ public sealed class FileExportForm : RadForm
                                     {
                                         try
                                         {
-                                            string locationPath = SqlEscaper.GetFilePath(sNode.Text, ValueConverter.GetStringValue(sNode.Tag));
+                                            string locationPath = SqlEscaper.BuildFolderPath(sNode.Text, ValueConverter.ToText(sNode.Tag));
                                             System.IO.Directory.CreateDirectory(locationPath);
                                             System.IO.File.Copy(SourceFile, System.IO.Path.Combine(locationPath, AppConfig.GetDefaultServerName()));
                                             this.Cursor = System.Windows.Forms.Cursors.Default;
                                             b = true;
-                                            Dialogs.ShowInfo("" + ValueConverter.GetStringValue(sNode.Value) + " saved at selection location.");
+                                            Dialogs.ShowInfo("" + ValueConverter.ToText(sNode.Value) + " saved at selection location.");
                                         }
                                         catch (Exception ex)
                                         {
@@ -288,7 +288,7 @@ public sealed class FileExportForm : RadForm
                             sf.FileName = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop) + "\\" + System.DateTime.Now.ToString("yyMMdd_hhmmss") + "_XbrlDocument.ixbrl";
                             if (sf.ShowDialog() == DialogResult.OK)
                             {
-                                if (BackupManager.CompressToArchive(ValueConverter.GetStringValue(sNode.Tag), sf.FileName))
+                                if (BackupManager.CompressToArchive(ValueConverter.ToText(sNode.Tag), sf.FileName))
                                 {
                                     Dialogs.ShowInfo("Your XBRL document downloaded successfully.");
                                 }
@@ -516,7 +516,7 @@ public sealed class FileExportForm : RadForm
                     this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
                     string selectCommand = ("select * from Library where Inputfile=true order by pname, inputfile desc, ID asc " + AppConfig.GetUpdateUrl());
                     IDataGateway a = DataAccessFactory.Create("SELECT * FROM Sheets WHERE sheetcode = '" + SourceFile + "'");
-                    System.Data.DataTable dt = a.SelectDataTable(selectCommand);
+                    System.Data.DataTable dt = a.QueryDataTable(selectCommand);
                     if (dt == null)
                     {
                         Dialogs.ShowError("Error while opening Library, Please check you are keeping Library (.mdb) and XBRL Helper (.exe) in same folder.");
@@ -532,8 +532,8 @@ public sealed class FileExportForm : RadForm
                     }
                     bool b = false;
                     DialogResult apply = DialogResult.OK;
-                    DataRow[] drUp = treeTable.Select("Pname='" + SqlEscaper.BackFunction(sNode.Text) + "' and Inputfile=true and FileLocation='" + SqlEscaper.BackFunction(ValueConverter.GetStringValue(sNode.Tag)) + "'  ");
-                    if (!ValueConverter.GetBoolValue(sNode.Tag) && drUp.Length > 0)
+                    DataRow[] drUp = treeTable.Select("Pname='" + SqlEscaper.Escape(sNode.Text) + "' and Inputfile=true and FileLocation='" + SqlEscaper.Escape(ValueConverter.ToText(sNode.Tag)) + "'  ");
+                    if (!ValueConverter.ToBoolean(sNode.Tag) && drUp.Length > 0)
                     {
                         string msg = "Do you really want to override '" + sNode.Text + "'?";
                         updateForm.LableDisplayMsg(msg);
@@ -552,7 +552,7 @@ public sealed class FileExportForm : RadForm
                     {
                         if (apply == DialogResult.Yes)
                         {
-                            string fileFath = ValueConverter.GetStringValue(drUp[0]["FileLocation"]);
+                            string fileFath = ValueConverter.ToText(drUp[0]["FileLocation"]);
                             if (BackupManager.BackupFile(fileFath))
                             {
                                 try
@@ -561,7 +561,7 @@ public sealed class FileExportForm : RadForm
                                     System.IO.File.Copy(SourceFile, fileFath);
                                     this.Cursor = System.Windows.Forms.Cursors.Default;
                                     b = true;
-                                    Dialogs.ShowInfo("" + ValueConverter.GetStringValue(sNode.Value) + " override successfully.");
+                                    Dialogs.ShowInfo("" + ValueConverter.ToText(sNode.Value) + " override successfully.");
                                 }
                                 catch (Exception ex)
                                 {
@@ -577,11 +577,11 @@ public sealed class FileExportForm : RadForm
                         {
                             if (apply == DialogResult.No)
                             {
-                                NewFolderName = ValueConverter.GetStringValue(sNode.Text);
+                                NewFolderName = ValueConverter.ToText(sNode.Text);
                                 int Count = 0;
-                                while (treeTable.Select("PName='" + SqlEscaper.BackFunction(NewFolderName) + "'  ").Length > 0)
+                                while (treeTable.Select("PName='" + SqlEscaper.Escape(NewFolderName) + "'  ").Length > 0)
                                 {
-                                    NewFolderName = ValueConverter.GetStringValue(sNode.Text) + "_TemporaryName_" + (++Count) + "";
+                                    NewFolderName = ValueConverter.ToText(sNode.Text) + "_TemporaryName_" + (++Count) + "";
                                 }
 
                                 try
@@ -594,14 +594,14 @@ public sealed class FileExportForm : RadForm
                                             + "Formula5,MessageType5,MessageText5,"
                                             + "Formula6,MessageType6,MessageText6,"
                                             + "Formula7,MessageType7,MessageText7) values "
-                                            + " ('" + ValueConverter.GetSafeString(NewFolderName) + "' , '" + ValueConverter.GetSafeString(sNode.Text) + "'  ";
+                                            + " ('" + ValueConverter.ToSqlText(NewFolderName) + "' , '" + ValueConverter.ToSqlText(sNode.Text) + "'  ";
                                     a.CountRows(insert);
-                                    string locationPath = SqlEscaper.GetFilePath(NewFolderName, ValueConverter.GetStringValue(sNode.Tag));
+                                    string locationPath = SqlEscaper.BuildFolderPath(NewFolderName, ValueConverter.ToText(sNode.Tag));
                                     System.IO.Directory.CreateDirectory(locationPath);
                                     System.IO.File.Copy(SourceFile, System.IO.Path.Combine(locationPath, AppConfig.GetDefaultServerName()));
                                     this.Cursor = System.Windows.Forms.Cursors.Default;
                                     b = true;
-                                    Dialogs.ShowInfo("Report'" + ValueConverter.GetStringValue(sNode.Text) + "' have been successfully saved as '" + NewFolderName + "' at root location.");
+                                    Dialogs.ShowInfo("Report'" + ValueConverter.ToText(sNode.Text) + "' have been successfully saved as '" + NewFolderName + "' at root location.");
                                 }
                                 catch (Exception ex)
                                 {
@@ -612,12 +612,12 @@ public sealed class FileExportForm : RadForm
                             {
                                 try
                                 {
-                                    string locationPath = SqlEscaper.GetFilePath(sNode.Text, ValueConverter.GetStringValue(sNode.Tag));
+                                    string locationPath = SqlEscaper.BuildFolderPath(sNode.Text, ValueConverter.ToText(sNode.Tag));
                                     System.IO.Directory.CreateDirectory(locationPath);
                                     System.IO.File.Copy(SourceFile, System.IO.Path.Combine(locationPath, AppConfig.GetDefaultServerName()));
                                     this.Cursor = System.Windows.Forms.Cursors.Default;
                                     b = true;
-                                    Dialogs.ShowInfo("" + ValueConverter.GetStringValue(sNode.Value) + " saved at selection location.");
+                                    Dialogs.ShowInfo("" + ValueConverter.ToText(sNode.Value) + " saved at selection location.");
                                 }
                                 catch (Exception ex)
                                 {
@@ -654,7 +654,7 @@ public sealed class FileExportForm : RadForm
                     sf.FileName = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop) + "\\" + System.DateTime.Now.ToString("yyMMdd_hhmmss") + "_XbrlDocument.ixbrl";
                     if (sf.ShowDialog() == DialogResult.OK)
                     {
-                        if (BackupManager.CompressToArchive(ValueConverter.GetStringValue(sNode.Tag), sf.FileName))
+                        if (BackupManager.CompressToArchive(ValueConverter.ToText(sNode.Tag), sf.FileName))
                         {
                             Dialogs.ShowInfo("Your XBRL document downloaded successfully.");
                         }
@@ -679,13 +679,13 @@ public sealed class FileExportForm : RadForm
     {
         for (int i = 0; i < dt.Rows.Count; i++)
         {
-            RadTreeNode node = new RadTreeNode(ValueConverter.GetStringValue(dt.Rows[i]["PName"]));
-            node.Value = ValueConverter.GetStringValue(dt.Rows[i]["FileVarName"]);
-            node.Name = ValueConverter.GetStringValue(dt.Rows[i]["pname"]);
+            RadTreeNode node = new RadTreeNode(ValueConverter.ToText(dt.Rows[i]["PName"]));
+            node.Value = ValueConverter.ToText(dt.Rows[i]["FileVarName"]);
+            node.Name = ValueConverter.ToText(dt.Rows[i]["pname"]);
             if (mode == "saveDocument")
-                node.Tag = ValueConverter.GetStringValue(dt.Rows[i]["FileLocation"]);
+                node.Tag = ValueConverter.ToText(dt.Rows[i]["FileLocation"]);
             else
-                node.Tag = ValueConverter.GetStringValue(dt.Rows[i]["filePath"]);
+                node.Tag = ValueConverter.ToText(dt.Rows[i]["filePath"]);
 
             LibraryTreeView.Nodes.Add(node);
         }

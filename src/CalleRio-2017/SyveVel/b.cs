@@ -14,7 +14,7 @@ public sealed partial class ColumnMappingForm : RadForm
 		{
 			return;
 		}
-		ShowColumn(ValueConverter.ToInt(((Telerik.WinControls.RadElement)radMenuItem).Tag));
+		ShowColumn(ValueConverter.ToInteger(((Telerik.WinControls.RadElement)radMenuItem).Tag));
 	}
 
 	private void ShowColumn(int columnIndex)
@@ -24,7 +24,7 @@ public sealed partial class ColumnMappingForm : RadForm
 			return;
 		}
 		DataGrid.TableElement.ScrollToColumn(columnIndex);
-		selectedColumnIndex = ValueConverter.ToInt(columnIndex);
+		selectedColumnIndex = ValueConverter.ToInteger(columnIndex);
 		if (!((GridViewColumn)DataGrid.Columns[selectedColumnIndex]).AllowResize)
 		{
 			((GridViewColumn)DataGrid.Columns[selectedColumnIndex]).AllowResize = true;
@@ -130,7 +130,7 @@ public sealed partial class ColumnMappingForm : RadForm
 					DataRow dataRow = dataAccess.FindFirstRow(dataAccess.GetDimensionTable(), StringResolver.ResolveString(-1195672477) + Category + StringResolver.ResolveString(-1195672493) + array2[1].Replace(StringResolver.ResolveString(-1195674986), StringResolver.ResolveString(-1195671718)) + StringResolver.ResolveString(-1195674986));
 					if (dataRow != null)
 					{
-						empty = empty + (ValueConverter.ToBool(dataRow[StringResolver.ResolveString(-1195675418)]) ? StringResolver.ResolveString(-1195674946) : string.Empty) + ValueConverter.ToText(dataRow[StringResolver.ResolveString(-1195685930)]);
+						empty = empty + (ValueConverter.ToBoolean(dataRow[StringResolver.ResolveString(-1195675418)]) ? StringResolver.ResolveString(-1195674946) : string.Empty) + ValueConverter.ToText(dataRow[StringResolver.ResolveString(-1195685930)]);
 					}
 					else
 					{
@@ -189,7 +189,7 @@ public sealed partial class ColumnMappingForm : RadForm
 	private string NextUniqueColumnKey(string keys)
 	{
 		string[] parts = keys.Split(new char[1] { '|' });
-		int num = ValueConverter.ToInt(parts[parts.Length - 1].Replace(lastFilter + StringResolver.ResolveString(-1195672531), string.Empty)) + 1;
+		int num = ValueConverter.ToInteger(parts[parts.Length - 1].Replace(lastFilter + StringResolver.ResolveString(-1195672531), string.Empty)) + 1;
 		keys = StringResolver.ResolveString(-1195674890) + keys + StringResolver.ResolveString(-1195674890);
 		while (keys.Contains(StringResolver.ResolveString(-1195674890) + lastFilter + StringResolver.ResolveString(-1195672531) + num + StringResolver.ResolveString(-1195674890)))
 		{
@@ -409,7 +409,7 @@ public sealed partial class ColumnMappingForm : RadForm
 		DataRow[] array2 = baseTable.Select(StringResolver.ResolveString(-1195679138) + SqlEscaper.Escape(matchedValue) + StringResolver.ResolveString(-1195679170) + SqlEscaper.Escape(Key) + StringResolver.ResolveString(-1195674986));
 		foreach (DataRow dataRow2 in array2)
 		{
-			ApplyRowMapping(ValueConverter.ToInt(dataRow2[StringResolver.ResolveString(-1195682983)]), DataStore.BaseTable, ValueConverter.ToText(dataRow2[StringResolver.ResolveString(-1195686680)]), ValueConverter.ToText(dataRow2[StringResolver.ResolveString(-1195686015)]), ValueConverter.ToText(dataRow2[StringResolver.ResolveString(-1195674667)]), dataRow2[StringResolver.ResolveString(-1195686665)], dataRow2[StringResolver.ResolveString(-1195686861)], dataRow2[StringResolver.ResolveString(-1195686870)], true);
+			ApplyRowMapping(ValueConverter.ToInteger(dataRow2[StringResolver.ResolveString(-1195682983)]), DataStore.BaseTable, ValueConverter.ToText(dataRow2[StringResolver.ResolveString(-1195686680)]), ValueConverter.ToText(dataRow2[StringResolver.ResolveString(-1195686015)]), ValueConverter.ToText(dataRow2[StringResolver.ResolveString(-1195674667)]), dataRow2[StringResolver.ResolveString(-1195686665)], dataRow2[StringResolver.ResolveString(-1195686861)], dataRow2[StringResolver.ResolveString(-1195686870)], true);
 		}
 		Close();
 		ColumnMappingForm form = new ColumnMappingForm(DataStore, Key, Category, FilterText, false);

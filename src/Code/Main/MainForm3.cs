@@ -87,48 +87,48 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
         SelectedField = new FieldInfo();
         if (tag != null)
         {
-            DataRow element = Owner.GetFactTable().Rows.Find(ValueConverter.bog(tag[StringResolver.ResolveString(-1195690631)]));
+            DataRow element = Owner.GetFactTable().Rows.Find(ValueConverter.ToInteger(tag[StringResolver.ResolveString(-1195690631)]));
             if (element != null)
             {
-                SelectedField.ID = ValueConverter.boj(tag[StringResolver.ResolveString(-1195688124)]);
-                SelectedField.ElementName = ValueConverter.boj(element[StringResolver.ResolveString(-1195682961)]);
+                SelectedField.ID = ValueConverter.ToText(tag[StringResolver.ResolveString(-1195688124)]);
+                SelectedField.ElementName = ValueConverter.ToText(element[StringResolver.ResolveString(-1195682961)]);
                 SelectedField.Location = BuildCellKey(cell, spreadSheet.ActiveSheet.SheetName);
-                SelectedField.DisplayName = ValueConverter.boj(element[StringResolver.ResolveString(-1195685930)]);
+                SelectedField.DisplayName = ValueConverter.ToText(element[StringResolver.ResolveString(-1195685930)]);
 
-                DataRow row = ChildTable.Rows.Find(ValueConverter.boj(tag[StringResolver.ResolveString(-1195683505)]));
+                DataRow row = ChildTable.Rows.Find(ValueConverter.ToText(tag[StringResolver.ResolveString(-1195683505)]));
                 if (row != null)
                 {
-                    SelectedField.Period = new PropertyItem(ValueConverter.boj(row[StringResolver.ResolveString(-1195704153)]), ValueConverter.boj(tag[StringResolver.ResolveString(-1195683505)]));
+                    SelectedField.Period = new PropertyItem(ValueConverter.ToText(row[StringResolver.ResolveString(-1195704153)]), ValueConverter.ToText(tag[StringResolver.ResolveString(-1195683505)]));
                 }
                 else
                 {
                     SelectedField.Period = new PropertyItem(string.Empty, string.Empty);
                 }
 
-                row = CodeList.Rows.Find(ValueConverter.boj(tag[StringResolver.ResolveString(-1195686861)]));
+                row = CodeList.Rows.Find(ValueConverter.ToText(tag[StringResolver.ResolveString(-1195686861)]));
                 if (row != null)
                 {
-                    SelectedField.Unit = new PropertyItem(ValueConverter.boj(row[StringResolver.ResolveString(-1195673101)]), ValueConverter.boj(tag[StringResolver.ResolveString(-1195686861)]));
+                    SelectedField.Unit = new PropertyItem(ValueConverter.ToText(row[StringResolver.ResolveString(-1195673101)]), ValueConverter.ToText(tag[StringResolver.ResolveString(-1195686861)]));
                 }
                 else
                 {
                     SelectedField.Unit = new PropertyItem(string.Empty, string.Empty);
                 }
 
-                row = DetailTable.Rows.Find(ValueConverter.bog(tag[StringResolver.ResolveString(-1195686870)]));
+                row = DetailTable.Rows.Find(ValueConverter.ToInteger(tag[StringResolver.ResolveString(-1195686870)]));
                 if (row != null)
                 {
-                    SelectedField.Precision = new PropertyItem(ValueConverter.boj(row[StringResolver.ResolveString(-1195673135)]), ValueConverter.boj(tag[StringResolver.ResolveString(-1195686870)]));
+                    SelectedField.Precision = new PropertyItem(ValueConverter.ToText(row[StringResolver.ResolveString(-1195673135)]), ValueConverter.ToText(tag[StringResolver.ResolveString(-1195686870)]));
                 }
                 else
                 {
                     SelectedField.Precision = new PropertyItem(string.Empty, string.Empty);
                 }
 
-                row = DropDownTable.Rows.Find(ValueConverter.bog(tag[StringResolver.ResolveString(-1195702782)]));
+                row = DropDownTable.Rows.Find(ValueConverter.ToInteger(tag[StringResolver.ResolveString(-1195702782)]));
                 if (row != null)
                 {
-                    SelectedField.Scale = new PropertyItem(ValueConverter.boj(row[StringResolver.ResolveString(-1195703970)]), ValueConverter.boj(tag[StringResolver.ResolveString(-1195702782)]));
+                    SelectedField.Scale = new PropertyItem(ValueConverter.ToText(row[StringResolver.ResolveString(-1195703970)]), ValueConverter.ToText(tag[StringResolver.ResolveString(-1195702782)]));
                 }
                 else
                 {
@@ -150,26 +150,26 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
         AlsaVel.ElementDefinition definition = new AlsaVel.ElementDefinition();
         if (element != null)
         {
-            definition.Abstract = ValueConverter.boc(element[StringResolver.ResolveString(-1195675212)]).ToString().ToLower();
-            definition.Balance = ValueConverter.boj(element[StringResolver.ResolveString(-1195688139)]);
-            definition.DataType = ValueConverter.boj(element[StringResolver.ResolveString(-1195674004)]);
-            definition.ElementID = ValueConverter.boj(element[StringResolver.ResolveString(-1195685980)]);
-            definition.ElementName = ValueConverter.boj(element[StringResolver.ResolveString(-1195682961)]);
-            definition.ElemType = ValueConverter.boj(element[StringResolver.ResolveString(-1195702713)]);
-            definition.Nillable = ValueConverter.boc(element[StringResolver.ResolveString(-1195688133)]).ToString().ToLower();
-            definition.ParentTuple = ValueConverter.boj(element[StringResolver.ResolveString(-1195702677)]);
-            definition.PeriodType = ValueConverter.boj(element[StringResolver.ResolveString(-1195688152)]);
-            definition.TupleChild = ValueConverter.boc(element[StringResolver.ResolveString(-1195688165)]).ToString().ToLower();
-            definition.DisplayName = ValueConverter.boj(element[StringResolver.ResolveString(-1195685930)]);
-            definition.LabelRole = ValueConverter.boj(element[StringResolver.ResolveString(-1195686015)]);
+            definition.Abstract = ValueConverter.ToBoolean(element[StringResolver.ResolveString(-1195675212)]).ToString().ToLower();
+            definition.Balance = ValueConverter.ToText(element[StringResolver.ResolveString(-1195688139)]);
+            definition.DataType = ValueConverter.ToText(element[StringResolver.ResolveString(-1195674004)]);
+            definition.ElementID = ValueConverter.ToText(element[StringResolver.ResolveString(-1195685980)]);
+            definition.ElementName = ValueConverter.ToText(element[StringResolver.ResolveString(-1195682961)]);
+            definition.ElemType = ValueConverter.ToText(element[StringResolver.ResolveString(-1195702713)]);
+            definition.Nillable = ValueConverter.ToBoolean(element[StringResolver.ResolveString(-1195688133)]).ToString().ToLower();
+            definition.ParentTuple = ValueConverter.ToText(element[StringResolver.ResolveString(-1195702677)]);
+            definition.PeriodType = ValueConverter.ToText(element[StringResolver.ResolveString(-1195688152)]);
+            definition.TupleChild = ValueConverter.ToBoolean(element[StringResolver.ResolveString(-1195688165)]).ToString().ToLower();
+            definition.DisplayName = ValueConverter.ToText(element[StringResolver.ResolveString(-1195685930)]);
+            definition.LabelRole = ValueConverter.ToText(element[StringResolver.ResolveString(-1195686015)]);
 
-            string description = ValueConverter.boj(element[StringResolver.ResolveString(-1195685930)]) + StringResolver.ResolveString(-1195688182);
-            if (!ValueConverter.bob(ValueConverter.boj(element[StringResolver.ResolveString(-1195698428)])))
+            string description = ValueConverter.ToText(element[StringResolver.ResolveString(-1195685930)]) + StringResolver.ResolveString(-1195688182);
+            if (!ValueConverter.IsBlank(ValueConverter.ToText(element[StringResolver.ResolveString(-1195698428)])))
             {
-                description = description + StringResolver.ResolveString(-1195687937) + ValueConverter.boj(element[StringResolver.ResolveString(-1195698428)]) + StringResolver.ResolveString(-1195688182);
+                description = description + StringResolver.ResolveString(-1195687937) + ValueConverter.ToText(element[StringResolver.ResolveString(-1195698428)]) + StringResolver.ResolveString(-1195688182);
             }
 
-            DataRow[] references = referenceTable.Select(StringResolver.ResolveString(-1195687958) + SqlEscaper.ddl(ValueConverter.boj(element[StringResolver.ResolveString(-1195685980)]).Replace(StringResolver.ResolveString(-1195687994), StringResolver.ResolveString(-1195688011)).Replace(StringResolver.ResolveString(-1195688008), StringResolver.ResolveString(-1195688023)).Replace(StringResolver.ResolveString(-1195688034), StringResolver.ResolveString(-1195688052))) + StringResolver.ResolveString(-1195674986));
+            DataRow[] references = referenceTable.Select(StringResolver.ResolveString(-1195687958) + SqlEscaper.Escape(ValueConverter.ToText(element[StringResolver.ResolveString(-1195685980)]).Replace(StringResolver.ResolveString(-1195687994), StringResolver.ResolveString(-1195688011)).Replace(StringResolver.ResolveString(-1195688008), StringResolver.ResolveString(-1195688023)).Replace(StringResolver.ResolveString(-1195688034), StringResolver.ResolveString(-1195688052))) + StringResolver.ResolveString(-1195674986));
 
             if (references.Length > 0)
             {
@@ -177,13 +177,13 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
             }
             for (int i = 0; i < references.Length; i++)
             {
-                description = description + ValueConverter.boj(references[i][StringResolver.ResolveString(-1195688853)]).Replace(StringResolver.ResolveString(-1195688889), string.Empty).Replace(StringResolver.ResolveString(-1195672521), StringResolver.ResolveString(-1195688881)).Trim() + StringResolver.ResolveString(-1195688881);
+                description = description + ValueConverter.ToText(references[i][StringResolver.ResolveString(-1195688853)]).Replace(StringResolver.ResolveString(-1195688889), string.Empty).Replace(StringResolver.ResolveString(-1195672521), StringResolver.ResolveString(-1195688881)).Trim() + StringResolver.ResolveString(-1195688881);
             }
 
-            DataRow[] labels = Owner.GetLabelTable().Select(StringResolver.ResolveString(-1195684483) + SqlEscaper.ddl(definition.ElementID) + StringResolver.ResolveString(-1195674986));
+            DataRow[] labels = Owner.GetLabelTable().Select(StringResolver.ResolveString(-1195684483) + SqlEscaper.Escape(definition.ElementID) + StringResolver.ResolveString(-1195674986));
             for (int i = 0; i < labels.Length; i++)
             {
-                description = description + StringResolver.ResolveString(-1195688906) + (labels.Length > 1 ? (i + 1).ToString() : string.Empty) + StringResolver.ResolveString(-1195688927) + ValueConverter.boj(labels[i][StringResolver.ResolveString(-1195688917)]) + StringResolver.ResolveString(-1195688182);
+                description = description + StringResolver.ResolveString(-1195688906) + (labels.Length > 1 ? (i + 1).ToString() : string.Empty) + StringResolver.ResolveString(-1195688927) + ValueConverter.ToText(labels[i][StringResolver.ResolveString(-1195688917)]) + StringResolver.ResolveString(-1195688182);
             }
 
             this.descriptionTextBox.Text = description.Trim();
@@ -227,9 +227,9 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 
     private void FormatTreeNode(object sender, TreeNodeFormattingEventArgs e)
     {
-        if (ValueConverter.boj(e.Node.Tag).Trim() != string.Empty)
+        if (ValueConverter.ToText(e.Node.Tag).Trim() != string.Empty)
         {
-            string label = ExtractNodeLabel(ValueConverter.boj(e.Node.Tag), GetNodeSegment0(e.Node.Name));
+            string label = ExtractNodeLabel(ValueConverter.ToText(e.Node.Tag), GetNodeSegment0(e.Node.Name));
 
             if (label != string.Empty)
             {
@@ -289,7 +289,7 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 
         TreeItem.Visibility = ElementVisibility.Collapsed;
 
-        string label = ExtractNodeLabel(ValueConverter.boj(CurrentNode.Tag), GetNodeSegment0(CurrentNode.Name));
+        string label = ExtractNodeLabel(ValueConverter.ToText(CurrentNode.Tag), GetNodeSegment0(CurrentNode.Name));
 
         if (label != string.Empty)
         {
@@ -301,7 +301,7 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
             }
         }
 
-        ToggleItem.Enabled = ValueConverter.boc(GetNodeSegment8(e.Node.Name));
+        ToggleItem.Enabled = ValueConverter.ToBoolean(GetNodeSegment8(e.Node.Name));
 
         DataRow row = FindRow(DataSource, StringResolver.ResolveString(-1195689000) + GetNodePath(e.Node) + StringResolver.ResolveString(-1195674986));
         ContextRow = row;
@@ -384,7 +384,7 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
                     section = GetNodeSegment2(this.NavigationTree.SelectedNode.RootNode.Name);
                 }
 
-                if (ValueConverter.boj(this.activeFilter.Value) != section)
+                if (ValueConverter.ToText(this.activeFilter.Value) != section)
                 {
                     try
                     {
@@ -564,12 +564,12 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
             return;
         }
 
-        if (ValueConverter.boj(tag[StringResolver.ResolveString(-1195703267)]) == StringResolver.ResolveString(-1195685952))
+        if (ValueConverter.ToText(tag[StringResolver.ResolveString(-1195703267)]) == StringResolver.ResolveString(-1195685952))
         {
             clearMenuItem.Enabled = true;
         }
 
-        if (ValueConverter.boj(tag[StringResolver.ResolveString(-1195703267)]) == StringResolver.ResolveString(-1195686750))
+        if (ValueConverter.ToText(tag[StringResolver.ResolveString(-1195703267)]) == StringResolver.ResolveString(-1195686750))
         {
             fileMenuItem.Enabled = true;
         }
@@ -593,21 +593,21 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 
     private void OnValueMenuItemClicked(object sender, ToolStripItemClickedEventArgs e)
     {
-        if (ValueConverter.boj(e.ClickedItem.Tag) != StringResolver.ResolveString(-1195672026))
+        if (ValueConverter.ToText(e.ClickedItem.Tag) != StringResolver.ResolveString(-1195672026))
         {
-            SetCellFact(null, spreadSheet.ActiveSheet.ActiveCell, ValueConverter.boj(e.ClickedItem.Tag), false);
+            SetCellFact(null, spreadSheet.ActiveSheet.ActiveCell, ValueConverter.ToText(e.ClickedItem.Tag), false);
         }
     }
 
     private void OnMemberMenuItemClicked(object sender, ToolStripItemClickedEventArgs e)
     {
-        if (ValueConverter.boj(e.ClickedItem.Tag) == StringResolver.ResolveString(-1195688801))
+        if (ValueConverter.ToText(e.ClickedItem.Tag) == StringResolver.ResolveString(-1195688801))
         {
-            SetCellFact(null, spreadSheet.ActiveSheet.ActiveCell, ValueConverter.boj(this.trayMenu.Tag), true);
+            SetCellFact(null, spreadSheet.ActiveSheet.ActiveCell, ValueConverter.ToText(this.trayMenu.Tag), true);
         }
-        else if (ValueConverter.boj(e.ClickedItem.Tag) == StringResolver.ResolveString(-1195685515))
+        else if (ValueConverter.ToText(e.ClickedItem.Tag) == StringResolver.ResolveString(-1195685515))
         {
-            AssignTreeNodeToCell(spreadSheet.ActiveSheet.ActiveCell, ValueConverter.boj(this.trayMenu.Tag));
+            AssignTreeNodeToCell(spreadSheet.ActiveSheet.ActiveCell, ValueConverter.ToText(this.trayMenu.Tag));
         }
     }
 
@@ -630,7 +630,7 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 
                 activeCell = spreadSheet.ActiveSheet.ActiveCell;
 
-                row = FindRow(DataSource, StringResolver.ResolveString(-1195675039) + GetNodeSegment0(node.Name) + StringResolver.ResolveString(-1195674350) + GetNodeSegment1(node.Name) + StringResolver.ResolveString(-1195689350) + GetNodeSegment2(node.Name) + StringResolver.ResolveString(-1195689390) + GetNodeSegment3(node.Name) + StringResolver.ResolveString(-1195689418) + ValueConverter.boj(node.Tag) + StringResolver.ResolveString(-1195674986));
+                row = FindRow(DataSource, StringResolver.ResolveString(-1195675039) + GetNodeSegment0(node.Name) + StringResolver.ResolveString(-1195674350) + GetNodeSegment1(node.Name) + StringResolver.ResolveString(-1195689350) + GetNodeSegment2(node.Name) + StringResolver.ResolveString(-1195689390) + GetNodeSegment3(node.Name) + StringResolver.ResolveString(-1195689418) + ValueConverter.ToText(node.Tag) + StringResolver.ResolveString(-1195674986));
 
                 if (row == null)
                 {
@@ -642,9 +642,9 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
                 for (int column = 0; column < spreadSheet.ActiveSheet.ColumnCount; column++)
                 {
                     string contextTag = string.Empty;
-                    if (!ValueConverter.bob(spreadSheet.ActiveSheet.ColumnHeader.Cells[0, column].Tag))
+                    if (!ValueConverter.IsBlank(spreadSheet.ActiveSheet.ColumnHeader.Cells[0, column].Tag))
                     {
-                        contextTag = ValueConverter.boj(spreadSheet.ActiveSheet.ColumnHeader.Cells[0, column].Tag);
+                        contextTag = ValueConverter.ToText(spreadSheet.ActiveSheet.ColumnHeader.Cells[0, column].Tag);
 
                         if (contextTag != string.Empty)
                         {
@@ -671,7 +671,7 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 
                 string contextName = ContextTree.SelectedNode.Name;
 
-                row = FindRow(DataSource, StringResolver.ResolveString(-1195675039) + GetNodeSegment0(node.Name) + StringResolver.ResolveString(-1195674350) + GetNodeSegment1(node.Name) + StringResolver.ResolveString(-1195689350) + GetNodeSegment2(node.Name) + StringResolver.ResolveString(-1195689390) + GetNodeSegment3(node.Name) + StringResolver.ResolveString(-1195689418) + ValueConverter.boj(node.Tag) + StringResolver.ResolveString(-1195674986));
+                row = FindRow(DataSource, StringResolver.ResolveString(-1195675039) + GetNodeSegment0(node.Name) + StringResolver.ResolveString(-1195674350) + GetNodeSegment1(node.Name) + StringResolver.ResolveString(-1195689350) + GetNodeSegment2(node.Name) + StringResolver.ResolveString(-1195689390) + GetNodeSegment3(node.Name) + StringResolver.ResolveString(-1195689418) + ValueConverter.ToText(node.Tag) + StringResolver.ResolveString(-1195674986));
 
                 if (row == null)
                 {
@@ -680,12 +680,12 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 
                 Cell targetCell = spreadSheet.ActiveSheet.ActiveCell;
 
-                Cell mappedCell = FindCellByKey(ValueConverter.boj(row[StringResolver.ResolveString(-1195702636) + contextName]));
+                Cell mappedCell = FindCellByKey(ValueConverter.ToText(row[StringResolver.ResolveString(-1195702636) + contextName]));
                 if (mappedCell != null && !mappedCell.Equals(targetCell))
                 {
                     for (int i = 0; i < legacyContextMenu.Items.Count; i++)
                     {
-                        if (ValueConverter.boj(legacyContextMenu.Items[i].Tag) != StringResolver.ResolveString(-1195672026) && ValueConverter.boj(legacyContextMenu.Items[i].Tag) != contextName)
+                        if (ValueConverter.ToText(legacyContextMenu.Items[i].Tag) != StringResolver.ResolveString(-1195672026) && ValueConverter.ToText(legacyContextMenu.Items[i].Tag) != contextName)
                         {
                             legacyContextMenu.Items[i].Font = new System.Drawing.Font(legacyContextMenu.Items[i].Font, FontStyle.Bold);
                         }
@@ -753,7 +753,7 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
         RadTreeNode node = this.NavigationTree.SelectedNode;
         if (row == null)
         {
-            row = FindRow(DataSource, StringResolver.ResolveString(-1195675039) + GetNodeSegment0(node.Name) + StringResolver.ResolveString(-1195674350) + GetNodeSegment1(node.Name) + StringResolver.ResolveString(-1195689350) + GetNodeSegment2(node.Name) + StringResolver.ResolveString(-1195689390) + GetNodeSegment3(node.Name) + StringResolver.ResolveString(-1195689418) + ValueConverter.boj(node.Tag) + StringResolver.ResolveString(-1195674986));
+            row = FindRow(DataSource, StringResolver.ResolveString(-1195675039) + GetNodeSegment0(node.Name) + StringResolver.ResolveString(-1195674350) + GetNodeSegment1(node.Name) + StringResolver.ResolveString(-1195689350) + GetNodeSegment2(node.Name) + StringResolver.ResolveString(-1195689390) + GetNodeSegment3(node.Name) + StringResolver.ResolveString(-1195689418) + ValueConverter.ToText(node.Tag) + StringResolver.ResolveString(-1195674986));
         }
 
         if (row == null)
@@ -778,7 +778,7 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
             }
 
             ClearCellFact(tag);
-            HighlightNodeByName(ValueConverter.boj(tag[StringResolver.ResolveString(-1195702732)]), false);
+            HighlightNodeByName(ValueConverter.ToText(tag[StringResolver.ResolveString(-1195702732)]), false);
         }
 
         if (tag[StringResolver.ResolveString(-1195703251)] == null)
@@ -791,25 +791,25 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
         tag[StringResolver.ResolveString(-1195686015)] = GetNodeSegment1(node.Name);
         tag[StringResolver.ResolveString(-1195703925)] = GetNodeSegment2(node.Name);
         tag[StringResolver.ResolveString(-1195702677)] = GetNodeSegment3(node.Name);
-        tag[StringResolver.ResolveString(-1195702661)] = ValueConverter.boj(node.Tag);
+        tag[StringResolver.ResolveString(-1195702661)] = ValueConverter.ToText(node.Tag);
         tag[StringResolver.ResolveString(-1195702732)] = GetNodePath(node);
 
         string dataType = GetNodeSegment4(node.Name);
         if (TaxonomyLoader.IsNumericType(dataType))
         {
-            if (ValueConverter.boa(tag[StringResolver.ResolveString(-1195686861)]))
+            if (ValueConverter.IsEmpty(tag[StringResolver.ResolveString(-1195686861)]))
             {
                 tag[StringResolver.ResolveString(-1195686861)] = Owner.MapTypeName(dataType, ElementTree.SelectedNode.Name);
             }
 
-            if (ValueConverter.boa(tag[StringResolver.ResolveString(-1195686870)]))
+            if (ValueConverter.IsEmpty(tag[StringResolver.ResolveString(-1195686870)]))
             {
-                tag[StringResolver.ResolveString(-1195686870)] = Owner.__ne97d6814fb408eb07345edce(dataType, ValueConverter.bog(PeriodTree.SelectedNode.Name));
+                tag[StringResolver.ResolveString(-1195686870)] = Owner.__ne97d6814fb408eb07345edce(dataType, ValueConverter.ToInteger(PeriodTree.SelectedNode.Name));
             }
 
-            if (ValueConverter.boa(tag[StringResolver.ResolveString(-1195702782)]))
+            if (ValueConverter.IsEmpty(tag[StringResolver.ResolveString(-1195702782)]))
             {
-                tag[StringResolver.ResolveString(-1195702782)] = ValueConverter.bog(UnitTree.SelectedNode.Name);
+                tag[StringResolver.ResolveString(-1195702782)] = ValueConverter.ToInteger(UnitTree.SelectedNode.Name);
             }
         }
         else
@@ -850,7 +850,7 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
                             CellStyle.Apply(cell, tag[StringResolver.ResolveString(-1195703251)] as CellStyle);
 
                             ClearCellFact(tag);
-                            HighlightNodeByName(ValueConverter.boj(tag[StringResolver.ResolveString(-1195702732)]), false);
+                            HighlightNodeByName(ValueConverter.ToText(tag[StringResolver.ResolveString(-1195702732)]), false);
                             cell.Tag = null;
                         }
                     }
@@ -863,14 +863,14 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 
     private void ClearCellFact(System.Collections.Hashtable tag)
     {
-        string contextTag = ValueConverter.boj(tag[StringResolver.ResolveString(-1195683505)]);
+        string contextTag = ValueConverter.ToText(tag[StringResolver.ResolveString(-1195683505)]);
 
         if (!DataSource.Columns.Contains(StringResolver.ResolveString(-1195702586) + contextTag))
         {
             return;
         }
 
-        DataRow row = FindRow(DataSource, StringResolver.ResolveString(-1195702586) + contextTag + StringResolver.ResolveString(-1195688575) + ValueConverter.boj(tag[StringResolver.ResolveString(-1195688124)]) + StringResolver.ResolveString(-1195674986));
+        DataRow row = FindRow(DataSource, StringResolver.ResolveString(-1195702586) + contextTag + StringResolver.ResolveString(-1195688575) + ValueConverter.ToText(tag[StringResolver.ResolveString(-1195688124)]) + StringResolver.ResolveString(-1195674986));
         if (row != null)
         {
             row.BeginEdit();
@@ -881,10 +881,10 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 
             row.EndEdit();
 
-            RecalculateRow(ValueConverter.bog(row[StringResolver.ResolveString(-1195682983)]), DataSource, string.Empty);
+            RecalculateRow(ValueConverter.ToInteger(row[StringResolver.ResolveString(-1195682983)]), DataSource, string.Empty);
         }
 
-        foreach (DataRow detail in DetailTable2.Select(StringResolver.ResolveString(-1195673160) + SqlEscaper.ddl(ValueConverter.boj(tag[StringResolver.ResolveString(-1195688124)])) + StringResolver.ResolveString(-1195674986)))
+        foreach (DataRow detail in DetailTable2.Select(StringResolver.ResolveString(-1195673160) + SqlEscaper.Escape(ValueConverter.ToText(tag[StringResolver.ResolveString(-1195688124)])) + StringResolver.ResolveString(-1195674986)))
         {
             detail.Delete();
         }

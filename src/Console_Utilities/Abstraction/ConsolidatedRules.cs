@@ -12,17 +12,17 @@ public sealed class ConsolidatedRules : TaxonomyLoader
 	public ConsolidatedRules()
 	{
 		rulesTable = null;
-		IDataGateway gateway = DataAccessFactory.CreateGateway(true);
+		IDataGateway gateway = DataAccessFactory.Create(true);
 		string str = StringResolver.ResolveString(-1195779893);
-		rulesTable = gateway.GetDataTable(str);
+		rulesTable = gateway.QueryDataTable(str);
 	}
 
     public ConsolidatedRules(string name) : base(name) 
 	{
 		rulesTable = null;
-		IDataGateway gateway = DataAccessFactory.CreateGateway(true);
+		IDataGateway gateway = DataAccessFactory.Create(true);
 		string str = StringResolver.ResolveString(-1195779893);
-		rulesTable = gateway.GetDataTable(str);
+		rulesTable = gateway.QueryDataTable(str);
 	} 
 	#endregion
 
@@ -122,9 +122,9 @@ public sealed class ConsolidatedRules : TaxonomyLoader
         useFilter = filterElements;
         if (filterElements)
         {
-            IDataGateway gateway = DataAccessFactory.CreateGateway(true);
+            IDataGateway gateway = DataAccessFactory.Create(true);
             string str = StringResolver.ResolveString(-1195779958);
-            filterTable = gateway.GetDataTable(str);
+            filterTable = gateway.QueryDataTable(str);
             filterTable.PrimaryKey = new DataColumn[] { filterTable.Columns[StringResolver.ResolveString(-1195718145)] };
         }
         return base.ExportReport(validate, dataTable, contextTable, unitTable, elementTable, periodTable, outputPath, templatePath, reportType, filterElements, companyId, out errorMessage);

@@ -134,18 +134,18 @@ public sealed class RelatedRowsForm : RadForm
                 {
                     DataRow iRecord = CurrentTable_DATA.NewRow();
                     DataRow dr = dtbEnv.Rows[j];
-                    if (ValueConverter.AsString(dr[StringResolver.ResolveString(-1195645568)]) == "")
+                    if (ValueConverter.ToText(dr[StringResolver.ResolveString(-1195645568)]) == "")
                     {
                         for (int k = 0; k < CurrentTable_DATA.Columns.Count; k++)
                         {
                             iRecord[k] = dr[k];
                         }
-                        if (!ValueConverter.IsNullOrEmpty(dr["FORMULA"]))
+                        if (!ValueConverter.IsEmpty(dr["FORMULA"]))
                         {
-                            DataRow iRow = SelectFirstRow(dtbEnv, "STT=" + SqlEscaper.Escape(ValueConverter.AsString(dr["FORMULA"])) + StringResolver.ResolveString(-1195674986));
+                            DataRow iRow = SelectFirstRow(dtbEnv, "STT=" + SqlEscaper.Escape(ValueConverter.ToText(dr["FORMULA"])) + StringResolver.ResolveString(-1195674986));
                             if (iRow != null)
                             {
-                                iRecord["FORMULA_Desc"] = ValueConverter.AsText(iRow["STT"]);
+                                iRecord["FORMULA_Desc"] = ValueConverter.ToText(iRow["STT"]);
                             }
                         }
                         CurrentTable_DATA.Rows.Add(iRecord);
@@ -162,7 +162,7 @@ public sealed class RelatedRowsForm : RadForm
                 for (int j = 0; j < CurrentTable_DATA.Rows.Count; j++)
                 {
                     DataRow dr = CurrentTable_DATA.Rows[j];
-                    if (!ValueConverter.IsNullOrBlank(dr["IS_LEVEL"]))
+                    if (!ValueConverter.IsBlank(dr["IS_LEVEL"]))
                     {
                         DataRow iRecord = CurrentTable.NewRow();
                         iRecord["Value"] = dr["STT"];

@@ -85,7 +85,7 @@ public sealed partial class MainForm2 : RadForm
             }
             try
             {
-                if (ValueConverter.GetUserNameLogin(AppConfig.GetEdition()) == "")
+                if (ValueConverter.ToText(AppConfig.GetEdition()) == "")
                 {
                     System.Diagnostics.ProcessStartInfo startInfo = new System.Diagnostics.ProcessStartInfo(System.Windows.Forms.Application.StartupPath + "\\safebackup.exe");
 

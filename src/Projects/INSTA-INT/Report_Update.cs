@@ -73,9 +73,9 @@ internal sealed class Bootstrapper
         string latestTanaDatastoreNumber = ValueConverter.ToText(_database.GetValue(query));
         _storedVersion = latestTanaDatastoreNumber.Split('.');
 
-        if (_storedVersion.Length < 3 || ValueConverter.ToInt(currentdatastoreversion[0]) > ValueConverter.ToInt(_storedVersion[0]) ||
-            (ValueConverter.ToInt(currentdatastoreversion[0]) == ValueConverter.ToInt(_storedVersion[0]) && ValueConverter.ToInt(currentdatastoreversion[1]) > ValueConverter.ToInt(_storedVersion[1])) ||
-            (ValueConverter.ToInt(currentdatastoreversion[0]) == ValueConverter.ToInt(_storedVersion[0]) && ValueConverter.ToInt(currentdatastoreversion[1]) == ValueConverter.ToInt(_storedVersion[1]) && ValueConverter.ToInt(currentdatastoreversion[2]) > ValueConverter.ToInt(_storedVersion[2])))
+        if (_storedVersion.Length < 3 || ValueConverter.ToInteger(currentdatastoreversion[0]) > ValueConverter.ToInteger(_storedVersion[0]) ||
+            (ValueConverter.ToInteger(currentdatastoreversion[0]) == ValueConverter.ToInteger(_storedVersion[0]) && ValueConverter.ToInteger(currentdatastoreversion[1]) > ValueConverter.ToInteger(_storedVersion[1])) ||
+            (ValueConverter.ToInteger(currentdatastoreversion[0]) == ValueConverter.ToInteger(_storedVersion[0]) && ValueConverter.ToInteger(currentdatastoreversion[1]) == ValueConverter.ToInteger(_storedVersion[1]) && ValueConverter.ToInteger(currentdatastoreversion[2]) > ValueConverter.ToInteger(_storedVersion[2])))
         {
             return true;
         }
@@ -85,7 +85,7 @@ internal sealed class Bootstrapper
     private void DeleteTablesLogic()
     {
         string query = StringResolver.ResolveString(-1195751565) + AppConfig.GetUpdateUrl();
-        DataTable usertable = _database.ExecuteQuery(query);
+        DataTable usertable = _database.QueryDataTable(query);
 
         if (usertable == null)
         {
@@ -116,7 +116,7 @@ internal sealed class Bootstrapper
     private void DeleteTableRows()
     {
         string query = StringResolver.ResolveString(-1195796840);
-        DataTable usertable = _database.ExecuteQuery(query);
+        DataTable usertable = _database.QueryDataTable(query);
 
         if (usertable == null)
         {
@@ -146,7 +146,7 @@ internal sealed class Bootstrapper
 
     private void InsertIntoTables()
     {
-        if (_storedVersion.Length < 3 || ValueConverter.ToInt(_storedVersion[0]) == 1 && ValueConverter.ToInt(_storedVersion[1]) == 0 && ValueConverter.ToInt(_storedVersion[2]) <= 4)
+        if (_storedVersion.Length < 3 || ValueConverter.ToInteger(_storedVersion[0]) == 1 && ValueConverter.ToInteger(_storedVersion[1]) == 0 && ValueConverter.ToInteger(_storedVersion[2]) <= 4)
         {
             string query = StringResolver.ResolveString(-1195795540);
             _database.CountRows(query);
@@ -178,7 +178,7 @@ internal sealed class Bootstrapper
         _database.CountRows(query);
 
         query = StringResolver.ResolveString(-1195802310);
-        usertable = _database.ExecuteQuery(query);
+        usertable = _database.QueryDataTable(query);
         if (usertable.Rows.Count == 0)
         {
             query = StringResolver.ResolveString(-1195802119);
@@ -186,7 +186,7 @@ internal sealed class Bootstrapper
         }
 
         query = StringResolver.ResolveString(-1195802229);
-        usertable = _database.ExecuteQuery(query);
+        usertable = _database.QueryDataTable(query);
         if (usertable.Rows.Count == 0)
         {
             query = StringResolver.ResolveString(-1195801010);
@@ -194,7 +194,7 @@ internal sealed class Bootstrapper
         }
 
         query = StringResolver.ResolveString(-1195800895);
-        usertable = _database.ExecuteQuery(query);
+        usertable = _database.QueryDataTable(query);
         if (usertable == null || usertable.Rows.Count <= 0)
         {
             query = StringResolver.ResolveString(-1195800718);
@@ -202,7 +202,7 @@ internal sealed class Bootstrapper
         }
 
         query = StringResolver.ResolveString(-1195800807);
-        _database.ExecuteQuery(query);
+        _database.QueryDataTable(query);
 
         if (_database.GetConnectionString() != string.Empty)
         {
@@ -232,8 +232,8 @@ internal sealed class Bootstrapper
     {
         string query = StringResolver.ResolveString(-1195801408);
         string connection = StringResolver.ResolveString(-1195751594) + sourcePath + StringResolver.ResolveString(-1195751633);
-        IDataGateway source = DataAccessFactory.CreateForConnection(connection);
-        DataTable dbl = source.ExecuteQuery(query);
+        IDataGateway source = DataAccessFactory.Create(connection);
+        DataTable dbl = source.QueryDataTable(query);
         bool migrated = false;
 
         foreach (DataRow dr in dbl.Rows)
@@ -247,7 +247,7 @@ internal sealed class Bootstrapper
             Directory.CreateDirectory(folder);
             string targetPath = Path.Combine(folder, AppConfig.GetDefaultServerName());
             File.Copy(AppConfig.GetDefaultBackupDirectory(), targetPath);
-            IDataGateway target = DataAccessFactory.CreateForConnection(StringResolver.ResolveString(-1195751594) + targetPath + StringResolver.ResolveString(-1195751633));
+            IDataGateway target = DataAccessFactory.Create(StringResolver.ResolveString(-1195751594) + targetPath + StringResolver.ResolveString(-1195751633));
             string columns;
             string companyKey = ValueConverter.ToSqlText(dr[StringResolver.ResolveString(-1195750691)]);
 
@@ -288,12 +288,12 @@ internal sealed class Bootstrapper
                     StringResolver.ResolveString(-1195799764) + AppConfig.GetDatabaseName() + StringResolver.ResolveString(-1195799588);
             target.CountRows(query);
 
-            DataTable entities = source.ExecuteQuery(StringResolver.ResolveString(-1195799632) + companyKey + StringResolver.ResolveString(-1195674986));
+            DataTable entities = source.QueryDataTable(StringResolver.ResolveString(-1195799632) + companyKey + StringResolver.ResolveString(-1195674986));
             foreach (DataRow entity in entities.Rows)
             {
                 string entityId = ValueConverter.ToSqlText(entity[StringResolver.ResolveString(-1195702477)]);
                 string periodId = ValueConverter.ToSqlText(source.GetValue(StringResolver.ResolveString(-1195799668) + entityId + StringResolver.ResolveString(-1195800200)));
-                bool isFixedPeriod = ValueConverter.ToBool(source.GetValue(StringResolver.ResolveString(-1195800231) + entityId + StringResolver.ResolveString(-1195674986)));
+                bool isFixedPeriod = ValueConverter.ToBoolean(source.GetValue(StringResolver.ResolveString(-1195800231) + entityId + StringResolver.ResolveString(-1195674986)));
 
                 columns = GetCommonColumns(target, source, StringResolver.ResolveString(-1195769439));
                 query = StringResolver.ResolveString(-1195801456) + targetPath + StringResolver.ResolveString(-1195800294) + columns +
@@ -322,7 +322,7 @@ internal sealed class Bootstrapper
 
                 bool periodCreated = false;
                 string periodKey = string.Empty;
-                DataTable periods = target.ExecuteQuery(StringResolver.ResolveString(-1195752574) + periodId + StringResolver.ResolveString(-1195674986));
+                DataTable periods = target.QueryDataTable(StringResolver.ResolveString(-1195752574) + periodId + StringResolver.ResolveString(-1195674986));
                 columns = GetCommonColumns(target, source, StringResolver.ResolveString(-1195769282));
                 if (periods.Rows.Count <= 0)
                 {
@@ -330,14 +330,14 @@ internal sealed class Bootstrapper
                             StringResolver.ResolveString(-1195801274) + columns + StringResolver.ResolveString(-1195799482) + periodId +
                             StringResolver.ResolveString(-1195674986);
                     source.CountRows(query);
-                    periods = target.ExecuteQuery(StringResolver.ResolveString(-1195752574) + periodId + StringResolver.ResolveString(-1195674986));
+                    periods = target.QueryDataTable(StringResolver.ResolveString(-1195752574) + periodId + StringResolver.ResolveString(-1195674986));
                 }
 
                 if (!isFixedPeriod && periods != null && periods.Rows.Count > 0)
                 {
                     DataRow period = periods.Rows[0];
-                    DateTime nextStart = ValueConverter.ToDate(period[StringResolver.ResolveString(-1195675875)]).AddDays(1d);
-                    TimeSpan length = ValueConverter.ToDate(period[StringResolver.ResolveString(-1195675875)]) - ValueConverter.ToDate(period[StringResolver.ResolveString(-1195684474)]);
+                    DateTime nextStart = ValueConverter.ToDateTime(period[StringResolver.ResolveString(-1195675875)]).AddDays(1d);
+                    TimeSpan length = ValueConverter.ToDateTime(period[StringResolver.ResolveString(-1195675875)]) - ValueConverter.ToDateTime(period[StringResolver.ResolveString(-1195684474)]);
                     int periodDays = length.Days + 1;
 
                     bool otherStart = nextStart.Year != AppConfig.GetTrialStartDate().Year &&
@@ -350,7 +350,7 @@ internal sealed class Bootstrapper
                         DateTime nextEnd = nextStart.AddDays((double)periodDays);
                         string newKey = DateRangeDialog.CreateUniqueKey();
                         periodKey = newKey;
-                        DataTable existing = target.ExecuteQuery(StringResolver.ResolveString(-1195799539) + nextStart.ToString(StringResolver.ResolveString(-1195753229)) +
+                        DataTable existing = target.QueryDataTable(StringResolver.ResolveString(-1195799539) + nextStart.ToString(StringResolver.ResolveString(-1195753229)) +
                                                                  StringResolver.ResolveString(-1195799329) + nextEnd.ToString(StringResolver.ResolveString(-1195753229)) +
                                                                  StringResolver.ResolveString(-1195799371));
                         if (existing.Rows.Count > 0)
@@ -378,7 +378,7 @@ internal sealed class Bootstrapper
                     query = StringResolver.ResolveString(-1195799251) + Guid.NewGuid().ToString() + StringResolver.ResolveString(-1195689162) +
                             entityId + StringResolver.ResolveString(-1195689162) + periodKey + StringResolver.ResolveString(-1195753255);
                     target.CountRows(query);
-                    InsertLevelDefinitions(ValueConverter.ToBool(entity[StringResolver.ResolveString(-1195799095)]), entityId, periodKey, periodId, target);
+                    InsertLevelDefinitions(ValueConverter.ToBoolean(entity[StringResolver.ResolveString(-1195799095)]), entityId, periodKey, periodId, target);
                 }
             }
 
@@ -393,7 +393,7 @@ internal sealed class Bootstrapper
         string query = StringResolver.ResolveString(-1195799174) + AppConfig.GetTrialStartDate().ToString(StringResolver.ResolveString(-1195753229)) +
                        StringResolver.ResolveString(-1195799241) + AppConfig.GetTrialEndDate().ToString(StringResolver.ResolveString(-1195753229)) +
                        StringResolver.ResolveString(-1195674818);
-        if (target.ExecuteQuery(query).Rows.Count <= 0)
+        if (target.QueryDataTable(query).Rows.Count <= 0)
         {
             query = StringResolver.ResolveString(-1195799364) + AppConfig.GetTrialStartDate().Year + AppConfig.GetTrialEndDate().Year +
                     StringResolver.ResolveString(-1195753463) + AppConfig.GetTrialStartDate().ToString(StringResolver.ResolveString(-1195753229)) +
@@ -406,8 +406,8 @@ internal sealed class Bootstrapper
     private string GetCommonColumns(IDataGateway target, IDataGateway source, string tableName)
     {
         string columns = string.Empty;
-        DataTable targetTable = target.ExecuteQuery(StringResolver.ResolveString(-1195799109) + tableName);
-        DataTable sourceTable = source.ExecuteQuery(StringResolver.ResolveString(-1195799109) + tableName);
+        DataTable targetTable = target.QueryDataTable(StringResolver.ResolveString(-1195799109) + tableName);
+        DataTable sourceTable = source.QueryDataTable(StringResolver.ResolveString(-1195799109) + tableName);
         if (targetTable != null && sourceTable != null)
         {
             for (int i = 0; i < sourceTable.Columns.Count; i++)
@@ -479,14 +479,14 @@ internal sealed class Bootstrapper
         query = StringResolver.ResolveString(-1195786360);
         _database.CountRows(query);
 
-        if (_database.ExecuteQuery(StringResolver.ResolveString(-1195786900)).Rows.Count <= 0)
+        if (_database.QueryDataTable(StringResolver.ResolveString(-1195786900)).Rows.Count <= 0)
         {
             return;
         }
 
-        IDataGateway shared = DataAccessFactory.CreateShared(true);
+        IDataGateway shared = DataAccessFactory.Create(true);
         query = StringResolver.ResolveString(-1195786982);
-        DataTable changes = shared.ExecuteQuery(query);
+        DataTable changes = shared.QueryDataTable(query);
         DataTable rows;
         foreach (DataRow change in changes.Rows)
         {
@@ -508,7 +508,7 @@ internal sealed class Bootstrapper
                 string newPrefix = ValueConverter.ToText(change[StringResolver.ResolveString(-1195793744)]) + StringResolver.ResolveString(-1195674818);
 
                 query = StringResolver.ResolveString(-1195793902) + ValueConverter.ToSqlText(change[StringResolver.ResolveString(-1195793725)]) + StringResolver.ResolveString(-1195695091);
-                rows = _database.ExecuteQuery(query);
+                rows = _database.QueryDataTable(query);
                 foreach (DataRow row in rows.Rows)
                 {
                     string value = ValueConverter.ToText(row[StringResolver.ResolveString(-1195692380)]).Replace(oldPrefix, newPrefix);
@@ -518,7 +518,7 @@ internal sealed class Bootstrapper
                 }
 
                 query = StringResolver.ResolveString(-1195793557) + ValueConverter.ToSqlText(change[StringResolver.ResolveString(-1195793725)]) + StringResolver.ResolveString(-1195695091);
-                rows = _database.ExecuteQuery(query);
+                rows = _database.QueryDataTable(query);
                 foreach (DataRow row in rows.Rows)
                 {
                     string value = ValueConverter.ToText(row[StringResolver.ResolveString(-1195675500)]).Replace(oldPrefix, newPrefix);
@@ -564,7 +564,7 @@ internal sealed class Bootstrapper
         _database.CountRows(query);
 
         query = StringResolver.ResolveString(-1195793106);
-        rows = _database.ExecuteQuery(query);
+        rows = _database.QueryDataTable(query);
         foreach (DataRow row in rows.Rows)
         {
             if (!ValueConverter.ToText(row[StringResolver.ResolveString(-1195675500)]).Contains(StringResolver.ResolveString(-1195791755)) &&

@@ -14,15 +14,15 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 		Telerik.WinControls.UI.RadButtonElement editButton, mappingButton;
 		if (e.Column.Name == StringResolver.ResolveString(-1195685930))
 		{
-			if (ValueConverter.ToBool(rowView[StringResolver.ResolveString(-1195675221)]))
+			if (ValueConverter.ToBoolean(rowView[StringResolver.ResolveString(-1195675221)]))
 				e.CellElement.Font = new System.Drawing.Font(MainGrid.Font, System.Drawing.FontStyle.Bold);
 			else
 				e.CellElement.Font = new System.Drawing.Font(MainGrid.Font, System.Drawing.FontStyle.Regular);
 			if (rowView != null && !ValueConverter.IsEmpty(e.CellElement.Text))
 			{
-				if (ValueConverter.ToStr(rowView[StringResolver.ResolveString(-1195702661)]).EndsWith(ValueConverter.ToStr(rowView[StringResolver.ResolveString(-1195686680)])))
+				if (ValueConverter.ToText(rowView[StringResolver.ResolveString(-1195702661)]).EndsWith(ValueConverter.ToText(rowView[StringResolver.ResolveString(-1195686680)])))
 				{
-					prefix = ExtractNodeLabel(ValueConverter.ToStr(rowView[StringResolver.ResolveString(-1195702661)]), ValueConverter.ToStr(rowView[StringResolver.ResolveString(-1195686680)]));
+					prefix = ExtractNodeLabel(ValueConverter.ToText(rowView[StringResolver.ResolveString(-1195702661)]), ValueConverter.ToText(rowView[StringResolver.ResolveString(-1195686680)]));
 					if (prefix == StringResolver.ResolveString(-1195690752))
 						prefix = StringResolver.ResolveString(-1195688958);
 					if (prefix != string.Empty && !e.CellElement.Text.Contains(StringResolver.ResolveString(-1195674758) + prefix + StringResolver.ResolveString(-1195674766)))
@@ -34,7 +34,7 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 						e.CellElement.Text = StringResolver.ResolveString(-1195673371) + formattedText;
 					}
 				}
-				if (ValueConverter.ToInt(rowView[StringResolver.ResolveString(-1195702753)]) > 0)
+				if (ValueConverter.ToInteger(rowView[StringResolver.ResolveString(-1195702753)]) > 0)
 				{
 					linkButton = null;
 					if (e.CellElement.Children.Count <= 1)
@@ -47,7 +47,7 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 					}
 					else
 						linkButton = e.CellElement.Children[1] as Telerik.WinControls.UI.RadButtonElement;
-					linkButton.Tag = StringResolver.ResolveString(-1195695740) + ValueConverter.ToInt(rowView[StringResolver.ResolveString(-1195702753)]) + StringResolver.ResolveString(-1195674890) + ValueConverter.ToStr(rowView[StringResolver.ResolveString(-1195702732)]);
+					linkButton.Tag = StringResolver.ResolveString(-1195695740) + ValueConverter.ToInteger(rowView[StringResolver.ResolveString(-1195702753)]) + StringResolver.ResolveString(-1195674890) + ValueConverter.ToText(rowView[StringResolver.ResolveString(-1195702732)]);
 					linkButton.Text = e.CellElement.Text;
 					e.CellElement.ForeColor = System.Drawing.Color.Transparent;
 					stack = e.CellElement.Children[0] as Telerik.WinControls.UI.StackLayoutElement;
@@ -68,7 +68,7 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 					linkButton.BorderElement.Visibility = Telerik.WinControls.ElementVisibility.Collapsed;
 				}
 			}
-			if (rowView == null || ValueConverter.ToInt(rowView[StringResolver.ResolveString(-1195702753)]) <= 0)
+			if (rowView == null || ValueConverter.ToInteger(rowView[StringResolver.ResolveString(-1195702753)]) <= 0)
 			{
 				e.CellElement.ForeColor = System.Drawing.Color.Black;
 				for (i = 0; i < e.CellElement.Children.Count; i++)
@@ -82,24 +82,24 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 		}
 		else if (e.Column.Name.StartsWith(StringResolver.ResolveString(-1195702538)))
 		{
-			if (ValueConverter.ToBool(rowView[e.Column.Name.Replace(StringResolver.ResolveString(-1195702538), StringResolver.ResolveString(-1195702602))]))
+			if (ValueConverter.ToBoolean(rowView[e.Column.Name.Replace(StringResolver.ResolveString(-1195702538), StringResolver.ResolveString(-1195702602))]))
 			{
 				e.CellElement.DrawFill = true;
 				e.CellElement.NumberOfColors = 1;
-				if (ValueConverter.ToInt(rowView[StringResolver.ResolveString(-1195675259)]) == 1)
+				if (ValueConverter.ToInteger(rowView[StringResolver.ResolveString(-1195675259)]) == 1)
 					e.CellElement.BackColor = System.Drawing.Color.FromArgb(254, 236, 244);
-				else if (ValueConverter.ToInt(rowView[StringResolver.ResolveString(-1195675221)]) == 1)
+				else if (ValueConverter.ToInteger(rowView[StringResolver.ResolveString(-1195675221)]) == 1)
 					e.CellElement.BackColor = System.Drawing.Color.LightCyan;
 				else
 					e.CellElement.BackColor = System.Drawing.Color.White;
 			}
-			else if (ValueConverter.ToBool(rowView[e.Column.Name.Replace(StringResolver.ResolveString(-1195702538), StringResolver.ResolveString(-1195702620))]) || !ValueConverter.IsSet(rowView[StringResolver.ResolveString(-1195682996)]))
+			else if (ValueConverter.ToBoolean(rowView[e.Column.Name.Replace(StringResolver.ResolveString(-1195702538), StringResolver.ResolveString(-1195702620))]) || !ValueConverter.IsBlank(rowView[StringResolver.ResolveString(-1195682996)]))
 			{
 				e.CellElement.DrawFill = true;
 				e.CellElement.NumberOfColors = 1;
 				e.CellElement.BackColor = System.Drawing.Color.FromArgb(220, 220, 220);
 			}
-			else if (ValueConverter.ToInt(rowView[StringResolver.ResolveString(-1195675212)]) != 1 && ValueConverter.ToInt(rowView[StringResolver.ResolveString(-1195675227)]) != 1)
+			else if (ValueConverter.ToInteger(rowView[StringResolver.ResolveString(-1195675212)]) != 1 && ValueConverter.ToInteger(rowView[StringResolver.ResolveString(-1195675227)]) != 1)
 			{
 				e.CellElement.DrawFill = true;
 				e.CellElement.NumberOfColors = 1;
@@ -111,11 +111,11 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 				e.CellElement.ResetValue(Telerik.WinControls.UI.LightVisualElement.NumberOfColorsProperty, Telerik.WinControls.ValueResetFlags.Local);
 				e.CellElement.ResetValue(Telerik.WinControls.UI.LightVisualElement.BackColorProperty, Telerik.WinControls.ValueResetFlags.Local);
 			}
-			if (ValueConverter.ToBool(rowView[StringResolver.ResolveString(-1195675221)]))
+			if (ValueConverter.ToBoolean(rowView[StringResolver.ResolveString(-1195675221)]))
 				e.CellElement.Font = new System.Drawing.Font(MainGrid.Font, System.Drawing.FontStyle.Bold);
 			else
 				e.CellElement.Font = new System.Drawing.Font(MainGrid.Font, System.Drawing.FontStyle.Regular);
-			if (rowView != null && !ValueConverter.ToBool(rowView[e.Column.Name.Replace(StringResolver.ResolveString(-1195702538), StringResolver.ResolveString(-1195702620))]) && ValueConverter.IsSet(rowView[StringResolver.ResolveString(-1195682996)]) && TaxonomyLoader.IsTokenType(ValueConverter.ToStr(rowView[StringResolver.ResolveString(-1195674004)])))
+			if (rowView != null && !ValueConverter.ToBoolean(rowView[e.Column.Name.Replace(StringResolver.ResolveString(-1195702538), StringResolver.ResolveString(-1195702620))]) && ValueConverter.IsBlank(rowView[StringResolver.ResolveString(-1195682996)]) && TaxonomyLoader.IsTokenType(ValueConverter.ToText(rowView[StringResolver.ResolveString(-1195674004)])))
 			{
 				if (e.CellElement.Children.Count == 1 && e.CellElement.Children[0] is Telerik.WinControls.UI.RadButtonElement && ((Telerik.WinControls.UI.RadButtonElement)e.CellElement.Children[0]).Text == StringResolver.ResolveString(-1195695736))
 					e.CellElement.Children.Clear();
@@ -131,15 +131,15 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 				}
 				else
 					editButton = e.CellElement.Children[0] as Telerik.WinControls.UI.RadButtonElement;
-				editButton.Tag = StringResolver.ResolveString(-1195673666) + ValueConverter.ToInt(rowView[StringResolver.ResolveString(-1195682983)]) + StringResolver.ResolveString(-1195674890) + e.Column.Name;
-				if (ValueConverter.ToBool(rowView[e.Column.Name.Replace(StringResolver.ResolveString(-1195702538), StringResolver.ResolveString(-1195702602))]))
+				editButton.Tag = StringResolver.ResolveString(-1195673666) + ValueConverter.ToInteger(rowView[StringResolver.ResolveString(-1195682983)]) + StringResolver.ResolveString(-1195674890) + e.Column.Name;
+				if (ValueConverter.ToBoolean(rowView[e.Column.Name.Replace(StringResolver.ResolveString(-1195702538), StringResolver.ResolveString(-1195702602))]))
 					editButton.ForeColor = System.Drawing.Color.Green;
 				else
 					editButton.ForeColor = System.Drawing.Color.Black;
 				editButton.NotifyParentOnMouseInput = true;
 				return;
 			}
-			if (rowView != null && ValueConverter.ToStr(rowView[StringResolver.ResolveString(-1195694466)]).ToLower() == StringResolver.ResolveString(-1195694481).ToLower() && !ValueConverter.ToBool(rowView[e.Column.Name.Replace(StringResolver.ResolveString(-1195702538), StringResolver.ResolveString(-1195702620))]))
+			if (rowView != null && ValueConverter.ToText(rowView[StringResolver.ResolveString(-1195694466)]).ToLower() == StringResolver.ResolveString(-1195694481).ToLower() && !ValueConverter.ToBoolean(rowView[e.Column.Name.Replace(StringResolver.ResolveString(-1195702538), StringResolver.ResolveString(-1195702620))]))
 			{
 				if (e.CellElement.Children.Count == 1 && e.CellElement.Children[0] is Telerik.WinControls.UI.RadButtonElement && ((Telerik.WinControls.UI.RadButtonElement)e.CellElement.Children[0]).Text == StringResolver.ResolveString(-1195686750))
 					e.CellElement.Children.Clear();
@@ -157,7 +157,7 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 				}
 				else
 					mappingButton = e.CellElement.Children[0] as Telerik.WinControls.UI.RadButtonElement;
-				mappingButton.Tag = ValueConverter.ToInt(rowView[StringResolver.ResolveString(-1195703908)]) + StringResolver.ResolveString(-1195674890) + e.Column.Name.Replace(StringResolver.ResolveString(-1195702538), string.Empty);
+				mappingButton.Tag = ValueConverter.ToInteger(rowView[StringResolver.ResolveString(-1195703908)]) + StringResolver.ResolveString(-1195674890) + e.Column.Name.Replace(StringResolver.ResolveString(-1195702538), string.Empty);
 				mappingButton.ForeColor = System.Drawing.Color.Black;
 				mappingButton.NotifyParentOnMouseInput = true;
 				return;
@@ -170,7 +170,7 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 	{
 		MainGrid.Cursor = System.Windows.Forms.Cursors.Hand;
 		Telerik.WinControls.UI.RadButtonElement button = sender as Telerik.WinControls.UI.RadButtonElement;
-		if (ValueConverter.ToStr(button.Tag).Contains(StringResolver.ResolveString(-1195695740)))
+		if (ValueConverter.ToText(button.Tag).Contains(StringResolver.ResolveString(-1195695740)))
 		{
 			button.ForeColor = System.Drawing.Color.Red;
 			button.Font = new System.Drawing.Font(button.Font, System.Drawing.FontStyle.Regular);
@@ -180,7 +180,7 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 	{
 		MainGrid.Cursor = System.Windows.Forms.Cursors.Default;
 		Telerik.WinControls.UI.RadButtonElement button = sender as Telerik.WinControls.UI.RadButtonElement;
-		if (ValueConverter.ToStr(button.Tag).Contains(StringResolver.ResolveString(-1195695740)))
+		if (ValueConverter.ToText(button.Tag).Contains(StringResolver.ResolveString(-1195695740)))
 		{
 			button.ForeColor = System.Drawing.Color.Blue;
 			button.Font = new System.Drawing.Font(button.Font, System.Drawing.FontStyle.Underline);
@@ -188,13 +188,13 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 	}
 	private void OpenRecordEditor(object sender, System.EventArgs e)
 	{
-		string tagText = ValueConverter.ToStr(((Telerik.WinControls.UI.RadButtonElement)sender).Tag);
+		string tagText = ValueConverter.ToText(((Telerik.WinControls.UI.RadButtonElement)sender).Tag);
 		string[] parts;
 		System.Data.DataRow factRow;
 		ColumnMappingForm form;
 		parts = tagText.Split(new char[] { '|' });
-		factRow = Owner.GetFactTable().Rows.Find(ValueConverter.ToInt(parts[0]));
-		form = FindOrCreateEditor(ValueConverter.ToStr(factRow[StringResolver.ResolveString(-1195684606)]), ValueConverter.ToStr(factRow[StringResolver.ResolveString(-1195685980)]), parts[1], false);
+		factRow = Owner.GetFactTable().Rows.Find(ValueConverter.ToInteger(parts[0]));
+		form = FindOrCreateEditor(ValueConverter.ToText(factRow[StringResolver.ResolveString(-1195684606)]), ValueConverter.ToText(factRow[StringResolver.ResolveString(-1195685980)]), parts[1], false);
 		if (form != null)
 		{
 			if (form.Visible)
@@ -240,12 +240,12 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 		string result = string.Empty;
 		System.Data.DataRow[] rows = DataSource.Select(StringResolver.ResolveString(-1195694581) + SqlEscaper.Escape(key) + StringResolver.ResolveString(-1195674986));
 		if (rows.Length > 0)
-			result = ValueConverter.ToStr(rows[0][StringResolver.ResolveString(-1195674504)]);
+			result = ValueConverter.ToText(rows[0][StringResolver.ResolveString(-1195674504)]);
 		return result;
 	}
 	private void HandleButtonClick(object sender, System.EventArgs e)
 	{
-		string tagText = ValueConverter.ToStr(((Telerik.WinControls.UI.RadButtonElement)sender).Tag);
+		string tagText = ValueConverter.ToText(((Telerik.WinControls.UI.RadButtonElement)sender).Tag);
 		string[] parts;
 		int recordId;
 		string columnName;
@@ -258,31 +258,31 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 		parts = tagText.Split(new char[] { '|' });
 		if (parts[0] == StringResolver.ResolveString(-1195686750))
 		{
-			recordId = ValueConverter.ToInt(parts[1]);
-			columnName = ValueConverter.ToStr(parts[2]).Replace(StringResolver.ResolveString(-1195702538), string.Empty);
+			recordId = ValueConverter.ToInteger(parts[1]);
+			columnName = ValueConverter.ToText(parts[2]).Replace(StringResolver.ResolveString(-1195702538), string.Empty);
 			row = DataSource.Rows.Find(recordId);
 			if (row != null)
 			{
 				editor = new HtmlEditorForm(row, columnName, false);
-				editor.Text = StringResolver.ResolveString(-1195674186) + ValueConverter.ToStr(row[StringResolver.ResolveString(-1195685930)]);
+				editor.Text = StringResolver.ResolveString(-1195674186) + ValueConverter.ToText(row[StringResolver.ResolveString(-1195685930)]);
 				if (editor.ShowDialog() == System.Windows.Forms.DialogResult.OK)
 				{
 					hasContent = false;
 					for (i = 0; i < DataSource.Columns.Count; i++)
-						if (DataSource.Columns[i].ColumnName.StartsWith(StringResolver.ResolveString(-1195702602)) && ValueConverter.ToBool(row[DataSource.Columns[i].ColumnName]))
+						if (DataSource.Columns[i].ColumnName.StartsWith(StringResolver.ResolveString(-1195702602)) && ValueConverter.ToBoolean(row[DataSource.Columns[i].ColumnName]))
 							hasContent = true;
-					HighlightNodeByName(ValueConverter.ToStr(row[StringResolver.ResolveString(-1195702732)]), hasContent);
+					HighlightNodeByName(ValueConverter.ToText(row[StringResolver.ResolveString(-1195702732)]), hasContent);
 					return;
 				}
 			}
 		}
 		else if (parts[0] == StringResolver.ResolveString(-1195694383))
 		{
-			targetId = ValueConverter.ToInt(parts[1]);
+			targetId = ValueConverter.ToInteger(parts[1]);
 			targetRow = FindRow(DataSource, StringResolver.ResolveString(-1195694374) + targetId);
 			if (targetRow != null)
 			{
-				targetNode = FindNode(ValueConverter.ToStr(targetRow[StringResolver.ResolveString(-1195702732)]));
+				targetNode = FindNode(ValueConverter.ToText(targetRow[StringResolver.ResolveString(-1195702732)]));
 				if (targetNode != null)
 				{
 					currentNode = FindNode(parts[2]);
@@ -313,7 +313,7 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 			if (rowView == null)
 				return;
 			NavigationTree.SelectedNodeChanged -= new Telerik.WinControls.UI.RadTreeView.RadTreeViewEventHandler(OnConceptTreeSelected);
-			Telerik.WinControls.UI.RadTreeNode node = FindNode(ValueConverter.ToStr(rowView[StringResolver.ResolveString(-1195702732)]));
+			Telerik.WinControls.UI.RadTreeNode node = FindNode(ValueConverter.ToText(rowView[StringResolver.ResolveString(-1195702732)]));
 			if (node != null)
 			{
 				NavigateToNode(node);
@@ -385,26 +385,26 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 		{
 			System.Data.DataRow row = LookupTable.Rows[rowIndex];
 			for (int col = 0; col < LookupTable.Columns.Count; col++)
-				if (ValueConverter.ToStr(row[StringResolver.ResolveString(-1195694295)]) == StringResolver.ResolveString(-1195694312))
+				if (ValueConverter.ToText(row[StringResolver.ResolveString(-1195694295)]) == StringResolver.ResolveString(-1195694312))
 					if (LookupTable.Columns[col].ColumnName == StringResolver.ResolveString(-1195703206))
-						lookupSheet.Cells[rowIndex, col].Formula = BuildReference(ValueConverter.ToInt(row[StringResolver.ResolveString(-1195703244)]), ValueConverter.ToInt(row[StringResolver.ResolveString(-1195703234)]), StringResolver.ResolveString(-1195695363), ValueConverter.ToStr(row[StringResolver.ResolveString(-1195703206)]));
+						lookupSheet.Cells[rowIndex, col].Formula = BuildReference(ValueConverter.ToInteger(row[StringResolver.ResolveString(-1195703244)]), ValueConverter.ToInteger(row[StringResolver.ResolveString(-1195703234)]), StringResolver.ResolveString(-1195695363), ValueConverter.ToText(row[StringResolver.ResolveString(-1195703206)]));
 					else if (LookupTable.Columns[col].ColumnName == StringResolver.ResolveString(-1195703244))
-						lookupSheet.Cells[rowIndex, col].Formula = BuildReference(ValueConverter.ToInt(row[StringResolver.ResolveString(-1195703244)]), ValueConverter.ToInt(row[StringResolver.ResolveString(-1195703234)]), StringResolver.ResolveString(-1195694321), ValueConverter.ToStr(row[StringResolver.ResolveString(-1195703206)]));
+						lookupSheet.Cells[rowIndex, col].Formula = BuildReference(ValueConverter.ToInteger(row[StringResolver.ResolveString(-1195703244)]), ValueConverter.ToInteger(row[StringResolver.ResolveString(-1195703234)]), StringResolver.ResolveString(-1195694321), ValueConverter.ToText(row[StringResolver.ResolveString(-1195703206)]));
 					else if (LookupTable.Columns[col].ColumnName == StringResolver.ResolveString(-1195703234))
-						lookupSheet.Cells[rowIndex, col].Formula = BuildReference(ValueConverter.ToInt(row[StringResolver.ResolveString(-1195703244)]), ValueConverter.ToInt(row[StringResolver.ResolveString(-1195703234)]), StringResolver.ResolveString(-1195694095), ValueConverter.ToStr(row[StringResolver.ResolveString(-1195703206)]));
+						lookupSheet.Cells[rowIndex, col].Formula = BuildReference(ValueConverter.ToInteger(row[StringResolver.ResolveString(-1195703244)]), ValueConverter.ToInteger(row[StringResolver.ResolveString(-1195703234)]), StringResolver.ResolveString(-1195694095), ValueConverter.ToText(row[StringResolver.ResolveString(-1195703206)]));
 					else
 					{
 						lookupSheet.Cells[rowIndex, col].ResetFormula();
-						lookupSheet.Cells[rowIndex, col].Value = ValueConverter.ToStr(row[col]);
+						lookupSheet.Cells[rowIndex, col].Value = ValueConverter.ToText(row[col]);
 					}
-				else if (ValueConverter.ToStr(row[StringResolver.ResolveString(-1195694295)]) == StringResolver.ResolveString(-1195694108))
-					lookupSheet.Cells[rowIndex, col].Value = ValueConverter.ToStr(row[col]);
+				else if (ValueConverter.ToText(row[StringResolver.ResolveString(-1195694295)]) == StringResolver.ResolveString(-1195694108))
+					lookupSheet.Cells[rowIndex, col].Value = ValueConverter.ToText(row[col]);
 		}
 		for (int detailIndex = 0; detailIndex < DetailTable2.Rows.Count; detailIndex++)
 		{
 			System.Data.DataRow detailRow = DetailTable2.Rows[detailIndex];
 			for (int detailCol = 0; detailCol < DetailTable2.Columns.Count; detailCol++)
-				detailSheet.Cells[detailIndex, detailCol].Value = ValueConverter.ToStr(detailRow[detailCol]);
+				detailSheet.Cells[detailIndex, detailCol].Value = ValueConverter.ToText(detailRow[detailCol]);
 		}
 		if (cachedPath.ToLower().EndsWith(StringResolver.ResolveString(-1195694102)))
 			spreadSheet.SaveExcel(cachedPath, FarPoint.Excel.ExcelSaveFlags.UseOOXMLFormat);

@@ -157,9 +157,9 @@ public sealed class PageSelectDialog : Telerik.WinControls.UI.RadForm
     IDataGateway cu = DataAccessFactory.Create();
     string qq11 = "SELECT  00000090 HESAP, '00000089' HESAP_ADI,00000103 DURUM ";
     qq11 += "FROM MY_DIGER_FIRMA_DONEM WHERE ";
-    qq11 += "(  SILINDI ='00000103' ) and (DEGISTIREN_BIRIM_KODU='" + ValueConverter.ToCode(dd) + "') ORDER BY HESAP";
+    qq11 += "(  SILINDI ='00000103' ) and (DEGISTIREN_BIRIM_KODU='" + ValueConverter.ToSqlText(dd) + "') ORDER BY HESAP";
 
-    System.Data.DataTable cw = cu.GetDataTable(qq11);
+    System.Data.DataTable cw = cu.QueryDataTable(qq11);
 
     this.booksGridView.DataSource = cw;
 };
@@ -259,7 +259,7 @@ public sealed class PageSelectDialog : Telerik.WinControls.UI.RadForm
         string hesap = "HESAP";
         for (int i = 0; i < this.booksGridView.Rows.Count; i++)
         {
-            if (ValueConverter.ToBool(this.booksGridView.Rows[i].Cells["Seçiniz"].Value))
+            if (ValueConverter.ToBoolean(this.booksGridView.Rows[i].Cells["Seçiniz"].Value))
             {
                 hesaplar += "'" + EscapeSql(ValueConverter.ToText(this.booksGridView.Rows[i].Cells["HESAP"].Value)) + "'" + ",";
             }

@@ -205,7 +205,7 @@ internal sealed partial class ReportChecker : InstanceValidator
         {
             sKey = string.Empty;
             o.SetPeriodKind(ReportFactory.PeriodKind.Instant);
-            o.SetInstantDate(ValueConverter.ToDate(periodEnd));
+            o.SetInstantDate(ValueConverter.ToDateTime(periodEnd));
             string y = ValueConverter.ToText(periodEnd.Year - 1);
             o.SetContextPath(StringResolver.ResolveString(-1195660738) + y + StringResolver.ResolveString(-1195660755) + ValueConverter.ToText(periodEnd.Year));
             sKey = StringResolver.ResolveString(-1195660738) + y + StringResolver.ResolveString(-1195660755) + ValueConverter.ToText(periodEnd.Year);
@@ -219,7 +219,7 @@ internal sealed partial class ReportChecker : InstanceValidator
             // Determine if the comparative object does not exist
             sKey = string.Empty;
             o.SetPeriodKind(ReportFactory.PeriodKind.Instant);
-            o.SetInstantDate(ValueConverter.ToDate(priorPeriodEnd));
+            o.SetInstantDate(ValueConverter.ToDateTime(priorPeriodEnd));
             string y = ValueConverter.ToText(priorPeriodEnd.Year - 1);
             o.SetContextPath(StringResolver.ResolveString(-1195660738) + y + StringResolver.ResolveString(-1195660755) + ValueConverter.ToText(priorPeriodEnd.Year));
             sKey = StringResolver.ResolveString(-1195660738) + y + StringResolver.ResolveString(-1195660755) + ValueConverter.ToText(priorPeriodEnd.Year);

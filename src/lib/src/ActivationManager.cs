@@ -129,7 +129,7 @@ sealed class ActivationManager
     public static string BuildDeactivationKey(string deactivation_key)
     {
         ClsEvnolixReg objSensReg = new ClsEvnolixReg();
-        return ValueConverter.ConvertToString(objSensReg.CreateDeactivationKey(deactivation_key));
+        return ValueConverter.ToText(objSensReg.CreateDeactivationKey(deactivation_key));
     }
 
     public static string ComputeHash(string i_Sens)
@@ -151,11 +151,11 @@ sealed class ActivationManager
         RegistryKey rkRootKey = GetRegistryRoot();
         try
         {
-            string SensDecFromReg = ValueConverter.Decode(
-                ValueConverter.ConvertToString(rkRootKey.OpenSubKey(GetProductKeyPath()).GetValue("Activate")));
+            string SensDecFromReg = ValueConverter.Decrypt(
+                ValueConverter.ToText(rkRootKey.OpenSubKey(GetProductKeyPath()).GetValue("Activate")));
 
-            string SensSet = ValueConverter.Decode(
-                ValueConverter.ConvertToString(rkRootKey.OpenSubKey(GetProductKeyPath()).GetValue("ActivationCode")));
+            string SensSet = ValueConverter.Decrypt(
+                ValueConverter.ToText(rkRootKey.OpenSubKey(GetProductKeyPath()).GetValue("ActivationCode")));
 
             AppConfig.IsTrialPeriod = IsSupportedKeyPrefix(SensSet);
             AppConfig.IsTrialBuild = IsBsplKey(SensSet);
@@ -197,8 +197,8 @@ sealed class ActivationManager
 
             if (NewKey == false)
             {
-                regLocalKey.CreateSubKey(GetProductKeyPath()).SetValue("ActivationCode", ValueConverter.Encode(strActivationCode));
-                regLocalKey.CreateSubKey(GetProductKeyPath()).SetValue("Activate", ValueConverter.Encode(strActivation));
+                regLocalKey.CreateSubKey(GetProductKeyPath()).SetValue("ActivationCode", ValueConverter.Encrypt(strActivationCode));
+                regLocalKey.CreateSubKey(GetProductKeyPath()).SetValue("Activate", ValueConverter.Encrypt(strActivation));
                 if (Expiration != System.String.Empty)
                 {
                     regLocalKey.CreateSubKey(GetProductKeyPath()).SetValue("Expiration", Expiration);
@@ -219,10 +219,10 @@ sealed class ActivationManager
                     regLocalKey = GetRegistryRoot().CreateSubKey(GetEntriesKeyPath());
                 }
 
-                object objRegValue = regLocalKey.GetValue(ValueConverter.Encode(strActivationCode));
+                object objRegValue = regLocalKey.GetValue(ValueConverter.Encrypt(strActivationCode));
                 if (objRegValue == null)
                 {
-                    regLocalKey.SetValue(ValueConverter.Encode(strActivationCode), ValueConverter.Encode(multiplyIfEvnolix +
+                    regLocalKey.SetValue(ValueConverter.Encrypt(strActivationCode), ValueConverter.Encrypt(multiplyIfEvnolix +
                         StringResolver.ResolveString(-1195678500) + strActivation + "+"));
 
                     LoadEntries();
@@ -283,7 +283,7 @@ sealed class ActivationManager
 
             for (int i = 0; i < regSubKeyNames.Length; i++)
             {
-                string value = ValueConverter.Decode(ValueConverter.ConvertToString(regLocalKey.GetValue(regSubKeyNames[i])));
+                string value = ValueConverter.Decrypt(ValueConverter.ToText(regLocalKey.GetValue(regSubKeyNames[i])));
 
                 if (value.Contains("+"))
                 {
@@ -296,19 +296,19 @@ sealed class ActivationManager
                         value = inputEvnolixHash2.Trim(new Char[] { '_', ' ' });
 
                         DataRow row = EntryTable.NewRow();
-                        row["Key"] = ValueConverter.Decode(regSubKeyNames[i]);
-                        row["Multiplier"] = ValueConverter.ConvertToInt(x[0]);
-                        row["Count"] = ValueConverter.ConvertToInt(x[1]);
-                        row["Hashed"] = ValueConverter.ConvertToString(x[2]);
+                        row["Key"] = ValueConverter.Decrypt(regSubKeyNames[i]);
+                        row["Multiplier"] = ValueConverter.ToInteger(x[0]);
+                        row["Count"] = ValueConverter.ToInteger(x[1]);
+                        row["Hashed"] = ValueConverter.ToText(x[2]);
                         row["Input"] = value;
 
-                        if (VerifyActivation(ValueConverter.ConvertToString(row["Hashed"]), ValueConverter.ConvertToString(row["Key"])))
+                        if (VerifyActivation(ValueConverter.ToText(row["Hashed"]), ValueConverter.ToText(row["Key"])))
                         {
                             EntryTable.Rows.Add(row);
                         }
 
-                        AppConfig.SetRetryCount(AppConfig.GetRetryCount() + ValueConverter.ConvertToInt(x[1]));
-                        AppConfig.SetBatchSize(AppConfig.GetBatchSize() + ValueConverter.ConvertToInt(x[0]));
+                        AppConfig.SetRetryCount(AppConfig.GetRetryCount() + ValueConverter.ToInteger(x[1]));
+                        AppConfig.SetBatchSize(AppConfig.GetBatchSize() + ValueConverter.ToInteger(x[0]));
                     }
                 }
             }
@@ -329,7 +329,7 @@ sealed class ActivationManager
         for (int i = 0; i < EntryTable.Rows.Count; i++)
         {
             DataRow row = EntryTable.Rows[i];
-            if (ValueConverter.ConvertToString(row["Input"]).Contains(StringResolver.ResolveString(-1195678414) + s_Entry.ToUpper() + StringResolver.ResolveString(-1195678427)))
+            if (ValueConverter.ToText(row["Input"]).Contains(StringResolver.ResolveString(-1195678414) + s_Entry.ToUpper() + StringResolver.ResolveString(-1195678427)))
             {
                 return true;
             }
@@ -338,7 +338,7 @@ sealed class ActivationManager
         for (int i = 0; i < EntryTable.Rows.Count; i++)
         {
             DataRow row = EntryTable.Rows[i];
-            if (ValueConverter.ConvertToInt(row["Multiplier"]) - ValueConverter.ConvertToInt(row["Count"]) > 0)
+            if (ValueConverter.ToInteger(row["Multiplier"]) - ValueConverter.ToInteger(row["Count"]) > 0)
             {
                 RegistryKey regLocalKey = GetRegistryRoot();
                 try
@@ -350,14 +350,14 @@ sealed class ActivationManager
                         return false;
                     }
 
-                    object objRegValue = regLocalKey.GetValue(ValueConverter.Encode(ValueConverter.ConvertToString(row["Key"])));
+                    object objRegValue = regLocalKey.GetValue(ValueConverter.Encrypt(ValueConverter.ToText(row["Key"])));
                     if (objRegValue == null)
                     {
                         Dialogs.ShowError(StringResolver.ResolveString(-1195678229));
                         return false;
                     }
 
-                    string value = ValueConverter.Decode(ValueConverter.ConvertToString(objRegValue));
+                    string value = ValueConverter.Decrypt(ValueConverter.ToText(objRegValue));
                     if (!value.Contains("+"))
                     {
                         Dialogs.ShowError(StringResolver.ResolveString(-1195678229));
@@ -375,12 +375,12 @@ sealed class ActivationManager
                         StringResolver.ResolveString(-1195678275) + s_Entry +
                         StringResolver.ResolveString(-1195678303) + s_EntryValue;
 
-                    int newCount = ValueConverter.ConvertToInt(x[1]) + 1;
-                    value = ValueConverter.ConvertToInt(x[0]) + StringResolver.ResolveString(-1195674818) +
+                    int newCount = ValueConverter.ToInteger(x[1]) + 1;
+                    value = ValueConverter.ToInteger(x[0]) + StringResolver.ResolveString(-1195674818) +
                         newCount + StringResolver.ResolveString(-1195674818) +
-                        ValueConverter.ConvertToString(x[2]) + "+" + input.Trim('$');
+                        ValueConverter.ToText(x[2]) + "+" + input.Trim('$');
 
-                    regLocalKey.SetValue(ValueConverter.Encode(ValueConverter.ConvertToString(row["Key"])), ValueConverter.Encode(value));
+                    regLocalKey.SetValue(ValueConverter.Encrypt(ValueConverter.ToText(row["Key"])), ValueConverter.Encrypt(value));
                     row["Count"] = newCount;
                     row["Input"] = input.Trim('$');
                     AppConfig.SetRetryCount(AppConfig.GetRetryCount() + 1);

@@ -55,7 +55,7 @@ public sealed partial class RecordBrowserForm : RadForm
         {
             EntryEditForm f = new EntryEditForm();
             f.SetMode("Yes");
-            string rId = ValueConverter.Variant2String(gridView.CurrentRow.Cells["Id"].Value);
+            string rId = ValueConverter.ToText(gridView.CurrentRow.Cells["Id"].Value);
 
             if (rId.Length < 8)
             {
@@ -74,7 +74,7 @@ public sealed partial class RecordBrowserForm : RadForm
     {
         if (gridView.CurrentRow != null && Dialogs.AskYesNoInfo(StringResolver.ResolveString(-1195676636)) == DialogResult.Yes)
         {
-            string rId = ValueConverter.Variant2String(gridView.CurrentRow.Cells["Id"].Value);
+            string rId = ValueConverter.ToText(gridView.CurrentRow.Cells["Id"].Value);
 
             if (rId.Length < 8)
             {
@@ -83,11 +83,11 @@ public sealed partial class RecordBrowserForm : RadForm
             }
 
             IDataGateway _DBConn = DataAccessFactory.Create();
-            string s = StringResolver.ResolveString(-1195832852) + ValueConverter.EscapeSql(rId) + StringResolver.ResolveString(-1195674986);
+            string s = StringResolver.ResolveString(-1195832852) + ValueConverter.ToSqlText(rId) + StringResolver.ResolveString(-1195674986);
             int count = _DBConn.CountRows(s);
-            s = StringResolver.ResolveString(-1195832904) + ValueConverter.EscapeSql(rId) + StringResolver.ResolveString(-1195674986);
+            s = StringResolver.ResolveString(-1195832904) + ValueConverter.ToSqlText(rId) + StringResolver.ResolveString(-1195674986);
             count = _DBConn.CountRows(s);
-            s = StringResolver.ResolveString(-1195831695) + ValueConverter.EscapeSql(rId) + StringResolver.ResolveString(-1195674986);
+            s = StringResolver.ResolveString(-1195831695) + ValueConverter.ToSqlText(rId) + StringResolver.ResolveString(-1195674986);
             count = _DBConn.CountRows(s);
             if (count == -1)
             {
@@ -101,8 +101,8 @@ public sealed partial class RecordBrowserForm : RadForm
     {
         this.lblHdr.Text = "GROUP : " + this.GetFolderName();
         IDataGateway _DBConn = DataAccessFactory.Create();
-        string s = "SELECT ID, BRXID AS ArchiveID, ROLE AS Tag, NOTE AS Label, MULTIPLIER AS Unit, CURRENCY AS Context, SEQNO, STOREDATA FROM ws2011.BRENOTES WHERE BRXID = '" + ValueConverter.EscapeSql(this.GetOwnerCode()) + "'";
-        DataTable _dt = _DBConn.GrabRecords(s);
+        string s = "SELECT ID, BRXID AS ArchiveID, ROLE AS Tag, NOTE AS Label, MULTIPLIER AS Unit, CURRENCY AS Context, SEQNO, STOREDATA FROM ws2011.BRENOTES WHERE BRXID = '" + ValueConverter.ToSqlText(this.GetOwnerCode()) + "'";
+        DataTable _dt = _DBConn.QueryDataTable(s);
         this.gridView.DataSource = _dt;
     }
     private void ExecuteData(string pId, string pTableId, string pFolderName, string pLabel, string pChecked, string pExportDirectory)
@@ -134,7 +134,7 @@ public sealed partial class RecordBrowserForm : RadForm
         {
             this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
 
-            if (ValueConverter.Variant2String(((DataRowView)gridView.CurrentRow.DataBoundItem)["STOREDATA"]).ToLower().Contains("NULL".ToLower()))
+            if (ValueConverter.ToText(((DataRowView)gridView.CurrentRow.DataBoundItem)["STOREDATA"]).ToLower().Contains("NULL".ToLower()))
             {
                 this.Cursor = System.Windows.Forms.Cursors.Default;
                 Dialogs.ShowWarning("UNABLE TO OPEN PARENT FILE.");
@@ -144,7 +144,7 @@ public sealed partial class RecordBrowserForm : RadForm
             for (int i = Application.OpenForms.Count - 1; i >= 0; i--)
             {
                 MainForm3 _form = Application.OpenForms[i] as MainForm3;
-                if (_form != null && _form.CurrentUser == ValueConverter.Variant2String(gridView.CurrentRow.Cells["Id"].Value))
+                if (_form != null && _form.CurrentUser == ValueConverter.ToText(gridView.CurrentRow.Cells["Id"].Value))
                 {
                     _form.WindowState = FormWindowState.Maximized;
                     _form.BringToFront();
@@ -157,15 +157,15 @@ public sealed partial class RecordBrowserForm : RadForm
             if (Debugger.IsAttached)
             {
                 MainForm3 _frm = new MainForm3(
-                    ValueConverter.Variant2String(gridView.CurrentRow.Cells["Id"].Value),
-                    ValueConverter.Variant2String(gridView.CurrentRow.Cells["TableId"].Value));
+                    ValueConverter.ToText(gridView.CurrentRow.Cells["Id"].Value),
+                    ValueConverter.ToText(gridView.CurrentRow.Cells["TableId"].Value));
                 if (!_frm.IsDirty)
                 {
                     _frm.Text = this._brxCode
                         + StringResolver.ResolveString(-1195676253)
                         + gridView.CurrentRow.Cells["Checked"].Value
                         + StringResolver.ResolveString(-1195682301)
-                        + ValueConverter.Variant2String(gridView.CurrentRow.Cells["Label"].Value);
+                        + ValueConverter.ToText(gridView.CurrentRow.Cells["Label"].Value);
                     _frm.Show(this);
                     _frm.BringToFront();
                     _frm.Activate();
@@ -176,11 +176,11 @@ public sealed partial class RecordBrowserForm : RadForm
                 return;
             }
 
-            ExecuteData(ValueConverter.Variant2String(gridView.CurrentRow.Cells["Id"].Value),
-                ValueConverter.Variant2String(gridView.CurrentRow.Cells["TableId"].Value),
+            ExecuteData(ValueConverter.ToText(gridView.CurrentRow.Cells["Id"].Value),
+                ValueConverter.ToText(gridView.CurrentRow.Cells["TableId"].Value),
                 this._brxCode.Replace(StringResolver.ResolveString(-1195682301), StringResolver.ResolveString(-1195676231)),
-                ValueConverter.Variant2String(gridView.CurrentRow.Cells["Label"].Value).Replace(StringResolver.ResolveString(-1195682301), StringResolver.ResolveString(-1195676231)),
-                ValueConverter.Variant2String(gridView.CurrentRow.Cells["Checked"].Value).Replace(StringResolver.ResolveString(-1195682301), StringResolver.ResolveString(-1195676231)),
+                ValueConverter.ToText(gridView.CurrentRow.Cells["Label"].Value).Replace(StringResolver.ResolveString(-1195682301), StringResolver.ResolveString(-1195676231)),
+                ValueConverter.ToText(gridView.CurrentRow.Cells["Checked"].Value).Replace(StringResolver.ResolveString(-1195682301), StringResolver.ResolveString(-1195676231)),
                 AppConfig.GetExportDirectory());
         }
     }
@@ -207,7 +207,7 @@ public sealed partial class RecordBrowserForm : RadForm
 
         if (Instantiate.Name == ((RadButton)sender).Name)
         {
-            if (ValueConverter.Variant2Boolean(row[StringResolver.ResolveString(-1195696688)]))
+            if (ValueConverter.ToBoolean(row[StringResolver.ResolveString(-1195696688)]))
             {
                 this.radPanelExportOptions.Visible = false;
                 string tag = string.Empty;
@@ -238,7 +238,7 @@ public sealed partial class RecordBrowserForm : RadForm
             this.btnImport.Visible = false;
             this.btnExport.Visible = true;
         }
-        else if (ValueConverter.Variant2Boolean(row[StringResolver.ResolveString(-1195696688)]))
+        else if (ValueConverter.ToBoolean(row[StringResolver.ResolveString(-1195696688)]))
         {
             radPanelExportOptions.Left = radButton6.Left;
 
@@ -286,13 +286,13 @@ public sealed partial class RecordBrowserForm : RadForm
 
         DataRowView dr = gridView.CurrentRow.DataBoundItem as DataRowView;
 
-        if (!ValueConverter.Variant2Boolean(dr[StringResolver.ResolveString(-1195715350)]))
+        if (!ValueConverter.ToBoolean(dr[StringResolver.ResolveString(-1195715350)]))
         {
             this.chk_Final.Checked = false;
             this.chk_Final.Visible = false;
             if (Instantiate.Name != ((RadButton)sender).Name)
             {
-                if (!ValueConverter.Variant2Boolean(dr[StringResolver.ResolveString(-1195832302)]))
+                if (!ValueConverter.ToBoolean(dr[StringResolver.ResolveString(-1195832302)]))
                 {
                     this.chk_Final.Checked = true;
                     this.chk_Final.Visible = false;
@@ -313,7 +313,7 @@ public sealed partial class RecordBrowserForm : RadForm
             return;
         }
 
-        if (!ValueConverter.Variant2Boolean(dr[StringResolver.ResolveString(-1195832302)]))
+        if (!ValueConverter.ToBoolean(dr[StringResolver.ResolveString(-1195832302)]))
         {
             this.chk_Final.Checked = true;
             this.chk_Final.Visible = false;
@@ -352,7 +352,7 @@ public sealed partial class RecordBrowserForm : RadForm
             DataRowView drv = this.gridView.CurrentRow.DataBoundItem as DataRowView;
             bool isTemplate = false;
 
-            if (ValueConverter.Variant2Boolean(drv[StringResolver.ResolveString(-1195696688)]))
+            if (ValueConverter.ToBoolean(drv[StringResolver.ResolveString(-1195696688)]))
             {
                 isTemplate = true;
             }
@@ -360,7 +360,7 @@ public sealed partial class RecordBrowserForm : RadForm
             Hashtable p_htbResult = new Hashtable();
             string tag = string.Empty;
             string label = string.Empty;
-            bool isAnalytical = ValueConverter.Variant2Boolean(drv[StringResolver.ResolveString(-1195715350)]);
+            bool isAnalytical = ValueConverter.ToBoolean(drv[StringResolver.ResolveString(-1195715350)]);
             if (!isAnalytical)
             {
                 if (this.chk_comm.Checked)
@@ -502,7 +502,7 @@ public sealed partial class RecordBrowserForm : RadForm
                     return;
                 }
             }
-            if (ValueConverter.Variant2Boolean(drv[StringResolver.ResolveString(-1195832302)]) && this.chk_Final.Checked
+            if (ValueConverter.ToBoolean(drv[StringResolver.ResolveString(-1195832302)]) && this.chk_Final.Checked
                 && Dialogs.AskYesNo(StringResolver.ResolveString(-1195821723) + this.chk_Final.Text.Replace(StringResolver.ResolveString(-1195682244), string.Empty) + StringResolver.ResolveString(-1195821782)) == DialogResult.No)
             {
                 return;
@@ -518,11 +518,11 @@ public sealed partial class RecordBrowserForm : RadForm
                 ExportLog log = new ExportLog();
                 try
                 {
-                    this._exporter = new ReportExporter(ValueConverter.Variant2String(drv["Unit"]), ValueConverter.Variant2String(drv[StringResolver.ResolveString(-1195704258)]), isAnalytical);
+                    this._exporter = new ReportExporter(ValueConverter.ToText(drv["Unit"]), ValueConverter.ToText(drv[StringResolver.ResolveString(-1195704258)]), isAnalytical);
                     this._exporter.IsDraft = !this.chk_Final.Checked;
                     this._exporter.ImportWorkbook(log, fileName, ControlModifier,
-                        ValueConverter.Variant2String(drv["TableId"]),
-                        ValueConverter.Variant2String(drv["Id"]),
+                        ValueConverter.ToText(drv["TableId"]),
+                        ValueConverter.ToText(drv["Id"]),
                         false, tag, string.Empty, string.Empty, null, p_htbResult);
                     Dialogs.ShowInfo(StringResolver.ResolveString(-1195821660));
                 }
@@ -541,12 +541,12 @@ public sealed partial class RecordBrowserForm : RadForm
     {
         SaveFileDialog excelFileDialog = new SaveFileDialog();
         excelFileDialog.InitialDirectory = @"C:\";
-        excelFileDialog.FileName = StringResolver.ResolveString(-1195821690) + ValueConverter.Variant2String(DateTime.Now.ToString("yyyyMMddhhmmss"));
+        excelFileDialog.FileName = StringResolver.ResolveString(-1195821690) + ValueConverter.ToText(DateTime.Now.ToString("yyyyMMddhhmmss"));
         excelFileDialog.Filter = "Excel | *.xls";
         DataRowView drv = gridView.CurrentRow.DataBoundItem as DataRowView;
-        string tableId = ValueConverter.Variant2String(drv["TableId"]);
-        string id = ValueConverter.Variant2String(drv["Id"]);
-        bool isAnalytical = ValueConverter.Variant2Boolean(drv[StringResolver.ResolveString(-1195715350)]);
+        string tableId = ValueConverter.ToText(drv["TableId"]);
+        string id = ValueConverter.ToText(drv["Id"]);
+        bool isAnalytical = ValueConverter.ToBoolean(drv[StringResolver.ResolveString(-1195715350)]);
         string tag = string.Empty;
         string label = string.Empty;
         if (!isAnalytical)
@@ -598,7 +598,7 @@ public sealed partial class RecordBrowserForm : RadForm
             string result = string.Empty;
             if (excelFileDialog.FileName != string.Empty && gridView.CurrentRow != null)
             {
-                this._exporter = new ReportExporter(ValueConverter.Variant2String(drv["Unit"]), ValueConverter.Variant2String(drv[StringResolver.ResolveString(-1195704258)]), isAnalytical);
+                this._exporter = new ReportExporter(ValueConverter.ToText(drv["Unit"]), ValueConverter.ToText(drv[StringResolver.ResolveString(-1195704258)]), isAnalytical);
                 if (this._exporter.TryExportTemplate(tableId, id, tag, label, excelFileDialog.FileName, isAnalytical, out result))
                 {
                     Dialogs.ShowInfo("Template exported.");

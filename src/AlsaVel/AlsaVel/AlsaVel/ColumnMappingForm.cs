@@ -85,9 +85,9 @@ public sealed partial class ColumnMappingForm : RadForm
                 DataRowView dr = (DataRowView)e.Row.DataBoundItem;
 
                 if (dr == null
-                    || ValueConverter.ToBool(dr[StringResolver.ResolveString(-1195675212)])
-                    || ValueConverter.ToBool(dr[StringResolver.ResolveString(-1195675227)])
-                    || (ValueConverter.ToBool(dr[StringResolver.ResolveString(-1195675221)]) && !ValueConverter.ToBool(dr[StringResolver.ResolveString(-1195675259)])
+                    || ValueConverter.ToBoolean(dr[StringResolver.ResolveString(-1195675212)])
+                    || ValueConverter.ToBoolean(dr[StringResolver.ResolveString(-1195675227)])
+                    || (ValueConverter.ToBoolean(dr[StringResolver.ResolveString(-1195675221)]) && !ValueConverter.ToBoolean(dr[StringResolver.ResolveString(-1195675259)])
                         || TaxonomyLoader.IsTokenType(ValueConverter.ToText(dr[StringResolver.ResolveString(-1195674004)]))))
                 {
                     e.Cancel = true;
@@ -112,21 +112,21 @@ public sealed partial class ColumnMappingForm : RadForm
                     {
                         e.Row.Cells[colNm].Value = diKeys[StringResolver.ResolveString(-1195686665)];
 
-                        fxXBRLElement(ValueConverter.ToInt(dr[StringResolver.ResolveString(-1195682983)]), DataStore.MainTable
+                        fxXBRLElement(ValueConverter.ToInteger(dr[StringResolver.ResolveString(-1195682983)]), DataStore.MainTable
                             , ValueConverter.ToText(dr[StringResolver.ResolveString(-1195686680)]), ValueConverter.ToText(dr[StringResolver.ResolveString(-1195686015)]), colNm, diKeys[StringResolver.ResolveString(-1195686665)], null, null);
 
                         if (dlgRes == DialogResult.OK)
                         {
                             if (rowX != null)
                             {
-                                fxXBRLElement(ValueConverter.ToInt(rowX.Cells[StringResolver.ResolveString(-1195682983)].Value), DataStore.MainTable
+                                fxXBRLElement(ValueConverter.ToInteger(rowX.Cells[StringResolver.ResolveString(-1195682983)].Value), DataStore.MainTable
                                     , ValueConverter.ToText(rowX.Cells[StringResolver.ResolveString(-1195686680)].Value), ValueConverter.ToText(rowX.Cells[StringResolver.ResolveString(-1195686015)].Value), colNm, diKeys[StringResolver.ResolveString(-1195673792)], null, null);
                                 rowX.Cells[colNm].Value = diKeys[StringResolver.ResolveString(-1195673792)];
                             }
 
                             if (rowDeb != null)
                             {
-                                fxXBRLElement(ValueConverter.ToInt(rowDeb.Cells[StringResolver.ResolveString(-1195682983)].Value), DataStore.MainTable
+                                fxXBRLElement(ValueConverter.ToInteger(rowDeb.Cells[StringResolver.ResolveString(-1195682983)].Value), DataStore.MainTable
                                     , ValueConverter.ToText(rowDeb.Cells[StringResolver.ResolveString(-1195686680)].Value), ValueConverter.ToText(rowDeb.Cells[StringResolver.ResolveString(-1195686015)].Value), colNm, diKeys[StringResolver.ResolveString(-1195673803)], null, null);
                                 rowDeb.Cells[colNm].Value = diKeys[StringResolver.ResolveString(-1195673803)];
                             }
@@ -153,7 +153,7 @@ public sealed partial class ColumnMappingForm : RadForm
                     {
                         e.Row.Cells[colNm].Value = diKeys[StringResolver.ResolveString(-1195686665)];
 
-                        fxXBRLElement(ValueConverter.ToInt(dr[StringResolver.ResolveString(-1195682983)]), DataStore.MainTable
+                        fxXBRLElement(ValueConverter.ToInteger(dr[StringResolver.ResolveString(-1195682983)]), DataStore.MainTable
                             , ValueConverter.ToText(dr[StringResolver.ResolveString(-1195686680)]), ValueConverter.ToText(dr[StringResolver.ResolveString(-1195686015)]), colNm, diKeys[StringResolver.ResolveString(-1195686665)], null, null);
 
                         if (ValueConverter.ToText(dr[StringResolver.ResolveString(-1195686680)]) == StringResolver.ResolveString(-1195673797))
@@ -165,14 +165,14 @@ public sealed partial class ColumnMappingForm : RadForm
                         {
                             if (rowX != null)
                             {
-                                fxXBRLElement(ValueConverter.ToInt(rowX.Cells[StringResolver.ResolveString(-1195682983)].Value), DataStore.MainTable
+                                fxXBRLElement(ValueConverter.ToInteger(rowX.Cells[StringResolver.ResolveString(-1195682983)].Value), DataStore.MainTable
                                     , ValueConverter.ToText(rowX.Cells[StringResolver.ResolveString(-1195686680)].Value), ValueConverter.ToText(rowX.Cells[StringResolver.ResolveString(-1195686015)].Value), colNm, diKeys[StringResolver.ResolveString(-1195673792)], null, null);
                                 rowX.Cells[colNm].Value = diKeys[StringResolver.ResolveString(-1195673792)];
                             }
 
                             if (rowDeb != null && DataStore.EntryMode == 0)
                             {
-                                fxXBRLElement(ValueConverter.ToInt(rowDeb.Cells[StringResolver.ResolveString(-1195682983)].Value), DataStore.MainTable
+                                fxXBRLElement(ValueConverter.ToInteger(rowDeb.Cells[StringResolver.ResolveString(-1195682983)].Value), DataStore.MainTable
                                     , ValueConverter.ToText(rowDeb.Cells[StringResolver.ResolveString(-1195686680)].Value), ValueConverter.ToText(rowDeb.Cells[StringResolver.ResolveString(-1195686015)].Value), colNm, diKeys[StringResolver.ResolveString(-1195673803)], null, null);
                                 rowDeb.Cells[colNm].Value = diKeys[StringResolver.ResolveString(-1195673803)];
                             }
@@ -204,7 +204,7 @@ public sealed partial class ColumnMappingForm : RadForm
                     {
                         e.Row.Cells[colNm].Value = diKeys[StringResolver.ResolveString(-1195686665)];
 
-                        fxXBRLElement(ValueConverter.ToInt(dr[StringResolver.ResolveString(-1195682983)]), DataStore.MainTable
+                        fxXBRLElement(ValueConverter.ToInteger(dr[StringResolver.ResolveString(-1195682983)]), DataStore.MainTable
                             , ValueConverter.ToText(dr[StringResolver.ResolveString(-1195686680)]), ValueConverter.ToText(dr[StringResolver.ResolveString(-1195686015)]), colNm, diKeys[StringResolver.ResolveString(-1195686665)], null, null);
 
                         if (dlgRes == DialogResult.OK)
@@ -215,14 +215,14 @@ public sealed partial class ColumnMappingForm : RadForm
                                 {
                                     string strCombined = ((diKeys[StringResolver.ResolveString(-1195673849)] + StringResolver.ResolveString(-1195682301) + diKeys[StringResolver.ResolveString(-1195673845)]).Trim()
                                         + StringResolver.ResolveString(-1195682301) + diKeys[StringResolver.ResolveString(-1195673601)]).Trim();
-                                    fxXBRLElement(ValueConverter.ToInt(rowX.Cells[StringResolver.ResolveString(-1195682983)].Value), DataStore.MainTable
+                                    fxXBRLElement(ValueConverter.ToInteger(rowX.Cells[StringResolver.ResolveString(-1195682983)].Value), DataStore.MainTable
                                         , ValueConverter.ToText(rowX.Cells[StringResolver.ResolveString(-1195686680)].Value), ValueConverter.ToText(rowX.Cells[StringResolver.ResolveString(-1195686015)].Value), colNm
                                         , strCombined, null, null);
                                     rowX.Cells[colNm].Value = strCombined;
                                 }
                                 else
                                 {
-                                    fxXBRLElement(ValueConverter.ToInt(rowX.Cells[StringResolver.ResolveString(-1195682983)].Value), DataStore.MainTable
+                                    fxXBRLElement(ValueConverter.ToInteger(rowX.Cells[StringResolver.ResolveString(-1195682983)].Value), DataStore.MainTable
                                         , ValueConverter.ToText(rowX.Cells[StringResolver.ResolveString(-1195686680)].Value), ValueConverter.ToText(rowX.Cells[StringResolver.ResolveString(-1195686015)].Value), colNm, diKeys[StringResolver.ResolveString(-1195673849)], null, null);
                                     rowX.Cells[colNm].Value = diKeys[StringResolver.ResolveString(-1195673849)];
                                 }
@@ -230,21 +230,21 @@ public sealed partial class ColumnMappingForm : RadForm
 
                             if (rowDeb != null)
                             {
-                                fxXBRLElement(ValueConverter.ToInt(rowDeb.Cells[StringResolver.ResolveString(-1195682983)].Value), DataStore.MainTable
+                                fxXBRLElement(ValueConverter.ToInteger(rowDeb.Cells[StringResolver.ResolveString(-1195682983)].Value), DataStore.MainTable
                                     , ValueConverter.ToText(rowDeb.Cells[StringResolver.ResolveString(-1195686680)].Value), ValueConverter.ToText(rowDeb.Cells[StringResolver.ResolveString(-1195686015)].Value), colNm, diKeys[StringResolver.ResolveString(-1195673845)], null, null);
                                 rowDeb.Cells[colNm].Value = diKeys[StringResolver.ResolveString(-1195673845)];
                             }
 
                             if (rowAddition != null)
                             {
-                                fxXBRLElement(ValueConverter.ToInt(rowAddition.Cells[StringResolver.ResolveString(-1195682983)].Value), DataStore.MainTable
+                                fxXBRLElement(ValueConverter.ToInteger(rowAddition.Cells[StringResolver.ResolveString(-1195682983)].Value), DataStore.MainTable
                                     , ValueConverter.ToText(rowAddition.Cells[StringResolver.ResolveString(-1195686680)].Value), ValueConverter.ToText(rowAddition.Cells[StringResolver.ResolveString(-1195686015)].Value), colNm, diKeys[StringResolver.ResolveString(-1195673601)], null, null);
                                 rowAddition.Cells[colNm].Value = diKeys[StringResolver.ResolveString(-1195673601)];
                             }
 
                             if (rowReduction != null)
                             {
-                                fxXBRLElement(ValueConverter.ToInt(rowReduction.Cells[StringResolver.ResolveString(-1195682983)].Value), DataStore.MainTable
+                                fxXBRLElement(ValueConverter.ToInteger(rowReduction.Cells[StringResolver.ResolveString(-1195682983)].Value), DataStore.MainTable
                                     , ValueConverter.ToText(rowReduction.Cells[StringResolver.ResolveString(-1195686680)].Value), ValueConverter.ToText(rowReduction.Cells[StringResolver.ResolveString(-1195686015)].Value), colNm, diKeys[StringResolver.ResolveString(-1195673629)], null, null);
                                 rowReduction.Cells[colNm].Value = diKeys[StringResolver.ResolveString(-1195673629)];
                             }
@@ -287,7 +287,7 @@ public sealed partial class ColumnMappingForm : RadForm
 
                         if (TaxonomyLoader.IsNoFlag(ValueConverter.ToText(dr[StringResolver.ResolveString(-1195674004)])))
                         {
-                            DateTime dtParsed = ValueConverter.ToDate(e.Value);
+                            DateTime dtParsed = ValueConverter.ToDateTime(e.Value);
 
                             if (dtParsed.Year > 1800)
                             {
@@ -299,16 +299,16 @@ public sealed partial class ColumnMappingForm : RadForm
                                 e.Row.Cells[e.ColumnIndex].Value = System.DBNull.Value;
                             }
                         }
-                        else if (TaxonomyLoader.IsStringType(ValueConverter.ToText(dr[StringResolver.ResolveString(-1195674004)])) && ValueConverter.ToInt(DataStore.ScaleSelector.SelectedItem.Value) > 1 && !ValueConverter.IsEmpty(e.Value))
+                        else if (TaxonomyLoader.IsStringType(ValueConverter.ToText(dr[StringResolver.ResolveString(-1195674004)])) && ValueConverter.ToInteger(DataStore.ScaleSelector.SelectedItem.Value) > 1 && !ValueConverter.IsEmpty(e.Value))
                         {
                             if (lastValue == null || !lastValue.Equals(e.Value))
                             {
                                 e.Row.Cells[e.ColumnIndex].Value
-                                    = ValueConverter.ToDecimal(e.Value) * ValueConverter.ToInt(DataStore.ScaleSelector.SelectedItem.Value);
+                                    = ValueConverter.ToDecimal(e.Value) * ValueConverter.ToInteger(DataStore.ScaleSelector.SelectedItem.Value);
                             }
                         }
 
-                        fxXBRLElement(ValueConverter.ToInt(dr[StringResolver.ResolveString(-1195682983)]), DataStore.MainTable
+                        fxXBRLElement(ValueConverter.ToInteger(dr[StringResolver.ResolveString(-1195682983)]), DataStore.MainTable
                             , ValueConverter.ToText(dr[StringResolver.ResolveString(-1195686680)]), ValueConverter.ToText(dr[StringResolver.ResolveString(-1195686015)]), e.Column.Name, e.Row.Cells[e.ColumnIndex].Value
                             , dr[StringResolver.ResolveString(-1195686861)], dr[StringResolver.ResolveString(-1195686870)]);
 
@@ -321,7 +321,7 @@ public sealed partial class ColumnMappingForm : RadForm
                         }
                         else
                         {
-                            fxDicHiddenInsUpd(ValueConverter.ToInt(dr[StringResolver.ResolveString(-1195682983)]), PageTable, DataStore.MainTable, FilterText
+                            fxDicHiddenInsUpd(ValueConverter.ToInteger(dr[StringResolver.ResolveString(-1195682983)]), PageTable, DataStore.MainTable, FilterText
                                 , e.Column.Name);
                         }
                     }
@@ -346,20 +346,20 @@ public sealed partial class ColumnMappingForm : RadForm
             }
             else
             {
-                if (ValueConverter.ToInt(parameters.RowElement.RowInfo.Cells[StringResolver.ResolveString(-1195675212)].Value) == 1 ||
-                    ValueConverter.ToInt(parameters.RowElement.RowInfo.Cells[StringResolver.ResolveString(-1195675227)].Value) == 1)
+                if (ValueConverter.ToInteger(parameters.RowElement.RowInfo.Cells[StringResolver.ResolveString(-1195675212)].Value) == 1 ||
+                    ValueConverter.ToInteger(parameters.RowElement.RowInfo.Cells[StringResolver.ResolveString(-1195675227)].Value) == 1)
                 {
                     parameters.RowElement.DrawFill = true;
                     parameters.RowElement.NumberOfColors = 1;
                     parameters.RowElement.BackColor = Color.FromArgb(242, 242, 242);
                 }
-                else if (ValueConverter.ToInt(parameters.RowElement.RowInfo.Cells[StringResolver.ResolveString(-1195675259)].Value) == 1)
+                else if (ValueConverter.ToInteger(parameters.RowElement.RowInfo.Cells[StringResolver.ResolveString(-1195675259)].Value) == 1)
                 {
                     parameters.RowElement.DrawFill = true;
                     parameters.RowElement.NumberOfColors = 1;
                     parameters.RowElement.BackColor = Color.FromArgb(254, 236, 244);
                 }
-                else if (ValueConverter.ToInt(parameters.RowElement.RowInfo.Cells[StringResolver.ResolveString(-1195675221)].Value) == 1)
+                else if (ValueConverter.ToInteger(parameters.RowElement.RowInfo.Cells[StringResolver.ResolveString(-1195675221)].Value) == 1)
                 {
                     parameters.RowElement.DrawFill = true;
                     parameters.RowElement.NumberOfColors = 1;
@@ -517,7 +517,7 @@ public sealed partial class ColumnMappingForm : RadForm
                     getHiddenLocs(true);
 
                     string strTag = ValueConverter.ToText(theURL.Tag);
-                    int intColumnPos = ValueConverter.ToInt(strTag.Substring(0, strTag.IndexOf('|')));
+                    int intColumnPos = ValueConverter.ToInteger(strTag.Substring(0, strTag.IndexOf('|')));
                     activeRowIndex = intColumnPos;
                     if (activeRowIndex < fixedColumnCount)
                     {
@@ -564,7 +564,7 @@ public sealed partial class ColumnMappingForm : RadForm
 
                     string[] strTag = ValueConverter.ToText(theURL.Tag).Split('|');
 
-                    int intColumnPos = ValueConverter.ToInt(strTag[0]);
+                    int intColumnPos = ValueConverter.ToInteger(strTag[0]);
                     string strColHeader = strTag[1].Trim();
                     string strColName = strTag[2].Trim();
 
@@ -612,7 +612,7 @@ public sealed partial class ColumnMappingForm : RadForm
 
                     string strTag = ValueConverter.ToText(theURL.Tag);
 
-                    int intColumnPos = ValueConverter.ToInt(strTag.Substring(0, strTag.IndexOf('|')));
+                    int intColumnPos = ValueConverter.ToInteger(strTag.Substring(0, strTag.IndexOf('|')));
                     selectedNodeIndex = intColumnPos;
 
                     Point point = GetControlLocation(theURL);

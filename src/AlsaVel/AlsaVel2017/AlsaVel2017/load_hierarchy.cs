@@ -187,42 +187,42 @@ public sealed partial class MainForm3 : RadForm
         string separator = StringResolver.ResolveString(-1195673950);
         foreach (DataRow row in table.Select(StringResolver.ResolveString(-1195691817)))
         {
-            string nodeType = ValueConverter.boj(row[StringResolver.ResolveString(-1195684606)]).ToLower();
+            string nodeType = ValueConverter.ToText(row[StringResolver.ResolveString(-1195684606)]).ToLower();
             bool skip = false;
             if (nodeType == StringResolver.ResolveString(-1195691844).ToLower())
             {
-                skip = ValueConverter.boj(settings[StringResolver.ResolveString(-1195691665)]).ToLower() == StringResolver.ResolveString(-1195691684).ToLower();
+                skip = ValueConverter.ToText(settings[StringResolver.ResolveString(-1195691665)]).ToLower() == StringResolver.ResolveString(-1195691684).ToLower();
             }
             else if (nodeType == StringResolver.ResolveString(-1195691755).ToLower())
             {
-                skip = ValueConverter.boj(settings[StringResolver.ResolveString(-1195691665)]).ToLower() == StringResolver.ResolveString(-1195691554).ToLower();
+                skip = ValueConverter.ToText(settings[StringResolver.ResolveString(-1195691665)]).ToLower() == StringResolver.ResolveString(-1195691554).ToLower();
             }
             else if (nodeType == StringResolver.ResolveString(-1195691631).ToLower())
             {
-                skip = ValueConverter.boj(settings[StringResolver.ResolveString(-1195690407)]).ToLower() == StringResolver.ResolveString(-1195690418).ToLower();
+                skip = ValueConverter.ToText(settings[StringResolver.ResolveString(-1195690407)]).ToLower() == StringResolver.ResolveString(-1195690418).ToLower();
             }
             else if (nodeType == StringResolver.ResolveString(-1195690440).ToLower())
             {
-                skip = ValueConverter.boj(settings[StringResolver.ResolveString(-1195690407)]).ToLower() == StringResolver.ResolveString(-1195690263).ToLower();
+                skip = ValueConverter.ToText(settings[StringResolver.ResolveString(-1195690407)]).ToLower() == StringResolver.ResolveString(-1195690263).ToLower();
             }
             else if (nodeType == StringResolver.ResolveString(-1195690286).ToLower() || nodeType == StringResolver.ResolveString(-1195690357).ToLower())
             {
-                string consolidation = ValueConverter.boj(settings[StringResolver.ResolveString(-1195690184)]).ToLower();
+                string consolidation = ValueConverter.ToText(settings[StringResolver.ResolveString(-1195690184)]).ToLower();
                 skip = consolidation == StringResolver.ResolveString(-1195690199).ToLower() || consolidation == StringResolver.ResolveString(-1195690235).ToLower();
             }
             else if (nodeType == StringResolver.ResolveString(-1195690000).ToLower() || nodeType == StringResolver.ResolveString(-1195690065).ToLower())
             {
-                string consolidation = ValueConverter.boj(settings[StringResolver.ResolveString(-1195690184)]).ToLower();
+                string consolidation = ValueConverter.ToText(settings[StringResolver.ResolveString(-1195690184)]).ToLower();
                 skip = consolidation == StringResolver.ResolveString(-1195690926).ToLower() || consolidation == StringResolver.ResolveString(-1195690235).ToLower();
             }
             else if (nodeType == StringResolver.ResolveString(-1195690936).ToLower())
             {
-                string consolidation = ValueConverter.boj(settings[StringResolver.ResolveString(-1195690184)]).ToLower();
+                string consolidation = ValueConverter.ToText(settings[StringResolver.ResolveString(-1195690184)]).ToLower();
                 skip = consolidation == StringResolver.ResolveString(-1195690199).ToLower() || consolidation == StringResolver.ResolveString(-1195690235).ToLower();
             }
             else if (nodeType == StringResolver.ResolveString(-1195690773).ToLower())
             {
-                string consolidation = ValueConverter.boj(settings[StringResolver.ResolveString(-1195690184)]).ToLower();
+                string consolidation = ValueConverter.ToText(settings[StringResolver.ResolveString(-1195690184)]).ToLower();
                 skip = consolidation == StringResolver.ResolveString(-1195690926).ToLower() || consolidation == StringResolver.ResolveString(-1195690235).ToLower();
             }
             if (skip)
@@ -230,30 +230,30 @@ public sealed partial class MainForm3 : RadForm
                 continue;
             }
 
-            RadTreeNode node = new RadTreeNode(ValueConverter.boj(row[StringResolver.ResolveString(-1195685930)]));
-            if (ValueConverter.boc(row[StringResolver.ResolveString(-1195690872)]))
+            RadTreeNode node = new RadTreeNode(ValueConverter.ToText(row[StringResolver.ResolveString(-1195685930)]));
+            if (ValueConverter.ToBoolean(row[StringResolver.ResolveString(-1195690872)]))
             {
                 node.ForeColor = Color.FromArgb(55, 55, 55);
             }
             node.Name = string.Concat(new object[]
             {
-                ValueConverter.boj(row[StringResolver.ResolveString(-1195685980)]), separator,
-                ValueConverter.boj(row[StringResolver.ResolveString(-1195686015)]), separator,
-                ValueConverter.boj(row[StringResolver.ResolveString(-1195684606)]), separator,
-                ValueConverter.boj(row[StringResolver.ResolveString(-1195702677)]), separator,
-                ValueConverter.boj(row[StringResolver.ResolveString(-1195674004)]), separator,
-                ValueConverter.bog(row[StringResolver.ResolveString(-1195690631)]), separator,
-                ValueConverter.bog(row[StringResolver.ResolveString(-1195690872)]), separator,
-                ValueConverter.bog(row[StringResolver.ResolveString(-1195675227)]), separator,
+                ValueConverter.ToText(row[StringResolver.ResolveString(-1195685980)]), separator,
+                ValueConverter.ToText(row[StringResolver.ResolveString(-1195686015)]), separator,
+                ValueConverter.ToText(row[StringResolver.ResolveString(-1195684606)]), separator,
+                ValueConverter.ToText(row[StringResolver.ResolveString(-1195702677)]), separator,
+                ValueConverter.ToText(row[StringResolver.ResolveString(-1195674004)]), separator,
+                ValueConverter.ToInteger(row[StringResolver.ResolveString(-1195690631)]), separator,
+                ValueConverter.ToInteger(row[StringResolver.ResolveString(-1195690872)]), separator,
+                ValueConverter.ToInteger(row[StringResolver.ResolveString(-1195675227)]), separator,
                 0, separator,
                 0, separator,
                 0, StringResolver.ResolveString(-1195690653),
-                ValueConverter.boj(row[StringResolver.ResolveString(-1195702713)]), separator,
-                ValueConverter.boj(row[StringResolver.ResolveString(-1195671928)])
+                ValueConverter.ToText(row[StringResolver.ResolveString(-1195702713)]), separator,
+                ValueConverter.ToText(row[StringResolver.ResolveString(-1195671928)])
             });
             node.ImageIndex = 3;
-            AddChildNodes(node, table, ValueConverter.boj(row[StringResolver.ResolveString(-1195674742)]), string.Empty);
-            if (!ValueConverter.boc(row[StringResolver.ResolveString(-1195690872)]) || node.Nodes.Count > 0)
+            AddChildNodes(node, table, ValueConverter.ToText(row[StringResolver.ResolveString(-1195674742)]), string.Empty);
+            if (!ValueConverter.ToBoolean(row[StringResolver.ResolveString(-1195690872)]) || node.Nodes.Count > 0)
             {
                 AddedNodeCount++;
                 NavigationTree.Nodes.Add(node);
@@ -281,7 +281,7 @@ public sealed partial class MainForm3 : RadForm
                 position = position.Substring(0, position.IndexOf(indexSeparator));
             }
             position = position.Replace(StringResolver.ResolveString(-1195690695), string.Empty).Trim();
-            order.Rows.Add(new object[] { key, ValueConverter.bog(position), key.Length });
+            order.Rows.Add(new object[] { key, ValueConverter.ToInteger(position), key.Length });
         }
         order.DefaultView.Sort = StringResolver.ResolveString(-1195690708);
         order = order.DefaultView.ToTable();
@@ -291,7 +291,7 @@ public sealed partial class MainForm3 : RadForm
             done = true;
             for (int i = 0; i < order.Rows.Count; i++)
             {
-                string key = ValueConverter.boj(order.Rows[i][StringResolver.ResolveString(-1195690666)]);
+                string key = ValueConverter.ToText(order.Rows[i][StringResolver.ResolveString(-1195690666)]);
                 if (!NodeLookup.ContainsKey(NodeNames[key]))
                 {
                     continue;
@@ -339,7 +339,7 @@ public sealed partial class MainForm3 : RadForm
                 {
                     for (int j = 0; j < parent.Nodes.Count; j++)
                     {
-                        if (ValueConverter.boj(parent.Nodes[j].Tag) == ValueConverter.boj(parent.Tag) + StringResolver.ResolveString(-1195690506) + GetNodeSegment0(source.Name))
+                        if (ValueConverter.ToText(parent.Nodes[j].Tag) == ValueConverter.ToText(parent.Tag) + StringResolver.ResolveString(-1195690506) + GetNodeSegment0(source.Name))
                         {
                             source = parent.Nodes[j];
                             break;
@@ -365,7 +365,7 @@ public sealed partial class MainForm3 : RadForm
         for (int i = 0; i < rows.Length; i++)
         {
             DataRowView row = rows[i];
-            if (ValueConverter.boj(row[StringResolver.ResolveString(-1195674004)]).ToLower() == StringResolver.ResolveString(-1195690520) || ValueConverter.boj(row[StringResolver.ResolveString(-1195702713)]).ToLower() == StringResolver.ResolveString(-1195690553))
+            if (ValueConverter.ToText(row[StringResolver.ResolveString(-1195674004)]).ToLower() == StringResolver.ResolveString(-1195690520) || ValueConverter.ToText(row[StringResolver.ResolveString(-1195702713)]).ToLower() == StringResolver.ResolveString(-1195690553))
             {
                 string groupKey = row[StringResolver.ResolveString(-1195672600)].ToString();
                 if (seenGroups.ContainsKey(groupKey))
@@ -376,67 +376,67 @@ public sealed partial class MainForm3 : RadForm
             }
             SeenKeys[row[StringResolver.ResolveString(-1195690522)].ToString()] = true;
 
-            RadTreeNode child = new RadTreeNode(ValueConverter.boj(row[StringResolver.ResolveString(-1195685930)]));
-            if (ValueConverter.boc(row[StringResolver.ResolveString(-1195690872)]))
+            RadTreeNode child = new RadTreeNode(ValueConverter.ToText(row[StringResolver.ResolveString(-1195685930)]));
+            if (ValueConverter.ToBoolean(row[StringResolver.ResolveString(-1195690872)]))
             {
                 child.ForeColor = Color.FromArgb(55, 55, 55);
             }
             int first = 0;
             int second = 0;
             int third = 0;
-            if (!ValueConverter.boc(row[StringResolver.ResolveString(-1195675212)]) && !ValueConverter.boc(row[StringResolver.ResolveString(-1195675227)]))
+            if (!ValueConverter.ToBoolean(row[StringResolver.ResolveString(-1195675212)]) && !ValueConverter.ToBoolean(row[StringResolver.ResolveString(-1195675227)]))
             {
-                DataRow relation = Owner.GetRelationTable().Rows.Find((object)ValueConverter.bog(row[StringResolver.ResolveString(-1195690631)]));
+                DataRow relation = Owner.GetRelationTable().Rows.Find((object)ValueConverter.ToInteger(row[StringResolver.ResolveString(-1195690631)]));
                 if (relation != null)
                 {
-                    first = ValueConverter.bog(relation[StringResolver.ResolveString(-1195675221)]);
-                    second = ValueConverter.bog(relation[StringResolver.ResolveString(-1195675259)]);
-                    third = ValueConverter.bog(relation[StringResolver.ResolveString(-1195690573)]);
+                    first = ValueConverter.ToInteger(relation[StringResolver.ResolveString(-1195675221)]);
+                    second = ValueConverter.ToInteger(relation[StringResolver.ResolveString(-1195675259)]);
+                    third = ValueConverter.ToInteger(relation[StringResolver.ResolveString(-1195690573)]);
                 }
             }
             child.Name = string.Concat(new object[]
             {
-                ValueConverter.boj(row[StringResolver.ResolveString(-1195685980)]), separator,
-                ValueConverter.boj(row[StringResolver.ResolveString(-1195686015)]), separator,
-                ValueConverter.boj(row[StringResolver.ResolveString(-1195684606)]), separator,
-                ValueConverter.boj(row[StringResolver.ResolveString(-1195702677)]), separator,
-                ValueConverter.boj(row[StringResolver.ResolveString(-1195674004)]), separator,
-                ValueConverter.bog(row[StringResolver.ResolveString(-1195690631)]), separator,
-                ValueConverter.bog(row[StringResolver.ResolveString(-1195690872)]), separator,
-                ValueConverter.bog(row[StringResolver.ResolveString(-1195675227)]), separator,
+                ValueConverter.ToText(row[StringResolver.ResolveString(-1195685980)]), separator,
+                ValueConverter.ToText(row[StringResolver.ResolveString(-1195686015)]), separator,
+                ValueConverter.ToText(row[StringResolver.ResolveString(-1195684606)]), separator,
+                ValueConverter.ToText(row[StringResolver.ResolveString(-1195702677)]), separator,
+                ValueConverter.ToText(row[StringResolver.ResolveString(-1195674004)]), separator,
+                ValueConverter.ToInteger(row[StringResolver.ResolveString(-1195690631)]), separator,
+                ValueConverter.ToInteger(row[StringResolver.ResolveString(-1195690872)]), separator,
+                ValueConverter.ToInteger(row[StringResolver.ResolveString(-1195675227)]), separator,
                 first, separator,
                 second, separator,
                 third, separator,
-                ValueConverter.boj(row[StringResolver.ResolveString(-1195682996)]), separator,
-                ValueConverter.boj(row[StringResolver.ResolveString(-1195702713)]), separator,
-                ValueConverter.boj(row[StringResolver.ResolveString(-1195671928)])
+                ValueConverter.ToText(row[StringResolver.ResolveString(-1195682996)]), separator,
+                ValueConverter.ToText(row[StringResolver.ResolveString(-1195702713)]), separator,
+                ValueConverter.ToText(row[StringResolver.ResolveString(-1195671928)])
             });
 
-            if (ValueConverter.boj(row[StringResolver.ResolveString(-1195674004)]).ToLower() == StringResolver.ResolveString(-1195690520))
+            if (ValueConverter.ToText(row[StringResolver.ResolveString(-1195674004)]).ToLower() == StringResolver.ResolveString(-1195690520))
             {
                 child.ImageIndex = 12;
             }
-            else if (ValueConverter.boj(row[StringResolver.ResolveString(-1195702713)]).ToLower() == StringResolver.ResolveString(-1195690553))
+            else if (ValueConverter.ToText(row[StringResolver.ResolveString(-1195702713)]).ToLower() == StringResolver.ResolveString(-1195690553))
             {
                 child.ImageIndex = 10;
             }
-            else if (ValueConverter.boj(row[StringResolver.ResolveString(-1195702713)]).ToLower() == StringResolver.ResolveString(-1195690586))
+            else if (ValueConverter.ToText(row[StringResolver.ResolveString(-1195702713)]).ToLower() == StringResolver.ResolveString(-1195690586))
             {
                 child.ImageIndex = 9;
             }
-            else if (ValueConverter.boc(row[StringResolver.ResolveString(-1195690872)]))
+            else if (ValueConverter.ToBoolean(row[StringResolver.ResolveString(-1195690872)]))
             {
                 child.ImageIndex = 3;
             }
-            else if (ValueConverter.boc(first) && ValueConverter.boc(second))
+            else if (ValueConverter.ToBoolean(first) && ValueConverter.ToBoolean(second))
             {
                 child.ImageIndex = 7;
             }
-            else if (ValueConverter.boc(first))
+            else if (ValueConverter.ToBoolean(first))
             {
                 child.ImageIndex = 2;
             }
-            else if (ValueConverter.boc(row[StringResolver.ResolveString(-1195675227)]))
+            else if (ValueConverter.ToBoolean(row[StringResolver.ResolveString(-1195675227)]))
             {
                 child.ImageIndex = 4;
             }
@@ -450,14 +450,14 @@ public sealed partial class MainForm3 : RadForm
             }
 
             string childPath = path;
-            if (ValueConverter.boc(row[StringResolver.ResolveString(-1195675227)]))
+            if (ValueConverter.ToBoolean(row[StringResolver.ResolveString(-1195675227)]))
             {
-                childPath = childPath + StringResolver.ResolveString(-1195690506) + ValueConverter.boj(row[StringResolver.ResolveString(-1195685980)]);
+                childPath = childPath + StringResolver.ResolveString(-1195690506) + ValueConverter.ToText(row[StringResolver.ResolveString(-1195685980)]);
                 childPath = childPath.Trim('>');
-                NodeLookup[ValueConverter.boj(row[StringResolver.ResolveString(-1195684606)]) + StringResolver.ResolveString(-1195674818) + ValueConverter.boj(row[StringResolver.ResolveString(-1195685980)])] = child;
+                NodeLookup[ValueConverter.ToText(row[StringResolver.ResolveString(-1195684606)]) + StringResolver.ResolveString(-1195674818) + ValueConverter.ToText(row[StringResolver.ResolveString(-1195685980)])] = child;
             }
             child.Tag = childPath;
-            AddChildNodes(child, table, ValueConverter.boj(row[StringResolver.ResolveString(-1195674742)]), childPath);
+            AddChildNodes(child, table, ValueConverter.ToText(row[StringResolver.ResolveString(-1195674742)]), childPath);
             parent.Nodes.Add(child);
             AddedNodeCount++;
         }
@@ -466,11 +466,11 @@ public sealed partial class MainForm3 : RadForm
     public RadTreeNode FindNodeAtLevel(RadTreeNode start, string label)
     {
         string segment = GetNodeSegment0(start.Name);
-        int target = ValueConverter.bog(label.Replace(StringResolver.ResolveString(-1195690695), string.Empty).Trim());
+        int target = ValueConverter.ToInteger(label.Replace(StringResolver.ResolveString(-1195690695), string.Empty).Trim());
         RadTreeNode current = start;
         while (true)
         {
-            int position = ValueConverter.bog(ExtractNodeLabel(ValueConverter.boj(current.Tag), segment).Replace(StringResolver.ResolveString(-1195690695), string.Empty).Trim());
+            int position = ValueConverter.ToInteger(ExtractNodeLabel(ValueConverter.ToText(current.Tag), segment).Replace(StringResolver.ResolveString(-1195690695), string.Empty).Trim());
             if (position > target || current.NextNode == null || GetNodeSegment0(current.NextNode.Name) != segment)
             {
                 break;
@@ -536,26 +536,26 @@ public sealed partial class MainForm3 : RadForm
         row[StringResolver.ResolveString(-1195675227)] = GetNodeSegment7(node.Name);
         row[StringResolver.ResolveString(-1195702677)] = GetNodeSegment3(node.Name);
         row[StringResolver.ResolveString(-1195682996)] = GetNodeSegment11(node.Name);
-        row[StringResolver.ResolveString(-1195702661)] = ValueConverter.boj(node.Tag);
+        row[StringResolver.ResolveString(-1195702661)] = ValueConverter.ToText(node.Tag);
         row[StringResolver.ResolveString(-1195674004)] = GetNodeSegment4(node.Name);
         row[StringResolver.ResolveString(-1195702713)] = GetNodeSegment12(node.Name);
         row[StringResolver.ResolveString(-1195671928)] = GetNodeSegment13(node.Name);
         row[StringResolver.ResolveString(-1195675180)] = node.Level;
         row[StringResolver.ResolveString(-1195675196)] = node.Index;
         row[StringResolver.ResolveString(-1195702732)] = GetNodePath(node);
-        if (!ValueConverter.boc(row[StringResolver.ResolveString(-1195675212)]) && !ValueConverter.boc(row[StringResolver.ResolveString(-1195675227)]))
+        if (!ValueConverter.ToBoolean(row[StringResolver.ResolveString(-1195675212)]) && !ValueConverter.ToBoolean(row[StringResolver.ResolveString(-1195675227)]))
         {
-            DataRow relation = Owner.GetRelationTable().Rows.Find((object)ValueConverter.bog(GetNodeSegment5(node.Name)));
+            DataRow relation = Owner.GetRelationTable().Rows.Find((object)ValueConverter.ToInteger(GetNodeSegment5(node.Name)));
             if (relation != null)
             {
                 row[StringResolver.ResolveString(-1195702747)] = relation[StringResolver.ResolveString(-1195702747)];
-                row[StringResolver.ResolveString(-1195671954)] = ValueConverter.boj(relation[StringResolver.ResolveString(-1195671954)]) + ValueConverter.boj(row[StringResolver.ResolveString(-1195702661)]);
-                row[StringResolver.ResolveString(-1195673245)] = string.Concat(relation[StringResolver.ResolveString(-1195673245)], (object)ValueConverter.boj(row[StringResolver.ResolveString(-1195702661)]));
+                row[StringResolver.ResolveString(-1195671954)] = ValueConverter.ToText(relation[StringResolver.ResolveString(-1195671954)]) + ValueConverter.ToText(row[StringResolver.ResolveString(-1195702661)]);
+                row[StringResolver.ResolveString(-1195673245)] = string.Concat(relation[StringResolver.ResolveString(-1195673245)], (object)ValueConverter.ToText(row[StringResolver.ResolveString(-1195702661)]));
                 row[StringResolver.ResolveString(-1195671901)] = relation[StringResolver.ResolveString(-1195671901)];
-                row[StringResolver.ResolveString(-1195675221)] = ValueConverter.bog(relation[StringResolver.ResolveString(-1195675221)]);
-                row[StringResolver.ResolveString(-1195675259)] = ValueConverter.bog(relation[StringResolver.ResolveString(-1195675259)]);
+                row[StringResolver.ResolveString(-1195675221)] = ValueConverter.ToInteger(relation[StringResolver.ResolveString(-1195675221)]);
+                row[StringResolver.ResolveString(-1195675259)] = ValueConverter.ToInteger(relation[StringResolver.ResolveString(-1195675259)]);
                 row[StringResolver.ResolveString(-1195671982)] = relation[StringResolver.ResolveString(-1195671982)];
-                row[StringResolver.ResolveString(-1195702753)] = ValueConverter.bog(relation[StringResolver.ResolveString(-1195702753)]);
+                row[StringResolver.ResolveString(-1195702753)] = ValueConverter.ToInteger(relation[StringResolver.ResolveString(-1195702753)]);
             }
         }
         FillNodeFields(row, lookup);
@@ -564,9 +564,9 @@ public sealed partial class MainForm3 : RadForm
 
     private void FillNodeFields(DataRow row, bool lookup)
     {
-        if (ValueConverter.boc(row[StringResolver.ResolveString(-1195675212)]) || ValueConverter.boc(row[StringResolver.ResolveString(-1195675227)]))
+        if (ValueConverter.ToBoolean(row[StringResolver.ResolveString(-1195675212)]) || ValueConverter.ToBoolean(row[StringResolver.ResolveString(-1195675227)]))
         {
-            if (ValueConverter.bob(row[StringResolver.ResolveString(-1195682996)]) && ValueConverter.boj(row[StringResolver.ResolveString(-1195689355)]).ToLower() != StringResolver.ResolveString(-1195690586))
+            if (ValueConverter.IsBlank(row[StringResolver.ResolveString(-1195682996)]) && ValueConverter.ToText(row[StringResolver.ResolveString(-1195689355)]).ToLower() != StringResolver.ResolveString(-1195690586))
             {
                 return;
             }
@@ -574,24 +574,24 @@ public sealed partial class MainForm3 : RadForm
         for (int i = 0; i < ChildTable.Rows.Count; i++)
         {
             DataRow column = ChildTable.Rows[i];
-            string code = ValueConverter.boj(column[StringResolver.ResolveString(-1195675901)]);
+            string code = ValueConverter.ToText(column[StringResolver.ResolveString(-1195675901)]);
             DataRow match = null;
             if (lookup)
             {
                 match = FindRow(LookupTable, string.Concat(new string[]
                 {
                     StringResolver.ResolveString(-1195675039),
-                    SqlEscaper.ddl(ValueConverter.boj(row[StringResolver.ResolveString(-1195686680)])),
+                    SqlEscaper.Escape(ValueConverter.ToText(row[StringResolver.ResolveString(-1195686680)])),
                     StringResolver.ResolveString(-1195674350),
-                    SqlEscaper.ddl(ValueConverter.boj(row[StringResolver.ResolveString(-1195686015)])),
+                    SqlEscaper.Escape(ValueConverter.ToText(row[StringResolver.ResolveString(-1195686015)])),
                     StringResolver.ResolveString(-1195689350),
-                    SqlEscaper.ddl(ValueConverter.boj(row[StringResolver.ResolveString(-1195703925)])),
+                    SqlEscaper.Escape(ValueConverter.ToText(row[StringResolver.ResolveString(-1195703925)])),
                     StringResolver.ResolveString(-1195689390),
-                    SqlEscaper.ddl(ValueConverter.boj(row[StringResolver.ResolveString(-1195702677)])),
+                    SqlEscaper.Escape(ValueConverter.ToText(row[StringResolver.ResolveString(-1195702677)])),
                     StringResolver.ResolveString(-1195689418),
-                    SqlEscaper.ddl(ValueConverter.boj(row[StringResolver.ResolveString(-1195702661)])),
+                    SqlEscaper.Escape(ValueConverter.ToText(row[StringResolver.ResolveString(-1195702661)])),
                     StringResolver.ResolveString(-1195674869),
-                    SqlEscaper.ddl(code),
+                    SqlEscaper.Escape(code),
                     StringResolver.ResolveString(-1195674986)
                 }));
             }
@@ -599,13 +599,13 @@ public sealed partial class MainForm3 : RadForm
             if (match != null)
             {
                 row[StringResolver.ResolveString(-1195702586) + code] = match[StringResolver.ResolveString(-1195686777)];
-                if (ValueConverter.bob(row[StringResolver.ResolveString(-1195682996)]))
+                if (ValueConverter.IsBlank(row[StringResolver.ResolveString(-1195682996)]))
                 {
-                    if (ValueConverter.bob(match[StringResolver.ResolveString(-1195675500)]))
+                    if (ValueConverter.IsBlank(match[StringResolver.ResolveString(-1195675500)]))
                     {
                         row[StringResolver.ResolveString(-1195702538) + code] = DBNull.Value;
                     }
-                    else if (TaxonomyLoader.IsTokenType(ValueConverter.boj(row[StringResolver.ResolveString(-1195674004)])))
+                    else if (TaxonomyLoader.IsTokenType(ValueConverter.ToText(row[StringResolver.ResolveString(-1195674004)])))
                     {
                         row[StringResolver.ResolveString(-1195702569) + code] = match[StringResolver.ResolveString(-1195675500)];
                     }
@@ -619,14 +619,14 @@ public sealed partial class MainForm3 : RadForm
                 }
                 else
                 {
-                    string dataType = ValueConverter.boj(row[StringResolver.ResolveString(-1195674158)]);
+                    string dataType = ValueConverter.ToText(row[StringResolver.ResolveString(-1195674158)]);
                     if (TaxonomyLoader.IsNumericType(dataType))
                     {
-                        if (ValueConverter.boa(row[StringResolver.ResolveString(-1195686861)]))
+                        if (ValueConverter.IsEmpty(row[StringResolver.ResolveString(-1195686861)]))
                         {
                             row[StringResolver.ResolveString(-1195686861)] = Owner.MapTypeName(dataType, DefaultCode);
                         }
-                        if (ValueConverter.boa(row[StringResolver.ResolveString(-1195686870)]))
+                        if (ValueConverter.IsEmpty(row[StringResolver.ResolveString(-1195686870)]))
                         {
                             row[StringResolver.ResolveString(-1195686870)] = Owner.__ne97d6814fb408eb07345edce(dataType, DefaultLength);
                         }
@@ -638,46 +638,46 @@ public sealed partial class MainForm3 : RadForm
                 row[StringResolver.ResolveString(-1195702586) + code] = Guid.NewGuid().ToString();
                 row[StringResolver.ResolveString(-1195702602) + code] = false;
                 row[StringResolver.ResolveString(-1195702538) + code] = DBNull.Value;
-                string dataType = ValueConverter.boj(row[StringResolver.ResolveString(-1195674158)]);
+                string dataType = ValueConverter.ToText(row[StringResolver.ResolveString(-1195674158)]);
                 if (TaxonomyLoader.IsNumericType(dataType))
                 {
-                    if (ValueConverter.boa(row[StringResolver.ResolveString(-1195686861)]))
+                    if (ValueConverter.IsEmpty(row[StringResolver.ResolveString(-1195686861)]))
                     {
                         row[StringResolver.ResolveString(-1195686861)] = Owner.MapTypeName(dataType, DefaultCode);
                     }
-                    if (ValueConverter.boa(row[StringResolver.ResolveString(-1195686870)]))
+                    if (ValueConverter.IsEmpty(row[StringResolver.ResolveString(-1195686870)]))
                     {
                         row[StringResolver.ResolveString(-1195686870)] = Owner.__ne97d6814fb408eb07345edce(dataType, DefaultLength);
                     }
                 }
                 DataRow company = CompanyInfo.Rows[0];
                 DataRow master = MasterTable.Rows[0];
-                if (ValueConverter.bob(row[StringResolver.ResolveString(-1195682996)]))
+                if (ValueConverter.IsBlank(row[StringResolver.ResolveString(-1195682996)]))
                 {
-                    Owner.OnPeriodEvaluated(row, company, master, code, ValueConverter.bop(column[StringResolver.ResolveString(-1195684474)]), ValueConverter.bop(column[StringResolver.ResolveString(-1195675875)]), CascadeSetting);
+                    Owner.OnPeriodEvaluated(row, company, master, code, ValueConverter.ToDateTime(column[StringResolver.ResolveString(-1195684474)]), ValueConverter.ToDateTime(column[StringResolver.ResolveString(-1195675875)]), CascadeSetting);
                 }
-                if (!ValueConverter.boa(row[StringResolver.ResolveString(-1195702538) + code]))
+                if (!ValueConverter.IsEmpty(row[StringResolver.ResolveString(-1195702538) + code]))
                 {
                     row[StringResolver.ResolveString(-1195702602) + code] = true;
                 }
             }
 
-            row[StringResolver.ResolveString(-1195702620) + code] = !Owner.AcceptsFile(ValueConverter.boj(row[StringResolver.ResolveString(-1195686680)]), ValueConverter.boj(row[StringResolver.ResolveString(-1195675164)]), code == CurrentKey);
-            if (ValueConverter.boc(row[StringResolver.ResolveString(-1195702620) + code]))
+            row[StringResolver.ResolveString(-1195702620) + code] = !Owner.AcceptsFile(ValueConverter.ToText(row[StringResolver.ResolveString(-1195686680)]), ValueConverter.ToText(row[StringResolver.ResolveString(-1195675164)]), code == CurrentKey);
+            if (ValueConverter.ToBoolean(row[StringResolver.ResolveString(-1195702620) + code]))
             {
                 row[StringResolver.ResolveString(-1195702538) + code] = DBNull.Value;
                 row[StringResolver.ResolveString(-1195702569) + code] = DBNull.Value;
                 row[StringResolver.ResolveString(-1195702602) + code] = false;
             }
-            if (ValueConverter.boc(row[StringResolver.ResolveString(-1195702602) + code]))
+            if (ValueConverter.ToBoolean(row[StringResolver.ResolveString(-1195702602) + code]))
             {
-                HighlightNodeByName(ValueConverter.boj(row[StringResolver.ResolveString(-1195702732)]), true);
+                HighlightNodeByName(ValueConverter.ToText(row[StringResolver.ResolveString(-1195702732)]), true);
             }
-            ChildCodes[ValueConverter.boj(row[StringResolver.ResolveString(-1195702586) + code])] = new string[]
+            ChildCodes[ValueConverter.ToText(row[StringResolver.ResolveString(-1195702586) + code])] = new string[]
             {
-                ValueConverter.bog(row[StringResolver.ResolveString(-1195682983)]).ToString(),
+                ValueConverter.ToInteger(row[StringResolver.ResolveString(-1195682983)]).ToString(),
                 code,
-                ValueConverter.boj(row[StringResolver.ResolveString(-1195685930)])
+                ValueConverter.ToText(row[StringResolver.ResolveString(-1195685930)])
             };
         }
     }

@@ -15,14 +15,14 @@ public sealed partial class MainForm3 : RadForm
     private void MoveMappingToCell(string newPeriod, Cell cell)
     {
         Hashtable cellInfo = cell.Tag as Hashtable;
-        if (cellInfo != null && DataSource.Columns.Contains(StringResolver.ResolveString(-1195702586) + ValueConverter.ToStr(cellInfo[StringResolver.ResolveString(-1195683505)])))
+        if (cellInfo != null && DataSource.Columns.Contains(StringResolver.ResolveString(-1195702586) + ValueConverter.ToText(cellInfo[StringResolver.ResolveString(-1195683505)])))
         {
-            string oldPeriod = ValueConverter.ToStr(cellInfo[StringResolver.ResolveString(-1195683505)]);
+            string oldPeriod = ValueConverter.ToText(cellInfo[StringResolver.ResolveString(-1195683505)]);
             DataRow row = FindRow(DataSource, string.Concat(new string[] {
                 StringResolver.ResolveString(-1195702586),
                 oldPeriod,
                 StringResolver.ResolveString(-1195688575),
-                ValueConverter.ToStr(cellInfo[StringResolver.ResolveString(-1195688124)]),
+                ValueConverter.ToText(cellInfo[StringResolver.ResolveString(-1195688124)]),
                 StringResolver.ResolveString(-1195674986) }));
             if (row != null)
             {
@@ -31,7 +31,7 @@ public sealed partial class MainForm3 : RadForm
                 {
                     row[StringResolver.ResolveString(-1195702538) + newPeriod] = row[StringResolver.ResolveString(-1195702538) + oldPeriod];
                     row[StringResolver.ResolveString(-1195702602) + newPeriod] = true;
-                    Cell previousCell = FindCellByKey(ValueConverter.ToStr(row[StringResolver.ResolveString(-1195702636) + newPeriod]));
+                    Cell previousCell = FindCellByKey(ValueConverter.ToText(row[StringResolver.ResolveString(-1195702636) + newPeriod]));
                     if ((object)previousCell != null)
                     {
                         Hashtable previousInfo = previousCell.Tag as Hashtable;
@@ -44,14 +44,14 @@ public sealed partial class MainForm3 : RadForm
                     row[StringResolver.ResolveString(-1195702636) + newPeriod] = row[StringResolver.ResolveString(-1195702636) + oldPeriod];
                     row[StringResolver.ResolveString(-1195702646) + newPeriod] = row[StringResolver.ResolveString(-1195702646) + oldPeriod];
                     row[StringResolver.ResolveString(-1195702655) + newPeriod] = row[StringResolver.ResolveString(-1195702655) + oldPeriod];
-                    cellInfo[StringResolver.ResolveString(-1195688124)] = ValueConverter.ToStr(row[StringResolver.ResolveString(-1195702586) + newPeriod]);
+                    cellInfo[StringResolver.ResolveString(-1195688124)] = ValueConverter.ToText(row[StringResolver.ResolveString(-1195702586) + newPeriod]);
                     cellInfo[StringResolver.ResolveString(-1195683505)] = newPeriod;
                     row[StringResolver.ResolveString(-1195702538) + oldPeriod] = DBNull.Value;
                     row[StringResolver.ResolveString(-1195702602) + oldPeriod] = false;
                     row[StringResolver.ResolveString(-1195702636) + oldPeriod] = DBNull.Value;
                     row[StringResolver.ResolveString(-1195702646) + oldPeriod] = DBNull.Value;
                     row[StringResolver.ResolveString(-1195702655) + oldPeriod] = DBNull.Value;
-                    RecalculateRow(ValueConverter.ToInt(row[StringResolver.ResolveString(-1195682983)]), DataSource, string.Empty);
+                    RecalculateRow(ValueConverter.ToInteger(row[StringResolver.ResolveString(-1195682983)]), DataSource, string.Empty);
                 }
                 row.EndEdit();
             }
@@ -64,19 +64,19 @@ public sealed partial class MainForm3 : RadForm
     private void ApplyPrecision(string precision, Cell cell)
     {
         Hashtable cellInfo = cell.Tag as Hashtable;
-        if (cellInfo != null && DataSource.Columns.Contains(StringResolver.ResolveString(-1195702586) + ValueConverter.ToStr(cellInfo[StringResolver.ResolveString(-1195683505)])))
+        if (cellInfo != null && DataSource.Columns.Contains(StringResolver.ResolveString(-1195702586) + ValueConverter.ToText(cellInfo[StringResolver.ResolveString(-1195683505)])))
         {
-            string period = ValueConverter.ToStr(cellInfo[StringResolver.ResolveString(-1195683505)]);
+            string period = ValueConverter.ToText(cellInfo[StringResolver.ResolveString(-1195683505)]);
             DataRow row = FindRow(DataSource, string.Concat(new string[] {
                 StringResolver.ResolveString(-1195702586),
                 period,
                 StringResolver.ResolveString(-1195688575),
-                ValueConverter.ToStr(cellInfo[StringResolver.ResolveString(-1195688124)]),
+                ValueConverter.ToText(cellInfo[StringResolver.ResolveString(-1195688124)]),
                 StringResolver.ResolveString(-1195674986) }));
             if (row != null)
             {
                 row.BeginEdit();
-                string type = ValueConverter.ToStr(row[StringResolver.ResolveString(-1195674004)]);
+                string type = ValueConverter.ToText(row[StringResolver.ResolveString(-1195674004)]);
                 if (TaxonomyLoader.IsNumericType(type))
                 {
                     cellInfo[StringResolver.ResolveString(-1195686870)] = precision;
@@ -98,23 +98,23 @@ public sealed partial class MainForm3 : RadForm
     private void ApplyScale(string scale, Cell cell)
     {
         Hashtable cellInfo = cell.Tag as Hashtable;
-        if (cellInfo != null && DataSource.Columns.Contains(StringResolver.ResolveString(-1195702586) + ValueConverter.ToStr(cellInfo[StringResolver.ResolveString(-1195683505)])))
+        if (cellInfo != null && DataSource.Columns.Contains(StringResolver.ResolveString(-1195702586) + ValueConverter.ToText(cellInfo[StringResolver.ResolveString(-1195683505)])))
         {
-            string period = ValueConverter.ToStr(cellInfo[StringResolver.ResolveString(-1195683505)]);
+            string period = ValueConverter.ToText(cellInfo[StringResolver.ResolveString(-1195683505)]);
             DataRow row = FindRow(DataSource, string.Concat(new string[] {
                 StringResolver.ResolveString(-1195702586),
                 period,
                 StringResolver.ResolveString(-1195688575),
-                ValueConverter.ToStr(cellInfo[StringResolver.ResolveString(-1195688124)]),
+                ValueConverter.ToText(cellInfo[StringResolver.ResolveString(-1195688124)]),
                 StringResolver.ResolveString(-1195674986) }));
             if (row != null)
             {
                 row.BeginEdit();
-                string type = ValueConverter.ToStr(row[StringResolver.ResolveString(-1195674004)]);
+                string type = ValueConverter.ToText(row[StringResolver.ResolveString(-1195674004)]);
                 if (TaxonomyLoader.IsNumericType(type))
                 {
                     row[StringResolver.ResolveString(-1195702538) + period] = ValueConverter.ToDecimal(cell.Value) * ValueConverter.ToDecimal(scale);
-                    RecalculateRow(ValueConverter.ToInt(row[StringResolver.ResolveString(-1195682983)]), DataSource, period);
+                    RecalculateRow(ValueConverter.ToInteger(row[StringResolver.ResolveString(-1195682983)]), DataSource, period);
                     cellInfo[StringResolver.ResolveString(-1195702782)] = scale;
                 }
                 row.EndEdit();
@@ -128,19 +128,19 @@ public sealed partial class MainForm3 : RadForm
     private void ApplyUnit(string unit, Cell cell)
     {
         Hashtable cellInfo = cell.Tag as Hashtable;
-        if (cellInfo != null && DataSource.Columns.Contains(StringResolver.ResolveString(-1195702586) + ValueConverter.ToStr(cellInfo[StringResolver.ResolveString(-1195683505)])))
+        if (cellInfo != null && DataSource.Columns.Contains(StringResolver.ResolveString(-1195702586) + ValueConverter.ToText(cellInfo[StringResolver.ResolveString(-1195683505)])))
         {
-            string period = ValueConverter.ToStr(cellInfo[StringResolver.ResolveString(-1195683505)]);
+            string period = ValueConverter.ToText(cellInfo[StringResolver.ResolveString(-1195683505)]);
             DataRow row = FindRow(DataSource, string.Concat(new string[] {
                 StringResolver.ResolveString(-1195702586),
                 period,
                 StringResolver.ResolveString(-1195688575),
-                ValueConverter.ToStr(cellInfo[StringResolver.ResolveString(-1195688124)]),
+                ValueConverter.ToText(cellInfo[StringResolver.ResolveString(-1195688124)]),
                 StringResolver.ResolveString(-1195674986) }));
             if (row != null)
             {
                 row.BeginEdit();
-                string type = ValueConverter.ToStr(row[StringResolver.ResolveString(-1195674004)]);
+                string type = ValueConverter.ToText(row[StringResolver.ResolveString(-1195674004)]);
                 if (TaxonomyLoader.IsNumericType(type))
                 {
                     string mappedUnit = Owner.MapTypeName(type, unit);
@@ -173,7 +173,7 @@ public sealed partial class MainForm3 : RadForm
             StringResolver.ResolveString(-1195689390),
             GetNodeSegment3(node.Name),
             StringResolver.ResolveString(-1195689418),
-            ValueConverter.ToStr(node.Tag),
+            ValueConverter.ToText(node.Tag),
             StringResolver.ResolveString(-1195674986) }));
         HighlightNode(node, true);
         AssignCellField(row, cell, -1, -1, string.Empty, period);
@@ -231,9 +231,9 @@ public sealed partial class MainForm3 : RadForm
                     Hashtable info = target.Tag as Hashtable;
                     if (info != null)
                     {
-                        if (!ids.Contains(StringResolver.ResolveString(-1195695493) + ValueConverter.ToStr(info[StringResolver.ResolveString(-1195688568)]) + StringResolver.ResolveString(-1195695518)))
+                        if (!ids.Contains(StringResolver.ResolveString(-1195695493) + ValueConverter.ToText(info[StringResolver.ResolveString(-1195688568)]) + StringResolver.ResolveString(-1195695518)))
                         {
-                            ids = ids + StringResolver.ResolveString(-1195674986) + ValueConverter.ToStr(info[StringResolver.ResolveString(-1195688568)]) + StringResolver.ResolveString(-1195695518);
+                            ids = ids + StringResolver.ResolveString(-1195674986) + ValueConverter.ToText(info[StringResolver.ResolveString(-1195688568)]) + StringResolver.ResolveString(-1195695518);
                         }
                         CellStyle.Apply(target, info[StringResolver.ResolveString(-1195703251)] as CellStyle);
                         target.Tag = null;
@@ -258,33 +258,33 @@ public sealed partial class MainForm3 : RadForm
     private void AssignCellField(DataRow row, Cell cell, int rowIndex, int columnIndex, string reference, string period)
     {
         Hashtable cellInfo = cell.Tag as Hashtable;
-        Cell previousCell = FindCellByKey(ValueConverter.ToStr(row[StringResolver.ResolveString(-1195702636) + period]));
+        Cell previousCell = FindCellByKey(ValueConverter.ToText(row[StringResolver.ResolveString(-1195702636) + period]));
         if ((object)previousCell != null && !((object)previousCell).Equals(cell))
         {
             Hashtable previousInfo = previousCell.Tag as Hashtable;
-            if (previousInfo != null && DataSource.Columns.Contains(StringResolver.ResolveString(-1195702586) + ValueConverter.ToStr(previousInfo[StringResolver.ResolveString(-1195683505)])))
+            if (previousInfo != null && DataSource.Columns.Contains(StringResolver.ResolveString(-1195702586) + ValueConverter.ToText(previousInfo[StringResolver.ResolveString(-1195683505)])))
             {
                 CellStyle.Apply(previousCell, previousInfo[StringResolver.ResolveString(-1195703251)] as CellStyle);
                 DataRow previousRow = FindRow(DataSource, string.Concat(new string[] {
                     StringResolver.ResolveString(-1195702586),
-                    ValueConverter.ToStr(previousInfo[StringResolver.ResolveString(-1195683505)]),
+                    ValueConverter.ToText(previousInfo[StringResolver.ResolveString(-1195683505)]),
                     StringResolver.ResolveString(-1195688575),
-                    ValueConverter.ToStr(previousInfo[StringResolver.ResolveString(-1195688124)]),
+                    ValueConverter.ToText(previousInfo[StringResolver.ResolveString(-1195688124)]),
                     StringResolver.ResolveString(-1195674986) }));
                 previousCell.Tag = null;
                 if (previousRow != null)
                 {
                     previousRow.BeginEdit();
-                    previousRow[StringResolver.ResolveString(-1195702538) + ValueConverter.ToStr(previousInfo[StringResolver.ResolveString(-1195683505)])] = DBNull.Value;
-                    previousRow[StringResolver.ResolveString(-1195702602) + ValueConverter.ToStr(previousInfo[StringResolver.ResolveString(-1195683505)])] = false;
+                    previousRow[StringResolver.ResolveString(-1195702538) + ValueConverter.ToText(previousInfo[StringResolver.ResolveString(-1195683505)])] = DBNull.Value;
+                    previousRow[StringResolver.ResolveString(-1195702602) + ValueConverter.ToText(previousInfo[StringResolver.ResolveString(-1195683505)])] = false;
                     previousRow.EndEdit();
-                    RecalculateRow(ValueConverter.ToInt(previousRow[StringResolver.ResolveString(-1195682983)]), DataSource, ValueConverter.ToStr(previousInfo[StringResolver.ResolveString(-1195683505)]));
+                    RecalculateRow(ValueConverter.ToInteger(previousRow[StringResolver.ResolveString(-1195682983)]), DataSource, ValueConverter.ToText(previousInfo[StringResolver.ResolveString(-1195683505)]));
                 }
             }
         }
         if (reference != string.Empty)
         {
-            cellInfo[StringResolver.ResolveString(-1195688124)] = ValueConverter.ToStr(row[StringResolver.ResolveString(-1195702586) + period]);
+            cellInfo[StringResolver.ResolveString(-1195688124)] = ValueConverter.ToText(row[StringResolver.ResolveString(-1195702586) + period]);
         }
         row.BeginEdit();
         row[StringResolver.ResolveString(-1195702636) + period] = reference;
@@ -297,26 +297,26 @@ public sealed partial class MainForm3 : RadForm
         }
         else
         {
-            row[StringResolver.ResolveString(-1195686870)] = ValueConverter.ToInt(cellInfo[StringResolver.ResolveString(-1195686870)]);
+            row[StringResolver.ResolveString(-1195686870)] = ValueConverter.ToInteger(cellInfo[StringResolver.ResolveString(-1195686870)]);
         }
-        row[StringResolver.ResolveString(-1195686861)] = ValueConverter.ToStr(cellInfo[StringResolver.ResolveString(-1195686861)]);
+        row[StringResolver.ResolveString(-1195686861)] = ValueConverter.ToText(cellInfo[StringResolver.ResolveString(-1195686861)]);
         row[StringResolver.ResolveString(-1195702538) + period] = DBNull.Value;
         row[StringResolver.ResolveString(-1195702569) + period] = DBNull.Value;
         if (!ValueConverter.IsEmpty(cell.Value))
         {
-            if (TaxonomyLoader.IsTokenType(ValueConverter.ToStr(row[StringResolver.ResolveString(-1195674004)])))
+            if (TaxonomyLoader.IsTokenType(ValueConverter.ToText(row[StringResolver.ResolveString(-1195674004)])))
             {
-                row[StringResolver.ResolveString(-1195702569) + period] = ValueConverter.ToStr(cell.Value);
+                row[StringResolver.ResolveString(-1195702569) + period] = ValueConverter.ToText(cell.Value);
             }
             else
             {
                 row[StringResolver.ResolveString(-1195702538) + period] = FormatValue(cell.Value,
                     ValueConverter.ToDouble(cellInfo[StringResolver.ResolveString(-1195702782)]),
-                    ValueConverter.ToStr(cellInfo[StringResolver.ResolveString(-1195686680)]));
+                    ValueConverter.ToText(cellInfo[StringResolver.ResolveString(-1195686680)]));
             }
         }
         row.EndEdit();
-        RecalculateRow(ValueConverter.ToInt(row[StringResolver.ResolveString(-1195682983)]), DataSource, period);
+        RecalculateRow(ValueConverter.ToInteger(row[StringResolver.ResolveString(-1195682983)]), DataSource, period);
     }
 
     /// <summary>
@@ -411,9 +411,9 @@ public sealed partial class MainForm3 : RadForm
         if ((object)sheet != null)
         {
             key = key.Replace(sheetName + StringResolver.ResolveString(-1195695603), string.Empty).Replace(StringResolver.ResolveString(-1195695371), string.Empty);
-            int rowIndex = ValueConverter.ToInt(key.Substring(0, key.IndexOf(StringResolver.ResolveString(-1195685515)))) - 1;
+            int rowIndex = ValueConverter.ToInteger(key.Substring(0, key.IndexOf(StringResolver.ResolveString(-1195685515)))) - 1;
             key = key.Substring(key.IndexOf(StringResolver.ResolveString(-1195685515)) + 1);
-            int columnIndex = ValueConverter.ToInt(key) - 1;
+            int columnIndex = ValueConverter.ToInteger(key) - 1;
             if (rowIndex >= 0 && columnIndex >= 0)
             {
                 return sheet.Cells[rowIndex, columnIndex];
@@ -432,7 +432,7 @@ public sealed partial class MainForm3 : RadForm
             Cell cell = sheet.Cells[row - 1, column - 1];
             if ((object)cell != null)
             {
-                return ValueConverter.ToStr(cell.Value);
+                return ValueConverter.ToText(cell.Value);
             }
         }
         return string.Empty;
@@ -470,16 +470,16 @@ public sealed partial class MainForm3 : RadForm
     /// </summary>
     private string FormatValue(object value, double scale, string elementName)
     {
-        string text = ValueConverter.ToStr(value);
+        string text = ValueConverter.ToText(value);
         DataRow element = Owner.GetElementTable().Rows.Find(elementName);
         if (element == null)
         {
             return text;
         }
-        string type = ValueConverter.ToStr(element[StringResolver.ResolveString(-1195674004)]);
+        string type = ValueConverter.ToText(element[StringResolver.ResolveString(-1195674004)]);
         if (TaxonomyLoader.IsNumericType(type))
         {
-            text = ValueConverter.ToStr(decimal.Round(ValueConverter.ToDecimal(text), 2, MidpointRounding.AwayFromZero) * ValueConverter.ToDecimal((object)scale));
+            text = ValueConverter.ToText(decimal.Round(ValueConverter.ToDecimal(text), 2, MidpointRounding.AwayFromZero) * ValueConverter.ToDecimal((object)scale));
         }
         else if (TaxonomyLoader.IsNoFlag(type))
         {
@@ -489,7 +489,7 @@ public sealed partial class MainForm3 : RadForm
             }
             else
             {
-                DateTime date = ValueConverter.ToDateTime(ValueConverter.ToDateText(text));
+                DateTime date = ValueConverter.ToDateTime(ValueConverter.ToText(text));
                 if (date.Year < 1800)
                 {
                     text = string.Empty;
@@ -515,17 +515,17 @@ public sealed partial class MainForm3 : RadForm
             ValidationMessage = StringResolver.ResolveString(-1195695414);
             return false;
         }
-        if (ValueConverter.ToBool(element[StringResolver.ResolveString(-1195690872)]))
+        if (ValueConverter.ToBoolean(element[StringResolver.ResolveString(-1195690872)]))
         {
             ValidationMessage = StringResolver.ResolveString(-1195695468);
             return false;
         }
-        if (ValueConverter.ToStr(element[StringResolver.ResolveString(-1195702713)]) == StringResolver.ResolveString(-1195695246))
+        if (ValueConverter.ToText(element[StringResolver.ResolveString(-1195702713)]) == StringResolver.ResolveString(-1195695246))
         {
             ValidationMessage = StringResolver.ResolveString(-1195695258);
             return false;
         }
-        if (ValueConverter.ToBool(GetNodeSegment8(node.Name)) && !ValueConverter.ToBool(GetNodeSegment9(node.Name)))
+        if (ValueConverter.ToBoolean(GetNodeSegment8(node.Name)) && !ValueConverter.ToBoolean(GetNodeSegment9(node.Name)))
         {
             ValidationMessage = StringResolver.ResolveString(-1195695296);
             return false;
@@ -536,21 +536,21 @@ public sealed partial class MainForm3 : RadForm
             return false;
         }
         DataRow fact = Owner.GetFactTable().Rows.Find(GetNodeSegment5(node.Name));
-        if (fact != null && !ValueConverter.IsTrue(fact[StringResolver.ResolveString(-1195682996)]))
+        if (fact != null && !ValueConverter.IsBlank(fact[StringResolver.ResolveString(-1195682996)]))
         {
             ValidationMessage = StringResolver.ResolveString(-1195695106);
             return false;
         }
-        if (!TaxonomyLoader.IsAnyNumericType(ValueConverter.ToStr(element[StringResolver.ResolveString(-1195674004)])))
+        if (!TaxonomyLoader.IsAnyNumericType(ValueConverter.ToText(element[StringResolver.ResolveString(-1195674004)])))
         {
-            DataRow simpleType = Owner.GetSimpleTypeTable().Rows.Find(ValueConverter.ToStr(element[StringResolver.ResolveString(-1195674004)]));
-            if (simpleType != null && TaxonomyLoader.ContainsTotalMarker(ValueConverter.ToStr(simpleType[StringResolver.ResolveString(-1195673877)])))
+            DataRow simpleType = Owner.GetSimpleTypeTable().Rows.Find(ValueConverter.ToText(element[StringResolver.ResolveString(-1195674004)]));
+            if (simpleType != null && TaxonomyLoader.ContainsTotalMarker(ValueConverter.ToText(simpleType[StringResolver.ResolveString(-1195673877)])))
             {
                 ValidationMessage = StringResolver.ResolveString(-1195695144);
                 return false;
             }
         }
-        if (ValueConverter.ToStr(element[StringResolver.ResolveString(-1195702713)]) == StringResolver.ResolveString(-1195695212))
+        if (ValueConverter.ToText(element[StringResolver.ResolveString(-1195702713)]) == StringResolver.ResolveString(-1195695212))
         {
             return true;
         }
@@ -612,7 +612,7 @@ public sealed partial class MainForm3 : RadForm
         string[] parts = name.Split(new string[] { StringResolver.ResolveString(-1195673950) }, StringSplitOptions.None);
         if (parts.Length >= 6)
         {
-            return ValueConverter.ToInt(parts[5]);
+            return ValueConverter.ToInteger(parts[5]);
         }
         return 0;
     }
@@ -622,7 +622,7 @@ public sealed partial class MainForm3 : RadForm
         string[] parts = name.Split(new string[] { StringResolver.ResolveString(-1195673950) }, StringSplitOptions.None);
         if (parts.Length >= 7)
         {
-            return ValueConverter.ToInt(parts[6]);
+            return ValueConverter.ToInteger(parts[6]);
         }
         return 1;
     }
@@ -632,7 +632,7 @@ public sealed partial class MainForm3 : RadForm
         string[] parts = name.Split(new string[] { StringResolver.ResolveString(-1195673950) }, StringSplitOptions.None);
         if (parts.Length >= 8)
         {
-            return ValueConverter.ToInt(parts[7]);
+            return ValueConverter.ToInteger(parts[7]);
         }
         return 0;
     }
@@ -642,7 +642,7 @@ public sealed partial class MainForm3 : RadForm
         string[] parts = name.Split(new string[] { StringResolver.ResolveString(-1195673950) }, StringSplitOptions.None);
         if (parts.Length >= 9)
         {
-            return ValueConverter.ToInt(parts[8]);
+            return ValueConverter.ToInteger(parts[8]);
         }
         return 0;
     }
@@ -652,7 +652,7 @@ public sealed partial class MainForm3 : RadForm
         string[] parts = name.Split(new string[] { StringResolver.ResolveString(-1195673950) }, StringSplitOptions.None);
         if (parts.Length >= 10)
         {
-            return ValueConverter.ToInt(parts[9]);
+            return ValueConverter.ToInteger(parts[9]);
         }
         return 0;
     }
@@ -662,7 +662,7 @@ public sealed partial class MainForm3 : RadForm
         string[] parts = name.Split(new string[] { StringResolver.ResolveString(-1195673950) }, StringSplitOptions.None);
         if (parts.Length >= 11)
         {
-            return ValueConverter.ToInt(parts[10]);
+            return ValueConverter.ToInteger(parts[10]);
         }
         return 0;
     }
@@ -672,7 +672,7 @@ public sealed partial class MainForm3 : RadForm
         string[] parts = name.Split(new string[] { StringResolver.ResolveString(-1195673950) }, StringSplitOptions.None);
         if (parts.Length >= 12)
         {
-            return ValueConverter.ToStr(parts[11]);
+            return ValueConverter.ToText(parts[11]);
         }
         return string.Empty;
     }
@@ -682,7 +682,7 @@ public sealed partial class MainForm3 : RadForm
         string[] parts = name.Split(new string[] { StringResolver.ResolveString(-1195673950) }, StringSplitOptions.None);
         if (parts.Length >= 13)
         {
-            return ValueConverter.ToStr(parts[12]);
+            return ValueConverter.ToText(parts[12]);
         }
         return string.Empty;
     }
@@ -692,7 +692,7 @@ public sealed partial class MainForm3 : RadForm
         string[] parts = name.Split(new string[] { StringResolver.ResolveString(-1195673950) }, StringSplitOptions.None);
         if (parts.Length >= 14)
         {
-            return ValueConverter.ToStr(parts[13]);
+            return ValueConverter.ToText(parts[13]);
         }
         return string.Empty;
     }

@@ -157,7 +157,7 @@ public sealed partial class ColumnMappingForm : Telerik.WinControls.UI.RadForm
         DataRowView dr = e.Row.DataBoundItem as DataRowView;
         if (dr != null)
         {
-            this.DataStore.SelectTreeNode(ValueConverter.ToInt(dr[StringResolver.ResolveString(-1195682983)]));
+            this.DataStore.SelectTreeNode(ValueConverter.ToInteger(dr[StringResolver.ResolveString(-1195682983)]));
         }
 
     }
@@ -195,10 +195,10 @@ public sealed partial class ColumnMappingForm : Telerik.WinControls.UI.RadForm
             return;
 
         DataRowView drv = (DataRowView)currentRow.DataBoundItem;
-        if (drv == null || ValueConverter.ToBool(drv[StringResolver.ResolveString(-1195675212)]) || ValueConverter.ToBool(drv[StringResolver.ResolveString(-1195675227)]))
+        if (drv == null || ValueConverter.ToBoolean(drv[StringResolver.ResolveString(-1195675212)]) || ValueConverter.ToBoolean(drv[StringResolver.ResolveString(-1195675227)]))
             return;
 
-        string name = ValueConverter.GetString(drv[StringResolver.ResolveString(-1195674004)]);
+        string name = ValueConverter.ToText(drv[StringResolver.ResolveString(-1195674004)]);
         if (TaxonomyLoader.IsAnyNumericType(name))
         {
             if (TaxonomyLoader.IsNumericType(name))
@@ -207,7 +207,7 @@ public sealed partial class ColumnMappingForm : Telerik.WinControls.UI.RadForm
                 if (TaxonomyLoader.IsIntegerType(name) || TaxonomyLoader.IsPercentType(name))
                 {
                     gse.MinValue = decimal.MinValue;
-                    if (ValueConverter.ToBool(this.DataStore.MasterTable.Rows[0][StringResolver.ResolveString(-1195674019)]))
+                    if (ValueConverter.ToBoolean(this.DataStore.MasterTable.Rows[0][StringResolver.ResolveString(-1195674019)]))
                         gse.MaxValue = decimal.MaxValue;
                     gse.DecimalPlaces = 2;
                 }
@@ -236,7 +236,7 @@ public sealed partial class ColumnMappingForm : Telerik.WinControls.UI.RadForm
                 e.EditorType = typeof(Telerik.WinControls.UI.RadDateTimeEditor);
                 return;
             }
-            if (ValueConverter.GetString(drv[StringResolver.ResolveString(-1195674076)]) == StringResolver.ResolveString(-1195674092))
+            if (ValueConverter.ToText(drv[StringResolver.ResolveString(-1195674076)]) == StringResolver.ResolveString(-1195674092))
             {
                 this.editorItems = this.DataStore.StatusList;
                 e.Editor = new Telerik.WinControls.UI.RadDropDownListEditor();
@@ -253,12 +253,12 @@ public sealed partial class ColumnMappingForm : Telerik.WinControls.UI.RadForm
         DataRow dr = this.dataAccess.FindFirstRow(this.dataAccess.GetSimpleTypeTable(), StringResolver.ResolveString(-1195673864) + SqlEscaper.Escape(name) + StringResolver.ResolveString(-1195674986));
         if (dr != null)
         {
-            if (TaxonomyLoader.ContainsTotalMarker(ValueConverter.GetString(dr[StringResolver.ResolveString(-1195673877)])) || name == StringResolver.ResolveString(-1195673915))
+            if (TaxonomyLoader.ContainsTotalMarker(ValueConverter.ToText(dr[StringResolver.ResolveString(-1195673877)])) || name == StringResolver.ResolveString(-1195673915))
             {
                 if (name == StringResolver.ResolveString(-1195673915))
                     this.editorItems = this.DataStore.Dimensions;
                 else
-                    this.editorItems = ValueConverter.GetString(dr[StringResolver.ResolveString(-1195673921)]).Split(new string[] { StringResolver.ResolveString(-1195673950) }, StringSplitOptions.None);
+                    this.editorItems = ValueConverter.ToText(dr[StringResolver.ResolveString(-1195673921)]).Split(new string[] { StringResolver.ResolveString(-1195673950) }, StringSplitOptions.None);
                 e.Editor = new Telerik.WinControls.UI.RadDropDownListEditor();
                 e.EditorType = typeof(Telerik.WinControls.UI.RadDropDownListEditor);
             }
@@ -297,20 +297,20 @@ public sealed partial class ColumnMappingForm : Telerik.WinControls.UI.RadForm
 
         if (e.Column.Name == StringResolver.ResolveString(-1195685930))
         {
-            if (ValueConverter.ToBool(drv[StringResolver.ResolveString(-1195675221)]))
+            if (ValueConverter.ToBoolean(drv[StringResolver.ResolveString(-1195675221)]))
                 e.CellElement.Font = new Font(this.DataGrid.Font, FontStyle.Bold);
             else
                 e.CellElement.Font = new Font(this.DataGrid.Font, FontStyle.Regular);
 
-            if (ValueConverter.ToInt(drv[StringResolver.ResolveString(-1195675212)]) == 1)
+            if (ValueConverter.ToInteger(drv[StringResolver.ResolveString(-1195675212)]) == 1)
             {
                 e.CellElement.BackColor = Color.FromArgb(242, 242, 242);
             }
-            else if (ValueConverter.ToInt(drv[StringResolver.ResolveString(-1195675259)]) == 1)
+            else if (ValueConverter.ToInteger(drv[StringResolver.ResolveString(-1195675259)]) == 1)
             {
                 e.CellElement.BackColor = Color.FromArgb(254, 236, 244);
             }
-            else if (ValueConverter.ToInt(drv[StringResolver.ResolveString(-1195675221)]) == 1)
+            else if (ValueConverter.ToInteger(drv[StringResolver.ResolveString(-1195675221)]) == 1)
             {
                 e.CellElement.BackColor = Color.LightCyan;
             }
@@ -328,15 +328,15 @@ public sealed partial class ColumnMappingForm : Telerik.WinControls.UI.RadForm
                 e.CellElement.NumberOfColors = 1;
                 e.CellElement.BackColor = Color.DarkGray;
             }
-            else if (!ValueConverter.IsNull(e.Row.Cells[e.ColumnIndex].Value))
+            else if (!ValueConverter.IsEmpty(e.Row.Cells[e.ColumnIndex].Value))
             {
                 e.CellElement.DrawFill = true;
                 e.CellElement.NumberOfColors = 1;
-                if (ValueConverter.ToInt(drv[StringResolver.ResolveString(-1195675259)]) == 1 )
+                if (ValueConverter.ToInteger(drv[StringResolver.ResolveString(-1195675259)]) == 1 )
                 {
                     e.CellElement.BackColor = Color.FromArgb(254, 236, 244);
                 }
-                else if (ValueConverter.ToInt(drv[StringResolver.ResolveString(-1195675221)]) == 1)
+                else if (ValueConverter.ToInteger(drv[StringResolver.ResolveString(-1195675221)]) == 1)
                 {
                     e.CellElement.BackColor = Color.LightCyan;
                 }
@@ -345,7 +345,7 @@ public sealed partial class ColumnMappingForm : Telerik.WinControls.UI.RadForm
                     e.CellElement.BackColor = Color.White;
                 }
             }
-            else if (ValueConverter.ToInt(drv[StringResolver.ResolveString(-1195675212)]) != 1 && ValueConverter.ToInt(drv[StringResolver.ResolveString(-1195675227)]) != 1)
+            else if (ValueConverter.ToInteger(drv[StringResolver.ResolveString(-1195675212)]) != 1 && ValueConverter.ToInteger(drv[StringResolver.ResolveString(-1195675227)]) != 1)
             {
                 e.CellElement.DrawFill = true;
                 e.CellElement.NumberOfColors = 1;
@@ -358,12 +358,12 @@ public sealed partial class ColumnMappingForm : Telerik.WinControls.UI.RadForm
                 e.CellElement.ResetValue(Telerik.WinControls.VisualElement.BackColorProperty, Telerik.WinControls.ValueResetFlags.Local);
             }
 
-            if (ValueConverter.ToBool(drv[StringResolver.ResolveString(-1195675221)]))
+            if (ValueConverter.ToBoolean(drv[StringResolver.ResolveString(-1195675221)]))
                 e.CellElement.Font = new Font(this.DataGrid.Font, FontStyle.Bold);
             else
                 e.CellElement.Font = new Font(this.DataGrid.Font, FontStyle.Regular);
 
-            if (drv != null && !e.Row.Cells[e.ColumnIndex].ReadOnly && TaxonomyLoader.IsTokenType(ValueConverter.GetString(drv[StringResolver.ResolveString(-1195674004)])))
+            if (drv != null && !e.Row.Cells[e.ColumnIndex].ReadOnly && TaxonomyLoader.IsTokenType(ValueConverter.ToText(drv[StringResolver.ResolveString(-1195674004)])))
             {
                 Telerik.WinControls.UI.RadButtonElement rce = null;
                 if (e.CellElement.Children.Count == 0)
@@ -379,9 +379,9 @@ public sealed partial class ColumnMappingForm : Telerik.WinControls.UI.RadForm
                     if (t != null) rce = t;
                 }
 
-                rce.Tag = StringResolver.ResolveString(-1195673666) + ValueConverter.ToInt(drv[StringResolver.ResolveString(-1195682983)]) + StringResolver.ResolveString(-1195674890) + e.Column.Name + StringResolver.ResolveString(-1195674890) + ValueConverter.GetString(drv[StringResolver.ResolveString(-1195686680)]) + StringResolver.ResolveString(-1195674890) + ValueConverter.GetString(drv[StringResolver.ResolveString(-1195686015)]);
+                rce.Tag = StringResolver.ResolveString(-1195673666) + ValueConverter.ToInteger(drv[StringResolver.ResolveString(-1195682983)]) + StringResolver.ResolveString(-1195674890) + e.Column.Name + StringResolver.ResolveString(-1195674890) + ValueConverter.ToText(drv[StringResolver.ResolveString(-1195686680)]) + StringResolver.ResolveString(-1195674890) + ValueConverter.ToText(drv[StringResolver.ResolveString(-1195686015)]);
 
-                if (!ValueConverter.IsNull(e.Row.Cells[e.ColumnIndex].Value))
+                if (!ValueConverter.IsEmpty(e.Row.Cells[e.ColumnIndex].Value))
                 {
                     rce.ForeColor = Color.Green;
                 }
@@ -407,11 +407,11 @@ public sealed partial class ColumnMappingForm : Telerik.WinControls.UI.RadForm
 
         Telerik.WinControls.UI.GridViewCellInfo xcell = this.activeCellInfo;
         string separator = StringResolver.ResolveString(-1195681293);
-        if (this.Format != string.Empty && e.Column.Name == this.Mode && (separator + this.Format.ToLower() + separator).Contains(separator + ValueConverter.GetString(drv[StringResolver.ResolveString(-1195686680)]).ToLower() + separator) && ValueConverter.GetString(drv[StringResolver.ResolveString(-1195686015)]).ToLower() != StringResolver.ResolveString(-1195673683).ToLower())
+        if (this.Format != string.Empty && e.Column.Name == this.Mode && (separator + this.Format.ToLower() + separator).Contains(separator + ValueConverter.ToText(drv[StringResolver.ResolveString(-1195686680)]).ToLower() + separator) && ValueConverter.ToText(drv[StringResolver.ResolveString(-1195686015)]).ToLower() != StringResolver.ResolveString(-1195673683).ToLower())
         {
             xcell = e.Row.Cells[e.ColumnIndex];
         }
-        if (this.Mode.Contains(separator) && (separator + this.Mode.ToLower() + separator).Contains(separator + e.Column.Name.ToLower() + separator) && ValueConverter.GetString(drv[StringResolver.ResolveString(-1195682983)]) == this.Prefix)
+        if (this.Mode.Contains(separator) && (separator + this.Mode.ToLower() + separator).Contains(separator + e.Column.Name.ToLower() + separator) && ValueConverter.ToText(drv[StringResolver.ResolveString(-1195682983)]) == this.Prefix)
         {
             xcell = e.Row.Cells[e.ColumnIndex];
         }

@@ -25,14 +25,14 @@ public sealed partial class ColumnMappingForm : RadForm
 			DataRowView dataRowView = sender.RowInfo.DataBoundItem as DataRowView;
 			activeRow = dataRowView.Row;
 			s.ContextMenu = cellContextMenu.DropDown;
-			pickMenuItem.Enabled = ValueConverter.IsPositive(dataRowView[StringResolver.ResolveString(-1195675221)]);
+			pickMenuItem.Enabled = ValueConverter.ToBoolean(dataRowView[StringResolver.ResolveString(-1195675221)]);
 			return;
 		}
 		if (sender.ColumnInfo.Index >= fixedColumnCount) {
 			DataRowView dataRowView = sender.RowInfo.DataBoundItem as DataRowView;
 			if (dataRowView != null && 
-			    !ValueConverter.IsPositive(dataRowView[StringResolver.ResolveString(-1195675212)])
-			    && !ValueConverter.IsPositive(dataRowView[StringResolver.ResolveString(-1195675227)])) {
+			    !ValueConverter.ToBoolean(dataRowView[StringResolver.ResolveString(-1195675212)])
+			    && !ValueConverter.ToBoolean(dataRowView[StringResolver.ResolveString(-1195675227)])) {
 				activeCell = sender;
 				s.ContextMenu = columnContextMenu.DropDown;
 
@@ -51,14 +51,14 @@ public sealed partial class ColumnMappingForm : RadForm
 				expandAllItem.Enabled = blnHas;
 
 				exportItem.Enabled = blnHas && TaxonomyLoader.IsNumericType(ValueConverter.ToText(dataRowView[StringResolver.ResolveString(-1195674158)]));
-				exportItem.Visibility = !ValueConverter.IsPositive(dataRowView[StringResolver.ResolveString(-1195675221)]) && ValueConverter.ToInt(dataRowView[StringResolver.ResolveString(-1195674173)]) <= 0 ? ElementVisibility.Visible : ElementVisibility.Collapsed;
-				addMenuItem.Visibility = blnHas && (!ValueConverter.IsPositive(dataRowView[StringResolver.ResolveString(-1195675221)]) || ValueConverter.IsPositive(dataRowView[StringResolver.ResolveString(-1195675259)])) ? ElementVisibility.Visible : ElementVisibility.Collapsed;
-				collapseAllItem.Enabled = blnHas && (!ValueConverter.IsPositive(dataRowView[StringResolver.ResolveString(-1195675221)]) || ValueConverter.IsPositive(dataRowView[StringResolver.ResolveString(-1195675259)]));
-				pasteItem.Visibility = blnHas || (ValueConverter.IsPositive(dataRowView[StringResolver.ResolveString(-1195675221)]) && !ValueConverter.IsPositive(dataRowView[StringResolver.ResolveString(-1195675259)])) ? ElementVisibility.Collapsed : ElementVisibility.Visible;
+				exportItem.Visibility = !ValueConverter.ToBoolean(dataRowView[StringResolver.ResolveString(-1195675221)]) && ValueConverter.ToInteger(dataRowView[StringResolver.ResolveString(-1195674173)]) <= 0 ? ElementVisibility.Visible : ElementVisibility.Collapsed;
+				addMenuItem.Visibility = blnHas && (!ValueConverter.ToBoolean(dataRowView[StringResolver.ResolveString(-1195675221)]) || ValueConverter.ToBoolean(dataRowView[StringResolver.ResolveString(-1195675259)])) ? ElementVisibility.Visible : ElementVisibility.Collapsed;
+				collapseAllItem.Enabled = blnHas && (!ValueConverter.ToBoolean(dataRowView[StringResolver.ResolveString(-1195675221)]) || ValueConverter.ToBoolean(dataRowView[StringResolver.ResolveString(-1195675259)]));
+				pasteItem.Visibility = blnHas || (ValueConverter.ToBoolean(dataRowView[StringResolver.ResolveString(-1195675221)]) && !ValueConverter.ToBoolean(dataRowView[StringResolver.ResolveString(-1195675259)])) ? ElementVisibility.Collapsed : ElementVisibility.Visible;
 
 				if (dr != null)
 				{
-					groupComboItem.ComboBoxElement.SelectedValue = ValueConverter.ToInt(dr[StringResolver.ResolveString(-1195686870)]).ToString();
+					groupComboItem.ComboBoxElement.SelectedValue = ValueConverter.ToInteger(dr[StringResolver.ResolveString(-1195686870)]).ToString();
 					hideComboItem.ComboBoxElement.SelectedValue = ValueConverter.ToText(dr[StringResolver.ResolveString(-1195686861)]);
 				}
 				if (activeCell.RowInfo.Cells[activeCell.ColumnIndex].ReadOnly)
@@ -122,7 +122,7 @@ public sealed partial class ColumnMappingForm : RadForm
 		for (int i = 0; i < arrTemp.Length; i++)  {
 			RadTreeNode tmpNode = levelTrees[i+1].Find(arrTemp[i]);
 			if (tmpNode != null && tmpNode.Parent != null &&
-			    ValueConverter.IsPositive(tmpNode.Parent.Tag)) {
+			    ValueConverter.ToBoolean(tmpNode.Parent.Tag)) {
 				string strFlag = StringResolver.ResolveString(-1195672705);
 				if (DataStore.Presentations.Select(StringResolver.ResolveString(-1195672721) + SqlEscaper.Escape(tmpNode.Parent.Name) +
 				                                   StringResolver.ResolveString(-1195672738) + SqlEscaper.Escape(ValueConverter.ToText(levelTrees[i + 1].Tag)) +
@@ -281,12 +281,12 @@ public sealed partial class ColumnMappingForm : RadForm
 	void OnColumnEntryClick(Object sender, EventArgs s)  {
 		RadButton button = sender as RadButton;
 		if (button.Text.ToLower().Contains(StringResolver.ResolveString(-1195673461))) {
-			ShowColumn(Math.Abs(ValueConverter.ToInt(button.Tag)));
+			ShowColumn(Math.Abs(ValueConverter.ToInteger(button.Tag)));
 			return;
 		}
 		string strToolTipAndChildIndex = ValueConverter.ToText(button.Tag);
 		string[] strArrToolTipAndChildIndex = strToolTipAndChildIndex.Split('|');
-		int intChildIndex = ValueConverter.ToInt(strArrToolTipAndChildIndex[1]);
+		int intChildIndex = ValueConverter.ToInteger(strArrToolTipAndChildIndex[1]);
 		AddColumn(button.Name, strArrToolTipAndChildIndex[0], intChildIndex < 0 ? -1 : intChildIndex + 1);
 		
 		FilterPanel.Controls.Remove(button.Parent);
@@ -326,7 +326,7 @@ public sealed partial class ColumnMappingForm : RadForm
 			DataGrid.TableElement.Update(GridUINotifyAction.StateChanged);
 			return;
 		}
-		int intExpandPos = ValueConverter.ToInt(tmpButtonTag.Substring(0, tmpButtonTag.IndexOf('|')));
+		int intExpandPos = ValueConverter.ToInteger(tmpButtonTag.Substring(0, tmpButtonTag.IndexOf('|')));
 		selectedGroupIndex = intExpandPos;
 		DataGrid.TableElement.Update(GridUINotifyAction.StateChanged);
 	}
@@ -340,7 +340,7 @@ public sealed partial class ColumnMappingForm : RadForm
 	void ApplyRowValues(GridViewRowInfo rwInfo)  {
 		DataRowView dr = rwInfo.DataBoundItem as DataRowView;
 		bool blnSelect = false;
-		if (ValueConverter.IsPositive(dr[StringResolver.ResolveString(-1195675212)]) || rwInfo.Cells[selectedNodeIndex].ReadOnly)
+		if (ValueConverter.ToBoolean(dr[StringResolver.ResolveString(-1195675212)]) || rwInfo.Cells[selectedNodeIndex].ReadOnly)
 			blnSelect = true;
 		if (!ValueConverter.IsEmpty(rwInfo.Cells[selectedNodeIndex].Value) 
 		    && !editAllCheck.Checked)
@@ -350,7 +350,7 @@ public sealed partial class ColumnMappingForm : RadForm
 			blnSelect = true;
 		if (!editAllCheck.Checked) {
 			if (!ValueConverter.IsEmpty(dr[StringResolver.ResolveString(-1195673245)])
-			    || ValueConverter.IsPositive(dr[StringResolver.ResolveString(-1195675221)]))
+			    || ValueConverter.ToBoolean(dr[StringResolver.ResolveString(-1195675221)]))
 				blnSelect = true;
 		}
 		if (!blnSelect) {
@@ -368,7 +368,7 @@ public sealed partial class ColumnMappingForm : RadForm
 					strPath = ValueConverter.ToText(gridMapRow[StringResolver.ResolveString(-1195675500)]);
 			}
 			LogLearnedValue(
-				ValueConverter.ToInt(dr[StringResolver.ResolveString(-1195682983)]),
+				ValueConverter.ToInteger(dr[StringResolver.ResolveString(-1195682983)]),
 				DataStore.BaseTable,
 				ValueConverter.ToText(dr[StringResolver.ResolveString(-1195686680)]),
 				ValueConverter.ToText(dr[StringResolver.ResolveString(-1195686015)]),
@@ -463,7 +463,7 @@ public sealed partial class ColumnMappingForm : RadForm
 	#region navigation
 	
 	public void NavigateToRow(string prConceptID, string prSource)	{
-		GridViewRowInfo viewRow = FindRow(ValueConverter.ToInt(prConceptID), DataGrid.Rows[0]);
+		GridViewRowInfo viewRow = FindRow(ValueConverter.ToInteger(prConceptID), DataGrid.Rows[0]);
 		if (viewRow == null)
 			return;
 		IHierarchicalRow parentRow = viewRow;
@@ -484,7 +484,7 @@ public sealed partial class ColumnMappingForm : RadForm
 	}
 	
 	public void ExpandToRow(string prQName)	{
-		GridViewRowInfo viewRow = FindRow(ValueConverter.ToInt(prQName), DataGrid.Rows[0]);
+		GridViewRowInfo viewRow = FindRow(ValueConverter.ToInteger(prQName), DataGrid.Rows[0]);
 		if (viewRow == null)
 			return;
 		IHierarchicalRow parentRow = viewRow;

@@ -147,7 +147,7 @@ internal sealed class NamespacedXmlReader : InstanceValidator {
         {
             contextKey = string.Empty;
             objPeriod_current.SetPeriodKind(ReportFactory.PeriodKind.Instant);
-            objPeriod_current.SetInstantDate(ValueConverter.ToDate(this.periodEnd));
+            objPeriod_current.SetInstantDate(ValueConverter.ToDateTime(this.periodEnd));
             string previousYear = ValueConverter.ToText(this.periodEnd.Year - 1);
             objPeriod_current.SetContextPath(StringResolver.ResolveString(-1195660738) + previousYear + StringResolver.ResolveString(-1195660755) + ValueConverter.ToText(this.periodEnd.Year));
             contextKey = StringResolver.ResolveString(-1195660738) + previousYear + StringResolver.ResolveString(-1195660755) + ValueConverter.ToText(this.periodEnd.Year);
@@ -160,7 +160,7 @@ internal sealed class NamespacedXmlReader : InstanceValidator {
             objPeriod_current = new ReportContext();
             contextKey = string.Empty;
             objPeriod_current.SetPeriodKind(ReportFactory.PeriodKind.Instant);
-            objPeriod_current.SetInstantDate(ValueConverter.ToDate(this.priorPeriodEnd));
+            objPeriod_current.SetInstantDate(ValueConverter.ToDateTime(this.priorPeriodEnd));
             string previousYear = ValueConverter.ToText(this.priorPeriodEnd.Year - 1);
             objPeriod_current.SetContextPath(StringResolver.ResolveString(-1195660738) + previousYear + StringResolver.ResolveString(-1195660755) + ValueConverter.ToText(this.priorPeriodEnd.Year));
             contextKey = StringResolver.ResolveString(-1195660738) + previousYear + StringResolver.ResolveString(-1195660755) + ValueConverter.ToText(this.priorPeriodEnd.Year);

@@ -36,7 +36,7 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 			//remove bookmarks
 			for (int ctr=0; ctr<ColumnLayout.DefaultView.Count; ctr++)
 			{
-				var tn = FindNode(ValueConverter.GetString(ColumnLayout.DefaultView[ctr]["Key"]));
+				var tn = FindNode(ValueConverter.ToText(ColumnLayout.DefaultView[ctr]["Key"]));
 				if (tn != null)
 				{
 					if (tn.ToolTipText == "Present")
@@ -87,7 +87,7 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 			}
 			for (int ctr=0; ctr<dv.Count; ctr++)
 			{
-				List<RadTreeNode> nArr = GetNodesForKey(ValueConverter.GetString(dv[ctr]["Document"]));
+				List<RadTreeNode> nArr = GetNodesForKey(ValueConverter.ToText(dv[ctr]["Document"]));
 				for (int ctr1=0; ctr1<nArr.Count; ctr1++)
 				{
 					string newKey = GetNodePath(nArr[ctr1]);
@@ -159,7 +159,7 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 		if (periodList.SelectedItem != null)
 		{
 			DataRowView dr = (DataRowView)periodList.SelectedItem.DataBoundItem;
-			var treeNode = FindNode(ValueConverter.GetString(dr["Key"]));
+			var treeNode = FindNode(ValueConverter.ToText(dr["Key"]));
 			currentResultIndex = periodList.SelectedIndex;
 			NavigateToNode(treeNode);
 			currentResultIndex = currentResultIndex + 1;
@@ -182,7 +182,7 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 		if (currentResultIndex < ColumnLayout.DefaultView.Count)
 		{
 			
-				NavigateToNode(FindNode(ValueConverter.GetString(ColumnLayout.DefaultView[currentResultIndex]["Key"])));
+				NavigateToNode(FindNode(ValueConverter.ToText(ColumnLayout.DefaultView[currentResultIndex]["Key"])));
 				RadListDataItem ddv = periodList.Items[currentResultIndex];
 				if (ddv != null)
 				{
@@ -225,11 +225,11 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 					
 						if (ctr == 0)
 						{
-							tNode = NavigationTree.Nodes[ValueConverter.GetInt(nArr[ctr])];
+							tNode = NavigationTree.Nodes[ValueConverter.ToInteger(nArr[ctr])];
 						}
 						else
 						{
-							tNode = tNode.Nodes[ValueConverter.GetInt(nArr[ctr])];
+							tNode = tNode.Nodes[ValueConverter.ToInteger(nArr[ctr])];
 						}
 				}
 			}
@@ -252,7 +252,7 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 			tNode = tNode.Parent;
 		}
 		txt = (tNode.Index + 1) + "." + txt;
-		return ValueConverter.GetDecimal(txt);
+		return ValueConverter.ToDecimal(txt);
 	}
 	public void NavigateToNode(RadTreeNode tNode)
 	{
@@ -337,30 +337,30 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 				DataRowView rv = dvDistinct[ctr];
 				DataRowView rvOld = dvDistinct[ctr - 1];
 
-					if (TaxonomyLoader.IsNumericType(ValueConverter.GetString(rv[StringResolver.ResolveString(-1195674004)])) && ValueConverter.GetString(rv[StringResolver.ResolveString(-1195686680)]) == ValueConverter.GetString(rvOld[StringResolver.ResolveString(-1195686680)]) && ValueConverter.IsEmpty(rv[StringResolver.ResolveString(-1195694827)]) && ValueConverter.IsEmpty(rvOld[StringResolver.ResolveString(-1195694827)]) && !diDistinct.ContainsKey(ValueConverter.GetString(rv[StringResolver.ResolveString(-1195686680)])))
+					if (TaxonomyLoader.IsNumericType(ValueConverter.ToText(rv[StringResolver.ResolveString(-1195674004)])) && ValueConverter.ToText(rv[StringResolver.ResolveString(-1195686680)]) == ValueConverter.ToText(rvOld[StringResolver.ResolveString(-1195686680)]) && ValueConverter.IsEmpty(rv[StringResolver.ResolveString(-1195694827)]) && ValueConverter.IsEmpty(rvOld[StringResolver.ResolveString(-1195694827)]) && !diDistinct.ContainsKey(ValueConverter.ToText(rv[StringResolver.ResolveString(-1195686680)])))
 					{
-						if (ValueConverter.GetString(MasterTable.Rows[0][StringResolver.ResolveString(-1195690184)]).ToLower() != StringResolver.ResolveString(-1195690235).ToLower() || ValueConverter.GetString(rv[StringResolver.ResolveString(-1195686680)]) != StringResolver.ResolveString(-1195694821))
+						if (ValueConverter.ToText(MasterTable.Rows[0][StringResolver.ResolveString(-1195690184)]).ToLower() != StringResolver.ResolveString(-1195690235).ToLower() || ValueConverter.ToText(rv[StringResolver.ResolveString(-1195686680)]) != StringResolver.ResolveString(-1195694821))
 						{
-							if ((mode != ReportFactory.ReportType.CostAudit && mode != ReportFactory.ReportType.CostCompliance) || (CostRecordSet.IsComplianceCode(ValueConverter.GetString(rv[StringResolver.ResolveString(-1195703925)])) == CostRecordSet.IsComplianceCode(ValueConverter.GetString(rvOld[StringResolver.ResolveString(-1195703925)])) && CostRecordSet.IsCostAuditCode(ValueConverter.GetString(rv[StringResolver.ResolveString(-1195703925)])) == CostRecordSet.IsCostAuditCode(ValueConverter.GetString(rvOld[StringResolver.ResolveString(-1195703925)]))))
+							if ((mode != ReportFactory.ReportType.CostAudit && mode != ReportFactory.ReportType.CostCompliance) || (CostRecordSet.IsComplianceCode(ValueConverter.ToText(rv[StringResolver.ResolveString(-1195703925)])) == CostRecordSet.IsComplianceCode(ValueConverter.ToText(rvOld[StringResolver.ResolveString(-1195703925)])) && CostRecordSet.IsCostAuditCode(ValueConverter.ToText(rv[StringResolver.ResolveString(-1195703925)])) == CostRecordSet.IsCostAuditCode(ValueConverter.ToText(rvOld[StringResolver.ResolveString(-1195703925)]))))
 							{
 								for (int ctr1=0; ctr1<ChildTable.Rows.Count; ctr1++)
 								{
-									string str = ValueConverter.GetString(ChildTable.Rows[ctr1][StringResolver.ResolveString(-1195702555)]);
+									string str = ValueConverter.ToText(ChildTable.Rows[ctr1][StringResolver.ResolveString(-1195702555)]);
 
-									if (ValueConverter.NormalizeValue(rv[StringResolver.ResolveString(-1195702538) + str]) != ValueConverter.NormalizeValue(rvOld[StringResolver.ResolveString(-1195702538) + str]))
+									if (ValueConverter.ToDouble(rv[StringResolver.ResolveString(-1195702538) + str]) != ValueConverter.ToDouble(rvOld[StringResolver.ResolveString(-1195702538) + str]))
 									{
-										if (ValueConverter.GetString(rv[StringResolver.ResolveString(-1195675164)]) != StringResolver.ResolveString(-1195694618) || ValueConverter.GetString(rv[StringResolver.ResolveString(-1195686680)]) != StringResolver.ResolveString(-1195694821) || ValueConverter.GetString(rv[StringResolver.ResolveString(-1195702538) + str]) != string.Empty)
+										if (ValueConverter.ToText(rv[StringResolver.ResolveString(-1195675164)]) != StringResolver.ResolveString(-1195694618) || ValueConverter.ToText(rv[StringResolver.ResolveString(-1195686680)]) != StringResolver.ResolveString(-1195694821) || ValueConverter.ToText(rv[StringResolver.ResolveString(-1195702538) + str]) != string.Empty)
 										{
 											DataRow drNew = dtFinal.NewRow();
 											
 											drNew[StringResolver.ResolveString(-1195683238)] = snCounter;
-											drNew[StringResolver.ResolveString(-1195683187)] = ValueConverter.GetString(rv[StringResolver.ResolveString(-1195686680)]);
-											drNew[StringResolver.ResolveString(-1195683282)] = ValueConverter.GetString(rv[StringResolver.ResolveString(-1195686680)]).Replace(StringResolver.ResolveString(-1195688023), string.Empty).Replace(StringResolver.ResolveString(-1195688011), string.Empty).Replace(StringResolver.ResolveString(-1195688008), string.Empty).Replace(StringResolver.ResolveString(-1195687994), string.Empty);
+											drNew[StringResolver.ResolveString(-1195683187)] = ValueConverter.ToText(rv[StringResolver.ResolveString(-1195686680)]);
+											drNew[StringResolver.ResolveString(-1195683282)] = ValueConverter.ToText(rv[StringResolver.ResolveString(-1195686680)]).Replace(StringResolver.ResolveString(-1195688023), string.Empty).Replace(StringResolver.ResolveString(-1195688011), string.Empty).Replace(StringResolver.ResolveString(-1195688008), string.Empty).Replace(StringResolver.ResolveString(-1195687994), string.Empty);
 											drNew[StringResolver.ResolveString(-1195683084)] = StringResolver.ResolveString(-1195694699);
-											drNew[StringResolver.ResolveString(-1195702732)] = ValueConverter.GetString(rv[StringResolver.ResolveString(-1195702732)]);
-											drNew[StringResolver.ResolveString(-1195682983)] = ValueConverter.GetString(rv[StringResolver.ResolveString(-1195682983)]);
+											drNew[StringResolver.ResolveString(-1195702732)] = ValueConverter.ToText(rv[StringResolver.ResolveString(-1195702732)]);
+											drNew[StringResolver.ResolveString(-1195682983)] = ValueConverter.ToText(rv[StringResolver.ResolveString(-1195682983)]);
 											dtFinal.Rows.Add(drNew);
-											diDistinct[ValueConverter.GetString(rv[StringResolver.ResolveString(-1195686680)])] = string.Empty;
+											diDistinct[ValueConverter.ToText(rv[StringResolver.ResolveString(-1195686680)])] = string.Empty;
 											snCounter++;
 											break;
 										}
@@ -392,18 +392,18 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 		DataRow[] rows = DataSource.Select(StringResolver.ResolveString(-1195675039) + SqlEscaper.Escape(elementName) + StringResolver.ResolveString(-1195674986) + (ValueConverter.IsBlank(contextRef) ? string.Empty : StringResolver.ResolveString(-1195693324) + SqlEscaper.Escape(contextRef) + StringResolver.ResolveString(-1195674986)));
 		if (rows.Length > 0)
 		{
-			string key = ValueConverter.GetString(rows[0][StringResolver.ResolveString(-1195702732)]);
+			string key = ValueConverter.ToText(rows[0][StringResolver.ResolveString(-1195702732)]);
 			if (rows.Length > 1)
 			{
 				for (int ctr=0; ctr<rows.Length; ctr++)
 				{
-					if (mode != ReportFactory.ReportType.CostCompliance || CostRecordSet.IsComplianceCode(ValueConverter.GetString(rows[ctr][StringResolver.ResolveString(-1195693335)])))
+					if (mode != ReportFactory.ReportType.CostCompliance || CostRecordSet.IsComplianceCode(ValueConverter.ToText(rows[ctr][StringResolver.ResolveString(-1195693335)])))
 					{
-						if (mode != ReportFactory.ReportType.CostAudit || CostRecordSet.IsCostAuditCode(ValueConverter.GetString(rows[ctr][StringResolver.ResolveString(-1195693335)])))
+						if (mode != ReportFactory.ReportType.CostAudit || CostRecordSet.IsCostAuditCode(ValueConverter.ToText(rows[ctr][StringResolver.ResolveString(-1195693335)])))
 						{
-							if (ValueConverter.GetString(rows[ctr][StringResolver.ResolveString(-1195686712)]) != StringResolver.ResolveString(-1195673683))
+							if (ValueConverter.ToText(rows[ctr][StringResolver.ResolveString(-1195686712)]) != StringResolver.ResolveString(-1195673683))
 							{
-								key = ValueConverter.GetString(rows[ctr][StringResolver.ResolveString(-1195702732)]);
+								key = ValueConverter.ToText(rows[ctr][StringResolver.ResolveString(-1195702732)]);
 								break;
 							}
 						}
@@ -437,7 +437,7 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 				DataRow found = DataSource.Rows.Find(id.Replace(StringResolver.ResolveString(-1195693351), string.Empty));
 				if (found != null)
 				{
-					id = ValueConverter.GetInt(found[StringResolver.ResolveString(-1195675298)]).ToString();
+					id = ValueConverter.ToInteger(found[StringResolver.ResolveString(-1195675298)]).ToString();
 				}
 			}
 			id = id.Replace(StringResolver.ResolveString(-1195693351), string.Empty);
@@ -445,18 +445,18 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 		}
 		if (rows.Length > 0)
 		{
-			string key = ValueConverter.GetString(rows[0][StringResolver.ResolveString(-1195702732)]);
+			string key = ValueConverter.ToText(rows[0][StringResolver.ResolveString(-1195702732)]);
 			if (rows.Length > 1)
 			{
 				for (int ctr=0; ctr<rows.Length; ctr++)
 				{
-					if (mode != ReportFactory.ReportType.CostCompliance || CostRecordSet.IsComplianceCode(ValueConverter.GetString(rows[ctr][StringResolver.ResolveString(-1195693335)])))
+					if (mode != ReportFactory.ReportType.CostCompliance || CostRecordSet.IsComplianceCode(ValueConverter.ToText(rows[ctr][StringResolver.ResolveString(-1195693335)])))
 					{
-						if (mode != ReportFactory.ReportType.CostAudit || CostRecordSet.IsCostAuditCode(ValueConverter.GetString(rows[ctr][StringResolver.ResolveString(-1195693335)])))
+						if (mode != ReportFactory.ReportType.CostAudit || CostRecordSet.IsCostAuditCode(ValueConverter.ToText(rows[ctr][StringResolver.ResolveString(-1195693335)])))
 						{
-							if (ValueConverter.GetString(rows[ctr][StringResolver.ResolveString(-1195686712)]) != StringResolver.ResolveString(-1195673683))
+							if (ValueConverter.ToText(rows[ctr][StringResolver.ResolveString(-1195686712)]) != StringResolver.ResolveString(-1195673683))
 							{
-								key = ValueConverter.GetString(rows[ctr][StringResolver.ResolveString(-1195702732)]);
+								key = ValueConverter.ToText(rows[ctr][StringResolver.ResolveString(-1195702732)]);
 								break;
 							}
 						}
@@ -479,25 +479,25 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 			DataRow elementRow = Owner.FindFirstRow(DataSource, StringResolver.ResolveString(-1195693386) + SqlEscaper.Escape(elementName) + StringResolver.ResolveString(-1195693393));
 			if (elementRow != null)
 			{
-				foreach (DataRow candidate in DataSource.Select(StringResolver.ResolveString(-1195675039) + SqlEscaper.Escape(suffix) + StringResolver.ResolveString(-1195675290) + SqlEscaper.Escape(ValueConverter.GetString(elementRow[StringResolver.ResolveString(-1195703925)])) + StringResolver.ResolveString(-1195693424)))
+				foreach (DataRow candidate in DataSource.Select(StringResolver.ResolveString(-1195675039) + SqlEscaper.Escape(suffix) + StringResolver.ResolveString(-1195675290) + SqlEscaper.Escape(ValueConverter.ToText(elementRow[StringResolver.ResolveString(-1195703925)])) + StringResolver.ResolveString(-1195693424)))
 				{
 					DataRow row = candidate;
-					if (mode != ReportFactory.ReportType.CostCompliance || CostRecordSet.IsComplianceCode(ValueConverter.GetString(row[StringResolver.ResolveString(-1195693335)])))
+					if (mode != ReportFactory.ReportType.CostCompliance || CostRecordSet.IsComplianceCode(ValueConverter.ToText(row[StringResolver.ResolveString(-1195693335)])))
 					{
-						if (mode != ReportFactory.ReportType.CostAudit || CostRecordSet.IsCostAuditCode(ValueConverter.GetString(row[StringResolver.ResolveString(-1195693335)])))
+						if (mode != ReportFactory.ReportType.CostAudit || CostRecordSet.IsCostAuditCode(ValueConverter.ToText(row[StringResolver.ResolveString(-1195693335)])))
 						{
-							if (ValueConverter.GetString(row[StringResolver.ResolveString(-1195702713)]).ToLower() == StringResolver.ResolveString(-1195690586))
+							if (ValueConverter.ToText(row[StringResolver.ResolveString(-1195702713)]).ToLower() == StringResolver.ResolveString(-1195690586))
 							{
 								if (format.Trim(',').Length > 0)
 								{
-									row = Owner.FindFirstRow(DataSource, StringResolver.ResolveString(-1195675039) + SqlEscaper.Escape(format.Trim(',').Split(',')[0]) + StringResolver.ResolveString(-1195675290) + SqlEscaper.Escape(ValueConverter.GetString(elementRow[StringResolver.ResolveString(-1195703925)])) + StringResolver.ResolveString(-1195693424));
+									row = Owner.FindFirstRow(DataSource, StringResolver.ResolveString(-1195675039) + SqlEscaper.Escape(format.Trim(',').Split(',')[0]) + StringResolver.ResolveString(-1195675290) + SqlEscaper.Escape(ValueConverter.ToText(elementRow[StringResolver.ResolveString(-1195703925)])) + StringResolver.ResolveString(-1195693424));
 								}
 							}
 							if (row == null)
 							{
 								break;
 							}
-							prefix = ValueConverter.GetString(row[StringResolver.ResolveString(-1195682983)]);
+							prefix = ValueConverter.ToText(row[StringResolver.ResolveString(-1195682983)]);
 							break;
 						}
 					}
@@ -513,23 +513,23 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 				{
 					if (elementRow != null && contextId == string.Empty)
 					{
-						foreach (DataRow candidate in DataSource.Select(StringResolver.ResolveString(-1195675039) + SqlEscaper.Escape(suffix) + StringResolver.ResolveString(-1195675290) + SqlEscaper.Escape(ValueConverter.GetString(elementRow[StringResolver.ResolveString(-1195703925)])) + StringResolver.ResolveString(-1195674986)))
+						foreach (DataRow candidate in DataSource.Select(StringResolver.ResolveString(-1195675039) + SqlEscaper.Escape(suffix) + StringResolver.ResolveString(-1195675290) + SqlEscaper.Escape(ValueConverter.ToText(elementRow[StringResolver.ResolveString(-1195703925)])) + StringResolver.ResolveString(-1195674986)))
 						{
 							DataRow row = candidate;
-							if (mode != ReportFactory.ReportType.CostCompliance || CostRecordSet.IsComplianceCode(ValueConverter.GetString(row[StringResolver.ResolveString(-1195693335)])))
+							if (mode != ReportFactory.ReportType.CostCompliance || CostRecordSet.IsComplianceCode(ValueConverter.ToText(row[StringResolver.ResolveString(-1195693335)])))
 							{
-								if (mode != ReportFactory.ReportType.CostAudit || CostRecordSet.IsCostAuditCode(ValueConverter.GetString(row[StringResolver.ResolveString(-1195693335)])))
+								if (mode != ReportFactory.ReportType.CostAudit || CostRecordSet.IsCostAuditCode(ValueConverter.ToText(row[StringResolver.ResolveString(-1195693335)])))
 								{
-									if (ValueConverter.GetString(row[StringResolver.ResolveString(-1195702713)]).ToLower() == StringResolver.ResolveString(-1195690586))
+									if (ValueConverter.ToText(row[StringResolver.ResolveString(-1195702713)]).ToLower() == StringResolver.ResolveString(-1195690586))
 									{
 										if (format.Trim(',').Length > 0)
 										{
-											row = Owner.FindFirstRow(DataSource, StringResolver.ResolveString(-1195675039) + SqlEscaper.Escape(format.Trim(',').Split(',')[0]) + StringResolver.ResolveString(-1195675290) + SqlEscaper.Escape(ValueConverter.GetString(elementRow[StringResolver.ResolveString(-1195703925)])) + StringResolver.ResolveString(-1195693424));
+											row = Owner.FindFirstRow(DataSource, StringResolver.ResolveString(-1195675039) + SqlEscaper.Escape(format.Trim(',').Split(',')[0]) + StringResolver.ResolveString(-1195675290) + SqlEscaper.Escape(ValueConverter.ToText(elementRow[StringResolver.ResolveString(-1195703925)])) + StringResolver.ResolveString(-1195693424));
 										}
 									}
 									if (row != null)
 									{
-										contextId = ValueConverter.GetString(row[StringResolver.ResolveString(-1195703925)]);
+										contextId = ValueConverter.ToText(row[StringResolver.ResolveString(-1195703925)]);
 										break;
 									}
 								}
@@ -697,7 +697,7 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 	{
 		backButton.Enabled = true;
 		forwardButton.Enabled = true;
-		string tagName = ValueConverter.GetString(((RadButton)sender).Tag);
+		string tagName = ValueConverter.ToText(((RadButton)sender).Tag);
 		RadTreeNode finalNode = null;
 		if (tagName == "Back")
 		{

@@ -179,11 +179,11 @@ public sealed class SelectionForm : RadForm
     int row = 0;
     while (row <= checked (this.mainForm.DataSource.Rows.Count - 1))
     {
-      if (ValueConverter.ToStr(this.mainForm.DataSource.Rows[row][StringResolver.ResolveString(-1195689355)]).ToLower() == StringResolver.ResolveString(-1195645568))
+      if (ValueConverter.ToText(this.mainForm.DataSource.Rows[row][StringResolver.ResolveString(-1195689355)]).ToLower() == StringResolver.ResolveString(-1195645568))
       {
         node = new RadTreeNode();
-        node.Value = (object) ValueConverter.ToStr(this.mainForm.DataSource.Rows[row][StringResolver.ResolveString(-1195752891)]);
-        node.Name = ValueConverter.ToStr(this.mainForm.DataSource.Rows[row][StringResolver.ResolveString(-1195675164)]);
+        node.Value = (object) ValueConverter.ToText(this.mainForm.DataSource.Rows[row][StringResolver.ResolveString(-1195752891)]);
+        node.Name = ValueConverter.ToText(this.mainForm.DataSource.Rows[row][StringResolver.ResolveString(-1195675164)]);
         node.Checked = true;
         this.itemsTree.Nodes.Add(node);
       }
@@ -209,7 +209,7 @@ public sealed class SelectionForm : RadForm
         return;
       }
       this.mainForm.IsModified = true;
-      string query = StringResolver.ResolveString(-1195752736) + ValueConverter.ToInt(this.valueDropDown.SelectedItem.Value) + StringResolver.ResolveString(-1195752781) + (this.targetName ?? string.Empty).Replace("'", "''") + StringResolver.ResolveString(-1195674986);
+      string query = StringResolver.ResolveString(-1195752736) + ValueConverter.ToInteger(this.valueDropDown.SelectedItem.Value) + StringResolver.ResolveString(-1195752781) + (this.targetName ?? string.Empty).Replace("'", "''") + StringResolver.ResolveString(-1195674986);
       DataAccessFactory.Create().CountRows(query);
     }
     else
@@ -224,8 +224,8 @@ public sealed class SelectionForm : RadForm
       this.mainForm.IsModified = false;
     }
     this.mainForm.SelectedFile = selectedNames.TrimEnd(',');
-    this.mainForm.DefaultLength = ValueConverter.ToInt(this.valueDropDown.SelectedItem.Value);
-    this.mainForm.ApplySelection(ValueConverter.ToInt(this.valueDropDown.SelectedItem.Value));
+    this.mainForm.DefaultLength = ValueConverter.ToInteger(this.valueDropDown.SelectedItem.Value);
+    this.mainForm.ApplySelection(ValueConverter.ToInteger(this.valueDropDown.SelectedItem.Value));
     this.mainForm.IsDirty2 = true;
     this.Cursor = Cursors.Default;
     this.Close();

@@ -21,8 +21,8 @@ public sealed partial class MainForm3 : RadForm
         DataTable dt = DataSource;
         DataRow[] drCollection =
             dt.Select("NodeLevel > " + CurrentNode.Level + " AND NodeIndex > " + CurrentNode.Index +
-                      " AND ReportId = " + SqlEscaper.SQLString(GetNodeSegment2(CurrentNode.RootNode.Name)) +
-                      " AND NodeTag = " + SqlEscaper.SQLString(strParentTag) +
+                      " AND ReportId = " + SqlEscaper.Escape(GetNodeSegment2(CurrentNode.RootNode.Name)) +
+                      " AND NodeTag = " + SqlEscaper.Escape(strParentTag) +
                       StringResolver.ResolveString(-1195689280));
 
         for (int i = 0; i < drCollection.Length; i++)
@@ -30,12 +30,12 @@ public sealed partial class MainForm3 : RadForm
             drCollection[i].BeginEdit();
             drCollection[i]["NodeIndex"] = ValueConverter.ToInteger(drCollection[i]["NodeIndex"]) + offset;
 
-            string strNodeTag = ValueConverter.ToString(drCollection[i]["NodeTag"]);
+            string strNodeTag = ValueConverter.ToText(drCollection[i]["NodeTag"]);
 
             strNodeTag = strNodeTag.Substring(0, strNodeTag.LastIndexOf("_")) + "_" +
                          ValueConverter.ToInteger(drCollection[i]["NodeIndex"]);
 
-            RenameHierarchy(drCollection[i], ValueConverter.ToString(drCollection[i]["NodeTag"]), strNodeTag);
+            RenameHierarchy(drCollection[i], ValueConverter.ToText(drCollection[i]["NodeTag"]), strNodeTag);
             drCollection[i].EndEdit();
         }
     }
@@ -43,16 +43,16 @@ public sealed partial class MainForm3 : RadForm
 
     private void RenameHierarchy(DataRow drNode, string oldTag, string newTag)
     {
-        if (ValueConverter.ToString(drNode["NodeTag"]) == oldTag)
+        if (ValueConverter.ToText(drNode["NodeTag"]) == oldTag)
         {
             drNode["NodeTag"] = newTag;
         }
-        else if (ValueConverter.ToString(drNode["NodeTag"]).StartsWith(oldTag + "_"))
+        else if (ValueConverter.ToText(drNode["NodeTag"]).StartsWith(oldTag + "_"))
         {
             drNode.BeginEdit();
             drNode["NodeTag"] = newTag + "_" +
-                                ValueConverter.ToString(drNode["NodeTag"]).Substring(
-                                    ValueConverter.ToString(drNode["NodeTag"]).LastIndexOf("_") + 1);
+                                ValueConverter.ToText(drNode["NodeTag"]).Substring(
+                                    ValueConverter.ToText(drNode["NodeTag"]).LastIndexOf("_") + 1);
             drNode.EndEdit();
         }
         else
@@ -80,13 +80,13 @@ public sealed partial class MainForm3 : RadForm
             DataRow dr = BaseTable.Rows[i];
 
             DataRow drE = Owner.FindFirstRow(Owner.GetDimensionTable(),
-                                             "elementname = " + ValueConverter.ToString(dr["ConceptName"]) +
+                                             "elementname = " + ValueConverter.ToText(dr["ConceptName"]) +
                                              StringResolver.ResolveString(-1195684506) +
-                                             ValueConverter.ToString(dr[StringResolver.ResolveString(-1195675116)]) +
+                                             ValueConverter.ToText(dr[StringResolver.ResolveString(-1195675116)]) +
                                              StringResolver.ResolveString(-1195684526));
             if (drE != null)
             {
-                string strItemId = ValueConverter.ToString(drE["elementid"]);
+                string strItemId = ValueConverter.ToText(drE["elementid"]);
 
                 drE = Owner.FindFirstRow(DataSource,
                                          "ItemWidgetId = " + strItemId + StringResolver.ResolveString(-1195684526));
@@ -95,11 +95,11 @@ public sealed partial class MainForm3 : RadForm
                 {
                     drE = Owner.FindFirstRow(DataSource,
                                              "ItemWidgetId = " +
-                                             ValueConverter.ToString(dr[StringResolver.ResolveString(-1195686680)]) +
+                                             ValueConverter.ToText(dr[StringResolver.ResolveString(-1195686680)]) +
                                              " AND LabelRoleSummaryId = " +
-                                             ValueConverter.ToString(drE[StringResolver.ResolveString(-1195703925)]) +
+                                             ValueConverter.ToText(drE[StringResolver.ResolveString(-1195703925)]) +
                                              " AND LabellangId = " +
-                                             ValueConverter.ToString(dr[StringResolver.ResolveString(-1195686015)]) +
+                                             ValueConverter.ToText(dr[StringResolver.ResolveString(-1195686015)]) +
                                              StringResolver.ResolveString(-1195674653));
 
                     if (drE != null)
@@ -107,9 +107,9 @@ public sealed partial class MainForm3 : RadForm
                         dr.BeginEdit();
                         dr[StringResolver.ResolveString(-1195682983)] = drE[StringResolver.ResolveString(-1195682983)];
 
-                        string[] labels = ValueConverter.ToString(dr["Label"]).Trim(new[] {' ', '>'}).Split('>');
+                        string[] labels = ValueConverter.ToText(dr["Label"]).Trim(new[] {' ', '>'}).Split('>');
 
-                        if (Owner.MatchesFilterList(labels, ValueConverter.ToString(drE["ItemWidgetLabel"])))
+                        if (Owner.MatchesFilterList(labels, ValueConverter.ToText(drE["ItemWidgetLabel"])))
                         {
                             dr["ConceptLabel"] = 1;
                         }
@@ -153,16 +153,16 @@ public sealed partial class MainForm3 : RadForm
         {
             DataRow dr = CodeList.Rows[i];
 
-            if (ValueConverter.ToString(dr["ReportId"]).ToLower() ==
+            if (ValueConverter.ToText(dr["ReportId"]).ToLower() ==
                 "REP00126".ToLower() ||
-                ValueConverter.ToString(dr["ReportId"]).ToLower() ==
+                ValueConverter.ToText(dr["ReportId"]).ToLower() ==
                 "REP00112".ToLower())
             {
                 continue;
             }
 
-            nodeConcepts = new RadTreeNode(ValueConverter.ToString(dr["ReportName"]));
-            nodeConcepts.Name = ValueConverter.ToString(dr["ReportId"]);
+            nodeConcepts = new RadTreeNode(ValueConverter.ToText(dr["ReportName"]));
+            nodeConcepts.Name = ValueConverter.ToText(dr["ReportId"]);
             nodeConcepts.Image = TreeImages.Images[0];
 
             if (ValueConverter.ToBoolean(dr["ReportIsImplementationGroup"]))
@@ -174,7 +174,7 @@ public sealed partial class MainForm3 : RadForm
                 nodeSecondLevel.Nodes.Add(nodeConcepts);
             }
 
-            if (ValueConverter.ToString(dr["ReportId"]) == DefaultCode)
+            if (ValueConverter.ToText(dr["ReportId"]) == DefaultCode)
             {
                 nodeConcepts.Selected = true;
                 nodeConcepts.Image = TreeImages.Images[1];
@@ -199,8 +199,8 @@ public sealed partial class MainForm3 : RadForm
             RadTreeNode drNew = new RadTreeNode();
             DataRow drAdd = ChildTable.Rows[i];
 
-            drNew.Text = ValueConverter.ToString(drAdd["ElementName"]);
-            drNew.Name = ValueConverter.ToString(drAdd["ElementId"]);
+            drNew.Text = ValueConverter.ToText(drAdd["ElementName"]);
+            drNew.Name = ValueConverter.ToText(drAdd["ElementId"]);
             drNew.Image = TreeImages.Images[0];
             ContextTree.Nodes.Add(drNew);
 
@@ -228,8 +228,8 @@ public sealed partial class MainForm3 : RadForm
             RadTreeNode drNew = new RadTreeNode();
             DataRow drAdd = DetailTable.Rows[i];
 
-            drNew.Text = ValueConverter.ToString(drAdd["ElementName"]);
-            drNew.Name = ValueConverter.ToString(drAdd["ElementId"]);
+            drNew.Text = ValueConverter.ToText(drAdd["ElementName"]);
+            drNew.Name = ValueConverter.ToText(drAdd["ElementId"]);
             drNew.Image = TreeImages.Images[0];
             PeriodTree.Nodes.Add(drNew);
 
@@ -255,7 +255,7 @@ public sealed partial class MainForm3 : RadForm
         ScopeDropDown.DataSource = DropDownTable;
 
         RadListDataItem item = ScopeDropDown.FindItemExact(
-            ValueConverter.ToString(MasterTable.Rows[0][StringResolver.ResolveString(-1195703162)]), false);
+            ValueConverter.ToText(MasterTable.Rows[0][StringResolver.ResolveString(-1195703162)]), false);
 
         if (item != null)
         {
@@ -271,8 +271,8 @@ public sealed partial class MainForm3 : RadForm
             RadTreeNode drNew = new RadTreeNode();
             DataRow drAdd = DropDownTable.Rows[i];
 
-            drNew.Text = ValueConverter.ToString(drAdd["LanguageName"]);
-            drNew.Name = ValueConverter.ToString(drAdd["LanguageId"]);
+            drNew.Text = ValueConverter.ToText(drAdd["LanguageName"]);
+            drNew.Name = ValueConverter.ToText(drAdd["LanguageId"]);
             drNew.Image = TreeImages.Images[0];
             UnitTree.Nodes.Add(drNew);
 
@@ -312,7 +312,7 @@ public sealed partial class MainForm3 : RadForm
         drTo.Text = source.Text;
         drTo.Name = source.Name;
         drTo.ImageIndex = source.ImageIndex;
-        drTo.Tag = ValueConverter.ToString(source.Tag).Replace(ValueConverter.ToString(CurrentNode.Tag), newTag);
+        drTo.Tag = ValueConverter.ToText(source.Tag).Replace(ValueConverter.ToText(CurrentNode.Tag), newTag);
 
         for (int i = 0; i < source.Nodes.Count; i++)
         {
@@ -349,7 +349,7 @@ public sealed partial class MainForm3 : RadForm
             return false;
         }
 
-        string strLoc = ValueConverter.ToString(node.Tag);
+        string strLoc = ValueConverter.ToText(node.Tag);
 
         if (strLoc.Contains("_"))
         {
@@ -397,9 +397,9 @@ public sealed partial class MainForm3 : RadForm
 
     private void CollectKeys(RadTreeNode node)
     {
-        if (! CollectedKeys.Contains("," + ValueConverter.ToString(node.Tag) + ","))
+        if (! CollectedKeys.Contains("," + ValueConverter.ToText(node.Tag) + ","))
         {
-            CollectedKeys = CollectedKeys + "," + ValueConverter.ToString(node.Tag) + ",";
+            CollectedKeys = CollectedKeys + "," + ValueConverter.ToText(node.Tag) + ",";
         }
 
         for (int i = 0; i < node.Nodes.Count; i++)
@@ -414,12 +414,12 @@ public sealed partial class MainForm3 : RadForm
 
         if (parentTag == string.Empty)
         {
-            drCollection = DataSource.Select("ReportId = " + SqlEscaper.SQLString(reportId) + "'");
+            drCollection = DataSource.Select("ReportId = " + SqlEscaper.Escape(reportId) + "'");
         }
         else
         {
-            drCollection = DataSource.Select("ReportId = " + SqlEscaper.SQLString(reportId) + " AND ParentTag = " +
-                                             SqlEscaper.SQLString(parentTag) +
+            drCollection = DataSource.Select("ReportId = " + SqlEscaper.Escape(reportId) + " AND ParentTag = " +
+                                             SqlEscaper.Escape(parentTag) +
                                              StringResolver.ResolveString(-1195688992));
         }
 
@@ -427,7 +427,7 @@ public sealed partial class MainForm3 : RadForm
 
         for (int i = 0; i < drCollection.Length; i++)
         {
-            string strCheckLast = ExtractNodeLabel(ValueConverter.ToString(drCollection[i]["NodeTag"]), reportId);
+            string strCheckLast = ExtractNodeLabel(ValueConverter.ToText(drCollection[i]["NodeTag"]), reportId);
             strCheckLast = strCheckLast.Replace("_", string.Empty).Trim();
 
             if (ValueConverter.ToInteger(strCheckLast) > intMaxIndex)
@@ -457,7 +457,7 @@ public sealed partial class MainForm3 : RadForm
         PropertyEditor.ItemCode = GetNodeSegment0(CurrentNode.Name);
         PropertyEditor.ReportTitle = CurrentNode.Text;
 
-        string strSub = ValueConverter.ToString(CurrentNode.Tag);
+        string strSub = ValueConverter.ToText(CurrentNode.Tag);
 
         if (strSub.Contains("_"))
         {
@@ -503,7 +503,7 @@ public sealed partial class MainForm3 : RadForm
 
         for (int i = 0; i < intCount; i++)
         {
-            string strSub = ValueConverter.ToString(CurrentNode.Tag);
+            string strSub = ValueConverter.ToText(CurrentNode.Tag);
 
             if (strSub.Contains("_"))
             {
@@ -514,11 +514,11 @@ public sealed partial class MainForm3 : RadForm
                 strSub = string.Empty;
             }
 
-            string oldNodeTag = ExtractNodeLabel(ValueConverter.ToString(CurrentNode.Tag),
+            string oldNodeTag = ExtractNodeLabel(ValueConverter.ToText(CurrentNode.Tag),
                                                  GetNodeSegment0(CurrentNode.Name)) +
                                 "-" + GetNodeSegment0(CurrentNode.Name);
 
-            string newNodeTag = ValueConverter.ToString(CurrentNode.Tag).Replace(oldNodeTag,
+            string newNodeTag = ValueConverter.ToText(CurrentNode.Tag).Replace(oldNodeTag,
                                                                                   NextSuffix(
                                                                                       GetNodeSegment0(
                                                                                           CurrentNode.Name),

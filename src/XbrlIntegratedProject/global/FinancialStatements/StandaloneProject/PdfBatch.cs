@@ -391,23 +391,23 @@ public class TaxonomyLoader
                         string linkbasePath = new Uri(new Uri(schema.SourceUri), GetAttributeValue(linkbaseRef, StringResolver.ResolveString(-1195653427))).LocalPath;
                         if (linkRole.Contains(StringResolver.ResolveString(-1195653444)))
                         {
-                            schemaRow[StringResolver.ResolveString(-1195654988)] = ValueConverter.boj(schemaRow[StringResolver.ResolveString(-1195654988)]) + StringResolver.ResolveString(-1195681293) + linkbasePath;
+                            schemaRow[StringResolver.ResolveString(-1195654988)] = ValueConverter.ToText(schemaRow[StringResolver.ResolveString(-1195654988)]) + StringResolver.ResolveString(-1195681293) + linkbasePath;
                         }
                         else if (linkRole.Contains(StringResolver.ResolveString(-1195653463)))
                         {
-                            schemaRow[StringResolver.ResolveString(-1195655007)] = ValueConverter.boj(schemaRow[StringResolver.ResolveString(-1195655007)]) + StringResolver.ResolveString(-1195681293) + linkbasePath;
+                            schemaRow[StringResolver.ResolveString(-1195655007)] = ValueConverter.ToText(schemaRow[StringResolver.ResolveString(-1195655007)]) + StringResolver.ResolveString(-1195681293) + linkbasePath;
                         }
                         else if (linkRole.Contains(StringResolver.ResolveString(-1195653477)))
                         {
-                            schemaRow[StringResolver.ResolveString(-1195654975)] = ValueConverter.boj(schemaRow[StringResolver.ResolveString(-1195654975)]) + StringResolver.ResolveString(-1195681293) + linkbasePath;
+                            schemaRow[StringResolver.ResolveString(-1195654975)] = ValueConverter.ToText(schemaRow[StringResolver.ResolveString(-1195654975)]) + StringResolver.ResolveString(-1195681293) + linkbasePath;
                         }
                         else if (linkRole.Contains(StringResolver.ResolveString(-1195653489)))
                         {
-                            schemaRow[StringResolver.ResolveString(-1195655021)] = ValueConverter.boj(schemaRow[StringResolver.ResolveString(-1195655021)]) + StringResolver.ResolveString(-1195681293) + linkbasePath;
+                            schemaRow[StringResolver.ResolveString(-1195655021)] = ValueConverter.ToText(schemaRow[StringResolver.ResolveString(-1195655021)]) + StringResolver.ResolveString(-1195681293) + linkbasePath;
                         }
                         else if (linkRole.Contains(StringResolver.ResolveString(-1195653250)))
                         {
-                            schemaRow[StringResolver.ResolveString(-1195655038)] = ValueConverter.boj(schemaRow[StringResolver.ResolveString(-1195655038)]) + StringResolver.ResolveString(-1195681293) + linkbasePath;
+                            schemaRow[StringResolver.ResolveString(-1195655038)] = ValueConverter.ToText(schemaRow[StringResolver.ResolveString(-1195655038)]) + StringResolver.ResolveString(-1195681293) + linkbasePath;
                         }
                     }
                 }
@@ -457,10 +457,10 @@ public class TaxonomyLoader
             }
 
             schemaRow[StringResolver.ResolveString(-1195654941)] = schema.TargetNamespace;
-            schemaRow[StringResolver.ResolveString(-1195654988)] = ValueConverter.boj(schemaRow[StringResolver.ResolveString(-1195654988)]).Trim(' ', ',');
-            schemaRow[StringResolver.ResolveString(-1195655007)] = ValueConverter.boj(schemaRow[StringResolver.ResolveString(-1195655007)]).Trim(' ', ',');
-            schemaRow[StringResolver.ResolveString(-1195654975)] = ValueConverter.boj(schemaRow[StringResolver.ResolveString(-1195654975)]).Trim(' ', ',');
-            schemaRow[StringResolver.ResolveString(-1195655021)] = ValueConverter.boj(schemaRow[StringResolver.ResolveString(-1195655021)]).Trim(' ', ',');
+            schemaRow[StringResolver.ResolveString(-1195654988)] = ValueConverter.ToText(schemaRow[StringResolver.ResolveString(-1195654988)]).Trim(' ', ',');
+            schemaRow[StringResolver.ResolveString(-1195655007)] = ValueConverter.ToText(schemaRow[StringResolver.ResolveString(-1195655007)]).Trim(' ', ',');
+            schemaRow[StringResolver.ResolveString(-1195654975)] = ValueConverter.ToText(schemaRow[StringResolver.ResolveString(-1195654975)]).Trim(' ', ',');
+            schemaRow[StringResolver.ResolveString(-1195655021)] = ValueConverter.ToText(schemaRow[StringResolver.ResolveString(-1195655021)]).Trim(' ', ',');
             schemaRow[StringResolver.ResolveString(-1195654957)] = includes;
             schemaRow[StringResolver.ResolveString(-1195703840)] = 1000;
             SchemaFileTable.Rows.Add(schemaRow);
@@ -490,7 +490,7 @@ public class TaxonomyLoader
                                 else if (facet is XmlSchemaLengthFacet)
                                 {
                                     typeRow[StringResolver.ResolveString(-1195654825)] = ((XmlSchemaLengthFacet)facet).IsFixed;
-                                    typeRow[StringResolver.ResolveString(-1195654816)] = ValueConverter.bog(((XmlSchemaLengthFacet)facet).Value);
+                                    typeRow[StringResolver.ResolveString(-1195654816)] = ValueConverter.ToInteger(((XmlSchemaLengthFacet)facet).Value);
                                 }
                                 else if (facet is XmlSchemaPatternFacet)
                                 {
@@ -556,10 +556,10 @@ public class TaxonomyLoader
                         }
                         else if (attributeName == StringResolver.ResolveString(-1195653185))
                         {
-                            elementRow[StringResolver.ResolveString(-1195675608)] = ValueConverter.boj(element.UnhandledAttributes[k].Value).Trim('#', ' ');
-                            if (ValueConverter.boj(elementRow[StringResolver.ResolveString(-1195675608)]).Contains(StringResolver.ResolveString(-1195674818)))
+                            elementRow[StringResolver.ResolveString(-1195675608)] = ValueConverter.ToText(element.UnhandledAttributes[k].Value).Trim('#', ' ');
+                            if (ValueConverter.ToText(elementRow[StringResolver.ResolveString(-1195675608)]).Contains(StringResolver.ResolveString(-1195674818)))
                             {
-                                elementRow[StringResolver.ResolveString(-1195675608)] = ValueConverter.boj(elementRow[StringResolver.ResolveString(-1195675608)]).Substring(ValueConverter.boj(elementRow[StringResolver.ResolveString(-1195675608)]).IndexOf(StringResolver.ResolveString(-1195674818)) + 1);
+                                elementRow[StringResolver.ResolveString(-1195675608)] = ValueConverter.ToText(elementRow[StringResolver.ResolveString(-1195675608)]).Substring(ValueConverter.ToText(elementRow[StringResolver.ResolveString(-1195675608)]).IndexOf(StringResolver.ResolveString(-1195674818)) + 1);
                             }
                         }
                     }
@@ -586,13 +586,13 @@ public class TaxonomyLoader
                             XmlSchemaElement memberElement = member as XmlSchemaElement;
                             if (memberElement != null)
                             {
-                                DataRow memberRow = FindFirstRow(ElementTable, StringResolver.ResolveString(-1195653229) + SqlEscaper.ddl(memberElement.RefName.Namespace) + StringResolver.ResolveString(-1195653235) + SqlEscaper.ddl(memberElement.RefName.Name) + StringResolver.ResolveString(-1195674986));
+                                DataRow memberRow = FindFirstRow(ElementTable, StringResolver.ResolveString(-1195653229) + SqlEscaper.Escape(memberElement.RefName.Namespace) + StringResolver.ResolveString(-1195653235) + SqlEscaper.Escape(memberElement.RefName.Name) + StringResolver.ResolveString(-1195674986));
                                 if (memberRow != null)
                                 {
                                     memberRow[StringResolver.ResolveString(-1195654872)] = memberElement.MinOccurs.ToString();
                                     memberRow[StringResolver.ResolveString(-1195654888)] = memberElement.MaxOccurs > 9999m ? 9999m : memberElement.MaxOccurs;
                                     memberRow[StringResolver.ResolveString(-1195688165)] = true;
-                                    memberRow[StringResolver.ResolveString(-1195702677)] = (ValueConverter.boj(memberRow[StringResolver.ResolveString(-1195702677)]) + StringResolver.ResolveString(-1195681293) + tuple.Id).Trim(',');
+                                    memberRow[StringResolver.ResolveString(-1195702677)] = (ValueConverter.ToText(memberRow[StringResolver.ResolveString(-1195702677)]) + StringResolver.ResolveString(-1195681293) + tuple.Id).Trim(',');
                                 }
                             }
                         }
@@ -611,11 +611,11 @@ public class TaxonomyLoader
 
         for (int i = 0; i < SchemaFileTable.DefaultView.Count; i++)
         {
-            string[] labelFiles = ValueConverter.boj(SchemaFileTable.DefaultView[i][StringResolver.ResolveString(-1195654975)]).Split(',');
-            string[] presentationFiles = ValueConverter.boj(SchemaFileTable.DefaultView[i][StringResolver.ResolveString(-1195654988)]).Split(',');
-            string[] calculationFiles = ValueConverter.boj(SchemaFileTable.DefaultView[i][StringResolver.ResolveString(-1195655007)]).Split(',');
-            string[] definitionFiles = ValueConverter.boj(SchemaFileTable.DefaultView[i][StringResolver.ResolveString(-1195655021)]).Split(',');
-            string[] referenceFiles = ValueConverter.boj(SchemaFileTable.DefaultView[i][StringResolver.ResolveString(-1195655038)]).Split(',');
+            string[] labelFiles = ValueConverter.ToText(SchemaFileTable.DefaultView[i][StringResolver.ResolveString(-1195654975)]).Split(',');
+            string[] presentationFiles = ValueConverter.ToText(SchemaFileTable.DefaultView[i][StringResolver.ResolveString(-1195654988)]).Split(',');
+            string[] calculationFiles = ValueConverter.ToText(SchemaFileTable.DefaultView[i][StringResolver.ResolveString(-1195655007)]).Split(',');
+            string[] definitionFiles = ValueConverter.ToText(SchemaFileTable.DefaultView[i][StringResolver.ResolveString(-1195655021)]).Split(',');
+            string[] referenceFiles = ValueConverter.ToText(SchemaFileTable.DefaultView[i][StringResolver.ResolveString(-1195655038)]).Split(',');
 
             // labels
             for (int n = 0; n < labelFiles.Length; n++)
@@ -730,7 +730,7 @@ public class TaxonomyLoader
 
                                 if (parent != string.Empty && child != string.Empty)
                                 {
-                                    AddFactRecord(role, child, role + StringResolver.ResolveString(-1195682212) + parent, ValueConverter.boe(GetAttributeValue(arc, StringResolver.ResolveString(-1195653668))), GetAttributeValue(arc, StringResolver.ResolveString(-1195653696)));
+                                    AddFactRecord(role, child, role + StringResolver.ResolveString(-1195682212) + parent, ValueConverter.ToDouble(GetAttributeValue(arc, StringResolver.ResolveString(-1195653668))), GetAttributeValue(arc, StringResolver.ResolveString(-1195653696)));
                                 }
                             }
 
@@ -806,7 +806,7 @@ public class TaxonomyLoader
 
                                 if (parent != string.Empty && child != string.Empty)
                                 {
-                                    AddFactIndexRecord(role, child, role + StringResolver.ResolveString(-1195682212) + parent, ValueConverter.boe(GetAttributeValue(arc, StringResolver.ResolveString(-1195653668))), ValueConverter.boe(GetAttributeValue(arc, StringResolver.ResolveString(-1195652593))), GetAttributeValue(arc, StringResolver.ResolveString(-1195653696)));
+                                    AddFactIndexRecord(role, child, role + StringResolver.ResolveString(-1195682212) + parent, ValueConverter.ToDouble(GetAttributeValue(arc, StringResolver.ResolveString(-1195653668))), ValueConverter.ToDouble(GetAttributeValue(arc, StringResolver.ResolveString(-1195652593))), GetAttributeValue(arc, StringResolver.ResolveString(-1195653696)));
                                 }
                             }
 
@@ -948,9 +948,9 @@ public class TaxonomyLoader
 
                             if (source != string.Empty && target != string.Empty)
                             {
-                                bool usable = ValueConverter.boj(GetAttributeValue(arc, StringResolver.ResolveString(-1195652748))) != StringResolver.ResolveString(-1195674064);
-                                double order = ValueConverter.boe(GetAttributeValue(arc, StringResolver.ResolveString(-1195653668)));
-                                double weight = ValueConverter.boe(GetAttributeValue(arc, StringResolver.ResolveString(-1195652768)));
+                                bool usable = ValueConverter.ToText(GetAttributeValue(arc, StringResolver.ResolveString(-1195652748))) != StringResolver.ResolveString(-1195674064);
+                                double order = ValueConverter.ToDouble(GetAttributeValue(arc, StringResolver.ResolveString(-1195653668)));
+                                double weight = ValueConverter.ToDouble(GetAttributeValue(arc, StringResolver.ResolveString(-1195652768)));
                                 AddDimensionRecord(primaryItem, hypercube, role, target, role + StringResolver.ResolveString(-1195682212) + source, relation, order, weight, usable, domainMembers, targetRole);
                             }
                         }
@@ -963,13 +963,13 @@ public class TaxonomyLoader
                 DataRowView[] elementRows = elementView.FindRows(entry.Key);
                 if (elementRows.Length != 0)
                 {
-                    string elementKey = ValueConverter.boj(elementRows[0][StringResolver.ResolveString(-1195672600)]);
+                    string elementKey = ValueConverter.ToText(elementRows[0][StringResolver.ResolveString(-1195672600)]);
                     DataRowView[] factRows = factView.FindRows(elementKey);
                     for (int h = 0; h < factRows.Length; h++)
                     {
-                        if (!ValueConverter.bob(factRows[h][StringResolver.ResolveString(-1195682996)]))
+                        if (!ValueConverter.IsBlank(factRows[h][StringResolver.ResolveString(-1195682996)]))
                         {
-                            factRows[h][StringResolver.ResolveString(-1195671928)] = ValueConverter.boj(factRows[h][StringResolver.ResolveString(-1195671928)]) + entry.Value;
+                            factRows[h][StringResolver.ResolveString(-1195671928)] = ValueConverter.ToText(factRows[h][StringResolver.ResolveString(-1195671928)]) + entry.Value;
                         }
                     }
                 }
@@ -998,7 +998,7 @@ public class TaxonomyLoader
                     if (arcRole.EndsWith(StringResolver.ResolveString(-1195652840)))
                     {
                         string member = StripNamespacePrefix(GetValueOrEmpty(locators, GetAttributeValue(arc, StringResolver.ResolveString(-1195653962))));
-                        foreach (DataRow dimensionRow in DimensionTable.Select(StringResolver.ResolveString(-1195652621) + SqlEscaper.ddl(member) + StringResolver.ResolveString(-1195652633)))
+                        foreach (DataRow dimensionRow in DimensionTable.Select(StringResolver.ResolveString(-1195652621) + SqlEscaper.Escape(member) + StringResolver.ResolveString(-1195652633)))
                         {
                             dimensionRow[StringResolver.ResolveString(-1195675418)] = true;
                         }
@@ -1177,8 +1177,8 @@ public class TaxonomyLoader
 
     private bool MoveBefore(DataRow row, DataRow other)
     {
-        int rowOrder = ValueConverter.bog(row[StringResolver.ResolveString(-1195651296)]);
-        int otherOrder = ValueConverter.bog(other[StringResolver.ResolveString(-1195651296)]);
+        int rowOrder = ValueConverter.ToInteger(row[StringResolver.ResolveString(-1195651296)]);
+        int otherOrder = ValueConverter.ToInteger(other[StringResolver.ResolveString(-1195651296)]);
         if (rowOrder >= otherOrder)
         {
             row[StringResolver.ResolveString(-1195651296)] = otherOrder - 1;
@@ -1189,8 +1189,8 @@ public class TaxonomyLoader
 
     private bool IsIncludedBy(DataRow row, DataRow other)
     {
-        string includes = ValueConverter.boj(other[StringResolver.ResolveString(-1195654957)]);
-        string marker = StringResolver.ResolveString(-1195674890) + ValueConverter.boj(row[StringResolver.ResolveString(-1195654916)]) + StringResolver.ResolveString(-1195674890);
+        string includes = ValueConverter.ToText(other[StringResolver.ResolveString(-1195654957)]);
+        string marker = StringResolver.ResolveString(-1195674890) + ValueConverter.ToText(row[StringResolver.ResolveString(-1195654916)]) + StringResolver.ResolveString(-1195674890);
         if (includes.Contains(marker))
         {
             return true;
@@ -1231,7 +1231,7 @@ public class TaxonomyLoader
         XmlAttribute attribute = node.Attributes[name];
         if (attribute != null)
         {
-            return ValueConverter.boj(attribute.Value);
+            return ValueConverter.ToText(attribute.Value);
         }
         return string.Empty;
     }
@@ -1244,7 +1244,7 @@ public class TaxonomyLoader
         }
         string value = string.Empty;
         values.TryGetValue(key, out value);
-        return ValueConverter.boj(value);
+        return ValueConverter.ToText(value);
     }
 
     public string StripNamespacePrefix(string value)
@@ -1472,8 +1472,8 @@ public class TaxonomyLoader
 
     public double RoundToNearest(object value, int rounding)
     {
-        double factor = ValueConverter.boe(StringResolver.ResolveString(-1195650350) + new string('0', Math.Abs(rounding)));
-        double rounded = Math.Round(ValueConverter.boe(value) / factor, 0, MidpointRounding.AwayFromZero) * factor;
+        double factor = ValueConverter.ToDouble(StringResolver.ResolveString(-1195650350) + new string('0', Math.Abs(rounding)));
+        double rounded = Math.Round(ValueConverter.ToDouble(value) / factor, 0, MidpointRounding.AwayFromZero) * factor;
         return rounded;
     }
 
@@ -1484,9 +1484,9 @@ public class TaxonomyLoader
         labelRow[StringResolver.ResolveString(-1195654904)] = GetAttributeValue(label, StringResolver.ResolveString(-1195653948));
         labelRow[StringResolver.ResolveString(-1195654658)] = GetAttributeValue(locator, StringResolver.ResolveString(-1195653948));
         labelRow[StringResolver.ResolveString(-1195686680)] = StripNamespacePrefix(GetAttributeValue(locator, StringResolver.ResolveString(-1195653427)));
-        labelRow[StringResolver.ResolveString(-1195654686)] = ValueConverter.boj(labelRow[StringResolver.ResolveString(-1195686015)]) + StringResolver.ResolveString(-1195682212) + ValueConverter.boj(labelRow[StringResolver.ResolveString(-1195686680)]);
+        labelRow[StringResolver.ResolveString(-1195654686)] = ValueConverter.ToText(labelRow[StringResolver.ResolveString(-1195686015)]) + StringResolver.ResolveString(-1195682212) + ValueConverter.ToText(labelRow[StringResolver.ResolveString(-1195686680)]);
         labelRow[StringResolver.ResolveString(-1195698428)] = label.InnerText;
-        if (LinkTable.Rows.Find(ValueConverter.boj(labelRow[StringResolver.ResolveString(-1195686015)]) + StringResolver.ResolveString(-1195682212) + ValueConverter.boj(labelRow[StringResolver.ResolveString(-1195686680)])) == null)
+        if (LinkTable.Rows.Find(ValueConverter.ToText(labelRow[StringResolver.ResolveString(-1195686015)]) + StringResolver.ResolveString(-1195682212) + ValueConverter.ToText(labelRow[StringResolver.ResolveString(-1195686680)])) == null)
         {
             LinkTable.Rows.Add(labelRow);
         }
@@ -1494,7 +1494,7 @@ public class TaxonomyLoader
 
     private void AddRoleFact(string role)
     {
-        if (FactTable.Select(StringResolver.ResolveString(-1195642572) + SqlEscaper.ddl(role) + StringResolver.ResolveString(-1195674986)).Length > 0)
+        if (FactTable.Select(StringResolver.ResolveString(-1195642572) + SqlEscaper.Escape(role) + StringResolver.ResolveString(-1195674986)).Length > 0)
         {
             return;
         }
@@ -1522,13 +1522,13 @@ public class TaxonomyLoader
             labelRow = LinkTable.Rows.Find(StringResolver.ResolveString(-1195642423) + elementId);
             if (labelRow != null)
             {
-                documentation = ValueConverter.boj(labelRow[StringResolver.ResolveString(-1195698428)]);
+                documentation = ValueConverter.ToText(labelRow[StringResolver.ResolveString(-1195698428)]);
             }
         }
         labelRow = LinkTable.Rows.Find(labelRole + StringResolver.ResolveString(-1195682212) + elementId);
         if (labelRow != null)
         {
-            label = ValueConverter.boj(labelRow[StringResolver.ResolveString(-1195698428)]);
+            label = ValueConverter.ToText(labelRow[StringResolver.ResolveString(-1195698428)]);
         }
 
         DataRow elementRow = ElementTable.Rows.Find(elementId);
@@ -1558,7 +1558,7 @@ public class TaxonomyLoader
 
     private void AddRoleFactIndex(string role)
     {
-        if (FactIndexTable.Select(StringResolver.ResolveString(-1195642572) + SqlEscaper.ddl(role) + StringResolver.ResolveString(-1195674986)).Length > 0)
+        if (FactIndexTable.Select(StringResolver.ResolveString(-1195642572) + SqlEscaper.Escape(role) + StringResolver.ResolveString(-1195674986)).Length > 0)
         {
             return;
         }
@@ -1586,13 +1586,13 @@ public class TaxonomyLoader
             labelRow = LinkTable.Rows.Find(StringResolver.ResolveString(-1195642423) + elementId);
             if (labelRow != null)
             {
-                documentation = ValueConverter.boj(labelRow[StringResolver.ResolveString(-1195698428)]);
+                documentation = ValueConverter.ToText(labelRow[StringResolver.ResolveString(-1195698428)]);
             }
         }
         labelRow = LinkTable.Rows.Find(labelRole + StringResolver.ResolveString(-1195682212) + elementId);
         if (labelRow != null)
         {
-            label = ValueConverter.boj(labelRow[StringResolver.ResolveString(-1195698428)]);
+            label = ValueConverter.ToText(labelRow[StringResolver.ResolveString(-1195698428)]);
         }
 
         DataRow elementRow = ElementTable.Rows.Find(elementId);
@@ -1622,20 +1622,20 @@ public class TaxonomyLoader
 
     private void CopyElementAttributes(DataRow elementRow, DataRow target, string path)
     {
-        target[StringResolver.ResolveString(-1195682961)] = ValueConverter.boj(elementRow[StringResolver.ResolveString(-1195682961)]);
-        target[StringResolver.ResolveString(-1195674004)] = ValueConverter.boj(elementRow[StringResolver.ResolveString(-1195674004)]);
-        target[StringResolver.ResolveString(-1195688133)] = ValueConverter.boc(elementRow[StringResolver.ResolveString(-1195688133)]);
-        target[StringResolver.ResolveString(-1195675212)] = ValueConverter.boc(elementRow[StringResolver.ResolveString(-1195675212)]);
-        target[StringResolver.ResolveString(-1195688152)] = ValueConverter.boj(elementRow[StringResolver.ResolveString(-1195688152)]);
-        target[StringResolver.ResolveString(-1195688139)] = ValueConverter.boc(elementRow[StringResolver.ResolveString(-1195688139)]);
-        target[StringResolver.ResolveString(-1195654872)] = ValueConverter.boc(elementRow[StringResolver.ResolveString(-1195654872)]);
-        target[StringResolver.ResolveString(-1195654888)] = ValueConverter.boc(elementRow[StringResolver.ResolveString(-1195654888)]);
-        target[StringResolver.ResolveString(-1195702713)] = ValueConverter.boj(elementRow[StringResolver.ResolveString(-1195702713)]);
-        target[StringResolver.ResolveString(-1195675227)] = ValueConverter.boj(elementRow[StringResolver.ResolveString(-1195702713)]) == StringResolver.ResolveString(-1195695246);
+        target[StringResolver.ResolveString(-1195682961)] = ValueConverter.ToText(elementRow[StringResolver.ResolveString(-1195682961)]);
+        target[StringResolver.ResolveString(-1195674004)] = ValueConverter.ToText(elementRow[StringResolver.ResolveString(-1195674004)]);
+        target[StringResolver.ResolveString(-1195688133)] = ValueConverter.ToBoolean(elementRow[StringResolver.ResolveString(-1195688133)]);
+        target[StringResolver.ResolveString(-1195675212)] = ValueConverter.ToBoolean(elementRow[StringResolver.ResolveString(-1195675212)]);
+        target[StringResolver.ResolveString(-1195688152)] = ValueConverter.ToText(elementRow[StringResolver.ResolveString(-1195688152)]);
+        target[StringResolver.ResolveString(-1195688139)] = ValueConverter.ToBoolean(elementRow[StringResolver.ResolveString(-1195688139)]);
+        target[StringResolver.ResolveString(-1195654872)] = ValueConverter.ToBoolean(elementRow[StringResolver.ResolveString(-1195654872)]);
+        target[StringResolver.ResolveString(-1195654888)] = ValueConverter.ToBoolean(elementRow[StringResolver.ResolveString(-1195654888)]);
+        target[StringResolver.ResolveString(-1195702713)] = ValueConverter.ToText(elementRow[StringResolver.ResolveString(-1195702713)]);
+        target[StringResolver.ResolveString(-1195675227)] = ValueConverter.ToText(elementRow[StringResolver.ResolveString(-1195702713)]) == StringResolver.ResolveString(-1195695246);
         target[StringResolver.ResolveString(-1195688165)] = elementRow[StringResolver.ResolveString(-1195688165)];
-        if (!ValueConverter.boa(elementRow[StringResolver.ResolveString(-1195702677)]))
+        if (!ValueConverter.IsEmpty(elementRow[StringResolver.ResolveString(-1195702677)]))
         {
-            string[] tuples = ValueConverter.boj(elementRow[StringResolver.ResolveString(-1195702677)]).Split(',');
+            string[] tuples = ValueConverter.ToText(elementRow[StringResolver.ResolveString(-1195702677)]).Split(',');
             for (int i = 0; i < tuples.Length; i++)
             {
                 if (tuples[i].Trim() != string.Empty && path.Contains(tuples[i]))
@@ -1644,7 +1644,7 @@ public class TaxonomyLoader
                     break;
                 }
             }
-            if (ValueConverter.boa(target[StringResolver.ResolveString(-1195702677)]))
+            if (ValueConverter.IsEmpty(target[StringResolver.ResolveString(-1195702677)]))
             {
                 target[StringResolver.ResolveString(-1195702677)] = elementRow[StringResolver.ResolveString(-1195702677)];
             }
@@ -1657,7 +1657,7 @@ public class TaxonomyLoader
         DataRow labelRow = LinkTable.Rows.Find(StringResolver.ResolveString(-1195642470) + elementId);
         if (labelRow != null)
         {
-            label = ValueConverter.boj(labelRow[StringResolver.ResolveString(-1195698428)]);
+            label = ValueConverter.ToText(labelRow[StringResolver.ResolveString(-1195698428)]);
         }
 
         DataRow elementRow = ElementTable.Rows.Find(elementId);
@@ -1668,25 +1668,25 @@ public class TaxonomyLoader
 
         if (relation == StringResolver.ResolveString(-1195695207))
         {
-            if (ValueConverter.boj(elementRow[StringResolver.ResolveString(-1195702713)]) != StringResolver.ResolveString(-1195694481))
+            if (ValueConverter.ToText(elementRow[StringResolver.ResolveString(-1195702713)]) != StringResolver.ResolveString(-1195694481))
             {
                 return;
             }
             domainMembers[path] = elementId;
         }
 
-        if (relation == StringResolver.ResolveString(-1195683037) && ValueConverter.boj(elementRow[StringResolver.ResolveString(-1195702713)]) != StringResolver.ResolveString(-1195641233))
+        if (relation == StringResolver.ResolveString(-1195683037) && ValueConverter.ToText(elementRow[StringResolver.ResolveString(-1195702713)]) != StringResolver.ResolveString(-1195641233))
         {
             return;
         }
 
         if (relation == StringResolver.ResolveString(-1195652943))
         {
-            DataRow[] facts = FactTable.Select(StringResolver.ResolveString(-1195674730) + SqlEscaper.ddl(elementId) + StringResolver.ResolveString(-1195674986));
+            DataRow[] facts = FactTable.Select(StringResolver.ResolveString(-1195674730) + SqlEscaper.Escape(elementId) + StringResolver.ResolveString(-1195674986));
             bool sameRole = false;
             for (int i = 0; i < facts.Length; i++)
             {
-                if (ValueConverter.boj(facts[i][StringResolver.ResolveString(-1195684606)]).ToLower() == role.ToLower())
+                if (ValueConverter.ToText(facts[i][StringResolver.ResolveString(-1195684606)]).ToLower() == role.ToLower())
                 {
                     sameRole = true;
                 }
@@ -1694,21 +1694,21 @@ public class TaxonomyLoader
 
             for (int i = 0; i < facts.Length; i++)
             {
-                if (CodeLists.ban.ContainsKey(elementId) && CodeLists.ban[elementId] == ValueConverter.boj(facts[i][StringResolver.ResolveString(-1195641126)]))
+                if (CodeLists.ban.ContainsKey(elementId) && CodeLists.ban[elementId] == ValueConverter.ToText(facts[i][StringResolver.ResolveString(-1195641126)]))
                     continue;
 
-                string factRole = ValueConverter.boj(facts[i][StringResolver.ResolveString(-1195684606)]);
+                string factRole = ValueConverter.ToText(facts[i][StringResolver.ResolveString(-1195684606)]);
                 if (sameRole && factRole.ToLower() != role.ToLower())
                     continue;
 
                 if (factRole.Contains(role) || role.Contains(factRole) || factRole.Contains(role.Substring(0, role.Length - 3)) || role.Contains(factRole.Substring(0, factRole.Length - 3)))
                 {
-                    if (ValueConverter.boj(facts[i][StringResolver.ResolveString(-1195674004)]).ToLower() != StringResolver.ResolveString(-1195690520) && ValueConverter.boj(facts[i][StringResolver.ResolveString(-1195702713)]).ToLower() != StringResolver.ResolveString(-1195641233))
+                    if (ValueConverter.ToText(facts[i][StringResolver.ResolveString(-1195674004)]).ToLower() != StringResolver.ResolveString(-1195690520) && ValueConverter.ToText(facts[i][StringResolver.ResolveString(-1195702713)]).ToLower() != StringResolver.ResolveString(-1195641233))
                     {
-                        facts[i][StringResolver.ResolveString(-1195682996)] = ValueConverter.boj(facts[i][StringResolver.ResolveString(-1195682996)]).TrimEnd('|') + StringResolver.ResolveString(-1195674890) + primaryItem + StringResolver.ResolveString(-1195674890);
+                        facts[i][StringResolver.ResolveString(-1195682996)] = ValueConverter.ToText(facts[i][StringResolver.ResolveString(-1195682996)]).TrimEnd('|') + StringResolver.ResolveString(-1195674890) + primaryItem + StringResolver.ResolveString(-1195674890);
                         if (targetRole.Trim(' ', '|') != string.Empty)
                         {
-                            facts[i][StringResolver.ResolveString(-1195671928)] = ValueConverter.boj(facts[i][StringResolver.ResolveString(-1195671928)]) + targetRole;
+                            facts[i][StringResolver.ResolveString(-1195671928)] = ValueConverter.ToText(facts[i][StringResolver.ResolveString(-1195671928)]) + targetRole;
                         }
                     }
                 }
@@ -1717,7 +1717,7 @@ public class TaxonomyLoader
 
         if (relation == StringResolver.ResolveString(-1195652943) || relation == StringResolver.ResolveString(-1195652906))
         {
-            if (ValueConverter.boj(elementRow[StringResolver.ResolveString(-1195674004)]) != StringResolver.ResolveString(-1195641141))
+            if (ValueConverter.ToText(elementRow[StringResolver.ResolveString(-1195674004)]) != StringResolver.ResolveString(-1195641141))
             {
                 return;
             }
@@ -1729,7 +1729,7 @@ public class TaxonomyLoader
         dimensionRow[StringResolver.ResolveString(-1195682996)] = primaryItem;
         dimensionRow[StringResolver.ResolveString(-1195684361)] = hypercube;
         dimensionRow[StringResolver.ResolveString(-1195674742)] = role + StringResolver.ResolveString(-1195682212) + elementId;
-        dimensionRow[StringResolver.ResolveString(-1195685930)] = label == string.Empty ? ValueConverter.boj(elementRow[StringResolver.ResolveString(-1195682961)]) : label;
+        dimensionRow[StringResolver.ResolveString(-1195685930)] = label == string.Empty ? ValueConverter.ToText(elementRow[StringResolver.ResolveString(-1195682961)]) : label;
         dimensionRow[StringResolver.ResolveString(-1195698428)] = string.Empty;
         dimensionRow[StringResolver.ResolveString(-1195675298)] = path;
         dimensionRow[StringResolver.ResolveString(-1195703840)] = order;
@@ -1737,13 +1737,13 @@ public class TaxonomyLoader
         dimensionRow[StringResolver.ResolveString(-1195690631)] = ++dimensionCounter;
         dimensionRow[StringResolver.ResolveString(-1195654743)] = relation;
         dimensionRow[StringResolver.ResolveString(-1195654760)] = usable;
-        dimensionRow[StringResolver.ResolveString(-1195682961)] = ValueConverter.boj(elementRow[StringResolver.ResolveString(-1195682961)]);
-        dimensionRow[StringResolver.ResolveString(-1195674004)] = ValueConverter.boj(elementRow[StringResolver.ResolveString(-1195674004)]);
-        dimensionRow[StringResolver.ResolveString(-1195688133)] = ValueConverter.boc(elementRow[StringResolver.ResolveString(-1195688133)]);
-        dimensionRow[StringResolver.ResolveString(-1195675212)] = ValueConverter.boc(elementRow[StringResolver.ResolveString(-1195675212)]);
-        dimensionRow[StringResolver.ResolveString(-1195688152)] = ValueConverter.boj(elementRow[StringResolver.ResolveString(-1195688152)]);
-        dimensionRow[StringResolver.ResolveString(-1195702713)] = ValueConverter.boj(elementRow[StringResolver.ResolveString(-1195702713)]);
-        dimensionRow[StringResolver.ResolveString(-1195675608)] = ValueConverter.boj(elementRow[StringResolver.ResolveString(-1195675608)]);
+        dimensionRow[StringResolver.ResolveString(-1195682961)] = ValueConverter.ToText(elementRow[StringResolver.ResolveString(-1195682961)]);
+        dimensionRow[StringResolver.ResolveString(-1195674004)] = ValueConverter.ToText(elementRow[StringResolver.ResolveString(-1195674004)]);
+        dimensionRow[StringResolver.ResolveString(-1195688133)] = ValueConverter.ToBoolean(elementRow[StringResolver.ResolveString(-1195688133)]);
+        dimensionRow[StringResolver.ResolveString(-1195675212)] = ValueConverter.ToBoolean(elementRow[StringResolver.ResolveString(-1195675212)]);
+        dimensionRow[StringResolver.ResolveString(-1195688152)] = ValueConverter.ToText(elementRow[StringResolver.ResolveString(-1195688152)]);
+        dimensionRow[StringResolver.ResolveString(-1195702713)] = ValueConverter.ToText(elementRow[StringResolver.ResolveString(-1195702713)]);
+        dimensionRow[StringResolver.ResolveString(-1195675608)] = ValueConverter.ToText(elementRow[StringResolver.ResolveString(-1195675608)]);
         DimensionTable.Rows.Add(dimensionRow);
     }
 
@@ -1756,7 +1756,7 @@ public class TaxonomyLoader
 
         if (periods.Rows.Count > 0)
         {
-            PeriodEnd = ValueConverter.boj(periods.Rows[0][StringResolver.ResolveString(-1195675901)]);
+            PeriodEnd = ValueConverter.ToText(periods.Rows[0][StringResolver.ResolveString(-1195675901)]);
         }
         if (periods.Rows.Count == 2)
         {
@@ -1839,7 +1839,7 @@ public class TaxonomyLoader
             string attributes = string.Empty;
             if (UseInlineFormat)
             {
-                attributes = StringResolver.ResolveString(-1195640199) + ValueConverter.boj(period[StringResolver.ResolveString(-1195640214)]) + StringResolver.ResolveString(-1195640252);
+                attributes = StringResolver.ResolveString(-1195640199) + ValueConverter.ToText(period[StringResolver.ResolveString(-1195640214)]) + StringResolver.ResolveString(-1195640252);
                 if (!currentTagged)
                 {
                     attributes += StringResolver.ResolveString(-1195640241);
@@ -1852,27 +1852,27 @@ public class TaxonomyLoader
                 }
             }
 
-            if (ValueConverter.boc(period[StringResolver.ResolveString(-1195704189)]))
+            if (ValueConverter.ToBoolean(period[StringResolver.ResolveString(-1195704189)]))
             {
-                contexts.AppendLine(StringResolver.ResolveString(-1195640318) + ValueConverter.boj(period[StringResolver.ResolveString(-1195704175)]) + StringResolver.ResolveString(-1195640252) + attributes + StringResolver.ResolveString(-1195640961));
+                contexts.AppendLine(StringResolver.ResolveString(-1195640318) + ValueConverter.ToText(period[StringResolver.ResolveString(-1195704175)]) + StringResolver.ResolveString(-1195640252) + attributes + StringResolver.ResolveString(-1195640961));
                 contexts.AppendLine(StringResolver.ResolveString(-1195640072));
                 contexts.AppendLine(StringResolver.ResolveString(-1195640087) + ReportingEntity + StringResolver.ResolveString(-1195640126) + ReportingPeriod + StringResolver.ResolveString(-1195640139));
                 contexts.AppendLine(StringResolver.ResolveString(-1195640159));
                 contexts.AppendLine(StringResolver.ResolveString(-1195640175));
-                contexts.AppendLine(StringResolver.ResolveString(-1195640186) + ValueConverter.bop(period[StringResolver.ResolveString(-1195675875)]).ToString(StringResolver.ResolveString(-1195673635)) + StringResolver.ResolveString(-1195639946));
+                contexts.AppendLine(StringResolver.ResolveString(-1195640186) + ValueConverter.ToDateTime(period[StringResolver.ResolveString(-1195675875)]).ToString(StringResolver.ResolveString(-1195673635)) + StringResolver.ResolveString(-1195639946));
                 contexts.AppendLine(StringResolver.ResolveString(-1195639967));
                 contexts.AppendLine(StringResolver.ResolveString(-1195639983));
             }
 
-            if (ValueConverter.boc(period[StringResolver.ResolveString(-1195703938)]))
+            if (ValueConverter.ToBoolean(period[StringResolver.ResolveString(-1195703938)]))
             {
-                contexts.AppendLine(StringResolver.ResolveString(-1195640000) + ValueConverter.boj(period[StringResolver.ResolveString(-1195704175)]) + StringResolver.ResolveString(-1195640252) + attributes + StringResolver.ResolveString(-1195640961));
+                contexts.AppendLine(StringResolver.ResolveString(-1195640000) + ValueConverter.ToText(period[StringResolver.ResolveString(-1195704175)]) + StringResolver.ResolveString(-1195640252) + attributes + StringResolver.ResolveString(-1195640961));
                 contexts.AppendLine(StringResolver.ResolveString(-1195640072));
                 contexts.AppendLine(StringResolver.ResolveString(-1195640087) + ReportingEntity + StringResolver.ResolveString(-1195640126) + ReportingPeriod + StringResolver.ResolveString(-1195640139));
                 contexts.AppendLine(StringResolver.ResolveString(-1195640159));
                 contexts.AppendLine(StringResolver.ResolveString(-1195640175));
-                contexts.AppendLine(StringResolver.ResolveString(-1195640002) + ValueConverter.bop(period[StringResolver.ResolveString(-1195684474)]).ToString(StringResolver.ResolveString(-1195673635)) + StringResolver.ResolveString(-1195640024));
-                contexts.AppendLine(StringResolver.ResolveString(-1195640059) + ValueConverter.bop(period[StringResolver.ResolveString(-1195675875)]).ToString(StringResolver.ResolveString(-1195673635)) + StringResolver.ResolveString(-1195639819));
+                contexts.AppendLine(StringResolver.ResolveString(-1195640002) + ValueConverter.ToDateTime(period[StringResolver.ResolveString(-1195684474)]).ToString(StringResolver.ResolveString(-1195673635)) + StringResolver.ResolveString(-1195640024));
+                contexts.AppendLine(StringResolver.ResolveString(-1195640059) + ValueConverter.ToDateTime(period[StringResolver.ResolveString(-1195675875)]).ToString(StringResolver.ResolveString(-1195673635)) + StringResolver.ResolveString(-1195639819));
                 contexts.AppendLine(StringResolver.ResolveString(-1195639967));
                 contexts.AppendLine(StringResolver.ResolveString(-1195639983));
             }
@@ -1890,23 +1890,23 @@ public class TaxonomyLoader
         for (int i = 0; i < units.DefaultView.Count; i++)
         {
             DataRowView unit = units.DefaultView[i];
-            builder.AppendLine(StringResolver.ResolveString(-1195639900) + ValueConverter.boj(unit[StringResolver.ResolveString(-1195673120)]) + StringResolver.ResolveString(-1195640126));
-            if (ValueConverter.boc(unit[StringResolver.ResolveString(-1195639913)]))
+            builder.AppendLine(StringResolver.ResolveString(-1195639900) + ValueConverter.ToText(unit[StringResolver.ResolveString(-1195673120)]) + StringResolver.ResolveString(-1195640126));
+            if (ValueConverter.ToBoolean(unit[StringResolver.ResolveString(-1195639913)]))
             {
                 string numerator = string.Empty;
                 string denominator = string.Empty;
-                DataRow measureRow = FindFirstRow(units, StringResolver.ResolveString(-1195639936) + SqlEscaper.ddl(ValueConverter.boj(unit[StringResolver.ResolveString(-1195640717)])) + StringResolver.ResolveString(-1195674986));
+                DataRow measureRow = FindFirstRow(units, StringResolver.ResolveString(-1195639936) + SqlEscaper.Escape(ValueConverter.ToText(unit[StringResolver.ResolveString(-1195640717)])) + StringResolver.ResolveString(-1195674986));
                 if (measureRow != null)
                 {
-                    numerator = ValueConverter.boj(measureRow[StringResolver.ResolveString(-1195640723)]);
+                    numerator = ValueConverter.ToText(measureRow[StringResolver.ResolveString(-1195640723)]);
                 }
-                measureRow = FindFirstRow(units, StringResolver.ResolveString(-1195639936) + SqlEscaper.ddl(ValueConverter.boj(unit[StringResolver.ResolveString(-1195640749)])) + StringResolver.ResolveString(-1195674986));
+                measureRow = FindFirstRow(units, StringResolver.ResolveString(-1195639936) + SqlEscaper.Escape(ValueConverter.ToText(unit[StringResolver.ResolveString(-1195640749)])) + StringResolver.ResolveString(-1195674986));
                 if (measureRow != null)
                 {
-                    denominator = ValueConverter.boj(measureRow[StringResolver.ResolveString(-1195640723)]);
+                    denominator = ValueConverter.ToText(measureRow[StringResolver.ResolveString(-1195640723)]);
                 }
 
-                if (ValueConverter.boj(unit[StringResolver.ResolveString(-1195640753)]) == StringResolver.ResolveString(-1195682212))
+                if (ValueConverter.ToText(unit[StringResolver.ResolveString(-1195640753)]) == StringResolver.ResolveString(-1195682212))
                 {
                     builder.AppendLine(StringResolver.ResolveString(-1195640772));
                     builder.AppendLine(StringResolver.ResolveString(-1195640787));
@@ -1925,7 +1925,7 @@ public class TaxonomyLoader
             }
             else
             {
-                builder.AppendLine(StringResolver.ResolveString(-1195640805) + ValueConverter.boj(unit[StringResolver.ResolveString(-1195640723)]) + StringResolver.ResolveString(-1195640821));
+                builder.AppendLine(StringResolver.ResolveString(-1195640805) + ValueConverter.ToText(unit[StringResolver.ResolveString(-1195640723)]) + StringResolver.ResolveString(-1195640821));
             }
             builder.AppendLine(StringResolver.ResolveString(-1195640686));
         }
@@ -1946,9 +1946,9 @@ public class TaxonomyLoader
         {
             for (int p = 0; p < periods.Rows.Count; p++)
             {
-                string periodId = ValueConverter.boj(periods.Rows[p][StringResolver.ResolveString(-1195675901)]);
+                string periodId = ValueConverter.ToText(periods.Rows[p][StringResolver.ResolveString(-1195675901)]);
                 DataRow fact = facts.Rows[f];
-                string elementId = ValueConverter.boj(fact[StringResolver.ResolveString(-1195686680)]);
+                string elementId = ValueConverter.ToText(fact[StringResolver.ResolveString(-1195686680)]);
                 if (IsRowSkipped(fact, periodId, false))
                     continue;
 
@@ -1957,7 +1957,7 @@ public class TaxonomyLoader
                 if (elementRow != null)
                 {
                     string factXml = BuildFact(fact, periodId, elementRow, periods, units);
-                    if (ValueConverter.boc(elementRow[StringResolver.ResolveString(-1195688165)]))
+                    if (ValueConverter.ToBoolean(elementRow[StringResolver.ResolveString(-1195688165)]))
                     {
                         string key = GetRowKey(fact, periodId);
                         tupleContent[key] = GetValueOrEmpty(tupleContent, key) + LineBreak + factXml;
@@ -1996,28 +1996,28 @@ public class TaxonomyLoader
         for (int i = 0; i < dimensionalFacts.Rows.Count; i++)
         {
             DataRow fact = dimensionalFacts.Rows[i];
-            if (ValueConverter.bog(fact[StringResolver.ResolveString(-1195675077)]) > 0 || ValueConverter.boc(fact[StringResolver.ResolveString(-1195674720)]))
+            if (ValueConverter.ToInteger(fact[StringResolver.ResolveString(-1195675077)]) > 0 || ValueConverter.ToBoolean(fact[StringResolver.ResolveString(-1195674720)]))
                 continue;
 
-            string elementId = ValueConverter.boj(fact[StringResolver.ResolveString(-1195686680)]);
-            string periodId = ValueConverter.boj(fact[StringResolver.ResolveString(-1195683505)]);
+            string elementId = ValueConverter.ToText(fact[StringResolver.ResolveString(-1195686680)]);
+            string periodId = ValueConverter.ToText(fact[StringResolver.ResolveString(-1195683505)]);
 
             DataRow elementRow = ElementTable.Rows.Find(elementId);
-            if (elementRow == null || ValueConverter.boj(fact[StringResolver.ResolveString(-1195674667)]).ToLower().Contains(StringResolver.ResolveString(-1195671670)) || ValueConverter.bob(fact[StringResolver.ResolveString(-1195674667)]))
+            if (elementRow == null || ValueConverter.ToText(fact[StringResolver.ResolveString(-1195674667)]).ToLower().Contains(StringResolver.ResolveString(-1195671670)) || ValueConverter.IsBlank(fact[StringResolver.ResolveString(-1195674667)]))
                 continue;
 
-            if (ValueConverter.boj(fact[StringResolver.ResolveString(-1195674667)]).Trim('#', ' ') == string.Empty)
+            if (ValueConverter.ToText(fact[StringResolver.ResolveString(-1195674667)]).Trim('#', ' ') == string.Empty)
                 continue;
 
             DataRow mapped = CreateRowFromSource(fact, facts.NewRow());
             if (mapped == null || IsRowSkipped(mapped, periodId, true))
                 continue;
 
-            DataRow[] siblings = dimensionalFacts.Select(StringResolver.ResolveString(-1195639217) + SqlEscaper.ddl(ValueConverter.boj(fact[StringResolver.ResolveString(-1195672010)])) + StringResolver.ResolveString(-1195674869) + periodId + StringResolver.ResolveString(-1195674986));
+            DataRow[] siblings = dimensionalFacts.Select(StringResolver.ResolveString(-1195639217) + SqlEscaper.Escape(ValueConverter.ToText(fact[StringResolver.ResolveString(-1195672010)])) + StringResolver.ResolveString(-1195674869) + periodId + StringResolver.ResolveString(-1195674986));
             bool found = false;
             for (int k = 0; k < siblings.Length; k++)
             {
-                if ((StringResolver.ResolveString(-1195674890) + ValueConverter.boj(siblings[k][StringResolver.ResolveString(-1195675500)]) + StringResolver.ResolveString(-1195674890)).Contains(StringResolver.ResolveString(-1195674890) + ValueConverter.boj(fact[StringResolver.ResolveString(-1195674667)]) + StringResolver.ResolveString(-1195674890)))
+                if ((StringResolver.ResolveString(-1195674890) + ValueConverter.ToText(siblings[k][StringResolver.ResolveString(-1195675500)]) + StringResolver.ResolveString(-1195674890)).Contains(StringResolver.ResolveString(-1195674890) + ValueConverter.ToText(fact[StringResolver.ResolveString(-1195674667)]) + StringResolver.ResolveString(-1195674890)))
                 {
                     found = true;
                     break;
@@ -2027,7 +2027,7 @@ public class TaxonomyLoader
             if (found || siblings.Length <= 0)
             {
                 string contextId = string.Empty;
-                BuildDimensionContext(contextBuilder, fact, periods, periodId, ValueConverter.boj(elementRow[StringResolver.ResolveString(-1195688152)]), out contextId);
+                BuildDimensionContext(contextBuilder, fact, periods, periodId, ValueConverter.ToText(elementRow[StringResolver.ResolveString(-1195688152)]), out contextId);
                 if (contextId != string.Empty)
                 {
                     fact = mapped;
@@ -2048,7 +2048,7 @@ public class TaxonomyLoader
 
     protected virtual DataRow CreateRowFromSource(DataRow source, DataRow target)
     {
-        string periodId = ValueConverter.boj(source[StringResolver.ResolveString(-1195683505)]);
+        string periodId = ValueConverter.ToText(source[StringResolver.ResolveString(-1195683505)]);
         if (periodId == string.Empty || !target.Table.Columns.Contains(StringResolver.ResolveString(-1195702586) + periodId))
         {
             return null;
@@ -2079,7 +2079,7 @@ public class TaxonomyLoader
         target[StringResolver.ResolveString(-1195702677)] = source[StringResolver.ResolveString(-1195675116)];
         target[StringResolver.ResolveString(-1195703925)] = source[StringResolver.ResolveString(-1195675116)];
 
-        DataRow original = target.Table.Rows.Find(ValueConverter.bog(source[StringResolver.ResolveString(-1195682983)]));
+        DataRow original = target.Table.Rows.Find(ValueConverter.ToInteger(source[StringResolver.ResolveString(-1195682983)]));
         if (original != null)
         {
             target[StringResolver.ResolveString(-1195703908)] = original[StringResolver.ResolveString(-1195703908)];
@@ -2090,7 +2090,7 @@ public class TaxonomyLoader
 
     protected virtual bool IsRowSkipped(DataRow row, string periodId, bool dimensional)
     {
-        if (!ValueConverter.boc(row[StringResolver.ResolveString(-1195702602) + periodId]) || HasRenderedKey(row, periodId))
+        if (!ValueConverter.ToBoolean(row[StringResolver.ResolveString(-1195702602) + periodId]) || HasRenderedKey(row, periodId))
         {
             return true;
         }
@@ -2099,18 +2099,18 @@ public class TaxonomyLoader
 
     protected virtual bool HasRenderedKey(DataRow row, string periodId)
     {
-        return ProcessedKeys.ContainsKey(ValueConverter.boj(row[StringResolver.ResolveString(-1195702661)]) + StringResolver.ResolveString(-1195682220) + ValueConverter.boj(row[StringResolver.ResolveString(-1195686680)]) + StringResolver.ResolveString(-1195682220) + periodId);
+        return ProcessedKeys.ContainsKey(ValueConverter.ToText(row[StringResolver.ResolveString(-1195702661)]) + StringResolver.ResolveString(-1195682220) + ValueConverter.ToText(row[StringResolver.ResolveString(-1195686680)]) + StringResolver.ResolveString(-1195682220) + periodId);
     }
 
     protected virtual string GetRowKey(DataRow row, string periodId)
     {
-        return ValueConverter.boj(row[StringResolver.ResolveString(-1195702661)]);
+        return ValueConverter.ToText(row[StringResolver.ResolveString(-1195702661)]);
     }
 
     private string BuildNumericAttributes(DataRow fact, string typeName)
     {
         string attributes = string.Empty;
-        string unitKind = ValueConverter.boj(fact[StringResolver.ResolveString(-1195674076)]).ToLower();
+        string unitKind = ValueConverter.ToText(fact[StringResolver.ResolveString(-1195674076)]).ToLower();
         if (unitKind == StringResolver.ResolveString(-1195638933).ToLower() || unitKind == StringResolver.ResolveString(-1195639006).ToLower() || unitKind == StringResolver.ResolveString(-1195639029).ToLower() || unitKind == StringResolver.ResolveString(-1195638870).ToLower() || unitKind == StringResolver.ResolveString(-1195639710).ToLower())
         {
             attributes += StringResolver.ResolveString(-1195639736);
@@ -2118,9 +2118,9 @@ public class TaxonomyLoader
         else if (IncludeUnits)
         {
             string decimals;
-            if (ValueConverter.bog(fact[StringResolver.ResolveString(-1195686870)]) != 100 && !IsIntegerType(typeName))
+            if (ValueConverter.ToInteger(fact[StringResolver.ResolveString(-1195686870)]) != 100 && !IsIntegerType(typeName))
             {
-                decimals = ValueConverter.bog(fact[StringResolver.ResolveString(-1195686870)]).ToString();
+                decimals = ValueConverter.ToInteger(fact[StringResolver.ResolveString(-1195686870)]).ToString();
             }
             else
             {
@@ -2132,48 +2132,48 @@ public class TaxonomyLoader
         {
             attributes += StringResolver.ResolveString(-1195639781);
         }
-        attributes = attributes + StringResolver.ResolveString(-1195639565) + ValueConverter.boj(fact[StringResolver.ResolveString(-1195686861)]) + StringResolver.ResolveString(-1195639095);
+        attributes = attributes + StringResolver.ResolveString(-1195639565) + ValueConverter.ToText(fact[StringResolver.ResolveString(-1195686861)]) + StringResolver.ResolveString(-1195639095);
         return attributes;
     }
 
     private string BuildFact(DataRow fact, string periodId, DataRow elementRow, DataTable periods, DataTable units)
     {
         string xml = string.Empty;
-        string factId = NextId(StringResolver.ResolveString(-1195639270), ValueConverter.boj(fact[StringResolver.ResolveString(-1195702586) + periodId]));
+        string factId = NextId(StringResolver.ResolveString(-1195639270), ValueConverter.ToText(fact[StringResolver.ResolveString(-1195702586) + periodId]));
         string contextRef = StringResolver.ResolveString(-1195639281);
         DataRow period = periods.Rows.Find(periodId);
 
-        if (ValueConverter.boj(elementRow[StringResolver.ResolveString(-1195688152)]) == StringResolver.ResolveString(-1195639043))
+        if (ValueConverter.ToText(elementRow[StringResolver.ResolveString(-1195688152)]) == StringResolver.ResolveString(-1195639043))
         {
-            contextRef = StringResolver.ResolveString(-1195639069) + ValueConverter.boj(period[StringResolver.ResolveString(-1195704175)]);
+            contextRef = StringResolver.ResolveString(-1195639069) + ValueConverter.ToText(period[StringResolver.ResolveString(-1195704175)]);
             period[StringResolver.ResolveString(-1195704189)] = 1;
         }
         else
         {
-            contextRef = StringResolver.ResolveString(-1195639062) + ValueConverter.boj(period[StringResolver.ResolveString(-1195704175)]);
+            contextRef = StringResolver.ResolveString(-1195639062) + ValueConverter.ToText(period[StringResolver.ResolveString(-1195704175)]);
             period[StringResolver.ResolveString(-1195703938)] = 1;
         }
 
-        if (!ValueConverter.boa(fact[StringResolver.ResolveString(-1195686861)]))
+        if (!ValueConverter.IsEmpty(fact[StringResolver.ResolveString(-1195686861)]))
         {
-            DataRow unit = units.Rows.Find(ValueConverter.boj(fact[StringResolver.ResolveString(-1195686861)]));
+            DataRow unit = units.Rows.Find(ValueConverter.ToText(fact[StringResolver.ResolveString(-1195686861)]));
             if (unit != null)
             {
                 unit[StringResolver.ResolveString(-1195703979)] = 1;
             }
         }
 
-        string tagName = NamespacePrefixOf(ValueConverter.boj(elementRow[StringResolver.ResolveString(-1195654837)])) + StringResolver.ResolveString(-1195682236) + ValueConverter.boj(elementRow[StringResolver.ResolveString(-1195682961)]);
+        string tagName = NamespacePrefixOf(ValueConverter.ToText(elementRow[StringResolver.ResolveString(-1195654837)])) + StringResolver.ResolveString(-1195682236) + ValueConverter.ToText(elementRow[StringResolver.ResolveString(-1195682961)]);
         string value = SelectLabel(fact, elementRow, periodId);
-        string typeName = ValueConverter.boj(elementRow[StringResolver.ResolveString(-1195674004)]);
+        string typeName = ValueConverter.ToText(elementRow[StringResolver.ResolveString(-1195674004)]);
 
         xml = StringResolver.ResolveString(-1195682268);
         xml = xml + tagName + StringResolver.ResolveString(-1195639075);
         xml = xml + StringResolver.ResolveString(-1195639100) + factId + StringResolver.ResolveString(-1195639095);
         if (UseInlineFormat)
         {
-            xml = xml + StringResolver.ResolveString(-1195639118) + ValueConverter.bog(fact[StringResolver.ResolveString(-1195682983)]) + StringResolver.ResolveString(-1195639133);
-            xml = xml + StringResolver.ResolveString(-1195639145) + ValueConverter.bog(fact[StringResolver.ResolveString(-1195703908)]) + StringResolver.ResolveString(-1195639133);
+            xml = xml + StringResolver.ResolveString(-1195639118) + ValueConverter.ToInteger(fact[StringResolver.ResolveString(-1195682983)]) + StringResolver.ResolveString(-1195639133);
+            xml = xml + StringResolver.ResolveString(-1195639145) + ValueConverter.ToInteger(fact[StringResolver.ResolveString(-1195703908)]) + StringResolver.ResolveString(-1195639133);
             xml = xml + StringResolver.ResolveString(-1195639156) + periodId + StringResolver.ResolveString(-1195639095);
         }
         xml = xml + StringResolver.ResolveString(-1195638914) + contextRef + StringResolver.ResolveString(-1195639133);
@@ -2181,11 +2181,11 @@ public class TaxonomyLoader
         if (IsNumericType(typeName))
         {
             xml += BuildNumericAttributes(fact, typeName);
-            value = ValueConverter.boj(ValueConverter.boe(value));
+            value = ValueConverter.ToText(ValueConverter.ToDouble(value));
         }
         else
         {
-            value = FormatText(value, IsTokenType(ValueConverter.boj(fact[StringResolver.ResolveString(-1195674004)])));
+            value = FormatText(value, IsTokenType(ValueConverter.ToText(fact[StringResolver.ResolveString(-1195674004)])));
         }
 
         xml = xml.TrimEnd();
@@ -2193,7 +2193,7 @@ public class TaxonomyLoader
         xml += FormatFactValue(fact, elementRow, periodId, value);
         xml = xml + StringResolver.ResolveString(-1195639581) + tagName + StringResolver.ResolveString(-1195682260);
 
-        ProcessedKeys[ValueConverter.boj(fact[StringResolver.ResolveString(-1195702661)]) + StringResolver.ResolveString(-1195682220) + ValueConverter.boj(fact[StringResolver.ResolveString(-1195686680)]) + StringResolver.ResolveString(-1195682220) + periodId] = factId;
+        ProcessedKeys[ValueConverter.ToText(fact[StringResolver.ResolveString(-1195702661)]) + StringResolver.ResolveString(-1195682220) + ValueConverter.ToText(fact[StringResolver.ResolveString(-1195686680)]) + StringResolver.ResolveString(-1195682220) + periodId] = factId;
         return xml;
     }
 
@@ -2201,7 +2201,7 @@ public class TaxonomyLoader
     {
         contextId = string.Empty;
         DataRow period = periods.Rows.Find(periodId);
-        string dimensionPath = ValueConverter.boj(fact[StringResolver.ResolveString(-1195639574)]);
+        string dimensionPath = ValueConverter.ToText(fact[StringResolver.ResolveString(-1195639574)]);
         string segment = string.Empty;
         string[] members = dimensionPath.Split('>');
         string dimension = string.Empty;
@@ -2219,16 +2219,16 @@ public class TaxonomyLoader
             if (member.ToLower() == StringResolver.ResolveString(-1195672450) || member == string.Empty)
                 continue;
 
-            DataRow dimensionRow = FindFirstRow(DimensionTable, StringResolver.ResolveString(-1195672829) + SqlEscaper.ddl(ValueConverter.boj(fact[StringResolver.ResolveString(-1195672010)])) + StringResolver.ResolveString(-1195639590) + SqlEscaper.ddl(pair[1].Trim()) + StringResolver.ResolveString(-1195674986));
+            DataRow dimensionRow = FindFirstRow(DimensionTable, StringResolver.ResolveString(-1195672829) + SqlEscaper.Escape(ValueConverter.ToText(fact[StringResolver.ResolveString(-1195672010)])) + StringResolver.ResolveString(-1195639590) + SqlEscaper.Escape(pair[1].Trim()) + StringResolver.ResolveString(-1195674986));
             DataRow dimensionElement = ElementTable.Rows.Find(pair[0].Trim());
             if (dimensionElement != null)
             {
-                typedDomain = ValueConverter.boj(dimensionElement[StringResolver.ResolveString(-1195675608)]);
+                typedDomain = ValueConverter.ToText(dimensionElement[StringResolver.ResolveString(-1195675608)]);
             }
 
-            contextId = contextId + (ValueConverter.bob(typedDomain) ? member + StringResolver.ResolveString(-1195678522) : pair[0].Trim() + StringResolver.ResolveString(-1195678522) + member + StringResolver.ResolveString(-1195678522));
+            contextId = contextId + (ValueConverter.IsBlank(typedDomain) ? member + StringResolver.ResolveString(-1195678522) : pair[0].Trim() + StringResolver.ResolveString(-1195678522) + member + StringResolver.ResolveString(-1195678522));
 
-            if (!ValueConverter.bob(typedDomain))
+            if (!ValueConverter.IsBlank(typedDomain))
             {
                 typedDomain = ToQualifiedName(typedDomain);
                 segment = segment + StringResolver.ResolveString(-1195639628) + dimension + StringResolver.ResolveString(-1195640126) + LineBreak;
@@ -2242,7 +2242,7 @@ public class TaxonomyLoader
                     contextId = string.Empty;
                     return;
                 }
-                if (UseInlineFormat || !ValueConverter.boc(dimensionRow[StringResolver.ResolveString(-1195675418)]))
+                if (UseInlineFormat || !ValueConverter.ToBoolean(dimensionRow[StringResolver.ResolveString(-1195675418)]))
                 {
                     segment = segment + StringResolver.ResolveString(-1195639430) + dimension + StringResolver.ResolveString(-1195640126) + member + StringResolver.ResolveString(-1195639475) + LineBreak;
                 }
@@ -2250,24 +2250,24 @@ public class TaxonomyLoader
         }
 
         contextId = contextId.Trim('_', ' ').Replace(StringResolver.ResolveString(-1195682301), string.Empty).Replace(StringResolver.ResolveString(-1195682236), StringResolver.ResolveString(-1195678522)).Replace(StringResolver.ResolveString(-1195675002), string.Empty);
-        contextId = ValueConverter.boj(fact[StringResolver.ResolveString(-1195672010)]) + StringResolver.ResolveString(-1195678522) + contextId;
+        contextId = ValueConverter.ToText(fact[StringResolver.ResolveString(-1195672010)]) + StringResolver.ResolveString(-1195678522) + contextId;
 
         bool isInstant = periodType == StringResolver.ResolveString(-1195639043);
 
         if (!UseInlineFormat && segment == string.Empty)
         {
-            if (ProcessedKeys.ContainsKey(StringResolver.ResolveString(-1195682220) + ValueConverter.boj(fact[StringResolver.ResolveString(-1195686680)]) + StringResolver.ResolveString(-1195682220) + periodId))
+            if (ProcessedKeys.ContainsKey(StringResolver.ResolveString(-1195682220) + ValueConverter.ToText(fact[StringResolver.ResolveString(-1195686680)]) + StringResolver.ResolveString(-1195682220) + periodId))
             {
                 contextId = string.Empty;
                 return;
             }
             if (isInstant)
             {
-                contextId = StringResolver.ResolveString(-1195639069) + ValueConverter.boj(period[StringResolver.ResolveString(-1195704175)]);
+                contextId = StringResolver.ResolveString(-1195639069) + ValueConverter.ToText(period[StringResolver.ResolveString(-1195704175)]);
                 period[StringResolver.ResolveString(-1195704189)] = 1;
                 return;
             }
-            contextId = StringResolver.ResolveString(-1195639062) + ValueConverter.boj(period[StringResolver.ResolveString(-1195704175)]);
+            contextId = StringResolver.ResolveString(-1195639062) + ValueConverter.ToText(period[StringResolver.ResolveString(-1195704175)]);
             period[StringResolver.ResolveString(-1195703938)] = 1;
             return;
         }
@@ -2283,7 +2283,7 @@ public class TaxonomyLoader
             }
         }
 
-        contextId = (isInstant ? StringResolver.ResolveString(-1195639069) : StringResolver.ResolveString(-1195639062)) + ValueConverter.boj(period[StringResolver.ResolveString(-1195704175)]) + StringResolver.ResolveString(-1195678522) + contextId;
+        contextId = (isInstant ? StringResolver.ResolveString(-1195639069) : StringResolver.ResolveString(-1195639062)) + ValueConverter.ToText(period[StringResolver.ResolveString(-1195704175)]) + StringResolver.ResolveString(-1195678522) + contextId;
         if (writtenContexts.ContainsKey(contextId))
         {
             return;
@@ -2291,7 +2291,7 @@ public class TaxonomyLoader
 
         if (UseInlineFormat)
         {
-            contexts.AppendLine(StringResolver.ResolveString(-1195639518) + ValueConverter.boj(fact[StringResolver.ResolveString(-1195639574)]).Replace(StringResolver.ResolveString(-1195675002), StringResolver.ResolveString(-1195693222)).Replace(StringResolver.ResolveString(-1195682301), StringResolver.ResolveString(-1195693246)) + StringResolver.ResolveString(-1195639528) + ValueConverter.boj(fact[StringResolver.ResolveString(-1195672010)]) + StringResolver.ResolveString(-1195639542) + contextId + StringResolver.ResolveString(-1195639303) + periodId + StringResolver.ResolveString(-1195639339));
+            contexts.AppendLine(StringResolver.ResolveString(-1195639518) + ValueConverter.ToText(fact[StringResolver.ResolveString(-1195639574)]).Replace(StringResolver.ResolveString(-1195675002), StringResolver.ResolveString(-1195693222)).Replace(StringResolver.ResolveString(-1195682301), StringResolver.ResolveString(-1195693246)) + StringResolver.ResolveString(-1195639528) + ValueConverter.ToText(fact[StringResolver.ResolveString(-1195672010)]) + StringResolver.ResolveString(-1195639542) + contextId + StringResolver.ResolveString(-1195639303) + periodId + StringResolver.ResolveString(-1195639339));
         }
         else
         {
@@ -2303,12 +2303,12 @@ public class TaxonomyLoader
         contexts.AppendLine(StringResolver.ResolveString(-1195640175));
         if (isInstant)
         {
-            contexts.AppendLine(StringResolver.ResolveString(-1195640186) + ValueConverter.bop(period[StringResolver.ResolveString(-1195675875)]).ToString(StringResolver.ResolveString(-1195673635)) + StringResolver.ResolveString(-1195639946));
+            contexts.AppendLine(StringResolver.ResolveString(-1195640186) + ValueConverter.ToDateTime(period[StringResolver.ResolveString(-1195675875)]).ToString(StringResolver.ResolveString(-1195673635)) + StringResolver.ResolveString(-1195639946));
         }
         else
         {
-            contexts.AppendLine(StringResolver.ResolveString(-1195640002) + ValueConverter.bop(period[StringResolver.ResolveString(-1195684474)]).ToString(StringResolver.ResolveString(-1195673635)) + StringResolver.ResolveString(-1195640024));
-            contexts.AppendLine(StringResolver.ResolveString(-1195640059) + ValueConverter.bop(period[StringResolver.ResolveString(-1195675875)]).ToString(StringResolver.ResolveString(-1195673635)) + StringResolver.ResolveString(-1195639819));
+            contexts.AppendLine(StringResolver.ResolveString(-1195640002) + ValueConverter.ToDateTime(period[StringResolver.ResolveString(-1195684474)]).ToString(StringResolver.ResolveString(-1195673635)) + StringResolver.ResolveString(-1195640024));
+            contexts.AppendLine(StringResolver.ResolveString(-1195640059) + ValueConverter.ToDateTime(period[StringResolver.ResolveString(-1195675875)]).ToString(StringResolver.ResolveString(-1195673635)) + StringResolver.ResolveString(-1195639819));
         }
         contexts.AppendLine(StringResolver.ResolveString(-1195639967));
         if (segment != string.Empty)
@@ -2326,31 +2326,31 @@ public class TaxonomyLoader
     private string BuildDimensionalFact(DataRow fact, string periodId, string contextId, DataRow elementRow, DataTable periods, DataTable units)
     {
         string xml = string.Empty;
-        string factId = NextId(StringResolver.ResolveString(-1195639404), ValueConverter.boj(fact[StringResolver.ResolveString(-1195702586) + periodId]));
+        string factId = NextId(StringResolver.ResolveString(-1195639404), ValueConverter.ToText(fact[StringResolver.ResolveString(-1195702586) + periodId]));
 
-        if (!ValueConverter.boa(fact[StringResolver.ResolveString(-1195686861)]))
+        if (!ValueConverter.IsEmpty(fact[StringResolver.ResolveString(-1195686861)]))
         {
-            DataRow unit = units.Rows.Find(ValueConverter.boj(fact[StringResolver.ResolveString(-1195686861)]));
+            DataRow unit = units.Rows.Find(ValueConverter.ToText(fact[StringResolver.ResolveString(-1195686861)]));
             if (unit != null)
             {
                 unit[StringResolver.ResolveString(-1195703979)] = 1;
             }
         }
 
-        string tagName = NamespacePrefixOf(ValueConverter.boj(elementRow[StringResolver.ResolveString(-1195654837)])) + StringResolver.ResolveString(-1195682236) + ValueConverter.boj(elementRow[StringResolver.ResolveString(-1195682961)]);
+        string tagName = NamespacePrefixOf(ValueConverter.ToText(elementRow[StringResolver.ResolveString(-1195654837)])) + StringResolver.ResolveString(-1195682236) + ValueConverter.ToText(elementRow[StringResolver.ResolveString(-1195682961)]);
         string value = SelectLabel(fact, elementRow, periodId);
-        string typeName = ValueConverter.boj(elementRow[StringResolver.ResolveString(-1195674004)]);
+        string typeName = ValueConverter.ToText(elementRow[StringResolver.ResolveString(-1195674004)]);
 
         xml = StringResolver.ResolveString(-1195682268);
         xml = xml + tagName + StringResolver.ResolveString(-1195639075);
         xml += StringResolver.ResolveString(-1195639393);
         if (UseInlineFormat)
         {
-            xml = xml + StringResolver.ResolveString(-1195639118) + ValueConverter.bog(fact[StringResolver.ResolveString(-1195682983)]) + StringResolver.ResolveString(-1195639133);
-            xml = xml + StringResolver.ResolveString(-1195639145) + ValueConverter.bog(fact[StringResolver.ResolveString(-1195703908)]) + StringResolver.ResolveString(-1195639133);
-            xml = xml + StringResolver.ResolveString(-1195639416) + ValueConverter.boj(fact[StringResolver.ResolveString(-1195702677)]) + StringResolver.ResolveString(-1195639095);
-            xml = xml + StringResolver.ResolveString(-1195646343) + ValueConverter.boj(fact[StringResolver.ResolveString(-1195682996)]) + StringResolver.ResolveString(-1195639095);
-            xml = xml + StringResolver.ResolveString(-1195646359) + ValueConverter.boj(fact[StringResolver.ResolveString(-1195702661)]).Replace(StringResolver.ResolveString(-1195675002), StringResolver.ResolveString(-1195693222)).Replace(StringResolver.ResolveString(-1195682301), StringResolver.ResolveString(-1195693246)) + StringResolver.ResolveString(-1195639095);
+            xml = xml + StringResolver.ResolveString(-1195639118) + ValueConverter.ToInteger(fact[StringResolver.ResolveString(-1195682983)]) + StringResolver.ResolveString(-1195639133);
+            xml = xml + StringResolver.ResolveString(-1195639145) + ValueConverter.ToInteger(fact[StringResolver.ResolveString(-1195703908)]) + StringResolver.ResolveString(-1195639133);
+            xml = xml + StringResolver.ResolveString(-1195639416) + ValueConverter.ToText(fact[StringResolver.ResolveString(-1195702677)]) + StringResolver.ResolveString(-1195639095);
+            xml = xml + StringResolver.ResolveString(-1195646343) + ValueConverter.ToText(fact[StringResolver.ResolveString(-1195682996)]) + StringResolver.ResolveString(-1195639095);
+            xml = xml + StringResolver.ResolveString(-1195646359) + ValueConverter.ToText(fact[StringResolver.ResolveString(-1195702661)]).Replace(StringResolver.ResolveString(-1195675002), StringResolver.ResolveString(-1195693222)).Replace(StringResolver.ResolveString(-1195682301), StringResolver.ResolveString(-1195693246)) + StringResolver.ResolveString(-1195639095);
             xml = xml + StringResolver.ResolveString(-1195639156) + periodId + StringResolver.ResolveString(-1195639095);
         }
         xml = xml + StringResolver.ResolveString(-1195638914) + contextId + StringResolver.ResolveString(-1195639133);
@@ -2358,11 +2358,11 @@ public class TaxonomyLoader
         if (IsNumericType(typeName))
         {
             xml += BuildNumericAttributes(fact, typeName);
-            value = ValueConverter.boj(ValueConverter.boe(value));
+            value = ValueConverter.ToText(ValueConverter.ToDouble(value));
         }
         else
         {
-            value = FormatText(value, IsTokenType(ValueConverter.boj(fact[StringResolver.ResolveString(-1195674004)])));
+            value = FormatText(value, IsTokenType(ValueConverter.ToText(fact[StringResolver.ResolveString(-1195674004)])));
         }
 
         xml = xml.TrimEnd();
@@ -2370,7 +2370,7 @@ public class TaxonomyLoader
 
         if (RenderedKeys.ContainsKey(xml))
         {
-            factIdMap.Remove(ValueConverter.boj(fact[StringResolver.ResolveString(-1195702586) + periodId]));
+            factIdMap.Remove(ValueConverter.ToText(fact[StringResolver.ResolveString(-1195702586) + periodId]));
             return string.Empty;
         }
         RenderedKeys[xml] = string.Empty;
@@ -2379,22 +2379,22 @@ public class TaxonomyLoader
         xml += FormatFactValue(fact, elementRow, periodId, value);
         xml = xml + StringResolver.ResolveString(-1195639581) + tagName + StringResolver.ResolveString(-1195682260);
 
-        ProcessedKeys[ValueConverter.boj(fact[StringResolver.ResolveString(-1195702661)]) + StringResolver.ResolveString(-1195682220) + ValueConverter.boj(fact[StringResolver.ResolveString(-1195686680)]) + StringResolver.ResolveString(-1195682220) + periodId] = factId;
+        ProcessedKeys[ValueConverter.ToText(fact[StringResolver.ResolveString(-1195702661)]) + StringResolver.ResolveString(-1195682220) + ValueConverter.ToText(fact[StringResolver.ResolveString(-1195686680)]) + StringResolver.ResolveString(-1195682220) + periodId] = factId;
         return xml;
     }
 
     protected virtual string SelectLabel(DataRow fact, DataRow elementRow, string periodId)
     {
-        if (IsTokenType(ValueConverter.boj(elementRow[StringResolver.ResolveString(-1195674004)])))
+        if (IsTokenType(ValueConverter.ToText(elementRow[StringResolver.ResolveString(-1195674004)])))
         {
-            return ValueConverter.boj(fact[StringResolver.ResolveString(-1195702569) + periodId]);
+            return ValueConverter.ToText(fact[StringResolver.ResolveString(-1195702569) + periodId]);
         }
-        return ValueConverter.boj(fact[StringResolver.ResolveString(-1195702538) + periodId]);
+        return ValueConverter.ToText(fact[StringResolver.ResolveString(-1195702538) + periodId]);
     }
 
     protected virtual string FormatFactValue(DataRow fact, DataRow elementRow, string periodId, string value)
     {
-        if (AppConfig.IsSupportEnabled && ValueConverter.boj(fact[StringResolver.ResolveString(-1195686680)]).ToLower() == StringResolver.ResolveString(-1195646399).ToLower())
+        if (AppConfig.IsSupportEnabled && ValueConverter.ToText(fact[StringResolver.ResolveString(-1195686680)]).ToLower() == StringResolver.ResolveString(-1195646399).ToLower())
         {
             return StringResolver.ResolveString(-1195646405);
         }
@@ -2623,7 +2623,7 @@ public class TaxonomyLoader
         {
             return string.Empty;
         }
-        string tagName = NamespacePrefixOf(ValueConverter.boj(elementRow[StringResolver.ResolveString(-1195654837)])) + StringResolver.ResolveString(-1195682236) + ValueConverter.boj(elementRow[StringResolver.ResolveString(-1195682961)]);
+        string tagName = NamespacePrefixOf(ValueConverter.ToText(elementRow[StringResolver.ResolveString(-1195654837)])) + StringResolver.ResolveString(-1195682236) + ValueConverter.ToText(elementRow[StringResolver.ResolveString(-1195682961)]);
         return StringResolver.ResolveString(-1195682268) + tagName + StringResolver.ResolveString(-1195682260) + LineBreak + content + LineBreak + StringResolver.ResolveString(-1195639581) + tagName + StringResolver.ResolveString(-1195682260) + LineBreak;
     }
 
@@ -2637,7 +2637,7 @@ public class TaxonomyLoader
             DataRow footnote = footnotes.Rows[i];
             string locatorLabel = StringResolver.ResolveString(-1195646474) + i;
             string footnoteLabel = StringResolver.ResolveString(-1195646469) + i;
-            string factId = GetValueOrEmpty(factIdMap, ValueConverter.boj(footnote[StringResolver.ResolveString(-1195646483)]));
+            string factId = GetValueOrEmpty(factIdMap, ValueConverter.ToText(footnote[StringResolver.ResolveString(-1195646483)]));
 
             if (factId == string.Empty)
             {
@@ -2646,14 +2646,14 @@ public class TaxonomyLoader
                 string periodId = string.Empty;
                 for (int p = 0; p < periods.Rows.Count; p++)
                 {
-                    periodId = ValueConverter.boj(periods.Rows[p][StringResolver.ResolveString(-1195675901)]);
+                    periodId = ValueConverter.ToText(periods.Rows[p][StringResolver.ResolveString(-1195675901)]);
                     if (periodId == StringResolver.ResolveString(-1195688296))
                         continue;
 
-                    matches = facts.Select(StringResolver.ResolveString(-1195646500) + periodId + StringResolver.ResolveString(-1195646513) + SqlEscaper.ddl(ValueConverter.boj(footnote[StringResolver.ResolveString(-1195646483)])) + StringResolver.ResolveString(-1195674986));
+                    matches = facts.Select(StringResolver.ResolveString(-1195646500) + periodId + StringResolver.ResolveString(-1195646513) + SqlEscaper.Escape(ValueConverter.ToText(footnote[StringResolver.ResolveString(-1195646483)])) + StringResolver.ResolveString(-1195674986));
                     if (matches.Length > 0)
                     {
-                        if (ValueConverter.boj(matches[0][StringResolver.ResolveString(-1195686712)]) != StringResolver.ResolveString(-1195673683))
+                        if (ValueConverter.ToText(matches[0][StringResolver.ResolveString(-1195686712)]) != StringResolver.ResolveString(-1195673683))
                         {
                             match = matches[0];
                         }
@@ -2663,10 +2663,10 @@ public class TaxonomyLoader
 
                 if (match != null)
                 {
-                    matches = facts.Select(StringResolver.ResolveString(-1195675039) + SqlEscaper.ddl(ValueConverter.boj(match[StringResolver.ResolveString(-1195686680)])) + StringResolver.ResolveString(-1195689418) + SqlEscaper.ddl(ValueConverter.boj(match[StringResolver.ResolveString(-1195702661)])) + StringResolver.ResolveString(-1195674986));
+                    matches = facts.Select(StringResolver.ResolveString(-1195675039) + SqlEscaper.Escape(ValueConverter.ToText(match[StringResolver.ResolveString(-1195686680)])) + StringResolver.ResolveString(-1195689418) + SqlEscaper.Escape(ValueConverter.ToText(match[StringResolver.ResolveString(-1195702661)])) + StringResolver.ResolveString(-1195674986));
                     for (int m = 0; m < matches.Length; m++)
                     {
-                        factId = GetValueOrEmpty(factIdMap, ValueConverter.boj(matches[m][StringResolver.ResolveString(-1195702586) + periodId]));
+                        factId = GetValueOrEmpty(factIdMap, ValueConverter.ToText(matches[m][StringResolver.ResolveString(-1195702586) + periodId]));
                         if (factId != string.Empty)
                         {
                             break;
@@ -2678,7 +2678,7 @@ public class TaxonomyLoader
             if (factId != string.Empty)
             {
                 builder.AppendLine(StringResolver.ResolveString(-1195646543) + factId + StringResolver.ResolveString(-1195646569) + locatorLabel + StringResolver.ResolveString(-1195645320));
-                builder.AppendLine(StringResolver.ResolveString(-1195645342) + footnoteLabel + StringResolver.ResolveString(-1195640126) + FormatText(ValueConverter.boj(footnote[StringResolver.ResolveString(-1195686750)]), false) + StringResolver.ResolveString(-1195645209));
+                builder.AppendLine(StringResolver.ResolveString(-1195645342) + footnoteLabel + StringResolver.ResolveString(-1195640126) + FormatText(ValueConverter.ToText(footnote[StringResolver.ResolveString(-1195686750)]), false) + StringResolver.ResolveString(-1195645209));
                 builder.AppendLine(StringResolver.ResolveString(-1195645220) + footnoteLabel + StringResolver.ResolveString(-1195645294) + locatorLabel + StringResolver.ResolveString(-1195645303));
             }
         }
@@ -2693,7 +2693,7 @@ public class TaxonomyLoader
         for (int i = 0; i < SchemaFileTable.Rows.Count; i++)
         {
             DataRow schemaRow = SchemaFileTable.Rows[i];
-            string targetNamespace = ValueConverter.boj(schemaRow[StringResolver.ResolveString(-1195654941)]);
+            string targetNamespace = ValueConverter.ToText(schemaRow[StringResolver.ResolveString(-1195654941)]);
             declarations = declarations + StringResolver.ResolveString(-1195645175) + NamespacePrefixOf(targetNamespace) + StringResolver.ResolveString(-1195644935) + targetNamespace + StringResolver.ResolveString(-1195682244) + LineBreak;
         }
         return declarations;
@@ -2721,11 +2721,11 @@ public class TaxonomyLoader
 
     public virtual void BuildRelations(bool refresh)
     {
-        IDataGateway gateway = DataAccessFactory.ceg(true);
+        IDataGateway gateway = DataAccessFactory.Create(true);
 
         string query = StringResolver.ResolveString(-1195644960);
 
-        DataTable confirmed = gateway.__n0ca7288ee99645123fdeafd4(query);
+        DataTable confirmed = gateway.QueryDataTable(query);
         confirmed.PrimaryKey = new DataColumn[] { confirmed.Columns[StringResolver.ResolveString(-1195686680)] };
 
         RelationTable.BeginLoadData();
@@ -2734,26 +2734,26 @@ public class TaxonomyLoader
         {
             DataRow fact = FactTable.Rows[i];
 
-            if (ValueConverter.boj(fact[StringResolver.ResolveString(-1195672600)]) == StringResolver.ResolveString(-1195645008) && ValueConverter.boj(fact[StringResolver.ResolveString(-1195641126)]) != StringResolver.ResolveString(-1195645836) && ValueConverter.boj(fact[StringResolver.ResolveString(-1195641126)]) != StringResolver.ResolveString(-1195645710))
+            if (ValueConverter.ToText(fact[StringResolver.ResolveString(-1195672600)]) == StringResolver.ResolveString(-1195645008) && ValueConverter.ToText(fact[StringResolver.ResolveString(-1195641126)]) != StringResolver.ResolveString(-1195645836) && ValueConverter.ToText(fact[StringResolver.ResolveString(-1195641126)]) != StringResolver.ResolveString(-1195645710))
                 continue;
 
-            if (ValueConverter.boc(fact[StringResolver.ResolveString(-1195690872)]) || ValueConverter.boj(fact[StringResolver.ResolveString(-1195686015)]).ToLower().Contains(StringResolver.ResolveString(-1195645577)))
+            if (ValueConverter.ToBoolean(fact[StringResolver.ResolveString(-1195690872)]) || ValueConverter.ToText(fact[StringResolver.ResolveString(-1195686015)]).ToLower().Contains(StringResolver.ResolveString(-1195645577)))
                 continue;
 
-            DataRow indexRow = FindFirstRow(FactIndexTable, StringResolver.ResolveString(-1195645588) + SqlEscaper.ddl(ValueConverter.boj(fact[StringResolver.ResolveString(-1195674742)])) + StringResolver.ResolveString(-1195674986));
-            if (indexRow == null || RelationTable.Select(StringResolver.ResolveString(-1195645607) + ValueConverter.bog(indexRow[StringResolver.ResolveString(-1195690631)])).Length > 0)
+            DataRow indexRow = FindFirstRow(FactIndexTable, StringResolver.ResolveString(-1195645588) + SqlEscaper.Escape(ValueConverter.ToText(fact[StringResolver.ResolveString(-1195674742)])) + StringResolver.ResolveString(-1195674986));
+            if (indexRow == null || RelationTable.Select(StringResolver.ResolveString(-1195645607) + ValueConverter.ToInteger(indexRow[StringResolver.ResolveString(-1195690631)])).Length > 0)
                 continue;
 
             DataRow relation = RelationTable.NewRow();
-            relation[StringResolver.ResolveString(-1195702747)] = ValueConverter.bog(fact[StringResolver.ResolveString(-1195690631)]);
-            relation[StringResolver.ResolveString(-1195684606)] = ValueConverter.boj(fact[StringResolver.ResolveString(-1195684606)]);
-            relation[StringResolver.ResolveString(-1195686015)] = ValueConverter.bog(fact[StringResolver.ResolveString(-1195686015)]);
-            relation[StringResolver.ResolveString(-1195686680)] = ValueConverter.boj(fact[StringResolver.ResolveString(-1195685980)]);
-            relation[StringResolver.ResolveString(-1195671954)] = ValueConverter.bog(indexRow[StringResolver.ResolveString(-1195690631)]);
-            relation[StringResolver.ResolveString(-1195673245)] = ValueConverter.bog(FindFirstRow(FactIndexTable, StringResolver.ResolveString(-1195645588) + SqlEscaper.ddl(ValueConverter.boj(indexRow[StringResolver.ResolveString(-1195675298)])) + StringResolver.ResolveString(-1195674986))[StringResolver.ResolveString(-1195690631)]);
-            relation[StringResolver.ResolveString(-1195671901)] = ValueConverter.boe(indexRow[StringResolver.ResolveString(-1195671901)]);
-            relation[StringResolver.ResolveString(-1195675221)] = FactIndexTable.Select(StringResolver.ResolveString(-1195672816) + SqlEscaper.ddl(ValueConverter.boj(indexRow[StringResolver.ResolveString(-1195674742)])) + StringResolver.ResolveString(-1195674986)).Length > 0;
-            relation[StringResolver.ResolveString(-1195675259)] = ValueConverter.boc(relation[StringResolver.ResolveString(-1195675221)]) && confirmed.Rows.Find(ValueConverter.boj(fact[StringResolver.ResolveString(-1195685980)])) != null;
+            relation[StringResolver.ResolveString(-1195702747)] = ValueConverter.ToInteger(fact[StringResolver.ResolveString(-1195690631)]);
+            relation[StringResolver.ResolveString(-1195684606)] = ValueConverter.ToText(fact[StringResolver.ResolveString(-1195684606)]);
+            relation[StringResolver.ResolveString(-1195686015)] = ValueConverter.ToInteger(fact[StringResolver.ResolveString(-1195686015)]);
+            relation[StringResolver.ResolveString(-1195686680)] = ValueConverter.ToText(fact[StringResolver.ResolveString(-1195685980)]);
+            relation[StringResolver.ResolveString(-1195671954)] = ValueConverter.ToInteger(indexRow[StringResolver.ResolveString(-1195690631)]);
+            relation[StringResolver.ResolveString(-1195673245)] = ValueConverter.ToInteger(FindFirstRow(FactIndexTable, StringResolver.ResolveString(-1195645588) + SqlEscaper.Escape(ValueConverter.ToText(indexRow[StringResolver.ResolveString(-1195675298)])) + StringResolver.ResolveString(-1195674986))[StringResolver.ResolveString(-1195690631)]);
+            relation[StringResolver.ResolveString(-1195671901)] = ValueConverter.ToDouble(indexRow[StringResolver.ResolveString(-1195671901)]);
+            relation[StringResolver.ResolveString(-1195675221)] = FactIndexTable.Select(StringResolver.ResolveString(-1195672816) + SqlEscaper.Escape(ValueConverter.ToText(indexRow[StringResolver.ResolveString(-1195674742)])) + StringResolver.ResolveString(-1195674986)).Length > 0;
+            relation[StringResolver.ResolveString(-1195675259)] = ValueConverter.ToBoolean(relation[StringResolver.ResolveString(-1195675221)]) && confirmed.Rows.Find(ValueConverter.ToText(fact[StringResolver.ResolveString(-1195685980)])) != null;
             relation[StringResolver.ResolveString(-1195671982)] = 0;
             RelationTable.Rows.Add(relation);
         }
@@ -2761,10 +2761,10 @@ public class TaxonomyLoader
         for (int i = 0; i < RelationTable.Rows.Count; i++)
         {
             DataRow relation = RelationTable.Rows[i];
-            if (!ValueConverter.boc(relation[StringResolver.ResolveString(-1195675221)]) || RelationTable.Select(StringResolver.ResolveString(-1195645620) + ValueConverter.bog(relation[StringResolver.ResolveString(-1195645640)]) + StringResolver.ResolveString(-1195674986)).Length > 0)
+            if (!ValueConverter.ToBoolean(relation[StringResolver.ResolveString(-1195675221)]) || RelationTable.Select(StringResolver.ResolveString(-1195645620) + ValueConverter.ToInteger(relation[StringResolver.ResolveString(-1195645640)]) + StringResolver.ResolveString(-1195674986)).Length > 0)
                 continue;
 
-            DataRow[] candidates = RelationTable.Select(StringResolver.ResolveString(-1195675039) + SqlEscaper.ddl(ValueConverter.boj(relation[StringResolver.ResolveString(-1195686680)])) + StringResolver.ResolveString(-1195645652) + ValueConverter.boj(relation[StringResolver.ResolveString(-1195671954)]) + StringResolver.ResolveString(-1195645691));
+            DataRow[] candidates = RelationTable.Select(StringResolver.ResolveString(-1195675039) + SqlEscaper.Escape(ValueConverter.ToText(relation[StringResolver.ResolveString(-1195686680)])) + StringResolver.ResolveString(-1195645652) + ValueConverter.ToText(relation[StringResolver.ResolveString(-1195671954)]) + StringResolver.ResolveString(-1195645691));
             if (candidates == null)
                 continue;
 
@@ -2773,7 +2773,7 @@ public class TaxonomyLoader
             {
                 for (int k = 0; k < candidates.Length; k++)
                 {
-                    if (RelationTable.Select(StringResolver.ResolveString(-1195672018) + SqlEscaper.ddl(ValueConverter.boj(candidates[k][StringResolver.ResolveString(-1195671954)])) + StringResolver.ResolveString(-1195674986)).Length > 0)
+                    if (RelationTable.Select(StringResolver.ResolveString(-1195672018) + SqlEscaper.Escape(ValueConverter.ToText(candidates[k][StringResolver.ResolveString(-1195671954)])) + StringResolver.ResolveString(-1195674986)).Length > 0)
                     {
                         relation[StringResolver.ResolveString(-1195671982)] = candidates[k][StringResolver.ResolveString(-1195671954)];
                         relation[StringResolver.ResolveString(-1195654769)] = StringResolver.ResolveString(-1195645446);
@@ -2786,7 +2786,7 @@ public class TaxonomyLoader
                 relation[StringResolver.ResolveString(-1195654769)] = StringResolver.ResolveString(-1195645446);
                 relation[StringResolver.ResolveString(-1195671982)] = candidates[0][StringResolver.ResolveString(-1195671954)];
             }
-            if (ValueConverter.boa(relation[StringResolver.ResolveString(-1195671982)]))
+            if (ValueConverter.IsEmpty(relation[StringResolver.ResolveString(-1195671982)]))
             {
                 relation[StringResolver.ResolveString(-1195671982)] = 0;
             }
@@ -2796,33 +2796,33 @@ public class TaxonomyLoader
         for (int i = 0; i < FactTable.Rows.Count; i++)
         {
             DataRow fact = FactTable.Rows[i];
-            if (ValueConverter.boc(fact[StringResolver.ResolveString(-1195690872)]) || !ValueConverter.bob(fact[StringResolver.ResolveString(-1195682996)]) || ValueConverter.boj(fact[StringResolver.ResolveString(-1195686015)]).ToLower().Contains(StringResolver.ResolveString(-1195645577)))
+            if (ValueConverter.ToBoolean(fact[StringResolver.ResolveString(-1195690872)]) || !ValueConverter.IsBlank(fact[StringResolver.ResolveString(-1195682996)]) || ValueConverter.ToText(fact[StringResolver.ResolveString(-1195686015)]).ToLower().Contains(StringResolver.ResolveString(-1195645577)))
                 continue;
 
-            DataRow relation = RelationTable.Rows.Find(ValueConverter.bog(fact[StringResolver.ResolveString(-1195690631)]));
-            if (relation != null && ValueConverter.boc(relation[StringResolver.ResolveString(-1195675221)]))
+            DataRow relation = RelationTable.Rows.Find(ValueConverter.ToInteger(fact[StringResolver.ResolveString(-1195690631)]));
+            if (relation != null && ValueConverter.ToBoolean(relation[StringResolver.ResolveString(-1195675221)]))
                 continue;
 
-            DataRow parent = FindFirstRow(RelationTable, StringResolver.ResolveString(-1195645486) + SqlEscaper.ddl(ValueConverter.boj(fact[StringResolver.ResolveString(-1195685980)])) + StringResolver.ResolveString(-1195645492));
+            DataRow parent = FindFirstRow(RelationTable, StringResolver.ResolveString(-1195645486) + SqlEscaper.Escape(ValueConverter.ToText(fact[StringResolver.ResolveString(-1195685980)])) + StringResolver.ResolveString(-1195645492));
             if (parent == null)
                 continue;
 
-            DataRow parentFact = FactTable.Rows.Find(ValueConverter.bog(parent[StringResolver.ResolveString(-1195702747)]));
-            if (parentFact != null && !ValueConverter.bob(parentFact[StringResolver.ResolveString(-1195682996)]))
+            DataRow parentFact = FactTable.Rows.Find(ValueConverter.ToInteger(parent[StringResolver.ResolveString(-1195702747)]));
+            if (parentFact != null && !ValueConverter.IsBlank(parentFact[StringResolver.ResolveString(-1195682996)]))
                 continue;
 
-            if (ValueConverter.bog(parent[StringResolver.ResolveString(-1195702747)]) > 0)
+            if (ValueConverter.ToInteger(parent[StringResolver.ResolveString(-1195702747)]) > 0)
             {
                 if (relation == null)
                 {
                     relation = RelationTable.NewRow();
-                    relation[StringResolver.ResolveString(-1195702747)] = ValueConverter.bog(fact[StringResolver.ResolveString(-1195690631)]);
-                    relation[StringResolver.ResolveString(-1195684606)] = ValueConverter.boj(fact[StringResolver.ResolveString(-1195684606)]);
-                    relation[StringResolver.ResolveString(-1195686680)] = ValueConverter.boj(fact[StringResolver.ResolveString(-1195685980)]);
-                    relation[StringResolver.ResolveString(-1195671954)] = ValueConverter.bog(fact[StringResolver.ResolveString(-1195690631)]) * 100;
+                    relation[StringResolver.ResolveString(-1195702747)] = ValueConverter.ToInteger(fact[StringResolver.ResolveString(-1195690631)]);
+                    relation[StringResolver.ResolveString(-1195684606)] = ValueConverter.ToText(fact[StringResolver.ResolveString(-1195684606)]);
+                    relation[StringResolver.ResolveString(-1195686680)] = ValueConverter.ToText(fact[StringResolver.ResolveString(-1195685980)]);
+                    relation[StringResolver.ResolveString(-1195671954)] = ValueConverter.ToInteger(fact[StringResolver.ResolveString(-1195690631)]) * 100;
                     RelationTable.Rows.Add(relation);
                 }
-                relation[StringResolver.ResolveString(-1195702753)] = ValueConverter.bog(parent[StringResolver.ResolveString(-1195702747)]);
+                relation[StringResolver.ResolveString(-1195702753)] = ValueConverter.ToInteger(parent[StringResolver.ResolveString(-1195702747)]);
                 relation[StringResolver.ResolveString(-1195671982)] = parent[StringResolver.ResolveString(-1195671954)];
                 relation[StringResolver.ResolveString(-1195654769)] = StringResolver.ResolveString(-1195645545);
             }
@@ -2832,59 +2832,59 @@ public class TaxonomyLoader
         for (int i = 0; i < FactTable.Rows.Count; i++)
         {
             DataRow fact = FactTable.Rows[i];
-            string kind = ValueConverter.boj(fact[StringResolver.ResolveString(-1195645568)]).ToLower();
+            string kind = ValueConverter.ToText(fact[StringResolver.ResolveString(-1195645568)]).ToLower();
             if (kind == StringResolver.ResolveString(-1195690936).ToLower() || kind == StringResolver.ResolveString(-1195690286).ToLower() || kind == StringResolver.ResolveString(-1195690357).ToLower() || kind == StringResolver.ResolveString(-1195690773).ToLower() || kind == StringResolver.ResolveString(-1195690000).ToLower() || kind == StringResolver.ResolveString(-1195690065).ToLower())
                 continue;
 
-            if (ValueConverter.boc(fact[StringResolver.ResolveString(-1195690872)]) || !ValueConverter.bob(fact[StringResolver.ResolveString(-1195682996)]) || ValueConverter.boj(fact[StringResolver.ResolveString(-1195686015)]).ToLower().Contains(StringResolver.ResolveString(-1195645577)) || !IsNumericType(ValueConverter.boj(fact[StringResolver.ResolveString(-1195674158)])) || handled.ContainsKey(ValueConverter.boj(fact[StringResolver.ResolveString(-1195685980)])))
+            if (ValueConverter.ToBoolean(fact[StringResolver.ResolveString(-1195690872)]) || !ValueConverter.IsBlank(fact[StringResolver.ResolveString(-1195682996)]) || ValueConverter.ToText(fact[StringResolver.ResolveString(-1195686015)]).ToLower().Contains(StringResolver.ResolveString(-1195645577)) || !IsNumericType(ValueConverter.ToText(fact[StringResolver.ResolveString(-1195674158)])) || handled.ContainsKey(ValueConverter.ToText(fact[StringResolver.ResolveString(-1195685980)])))
                 continue;
 
-            DataRow[] sameElement = FactTable.Select(StringResolver.ResolveString(-1195684483) + SqlEscaper.ddl(ValueConverter.boj(fact[StringResolver.ResolveString(-1195685980)])) + StringResolver.ResolveString(-1195674986));
+            DataRow[] sameElement = FactTable.Select(StringResolver.ResolveString(-1195684483) + SqlEscaper.Escape(ValueConverter.ToText(fact[StringResolver.ResolveString(-1195685980)])) + StringResolver.ResolveString(-1195674986));
             if (sameElement.Length <= 0)
                 continue;
 
-            DataRow anchor = RelationTable.Rows.Find(ValueConverter.bog(fact[StringResolver.ResolveString(-1195690631)]));
+            DataRow anchor = RelationTable.Rows.Find(ValueConverter.ToInteger(fact[StringResolver.ResolveString(-1195690631)]));
             if (anchor == null)
             {
                 anchor = RelationTable.NewRow();
-                anchor[StringResolver.ResolveString(-1195702747)] = ValueConverter.bog(fact[StringResolver.ResolveString(-1195690631)]);
-                anchor[StringResolver.ResolveString(-1195684606)] = ValueConverter.boj(fact[StringResolver.ResolveString(-1195684606)]);
-                anchor[StringResolver.ResolveString(-1195686680)] = ValueConverter.boj(fact[StringResolver.ResolveString(-1195685980)]);
-                anchor[StringResolver.ResolveString(-1195671954)] = ValueConverter.bog(fact[StringResolver.ResolveString(-1195690631)]) * 100;
+                anchor[StringResolver.ResolveString(-1195702747)] = ValueConverter.ToInteger(fact[StringResolver.ResolveString(-1195690631)]);
+                anchor[StringResolver.ResolveString(-1195684606)] = ValueConverter.ToText(fact[StringResolver.ResolveString(-1195684606)]);
+                anchor[StringResolver.ResolveString(-1195686680)] = ValueConverter.ToText(fact[StringResolver.ResolveString(-1195685980)]);
+                anchor[StringResolver.ResolveString(-1195671954)] = ValueConverter.ToInteger(fact[StringResolver.ResolveString(-1195690631)]) * 100;
                 RelationTable.Rows.Add(anchor);
             }
 
             for (int k = 0; k < sameElement.Length; k++)
             {
                 DataRow other = sameElement[k];
-                if (ValueConverter.bog(other[StringResolver.ResolveString(-1195690631)]) != ValueConverter.bog(fact[StringResolver.ResolveString(-1195690631)])
-                    && ValueConverter.bob(other[StringResolver.ResolveString(-1195682996)])
-                    && !ValueConverter.boj(other[StringResolver.ResolveString(-1195686015)]).ToLower().Contains(StringResolver.ResolveString(-1195645577))
-                    && CostRecordSet.IsComplianceCode(ValueConverter.boj(fact[StringResolver.ResolveString(-1195684606)])) == CostRecordSet.IsComplianceCode(ValueConverter.boj(other[StringResolver.ResolveString(-1195684606)]))
-                    && CostRecordSet.IsCostAuditCode(ValueConverter.boj(fact[StringResolver.ResolveString(-1195684606)])) == CostRecordSet.IsCostAuditCode(ValueConverter.boj(other[StringResolver.ResolveString(-1195684606)])))
+                if (ValueConverter.ToInteger(other[StringResolver.ResolveString(-1195690631)]) != ValueConverter.ToInteger(fact[StringResolver.ResolveString(-1195690631)])
+                    && ValueConverter.IsBlank(other[StringResolver.ResolveString(-1195682996)])
+                    && !ValueConverter.ToText(other[StringResolver.ResolveString(-1195686015)]).ToLower().Contains(StringResolver.ResolveString(-1195645577))
+                    && CostRecordSet.IsComplianceCode(ValueConverter.ToText(fact[StringResolver.ResolveString(-1195684606)])) == CostRecordSet.IsComplianceCode(ValueConverter.ToText(other[StringResolver.ResolveString(-1195684606)]))
+                    && CostRecordSet.IsCostAuditCode(ValueConverter.ToText(fact[StringResolver.ResolveString(-1195684606)])) == CostRecordSet.IsCostAuditCode(ValueConverter.ToText(other[StringResolver.ResolveString(-1195684606)])))
                 {
-                    DataRow otherRelation = RelationTable.Rows.Find(ValueConverter.bog(other[StringResolver.ResolveString(-1195690631)]));
+                    DataRow otherRelation = RelationTable.Rows.Find(ValueConverter.ToInteger(other[StringResolver.ResolveString(-1195690631)]));
                     if (otherRelation == null)
                     {
                         otherRelation = RelationTable.NewRow();
-                        otherRelation[StringResolver.ResolveString(-1195702747)] = ValueConverter.bog(other[StringResolver.ResolveString(-1195690631)]);
-                        otherRelation[StringResolver.ResolveString(-1195684606)] = ValueConverter.boj(other[StringResolver.ResolveString(-1195684606)]);
-                        otherRelation[StringResolver.ResolveString(-1195686680)] = ValueConverter.boj(other[StringResolver.ResolveString(-1195685980)]);
-                        otherRelation[StringResolver.ResolveString(-1195671954)] = ValueConverter.bog(other[StringResolver.ResolveString(-1195690631)]) * 100;
-                        otherRelation[StringResolver.ResolveString(-1195702753)] = ValueConverter.bog(anchor[StringResolver.ResolveString(-1195702747)]);
+                        otherRelation[StringResolver.ResolveString(-1195702747)] = ValueConverter.ToInteger(other[StringResolver.ResolveString(-1195690631)]);
+                        otherRelation[StringResolver.ResolveString(-1195684606)] = ValueConverter.ToText(other[StringResolver.ResolveString(-1195684606)]);
+                        otherRelation[StringResolver.ResolveString(-1195686680)] = ValueConverter.ToText(other[StringResolver.ResolveString(-1195685980)]);
+                        otherRelation[StringResolver.ResolveString(-1195671954)] = ValueConverter.ToInteger(other[StringResolver.ResolveString(-1195690631)]) * 100;
+                        otherRelation[StringResolver.ResolveString(-1195702753)] = ValueConverter.ToInteger(anchor[StringResolver.ResolveString(-1195702747)]);
                         otherRelation[StringResolver.ResolveString(-1195671982)] = anchor[StringResolver.ResolveString(-1195671954)];
                         otherRelation[StringResolver.ResolveString(-1195654769)] = StringResolver.ResolveString(-1195644299);
                         RelationTable.Rows.Add(otherRelation);
                     }
-                    else if (ValueConverter.bog(otherRelation[StringResolver.ResolveString(-1195671982)]) <= 0 && !ValueConverter.boc(otherRelation[StringResolver.ResolveString(-1195675221)]))
+                    else if (ValueConverter.ToInteger(otherRelation[StringResolver.ResolveString(-1195671982)]) <= 0 && !ValueConverter.ToBoolean(otherRelation[StringResolver.ResolveString(-1195675221)]))
                     {
-                        otherRelation[StringResolver.ResolveString(-1195702753)] = ValueConverter.bog(anchor[StringResolver.ResolveString(-1195702747)]);
+                        otherRelation[StringResolver.ResolveString(-1195702753)] = ValueConverter.ToInteger(anchor[StringResolver.ResolveString(-1195702747)]);
                         otherRelation[StringResolver.ResolveString(-1195671982)] = anchor[StringResolver.ResolveString(-1195671954)];
                         otherRelation[StringResolver.ResolveString(-1195654769)] = StringResolver.ResolveString(-1195644299);
                     }
                 }
             }
-            handled[ValueConverter.boj(fact[StringResolver.ResolveString(-1195685980)])] = string.Empty;
+            handled[ValueConverter.ToText(fact[StringResolver.ResolveString(-1195685980)])] = string.Empty;
         }
 
         RelationTable.EndLoadData();

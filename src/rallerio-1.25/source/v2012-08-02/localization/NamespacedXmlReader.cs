@@ -13,7 +13,7 @@ internal sealed class NamespacedXmlReader : InstanceValidator
     private string FooterText = string.Empty;
     private string CaptionText = string.Empty;
     private string CurrentContextRef = string.Empty;
-    private IDataGateway Sink = DataAccessFactory.GetInst(true);
+    private IDataGateway Sink = DataAccessFactory.Create(true);
 
     // Konstruktor 
     public NamespacedXmlReader(string file, string textCatalogPath, DateTime reportStartDate, DateTime reportEndDate, ReportFactory.ReportType reportType)

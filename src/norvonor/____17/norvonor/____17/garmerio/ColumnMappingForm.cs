@@ -343,7 +343,7 @@ public sealed partial class ColumnMappingForm : RadForm
 			{
 				RadDropDownListElement radDropDownListElement = (RadDropDownListElement)o;
 				radDropDownListElement.Popup.Visible = false;
-				this.ShowTreeBelow(this.levelTrees[ValueConverter.ToInt(radDropDownListElement.AccessibleName)], this.levelDropDowns[ValueConverter.ToInt(radDropDownListElement.AccessibleName)]);
+				this.ShowTreeBelow(this.levelTrees[ValueConverter.ToInteger(radDropDownListElement.AccessibleName)], this.levelDropDowns[ValueConverter.ToInteger(radDropDownListElement.AccessibleName)]);
 			};
 			this.levelDropDowns[i].PopupOpening += this.HideDropDownPopup;
 			this.groupButtons[i].Click += this.OnAddNodeClicked;
