@@ -378,7 +378,7 @@ public sealed partial class MainForm
 				ValueConverter.ToText(Environment.MachineName) + StringResolver.ResolveString(-1195674890) +
 				ValueConverter.ToText(Environment.UserDomainName);
 
-			if (AppConfig.DetermineLicenseMode() == AppConfig.LicenseMode.Network && AppConfig.IsNetworkPath(AppConfig.GetDataDirectory())) {
+			if (AppConfig.DetermineLicenseMode() == AppConfig.LicenseMode.Unlicensed && AppConfig.IsNetworkPath(AppConfig.GetDataDirectory())) {
 				location = StringResolver.ResolveString(-1195821027) + AppConfig.GetExportDirectory();
 			}
 
@@ -440,9 +440,9 @@ public sealed partial class MainForm
 			nodes = document.GetElementsByTagName(StringResolver.ResolveString(-1195758273));
 			if (nodes != null && nodes.Count > 0) {
 				if (ValueConverter.ToText(nodes[0].InnerText).ToLower().Contains(StringResolver.ResolveString(-1195820789))) {
-					AppConfig.SaveLicenseMode(AppConfig.LicenseMode.Local);
+					AppConfig.SaveLicenseMode(AppConfig.LicenseMode.Licensed);
 				} else if (ValueConverter.ToText(nodes[0].InnerText).ToLower().Contains(StringResolver.ResolveString(-1195740168))) {
-					AppConfig.SaveLicenseMode(AppConfig.LicenseMode.Network);
+					AppConfig.SaveLicenseMode(AppConfig.LicenseMode.Unlicensed);
 				}
 			}
 

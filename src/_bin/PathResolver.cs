@@ -19,7 +19,7 @@ public sealed class PathResolver
 				}
 				else
 				{
-					result = "http://" + AppConfig.GetLogDirectory() + "/" + AppConfig.GetServerName() + "/" + AppConfig.GetClientName();
+					result = StringResolver.ResolveString(-1195751594) + AppConfig.GetExportDirectory() + StringResolver.ResolveString(-1195751633);
 				}
 			}
 			else if (AppConfig.GetBackupDirectory() == StringResolver.ResolveString(-1195761989))
@@ -55,7 +55,7 @@ public sealed class PathResolver
 				}
 				else
 				{
-					result = "http://" + AppConfig.GetLogDirectory() + "/" + AppConfig.GetServerName() + "/" + AppConfig.GetClientName();
+					result = StringResolver.ResolveString(-1195751594) + AppConfig.GetDefaultArchiveDirectory() + StringResolver.ResolveString(-1195751633);
 				}
 			}
 			else if (AppConfig.GetBackupDirectory() == StringResolver.ResolveString(-1195761989))

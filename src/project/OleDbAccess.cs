@@ -230,7 +230,7 @@ public sealed class OleDbAccess : IDataGateway
      }
 
      /// <summary>
-     ///	   <b>FunctionName</b>                : DataTable
+     ///	   <b>FunctionName</b>                : QueryDataTable
      ///        This function receives SELECT statement and returns
      ///        a disconnected DataTable.
      ///
@@ -241,7 +241,7 @@ public sealed class OleDbAccess : IDataGateway
      /// </summary>
      /// <param name="sSQL"></param>
      /// <returns></returns>
-     public DataTable DataTable(String sSQL)
+     public DataTable QueryDataTable(String sSQL)
      {
           ExecuteCommand(value:String.Empty);
 
@@ -928,7 +928,7 @@ public sealed class OleDbAccess : IDataGateway
      /// <summary>
      /// Replaces the rows stored for the given key with the rows of the table.
      /// </summary>        
-     public int DataWriterTable(DataTable dtRows, String sTableName, Hashtable htOptions)
+     public int InsertRows(DataTable dtRows, String sTableName, Hashtable htOptions)
      {
           OleDbConnection cn = null;
 
@@ -1890,7 +1890,7 @@ public sealed class OleDbAccess : IDataGateway
      /// <returns>string</returns>
      public string NextSequentialName(String sSQL, String sMatchText)
      {
-          DataTable oDataTable = DataTable(sSQL: sSQL);
+          DataTable oDataTable = QueryDataTable(sSQL: sSQL);
           int iMaxValue = 0, iNumber;
           String sReturnValue = String.Empty;
 

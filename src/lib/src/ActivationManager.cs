@@ -113,12 +113,12 @@ sealed class ActivationManager
         {
             return (!objSensReg.IXBRLCheckFailed_CACC(ref i_Sens));
         }
-        else if (!AppConfig.IsTrialPeriod &&
+        else if (!AppConfig.IsUsageLimited &&
                 objSensReg.IXBRLCheckFailed(ref i_Sens))
         {
             return false;
         }
-        else if (AppConfig.IsTrialPeriod &&
+        else if (AppConfig.IsUsageLimited &&
                   objSensReg.IXBRLCheckFailed_Lite(ref i_Sens))
         {
             return false;
@@ -157,7 +157,7 @@ sealed class ActivationManager
             string SensSet = ValueConverter.Decrypt(
                 ValueConverter.ToText(rkRootKey.OpenSubKey(GetProductKeyPath()).GetValue("ActivationCode")));
 
-            AppConfig.IsTrialPeriod = IsSupportedKeyPrefix(SensSet);
+            AppConfig.IsUsageLimited = IsSupportedKeyPrefix(SensSet);
             AppConfig.IsTrialBuild = IsBsplKey(SensSet);
             AppConfig.IsBetaBuild = IsCaccKey(SensSet);
 
@@ -171,7 +171,7 @@ sealed class ActivationManager
                 AppConfig.IsOverrideEnabled = true;
                 AppConfig.IsSupportEnabled = false;
             }
-            if (AppConfig.IsTrialPeriod)
+            if (AppConfig.IsUsageLimited)
             {
                 if (isActivated)
                 {
@@ -208,7 +208,7 @@ sealed class ActivationManager
                 AppConfig.IsOverrideEnabled = true;
                 AppConfig.IsSupportEnabled = false;
             }
-            if (AppConfig.IsTrialPeriod)
+            if (AppConfig.IsUsageLimited)
             {
                 AppConfig.IsDebugMode = true;
 

@@ -1,0 +1,1 @@
+-- The shared library database of all companies. The build makes Library.db of this script, beside the program.
