@@ -1,1 +1,42 @@
 -- The shared library database of all companies. The build makes Library.db of this script, beside the program.
+
+-- The rules of the taxonomy's elements (element names as prefix:name): 'Optional' elements are left out of a
+-- consolidated report and of a report without optional elements (ConsolidatedRules); 'Filter' elements are
+-- exported only for their groups of the statement.
+CREATE TABLE Rules (
+    Element     TEXT NOT NULL,
+    RuleType    TEXT NOT NULL
+);
+INSERT INTO Rules (Element, RuleType) VALUES
+    ('sample:DividendRate', 'Optional'),
+    ('sample:EarningsPerShare', 'Filter');
+
+-- The totals of the calculations that are confirmed (element ids): TaxonomyLoader.BuildRelations.
+CREATE TABLE Totals (
+    Element     TEXT PRIMARY KEY
+);
+INSERT INTO Totals (Element) VALUES
+    ('sample_ProfitLoss');
+
+-- The elements of the cost reports and the group (role) that each belongs to: CostRecordSet.
+CREATE TABLE Mappings (
+    Element     TEXT NOT NULL,
+    Role        TEXT,
+    ReportType  TEXT NOT NULL
+);
+INSERT INTO Mappings (Element, Role, ReportType) VALUES
+    ('sample:Revenue', 'http://www.alsavel.example/taxonomy/2016/role/CostAuditProducts', 'CAR'),
+    ('sample:Expenses', 'http://www.alsavel.example/taxonomy/2016/role/CostAuditOverheads', 'CAR'),
+    ('sample:Revenue', 'http://www.alsavel.example/taxonomy/2016/role/ComplianceProducts', 'CCR');
+
+-- The labels of the elements in the cost audit report (CAR) and the compliance report (CCR): CostRecordSet.
+CREATE TABLE Labels (
+    Element     TEXT NOT NULL,
+    Label       TEXT,
+    ReportType  TEXT NOT NULL,
+    PRIMARY KEY (Element, ReportType)
+);
+INSERT INTO Labels (Element, Label, ReportType) VALUES
+    ('sample:Revenue', 'Sales of products', 'CAR'),
+    ('sample:Expenses', 'Cost of production', 'CAR'),
+    ('sample:Revenue', 'Turnover', 'CCR');

@@ -57,3 +57,16 @@ CREATE TABLE CellValues (
     CellRef     TEXT,
     CellValue   TEXT
 );
+
+-- The units of measure that a unit-type value may take (TaxonomyLoader's unit item type; the validator's list).
+CREATE TABLE UnitsOfMeasure (
+    UOM         TEXT PRIMARY KEY,
+    Description TEXT
+);
+INSERT INTO UnitsOfMeasure (UOM, Description) VALUES
+    ('KG', 'Kilogram'),
+    ('MT', 'Metric tonne'),
+    ('LTR', 'Litre'),
+    ('KWH', 'Kilowatt hour'),
+    ('NOS', 'Number'),
+    ('MTR', 'Metre');

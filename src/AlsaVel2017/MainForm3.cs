@@ -573,7 +573,7 @@ public sealed partial class MainForm3 : RadForm
 		SaveFileDialog saveFileDialog2 = saveFileDialog;
 		string obj = text;
 		string arg = StringResolver.ResolveString(-1195682301);
-		string arg2 = (e == ReportFactory.ReportType.BS || e == ReportFactory.ReportType.PL) ? ((CascadeSetting != ReportFactory.ConsolidationLevel.Consolidated) ? StringResolver.ResolveString(-1195682293) : StringResolver.ResolveString(-1195682075)) : string.Empty;
+		string arg2 = (e == ReportFactory.ReportType.BalanceSheet || e == ReportFactory.ReportType.PL) ? ((CascadeSetting != ReportFactory.ConsolidationLevel.Consolidated) ? StringResolver.ResolveString(-1195682293) : StringResolver.ResolveString(-1195682075)) : string.Empty;
 		saveFileDialog2.FileName = obj + arg + arg2 + e.ToString() + StringResolver.ResolveString(-1195682301) + DateTime.Now.ToString(StringResolver.ResolveString(-1195675018)) + StringResolver.ResolveString(-1195689850);
 		saveFileDialog.Filter = StringResolver.ResolveString(-1195689537);
 		saveFileDialog.FilterIndex = 2;
@@ -625,7 +625,7 @@ public sealed partial class MainForm3 : RadForm
 				columnSuffix = dataRow[StringResolver.ResolveString(-1195675901)].ToString();
 				obj = dataRow;
 				dataRow = dataTable.Rows[dataTable.Rows.Count - 2];
-				Owner.ActiveCode = CurrentCode = dataRow[StringResolver.ResolveString(-1195675901)].ToString();
+				Owner.PeriodEnd = CurrentCode = dataRow[StringResolver.ResolveString(-1195675901)].ToString();
 				reuseLastRow = true;
 			}
 		}
@@ -646,7 +646,7 @@ public sealed partial class MainForm3 : RadForm
 			e = ReportFactory.ReportType.FinancialStatements;
 		}
 		Owner.ExportReport(sendFile, dataTable2, dataTable3, dataTable, CodeList, DetailTable2, Taxonomy, LastEditedValue, e, autoExpandBox.Checked, filePath, out text2);
-		Owner.ActiveCode = CurrentCode = text3;
+		Owner.PeriodEnd = CurrentCode = text3;
 		obj.Delete();
 		ChildTable.DefaultView.RowFilter = string.Empty;
 		CodeList.DefaultView.RowFilter = string.Empty;

@@ -5,7 +5,6 @@ using System.Data;
 using System.Text.RegularExpressions;
 internal sealed partial class XmlDocumentSource : InstanceValidator
 {
-    private string currentRecordId = null;
     private int CompareDateParts(string first, string second) {
         int result = string.Compare(first, 6, second, 6, 4);
         if (result == 0)
@@ -116,7 +115,7 @@ internal sealed partial class XmlDocumentSource : InstanceValidator
             string previousYear = ValueConverter.ToText(periodEnd.Year - 1);
             context.SetContextPath(StringResolver.ResolveString(-1195660738) + previousYear + StringResolver.ResolveString(-1195660755) + ValueConverter.ToText(periodEnd.Year));
             key = StringResolver.ResolveString(-1195660738) + previousYear + StringResolver.ResolveString(-1195660755) + ValueConverter.ToText(periodEnd.Year);
-            buy[key] = context;
+            Context[key] = context;
             previousInstantContext = context;
         }
         if (currentDurationContext != null && previousDurationContext == null) {
@@ -127,7 +126,7 @@ internal sealed partial class XmlDocumentSource : InstanceValidator
             string priorYear = ValueConverter.ToText(priorPeriodEnd.Year - 1);
             context.SetContextPath(StringResolver.ResolveString(-1195660738) + priorYear + StringResolver.ResolveString(-1195660755) + ValueConverter.ToText(priorPeriodEnd.Year));
             key = StringResolver.ResolveString(-1195660738) + priorYear + StringResolver.ResolveString(-1195660755) + ValueConverter.ToText(priorPeriodEnd.Year);
-            buy[key] = context;
+            Context[key] = context;
             previousDurationContext = context;
         }
         if (currentInstantContext == null) {

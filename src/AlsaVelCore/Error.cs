@@ -187,7 +187,7 @@ public class InstanceValidator
     {
         if (!taxonomy.IsLoaded)
         {
-            taxonomy.LoadRules(reportSource);
+            taxonomy.LoadTaxonomy(reportSource);
         }
         taxonomy.ReportKind = reportKind;
         DataTable dt = taxonomy.GetElementTable();
@@ -350,7 +350,7 @@ public class InstanceValidator
                             AddError(elementname, StringResolver.ResolveString(-1195643352) + FormatContextPeriod(dimensionName, contextRef) + ".", 23, parentname, parentNameValue, ValidationRule.MembershipNumber, contextRef, errorAttributes);
                         }
 
-                        string elementUnitType = ValueConverter.ToText(dr["Type"]).ToLower();
+                        string elementUnitType = ValueConverter.ToText(dr[StringResolver.ResolveString(-1195674004)]).ToLower();
                         if (ValueConverter.ToText(elementUnitType) != string.Empty)
                         {
                             //Check Unit type for monetary values
@@ -675,7 +675,7 @@ public class InstanceValidator
 
     #region Protected Methods
 
-    protected DataTable AddError(string elementName, string message, int ruleId, string elementValue, string parentName, ValidationRule rule, string contextRef, string[] attributes)
+    protected DataTable AddError(string elementName, string message, int ruleId, string elementValue, string parentName, ValidationRule rule, string contextRef, params string[] attributes)
     {
         ID++;
         DataRow rwError = errorTable.NewRow();
@@ -829,6 +829,13 @@ public class InstanceValidator
         ProductorServiceInfo,
         ProductDependency,
         DateGreaterThanElement,
+        Context,
+        DimensionValueNotPermitted,
+        PercentShallbeNumericFrom0To100,
+        FootnoteDefinedMultipleTimesWithSameId,
+        ReportingStructure,
+        ValueRange,
+        DimensionsStructure,
         SameColumnValidation
     }
     #endregion

@@ -39,17 +39,17 @@ public sealed class CostRecordSet : TaxonomyLoader
 
     #region Methods
 
-    public override void __n1cafba60177db725f1f6b52b(string iDocumentType)
+    public override void LoadTaxonomy(string iDocumentType)
     {
-        base.__n1cafba60177db725f1f6b52b(iDocumentType);
+        base.LoadTaxonomy(iDocumentType);
 
         var dr = AddFactRecord(StringResolver.ResolveString(-1195710106), StringResolver.ResolveString(-1195652531), StringResolver.ResolveString(-1195710178), 1.99999, string.Empty);
         isDefaultRowNo = ValueConverter.ToInteger(dr[StringResolver.ResolveString(-1195690522)]);
     }
 
-    public override void __n5268cff57fccc9ddca3dc9f1(bool isTxtFile)
+    public override void BuildRelations(bool isTxtFile)
     {
-        base.__n5268cff57fccc9ddca3dc9f1(isTxtFile);
+        base.BuildRelations(isTxtFile);
 
         try
         {
@@ -66,7 +66,7 @@ public sealed class CostRecordSet : TaxonomyLoader
         }
     }
 
-    public override DataTable __nb7bedb780f464ce7128b3350()
+    public override DataTable GetSupplementaryTable()
     {
         return _dtMapping;
     }
@@ -76,27 +76,27 @@ public sealed class CostRecordSet : TaxonomyLoader
         _dtMapping.Select(StringResolver.ResolveString(-1195687958) + SqlEscaper.Escape(iFilenumber.Replace(StringResolver.ResolveString(-1195687994), StringResolver.ResolveString(-1195688011)).Replace(StringResolver.ResolveString(-1195688008), StringResolver.ResolveString(-1195688023)).Replace(StringResolver.ResolveString(-1195665586), StringResolver.ResolveString(-1195665601))) + StringResolver.ResolveString(-1195674986));
 
         if ((iDimension.ToLower().Contains(StringResolver.ResolveString(-1195708700)))
-            && (Array.IndexOf(ExclusionLists.dbn, iFilenumber) >= 0))
+            && (Array.IndexOf(ExclusionLists.AuditRoleElements, iFilenumber) >= 0))
         {
             return true;
         }
         if ((iDimension.ToLower().Contains(StringResolver.ResolveString(-1195708719)))
-            && (Array.IndexOf(ExclusionLists.dbo, iFilenumber) >= 0))
+            && (Array.IndexOf(ExclusionLists.ComplianceRoleElements, iFilenumber) >= 0))
         {
             return true;
         }
 
-        if ((Array.IndexOf(ExclusionLists.dbc, iDimension) >= 0) && !isAuthority)
+        if ((Array.IndexOf(ExclusionLists.OptionalGroups, iDimension) >= 0) && !isAuthority)
         {
             return false;
         }
 
-        if ((Array.IndexOf(ExclusionLists.dbd, iDimension) >= 0) && !isAuthority)
+        if ((Array.IndexOf(ExclusionLists.OptionalDetailGroups, iDimension) >= 0) && !isAuthority)
         {
             return false;
         }
 
-        if ((Array.IndexOf(ExclusionLists.dbm, iFilenumber) >= 0))
+        if ((Array.IndexOf(ExclusionLists.OptionalElements, iFilenumber) >= 0))
         {
             if (isAuthority)
             {
@@ -105,7 +105,7 @@ public sealed class CostRecordSet : TaxonomyLoader
 
             return false;
         }
-        if ((Array.IndexOf(ExclusionLists.dbp, iFilenumber) >= 0))
+        if ((Array.IndexOf(ExclusionLists.OptionalDetailElements, iFilenumber) >= 0))
         {
             if (isAuthority)
             {
@@ -139,7 +139,7 @@ public sealed class CostRecordSet : TaxonomyLoader
         return iPeriodType;
     }
 
-    public override int __ne97d6814fb408eb07345edce(string iFilenumber, int iAccountingPolicyNumber)
+    public override int ResolveDecimals(string iFilenumber, int iAccountingPolicyNumber)
     {
         iFilenumber = iFilenumber.ToLower();
 
@@ -426,7 +426,7 @@ public sealed class CostRecordSet : TaxonomyLoader
         return ValueConverter.ToText(drAnswer[StringResolver.ResolveString(-1195702538) + iContextNumber]);
     }
 
-    protected override string __n7bceca8f5015f7555f69c6ae(DataRow drAnswer, DataRow drCurrent, string iContextNumber, string iAnswer)
+    protected override string FormatFactValue(DataRow drAnswer, DataRow drCurrent, string iContextNumber, string iAnswer)
     {
         if (AppConfig.IsSupportEnabled && ValueConverter.ToText(drAnswer[StringResolver.ResolveString(-1195686680)]).ToLower() == StringResolver.ResolveString(-1195646399).ToLower())
         {

@@ -332,7 +332,7 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 		Description = ValueConverter.ToText(MasterTable.Rows[0][StringResolver.ResolveString(-1195704311)]);
 		Taxonomy = ValueConverter.ToText(MasterTable.Rows[0][StringResolver.ResolveString(-1195704070)]);
 		LastEditedValue = ValueConverter.ToText(CompanyInfo.Rows[0][StringResolver.ResolveString(-1195704107)]);
-		CascadeSetting = (ValueConverter.ToText(MasterTable.Rows[0][StringResolver.ResolveString(-1195704097)]).ToLower() == StringResolver.ResolveString(-1195704118)) ? ReportFactory.ConsolidationLevel.Consolidated : ReportFactory.ConsolidationLevel.Individual;
+		CascadeSetting = (ValueConverter.ToText(MasterTable.Rows[0][StringResolver.ResolveString(-1195704097)]).ToLower() == StringResolver.ResolveString(-1195704118)) ? ReportFactory.ConsolidationLevel.Consolidated : ReportFactory.ConsolidationLevel.Standalone;
 
 		BuildTables();
 	}

@@ -163,8 +163,8 @@ internal sealed class ReportExporter
         {
             datafilepath = AppConfig.GetDatabaseFilePath();
         }
-        Repository.__n1cafba60177db725f1f6b52b(datafilepath);
-        Repository.__n5268cff57fccc9ddca3dc9f1(isConsolidation);
+        Repository.LoadTaxonomy(datafilepath);
+        Repository.BuildRelations(isConsolidation);
 
         Repository.GetFactTable().DefaultView.Sort = StringResolver.ResolveString(-1195702921);
         Repository.GetFactIndexTable().DefaultView.Sort = StringResolver.ResolveString(-1195702934);

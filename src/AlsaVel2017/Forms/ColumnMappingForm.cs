@@ -433,7 +433,7 @@ partial class ColumnMappingForm : Telerik.WinControls.UI.RadForm
 
                 if (isReadOnly == false)
                 {
-                    isReadOnly = dataAccess.IsLockedColumn(FilterText, Category, ValueConverter.ToText(rowView[StringResolver.ResolveString(-1195674076)]), Label, DataStore.DefaultPeriodType == FilterText);
+                    isReadOnly = dataAccess.IsFactExcluded(FilterText, Category, ValueConverter.ToText(rowView[StringResolver.ResolveString(-1195674076)]), Label, DataStore.DefaultPeriodType == FilterText);
                 }
 
                 if (isReadOnly == true)

@@ -804,7 +804,7 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 
             if (ValueConverter.IsEmpty(tag[StringResolver.ResolveString(-1195686870)]))
             {
-                tag[StringResolver.ResolveString(-1195686870)] = Owner.__ne97d6814fb408eb07345edce(dataType, ValueConverter.ToInteger(PeriodTree.SelectedNode.Name));
+                tag[StringResolver.ResolveString(-1195686870)] = Owner.ResolveDecimals(dataType, ValueConverter.ToInteger(PeriodTree.SelectedNode.Name));
             }
 
             if (ValueConverter.IsEmpty(tag[StringResolver.ResolveString(-1195702782)]))

@@ -28,7 +28,7 @@ public sealed class ConsolidatedRules : TaxonomyLoader
 
 	#region Overriden Functions
 
-    public override DataTable GetRulesTable()
+    public override DataTable GetSupplementaryTable()
     {
         return rulesTable;
     }
@@ -105,7 +105,7 @@ public sealed class ConsolidatedRules : TaxonomyLoader
         return defaultType;
     }
 
-    public override int MapScale(string typeName, int defaultScale)
+    public override int ResolveDecimals(string typeName, int defaultScale)
     {
         typeName = typeName.ToLower();
         if (typeName == StringResolver.ResolveString(-1195641936))
@@ -400,7 +400,7 @@ public sealed class ConsolidatedRules : TaxonomyLoader
         return ValueConverter.ToText(row[StringResolver.ResolveString(-1195702538) + period]);
     }
 
-    protected override string AdjustFactValue(DataRow row, DataRow element, string period, string value)
+    protected override string FormatFactValue(DataRow row, DataRow element, string period, string value)
     {
         if (AppConfig.IsSupportEnabled == true && ValueConverter.ToText(row[StringResolver.ResolveString(-1195686680)]).ToLower() == StringResolver.ResolveString(-1195646399).ToLower())
         {

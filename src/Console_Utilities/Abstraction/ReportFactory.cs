@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Data;
 using System.Xml;
 
 	public sealed class ReportFactory
@@ -100,4 +101,51 @@ using System.Xml;
             CostCompliance,
             FinancialStatements
         }
+}
+
+// Validator of the SebiAmended profile: the base checks, on the taxonomy as ConsolidatedRules loads it.
+internal sealed class DetailedReport : InstanceValidator
+{
+    public DetailedReport(string rulesPath, string instancePath, DateTime startDate, DateTime endDate, ReportFactory.ReportType reportType)
+        : base(rulesPath, instancePath, startDate, endDate, reportType)
+    {
+        taxonomy = new ConsolidatedRules();
+    }
+}
+
+// Rules of the Standalone profile while a session is active: the taxonomy and export of the base class;
+// ReportChecker sets its ReportArea from the nature of the report.
+public sealed class DocumentBuffer : TaxonomyLoader
+{
+    public DocumentBuffer()
+    {
+    }
+}
+
+// Rules of the Standalone profile outside a session: the export leaves out the rows of the elements
+// and groups that the report's area (ReportArea, set by NamespacedXmlReader) does not take.
+public sealed class ReportRowFilter : TaxonomyLoader
+{
+    public ReportRowFilter()
+    {
+    }
+
+    public override bool AcceptsFile(string elementName, string groupName, bool includeOptional)
+    {
+        bool consolidated = ReportArea == ReportFactory.ConsolidationLevel.Consolidated;
+        if (Array.IndexOf(consolidated ? CodeLists.ConsolidatedIncludedElements : CodeLists.StandaloneIncludedElements, elementName) >= 0)
+            return true;
+        if (Array.IndexOf(consolidated ? CodeLists.ConsolidatedOptionalElements : CodeLists.StandaloneOptionalElements, elementName) >= 0)
+            return includeOptional;
+        if (Array.IndexOf(consolidated ? CodeLists.ConsolidatedExcludedGroups : CodeLists.StandaloneExcludedGroups, groupName) >= 0)
+            return false;
+        if (Array.IndexOf(consolidated ? CodeLists.ConsolidatedOptionalGroups : CodeLists.StandaloneOptionalGroups, groupName) >= 0)
+            return includeOptional;
+        return true;
+    }
+
+    protected override bool IsRowSkipped(DataRow row, string periodId, bool dimensional)
+    {
+        return base.IsRowSkipped(row, periodId, dimensional) || !AcceptsFile(ValueConverter.ToText(row[StringResolver.ResolveString(-1195686680)]), ValueConverter.ToText(row[StringResolver.ResolveString(-1195703925)]), periodId == PeriodEnd);
+    }
 }

@@ -123,7 +123,7 @@ public sealed class RelatedRowsForm : RadForm
             try
             {
                 TaxonomyLoader autolib = new TaxonomyLoader();
-                autolib.Singleton("AUTO_fPN");
+                autolib.LoadTaxonomy("AUTO_fPN");
                 System.Data.DataTable dtbEnv = autolib.GetFactTable();
                 dtbEnv.TableName = "AUTO_fPN";
                 dtbEnv.DefaultView.Sort = "STT";

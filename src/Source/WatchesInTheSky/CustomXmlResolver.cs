@@ -54,11 +54,11 @@ public sealed class LocalSchemaResolver : XmlUrlResolver
         if (
             EntityFileMap.ContainsKey(relativeUri.AbsoluteUri)
                 &&
-            File.Exists(this.GetBaseFolder() + @"\" + EntityFileMap[relativeUri.AbsoluteUri]) //File exists on the local file system. 
+            File.Exists(this.GetBaseFolder() + "/" + EntityFileMap[relativeUri.AbsoluteUri]) //File exists on the local file system. 
             )
         {
             // Return stream to the locally stored file
-            return new FileStream(this.GetBaseFolder() + @"\" + EntityFileMap[relativeUri.AbsoluteUri], FileMode.Open, FileAccess.Read,
+            return new FileStream(this.GetBaseFolder() + "/" + EntityFileMap[relativeUri.AbsoluteUri], FileMode.Open, FileAccess.Read,
                                   FileShare.Read, 1);
 
         }

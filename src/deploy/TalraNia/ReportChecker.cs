@@ -7,11 +7,6 @@ using System.Collections.Generic;
 internal sealed partial class ReportChecker : InstanceValidator
 {
     #region Private variables and functions
-    private string ReportCode;
-    private string ReportNature;
-    private string ReportScope;
-    private string ParentNodeName;
-    private string NodeKey;
 
     /// <summary>
     /// Compare two dates in DMY string format
@@ -209,7 +204,7 @@ internal sealed partial class ReportChecker : InstanceValidator
             string y = ValueConverter.ToText(periodEnd.Year - 1);
             o.SetContextPath(StringResolver.ResolveString(-1195660738) + y + StringResolver.ResolveString(-1195660755) + ValueConverter.ToText(periodEnd.Year));
             sKey = StringResolver.ResolveString(-1195660738) + y + StringResolver.ResolveString(-1195660755) + ValueConverter.ToText(periodEnd.Year);
-            contexts[sKey] = o;
+            Context[sKey] = o;
             previousInstantContext = o;
             o.SetContextKey(currentInstantContext.GetContextKey());
         }
@@ -223,7 +218,7 @@ internal sealed partial class ReportChecker : InstanceValidator
             string y = ValueConverter.ToText(priorPeriodEnd.Year - 1);
             o.SetContextPath(StringResolver.ResolveString(-1195660738) + y + StringResolver.ResolveString(-1195660755) + ValueConverter.ToText(priorPeriodEnd.Year));
             sKey = StringResolver.ResolveString(-1195660738) + y + StringResolver.ResolveString(-1195660755) + ValueConverter.ToText(priorPeriodEnd.Year);
-            contexts[sKey] = o;
+            Context[sKey] = o;
             previousDurationContext = o;
             o.SetContextKey(currentDurationContext.GetContextKey());
         }
@@ -275,11 +270,11 @@ internal sealed partial class ReportChecker : InstanceValidator
 
         if (ReportNature.ToLower() == ValueConverter.ToText(ReportFactory.ConsolidationLevel.Standalone).ToLower() )
         {
-            taxonomy.ConsolidationLevel = ReportFactory.ConsolidationLevel.Standalone;
+            taxonomy.ReportArea = ReportFactory.ConsolidationLevel.Standalone;
         }
         else
         {
-            taxonomy.ConsolidationLevel = ReportFactory.ConsolidationLevel.Consolidated;
+            taxonomy.ReportArea = ReportFactory.ConsolidationLevel.Consolidated;
         }
 
         return false;

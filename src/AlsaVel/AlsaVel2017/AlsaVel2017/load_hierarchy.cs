@@ -628,7 +628,7 @@ public sealed partial class MainForm3 : RadForm
                         }
                         if (ValueConverter.IsEmpty(row[StringResolver.ResolveString(-1195686870)]))
                         {
-                            row[StringResolver.ResolveString(-1195686870)] = Owner.__ne97d6814fb408eb07345edce(dataType, DefaultLength);
+                            row[StringResolver.ResolveString(-1195686870)] = Owner.ResolveDecimals(dataType, DefaultLength);
                         }
                     }
                 }
@@ -647,7 +647,7 @@ public sealed partial class MainForm3 : RadForm
                     }
                     if (ValueConverter.IsEmpty(row[StringResolver.ResolveString(-1195686870)]))
                     {
-                        row[StringResolver.ResolveString(-1195686870)] = Owner.__ne97d6814fb408eb07345edce(dataType, DefaultLength);
+                        row[StringResolver.ResolveString(-1195686870)] = Owner.ResolveDecimals(dataType, DefaultLength);
                     }
                 }
                 DataRow company = CompanyInfo.Rows[0];

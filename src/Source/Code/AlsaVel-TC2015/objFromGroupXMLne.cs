@@ -3,12 +3,7 @@ using System.Data;
 using System.Text.RegularExpressions;
 using System.Xml;
 
-internal sealed class NamespacedXmlReader : InstanceValidator {
-    private string EntityName;
-    private string ReportNature;
-    private string FooterText;
-    private string CaptionText;
-    private string CurrentContextRef;
+internal sealed partial class NamespacedXmlReader : InstanceValidator {
 
     private int CompareDates(string left, string right)
     {
@@ -151,7 +146,7 @@ internal sealed class NamespacedXmlReader : InstanceValidator {
             string previousYear = ValueConverter.ToText(this.periodEnd.Year - 1);
             objPeriod_current.SetContextPath(StringResolver.ResolveString(-1195660738) + previousYear + StringResolver.ResolveString(-1195660755) + ValueConverter.ToText(this.periodEnd.Year));
             contextKey = StringResolver.ResolveString(-1195660738) + previousYear + StringResolver.ResolveString(-1195660755) + ValueConverter.ToText(this.periodEnd.Year);
-            this.contexts[contextKey] = objPeriod_current;
+            this.Context[contextKey] = objPeriod_current;
             this.previousInstantContext = objPeriod_current;
             objPeriod_current.SetContextKey(this.currentInstantContext.GetContextKey());
         }
@@ -164,7 +159,7 @@ internal sealed class NamespacedXmlReader : InstanceValidator {
             string previousYear = ValueConverter.ToText(this.priorPeriodEnd.Year - 1);
             objPeriod_current.SetContextPath(StringResolver.ResolveString(-1195660738) + previousYear + StringResolver.ResolveString(-1195660755) + ValueConverter.ToText(this.priorPeriodEnd.Year));
             contextKey = StringResolver.ResolveString(-1195660738) + previousYear + StringResolver.ResolveString(-1195660755) + ValueConverter.ToText(this.priorPeriodEnd.Year);
-            this.contexts[contextKey] = objPeriod_current;
+            this.Context[contextKey] = objPeriod_current;
             this.previousDurationContext = objPeriod_current;
             objPeriod_current.SetContextKey(this.currentDurationContext.GetContextKey());
         }
@@ -199,10 +194,10 @@ internal sealed class NamespacedXmlReader : InstanceValidator {
         this.ReportNature = list[0].InnerText;
         if (this.ReportNature.ToLower() == ValueConverter.ToText(ReportFactory.ConsolidationLevel.Standalone).ToLower())
         {
-            this.taxonomy.Consolidation = ReportFactory.ConsolidationLevel.Standalone;
+            this.taxonomy.ReportArea = ReportFactory.ConsolidationLevel.Standalone;
             return false;
         }
-        this.taxonomy.Consolidation = ReportFactory.ConsolidationLevel.Consolidated;
+        this.taxonomy.ReportArea = ReportFactory.ConsolidationLevel.Consolidated;
         return false;
     }
 }

@@ -516,7 +516,7 @@ public class TaxonomyLoader
                 elementRow[StringResolver.ResolveString(-1195675212)] = element.IsAbstract;
                 elementRow[StringResolver.ResolveString(-1195674004)] = element.SchemaTypeName.Name;
 
-                if (Array.IndexOf(CodeLists.bal, element.Id) > -1)
+                if (Array.IndexOf(CodeLists.UnitElements, element.Id) > -1)
                 {
                     elementRow[StringResolver.ResolveString(-1195674004)] = StringResolver.ResolveString(-1195673915);
                 }
@@ -1694,7 +1694,7 @@ public class TaxonomyLoader
 
             for (int i = 0; i < facts.Length; i++)
             {
-                if (CodeLists.ban.ContainsKey(elementId) && CodeLists.ban[elementId] == ValueConverter.ToText(facts[i][StringResolver.ResolveString(-1195641126)]))
+                if (CodeLists.HypercubeExcludedRoles.ContainsKey(elementId) && CodeLists.HypercubeExcludedRoles[elementId] == ValueConverter.ToText(facts[i][StringResolver.ResolveString(-1195641126)]))
                     continue;
 
                 string factRole = ValueConverter.ToText(facts[i][StringResolver.ResolveString(-1195684606)]);

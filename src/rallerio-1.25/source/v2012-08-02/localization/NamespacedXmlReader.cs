@@ -5,7 +5,7 @@ using System.Xml;
 
 #endregion
 
-internal sealed class NamespacedXmlReader : InstanceValidator
+internal sealed partial class NamespacedXmlReader : InstanceValidator
 {
     private string EntityName = string.Empty;
     private string ReportNature = string.Empty;
