@@ -1627,9 +1627,9 @@ public class TaxonomyLoader
         target[StringResolver.ResolveString(-1195688133)] = ValueConverter.ToBoolean(elementRow[StringResolver.ResolveString(-1195688133)]);
         target[StringResolver.ResolveString(-1195675212)] = ValueConverter.ToBoolean(elementRow[StringResolver.ResolveString(-1195675212)]);
         target[StringResolver.ResolveString(-1195688152)] = ValueConverter.ToText(elementRow[StringResolver.ResolveString(-1195688152)]);
-        target[StringResolver.ResolveString(-1195688139)] = ValueConverter.ToBoolean(elementRow[StringResolver.ResolveString(-1195688139)]);
-        target[StringResolver.ResolveString(-1195654872)] = ValueConverter.ToBoolean(elementRow[StringResolver.ResolveString(-1195654872)]);
-        target[StringResolver.ResolveString(-1195654888)] = ValueConverter.ToBoolean(elementRow[StringResolver.ResolveString(-1195654888)]);
+        target[StringResolver.ResolveString(-1195688139)] = ValueConverter.ToText(elementRow[StringResolver.ResolveString(-1195688139)]);
+        target[StringResolver.ResolveString(-1195654872)] = ValueConverter.ToDouble(elementRow[StringResolver.ResolveString(-1195654872)]);
+        target[StringResolver.ResolveString(-1195654888)] = ValueConverter.ToDouble(elementRow[StringResolver.ResolveString(-1195654888)]);
         target[StringResolver.ResolveString(-1195702713)] = ValueConverter.ToText(elementRow[StringResolver.ResolveString(-1195702713)]);
         target[StringResolver.ResolveString(-1195675227)] = ValueConverter.ToText(elementRow[StringResolver.ResolveString(-1195702713)]) == StringResolver.ResolveString(-1195695246);
         target[StringResolver.ResolveString(-1195688165)] = elementRow[StringResolver.ResolveString(-1195688165)];
@@ -2747,7 +2747,7 @@ public class TaxonomyLoader
             DataRow relation = RelationTable.NewRow();
             relation[StringResolver.ResolveString(-1195702747)] = ValueConverter.ToInteger(fact[StringResolver.ResolveString(-1195690631)]);
             relation[StringResolver.ResolveString(-1195684606)] = ValueConverter.ToText(fact[StringResolver.ResolveString(-1195684606)]);
-            relation[StringResolver.ResolveString(-1195686015)] = ValueConverter.ToInteger(fact[StringResolver.ResolveString(-1195686015)]);
+            relation[StringResolver.ResolveString(-1195686015)] = ValueConverter.ToText(fact[StringResolver.ResolveString(-1195686015)]);
             relation[StringResolver.ResolveString(-1195686680)] = ValueConverter.ToText(fact[StringResolver.ResolveString(-1195685980)]);
             relation[StringResolver.ResolveString(-1195671954)] = ValueConverter.ToInteger(indexRow[StringResolver.ResolveString(-1195690631)]);
             relation[StringResolver.ResolveString(-1195673245)] = ValueConverter.ToInteger(FindFirstRow(FactIndexTable, StringResolver.ResolveString(-1195645588) + SqlEscaper.Escape(ValueConverter.ToText(indexRow[StringResolver.ResolveString(-1195675298)])) + StringResolver.ResolveString(-1195674986))[StringResolver.ResolveString(-1195690631)]);
