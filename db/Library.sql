@@ -40,3 +40,14 @@ INSERT INTO Labels (Element, Label, ReportType) VALUES
     ('sample:Revenue', 'Sales of products', 'CAR'),
     ('sample:Expenses', 'Cost of production', 'CAR'),
     ('sample:Revenue', 'Turnover', 'CCR');
+
+-- The changes of the taxonomy's element names that the upgrade of each company database applies (Bootstrapper):
+-- RENAME (values and notes), PREFIX (member keys and values with the old prefix, dimensional values), MEMBER
+-- (dimensional values and member keys) and MOVE (notes and dimensional values) from OldElement to NewElement.
+CREATE TABLE ChangeLog (
+    ChangeType TEXT NOT NULL,
+    OldElement TEXT,
+    NewElement TEXT,
+    OldPrefix  TEXT,
+    NewPrefix  TEXT
+);

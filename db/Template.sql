@@ -70,3 +70,129 @@ INSERT INTO UnitsOfMeasure (UOM, Description) VALUES
     ('KWH', 'Kilowatt hour'),
     ('NOS', 'Number'),
     ('MTR', 'Metre');
+
+-- The periods of the company's reports (dates as yyyy-MM-dd): DateRangeDialog adds and edits them from
+-- PageManagerForm, with the code of the company. The financial year of this version is there from the
+-- start; its id (start year and end year) keeps it from being edited.
+CREATE TABLE Periods (
+    PeriodID    TEXT PRIMARY KEY,
+    StartDate   DATETIME,
+    EndDate     DATETIME,
+    CompanyCode TEXT
+);
+INSERT INTO Periods (PeriodID, StartDate, EndDate) VALUES
+    ('20162017', '2016-04-01', '2017-03-31');
+
+-- The pages of the company's reports (PageSelectDialog): code, name, chosen ('1') or not ('0'), and the
+-- item of the dialog's scope list that shows the page.
+CREATE TABLE MY_DIGER_FIRMA_DONEM (
+    HESAP                 TEXT PRIMARY KEY,
+    HESAP_ADI             TEXT,
+    SILINDI               TEXT NOT NULL DEFAULT '0',
+    DEGISTIREN_BIRIM_KODU TEXT
+);
+INSERT INTO MY_DIGER_FIRMA_DONEM (HESAP, HESAP_ADI, SILINDI, DEGISTIREN_BIRIM_KODU) VALUES
+    ('01', 'General information about the company', '1', 'BÜTÜN DEFTERLER'),
+    ('02', 'Balance sheet', '1', 'BÜTÜN DEFTERLER'),
+    ('03', 'Statement of profit and loss', '1', 'BÜTÜN DEFTERLER'),
+    ('04', 'Cash flow statement', '1', 'BÜTÜN DEFTERLER'),
+    ('05', 'Notes to the financial statements', '1', 'BÜTÜN DEFTERLER'),
+    ('06', 'Directors'' report', '0', 'SADECE ÖZEL HESAPLAR'),
+    ('07', 'Auditors'' report', '0', 'SADECE ÖZEL HESAPLAR');
+
+-- The categories of the report's values that SelectionDialog offers (the XML names of their groups).
+CREATE TABLE STTblFeatRegHeader (
+    XMLChildName TEXT PRIMARY KEY
+);
+INSERT INTO STTblFeatRegHeader (XMLChildName) VALUES
+    ('GeneralInformation'),
+    ('BalanceSheet'),
+    ('ProfitAndLoss'),
+    ('CashFlow'),
+    ('Notes'),
+    ('DirectorsReport'),
+    ('AuditorsReport');
+
+-- The company of the database (EntryForm): its key, name, holding company (ParentID), default currency,
+-- decimals and entity type, template file, CIN, PAN, address and unit, and whether it has no CIN yet (IsNew).
+CREATE TABLE Company (
+    CompID       TEXT PRIMARY KEY,
+    CompanyName  TEXT,
+    ParentID     TEXT,
+    CurrencyID   INTEGER,
+    Decimals     INTEGER,
+    Template     TEXT,
+    CIN          TEXT,
+    PAN          TEXT,
+    Address      TEXT,
+    Unit         TEXT,
+    EntityTypeID INTEGER,
+    IsNew        INTEGER NOT NULL DEFAULT 0
+);
+
+-- The reports of the company (EntryEditForm), with their mode: auditor (IsAuditor), draft (IsDraft) or manager.
+CREATE TABLE Reports (
+    ReportID      TEXT PRIMARY KEY,
+    ReportName    TEXT,
+    EntityTypeID  INTEGER,
+    CurrencyID    INTEGER,
+    Decimals      INTEGER,
+    Template      TEXT,
+    CompID        TEXT,
+    Folder        TEXT,
+    CreatedOn     TEXT,
+    FromDate      DATETIME,
+    ToDate        DATETIME,
+    Rounding      TEXT,
+    Currency      TEXT,
+    Format        TEXT,
+    DataType      TEXT,
+    Language      TEXT,
+    IsAuditor     INTEGER NOT NULL DEFAULT 0,
+    EnterContent  INTEGER NOT NULL DEFAULT 0,
+    CreatePackage INTEGER NOT NULL DEFAULT 0,
+    IsDraft       INTEGER NOT NULL DEFAULT 0
+);
+
+-- The periods of each report.
+CREATE TABLE ReportPeriods (
+    LinkID   TEXT PRIMARY KEY,
+    ReportID TEXT NOT NULL,
+    PeriodID TEXT NOT NULL
+);
+
+-- The entity types, currencies and decimals offered for a company and its reports (the upgrade of a
+-- version up to 1.0.4 writes them again).
+CREATE TABLE EntityTypes (
+    TypeID   INTEGER PRIMARY KEY,
+    TypeName TEXT
+);
+INSERT INTO EntityTypes (TypeID, TypeName) VALUES
+    (1, 'Company'),
+    (2, 'Company without CIN'),
+    (3, 'Limited liability partnership'),
+    (4, 'Branch office');
+
+CREATE TABLE Currencies (
+    ID           INTEGER PRIMARY KEY,
+    CurrencyName TEXT
+);
+INSERT INTO Currencies (ID, CurrencyName) VALUES
+    (1, 'Indian rupee'),
+    (2, 'US dollar'),
+    (3, 'Euro'),
+    (4, 'Pound sterling');
+
+-- Besides INF, 0 and 2, which the forms add themselves.
+CREATE TABLE DecimalOptions (
+    Description TEXT,
+    Decimals    INTEGER
+);
+INSERT INTO DecimalOptions (Description, Decimals) VALUES
+    ('-3 (Thousands)', -3),
+    ('-5 (Lakhs)', -5),
+    ('-6 (Millions)', -6),
+    ('-7 (Crores)', -7);
+
+-- The version of the database (Bootstrapper) and the library entry of this version's documents
+-- (Library2016, FileExportForm) are made by the upgrade of each company database.

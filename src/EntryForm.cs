@@ -557,7 +557,7 @@ public sealed class EntryForm : RadForm
 
         txtFile.Text = AppConfig.GetLicenseTypeName();
 
-        if (GetMode() == "NEW_FROM_TEMPLATE_MODULE")
+        if (GetMode() == StringResolver.ResolveString(-1195819482))
         {
             AppConfig.SetExportDirectory(AppConfig.GetDefaultBackupDirectory());
             LoadGlobalItems();
@@ -566,7 +566,7 @@ public sealed class EntryForm : RadForm
             lblFrameworkUrl.Visible = false;
         }
 
-        if (GetMode() == "UPDATE_SINGLE_MODULE")
+        if (GetMode() == StringResolver.ResolveString(-1195687104))
         {
             LoadGlobalItems();
             LoadExistingSingleMasterRecord();
@@ -602,16 +602,16 @@ public sealed class EntryForm : RadForm
             int attempts = 0;
             Cursor = Cursors.WaitCursor;
             Dictionary<string, string> dict = new Dictionary<string, string>();
-            dict["RoleURI"] = string.Empty;
-            dict["TargetNs"] = string.Empty;
-            while (dict["RoleURI"] == string.Empty)
+            dict[StringResolver.ResolveString(-1195673792)] = string.Empty;
+            dict[StringResolver.ResolveString(-1195673803)] = string.Empty;
+            while (dict[StringResolver.ResolveString(-1195673792)] == string.Empty)
             {
                 dict = LookupService.FetchBasicDetails(txtTaxonomyUrl.Text);
                 if (dict == null)
                 {
                     dict = new Dictionary<string, string>();
-                    dict["RoleURI"] = string.Empty;
-                    dict["TargetNs"] = string.Empty;
+                    dict[StringResolver.ResolveString(-1195673792)] = string.Empty;
+                    dict[StringResolver.ResolveString(-1195673803)] = string.Empty;
                 }
                 attempts++;
                 if (attempts > 5) break;
@@ -619,8 +619,8 @@ public sealed class EntryForm : RadForm
 
             if (dict != null)
             {
-                txtRoleUri.Text = dict["RoleURI"];
-                txtNewTargetNs.Text = dict["TargetNs"];
+                txtRoleUri.Text = dict[StringResolver.ResolveString(-1195673792)];
+                txtNewTargetNs.Text = dict[StringResolver.ResolveString(-1195673803)];
 
                 if (txtRoleUri.Text == string.Empty && txtNewTargetNs.Text == string.Empty)
                 {
@@ -651,7 +651,7 @@ public sealed class EntryForm : RadForm
         cboFramework.DisplayMember = StringResolver.ResolveString(-1195683374);
         cboFramework.ValueMember = StringResolver.ResolveString(-1195750691);
         cboFramework.DataSource = dt1;
-        if (GetRecordId() != string.Empty)
+        if (!string.IsNullOrEmpty(GetRecordId()))
         {
             cboFramework.Enabled = false;
             cboFramework.SelectedValue = GetRecordId();
@@ -767,7 +767,7 @@ public sealed class EntryForm : RadForm
             }
             else
             {
-                if (!File.Exists(Application.StartupPath + @"\" + txtFile.Text))
+                if (!File.Exists(Application.StartupPath + "/" + txtFile.Text))
                 {
                     Dialogs.ShowWarning("Unable to locate the Taxonomy Template File (.xlsx)...");
                     return;
@@ -777,7 +777,7 @@ public sealed class EntryForm : RadForm
 
         if (GetMode().StartsWith("NEW_"))
         {
-            if (GetEntryTable().Select("RoleURI='" + SqlEscaper.Escape(txtTaxonomyUrl.Text) + "'").Length > 0)
+            if (GetEntryTable().Select(StringResolver.ResolveString(-1195783528) + SqlEscaper.Escape(txtTaxonomyUrl.Text) + "'").Length > 0)
             {
                 //already exists
                 Dialogs.ShowWarning("Sorry, the selected Module Entry Point is already imported...");
@@ -838,7 +838,7 @@ public sealed class EntryForm : RadForm
                 StringResolver.ResolveString(-1195784150) + ValueConverter.ToSqlText(txtTaxonomyUrl.Text) +
                 StringResolver.ResolveString(-1195784168) + ValueConverter.ToSqlText(txtFilename.Text) +
                 StringResolver.ResolveString(-1195784178) + ValueConverter.ToSqlText(txtNewTargetNs.Text) +
-                StringResolver.ResolveString(-1195783944) + ValueConverter.ToSqlText(cboUnit.SelectedItem.Text) +
+                StringResolver.ResolveString(-1195783944) + (cboUnit.SelectedIndex > 0 ? ValueConverter.ToSqlText(cboUnit.SelectedItem.Text) : string.Empty) +
                 StringResolver.ResolveString(-1195783981) + ValueConverter.ToInteger(cboDocumentType.SelectedValue) +
                 StringResolver.ResolveString(-1195783990) + ValueConverter.ToInteger(rdoNewTaxo.Checked) +
                 StringResolver.ResolveString(-1195784028) + SqlEscaper.Escape(GetUserName()) + "'";

@@ -26,6 +26,12 @@ internal sealed class DialogCloser : IDisposable
                 continue;
             FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
             Messages.Add(text != null ? (string)text.GetValue(form) : form.Text);
+            // A file dialog gives OK, with its file name, only through its own Save or Open button.
+            if (answer == DialogResult.OK && form.AcceptButton != null && form.GetType().FullName == "System.Windows.Forms.CommonDialog+DialogForm")
+            {
+                form.AcceptButton.PerformClick();
+                continue;
+            }
             form.DialogResult = answer;
             form.Close();
         }

@@ -5,19 +5,14 @@ using System.IO;
 
 internal static partial class SqlEscaper
 {
-    // The folder of a company under the data directory, named after name (or key when name gives no folder name).
+    // The folder of a company under the data directory, named after it.
     public static string BuildFolderPath(string name, string key)
     {
-        string folderName = ToFolderName(name);
-        if (folderName.Length == 0)
-        {
-            folderName = ToFolderName(key);
-        }
-        return Path.Combine(AppConfig.GetDataDirectory(), folderName);
+        return Path.Combine(AppConfig.GetDataDirectory(), ToFolderName(name));
     }
 
-    // Creates the folder and the database of a new company from the template database.
-    // On success result is the new database file, on failure the reason.
+    // Creates the folder and the database of a new company from the template database, upgraded to this
+    // version and entered in the library. On success result is the new database file, on failure the reason.
     public static bool RetrieveTargetNamespace(string name, string key, out string result)
     {
         string folder = BuildFolderPath(name, key);
@@ -32,6 +27,10 @@ internal static partial class SqlEscaper
             result = ex.Message;
             return false;
         }
+        AppConfig.SetExportDirectory(databasePath);
+        new Bootstrapper().EnsureUpgraded();
+        DataAccessFactory.Create().CountRows("INSERT INTO Library" + AppConfig.GetUpdateUrl() + " (PName, Inputfile, FileVarName, FileLocation) VALUES ('" +
+            Escape(name) + "', 1, '" + Escape(key) + "', '" + Escape(databasePath) + "')");
         result = databasePath;
         return true;
     }
@@ -41,10 +40,9 @@ internal static partial class SqlEscaper
     {
         string databaseColumn = StringResolver.ResolveString(-1195750708);
         DataTable records = new DataTable();
+        // The company's key, name and CIN (the dashboard and EntryForm read the name under three ids and the key under two).
         records.Columns.Add(StringResolver.ResolveString(-1195729184));
         records.Columns.Add(StringResolver.ResolveString(-1195683374));
-        records.Columns.Add(StringResolver.ResolveString(-1195689688));
-        records.Columns.Add(StringResolver.ResolveString(-1195750686));
         records.Columns.Add(StringResolver.ResolveString(-1195704107));
         records.Columns.Add(databaseColumn);
         foreach (string databasePath in GetCompanyDatabases())
@@ -88,10 +86,23 @@ internal static partial class SqlEscaper
         return table;
     }
 
-    // The document tree of the current company database (the same query as a restored backup's tree).
+    // The documents of the library: the entries of every company database, each with the database it was saved as.
     public static DataTable GetDataTable()
     {
-        return DataAccessFactory.Create().QueryDataTable(StringResolver.ResolveString(-1195735812));
+        DataTable library = new DataTable();
+        library.Columns.Add("PName");
+        library.Columns.Add("Inputfile", typeof(bool));
+        library.Columns.Add("FileLocation");
+        foreach (string databasePath in GetCompanyDatabases())
+        {
+            IDataGateway gateway = DataAccessFactory.Create(StringResolver.ResolveString(-1195751594) + databasePath + StringResolver.ResolveString(-1195751633));
+            DataTable entries = gateway.QueryDataTable(StringResolver.ResolveString(-1195735812));
+            if (entries != null)
+            {
+                library.Merge(entries, false, MissingSchemaAction.Add);
+            }
+        }
+        return library;
     }
 
     private static string ToFolderName(string value)

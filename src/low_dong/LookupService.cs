@@ -91,9 +91,9 @@ internal sealed class LookupService {
                 string category = nodes[0].InnerText.Trim()
                     .Replace(StringResolver.ResolveString(-1195672521), StringResolver.ResolveString(-1195688881));
                 bool found = false;
-                for (int index = 0; index < CodeLists.bam.Length; index++) {
-                    if (category.ToLower() == CodeLists.bam[index].ToLower()) {
-                        category = CodeLists.bam[index];
+                for (int index = 0; index < CodeLists.CompanyCategories.Length; index++) {
+                    if (category.ToLower() == CodeLists.CompanyCategories[index].ToLower()) {
+                        category = CodeLists.CompanyCategories[index];
                         found = true;
                         break;
                     }

@@ -16,7 +16,6 @@ public sealed class EmbeddedProcessForm : Form
     private BackgroundWorker backgroundWorker1 = new BackgroundWorker();
     private IContainer components;
     private string[] da;
-    private MainForm3 mainForm;
     public string LaunchToken;
     public string LaunchUser;
     public string LaunchMode;
@@ -90,6 +89,7 @@ public sealed class EmbeddedProcessForm : Form
                                  SessionName + "÷" +
                                  SessionType.Replace("÷", "ï") + "÷" +
                                  ProcessRepeat;
+                info.Arguments = info.Arguments.Replace("÷", " ");
                 this.Process = System.Diagnostics.Process.Start(info);
                 while (this.ProcessMainHwnd == IntPtr.Zero)
                 {

@@ -176,7 +176,7 @@ public sealed class SelectionDialog : RadForm
         base.Load += (e, args) =>
         {
             IDataGateway clib = DataAccessFactory.Create();
-            string strQuery = "Select XMLChildName from clib.STTblFeatRegHeader where 1=1";
+            string strQuery = "Select XMLChildName AS colCategory, 0 AS chk_select, XMLChildName AS colXMLChildName from STTblFeatRegHeader where 1=1";
             DataTable dtCategory = clib.QueryDataTable(strQuery);
             this.radTreeListView1.DataSource = dtCategory;
             return;

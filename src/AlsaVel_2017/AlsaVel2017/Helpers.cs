@@ -144,12 +144,12 @@ public sealed class FileExportForm : RadForm
                     if (this.LibraryTreeView.Nodes.Count > 0)
                     {
                         this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
-                        if (mode == "saveDocument")
+                        if (mode == StringResolver.ResolveString(-1195751795))
                         {
                             System.Data.DataTable treeTable = SqlEscaper.GetDataTable();
                             this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
-                            string selectCommand = ("select * from Library where Inputfile=true order by pname, inputfile desc, ID asc " + AppConfig.GetUpdateUrl());
-                            IDataGateway a = DataAccessFactory.Create("SELECT * FROM Sheets WHERE sheetcode = '" + SourceFile + "'");
+                            string selectCommand = ("select * from Library" + AppConfig.GetUpdateUrl() + " where Inputfile=true order by pname, inputfile desc, ID asc");
+                            IDataGateway a = DataAccessFactory.Create(StringResolver.ResolveString(-1195751594) + SourceFile + StringResolver.ResolveString(-1195751633));
                             System.Data.DataTable dt = a.QueryDataTable(selectCommand);
                             if (dt == null)
                             {
@@ -285,7 +285,7 @@ public sealed class FileExportForm : RadForm
                             sf.Title = "Save XBRL Document to:";
                             sf.DefaultExt = ".ixbrl";
                             sf.Filter = "Helper XBRL Documents (.ixbrl)|*.ixbrl|All files (.*)|*.*";
-                            sf.FileName = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop) + "\\" + System.DateTime.Now.ToString("yyMMdd_hhmmss") + "_XbrlDocument.ixbrl";
+                            sf.FileName = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop) + "/" + System.DateTime.Now.ToString("yyMMdd_hhmmss") + "_XbrlDocument.ixbrl";
                             if (sf.ShowDialog() == DialogResult.OK)
                             {
                                 if (BackupManager.CompressToArchive(ValueConverter.ToText(sNode.Tag), sf.FileName))
@@ -467,12 +467,12 @@ public sealed class FileExportForm : RadForm
     /// <param name="excelPath">Excel File Path</param>
     public void LoadNodes(string SelectionMode, string excelPath)
     {
-        string tempfilepath = System.IO.Path.GetTempPath() + "\\" + System.DateTime.Now.ToString("yyMMdd_hhmmss") + "_XbrlTemporaryFile";
+        string tempfilepath = System.IO.Path.GetTempPath() + "/" + System.DateTime.Now.ToString("yyMMdd_hhmmss") + "_XbrlTemporaryFile";
         //Clear Tree
         this.LibraryTreeView.Nodes.Clear();
         this.FolderLocation = SelectionMode;
         this.mode = excelPath;
-        if (excelPath == "saveDocument")
+        if (excelPath == StringResolver.ResolveString(-1195751795))
         {
             if (System.IO.File.Exists(tempfilepath))
                 System.IO.File.Delete(tempfilepath);
@@ -510,12 +510,12 @@ public sealed class FileExportForm : RadForm
             if (this.LibraryTreeView.Nodes.Count > 0)
             {
                 this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
-                if (mode == "saveDocument")
+                if (mode == StringResolver.ResolveString(-1195751795))
                 {
                     System.Data.DataTable treeTable = SqlEscaper.GetDataTable();
                     this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
-                    string selectCommand = ("select * from Library where Inputfile=true order by pname, inputfile desc, ID asc " + AppConfig.GetUpdateUrl());
-                    IDataGateway a = DataAccessFactory.Create("SELECT * FROM Sheets WHERE sheetcode = '" + SourceFile + "'");
+                    string selectCommand = ("select * from Library" + AppConfig.GetUpdateUrl() + " where Inputfile=true order by pname, inputfile desc, ID asc");
+                    IDataGateway a = DataAccessFactory.Create(StringResolver.ResolveString(-1195751594) + SourceFile + StringResolver.ResolveString(-1195751633));
                     System.Data.DataTable dt = a.QueryDataTable(selectCommand);
                     if (dt == null)
                     {
@@ -651,7 +651,7 @@ public sealed class FileExportForm : RadForm
                     sf.Title = "Save XBRL Document to:";
                     sf.DefaultExt = ".ixbrl";
                     sf.Filter = "Helper XBRL Documents (.ixbrl)|*.ixbrl|All files (.*)|*.*";
-                    sf.FileName = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop) + "\\" + System.DateTime.Now.ToString("yyMMdd_hhmmss") + "_XbrlDocument.ixbrl";
+                    sf.FileName = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop) + "/" + System.DateTime.Now.ToString("yyMMdd_hhmmss") + "_XbrlDocument.ixbrl";
                     if (sf.ShowDialog() == DialogResult.OK)
                     {
                         if (BackupManager.CompressToArchive(ValueConverter.ToText(sNode.Tag), sf.FileName))
@@ -682,7 +682,7 @@ public sealed class FileExportForm : RadForm
             RadTreeNode node = new RadTreeNode(ValueConverter.ToText(dt.Rows[i]["PName"]));
             node.Value = ValueConverter.ToText(dt.Rows[i]["FileVarName"]);
             node.Name = ValueConverter.ToText(dt.Rows[i]["pname"]);
-            if (mode == "saveDocument")
+            if (mode == StringResolver.ResolveString(-1195751795))
                 node.Tag = ValueConverter.ToText(dt.Rows[i]["FileLocation"]);
             else
                 node.Tag = ValueConverter.ToText(dt.Rows[i]["filePath"]);

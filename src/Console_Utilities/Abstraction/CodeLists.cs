@@ -3,6 +3,9 @@ using System.Collections.Generic;
 // Element ids and groups (role codes) of the taxonomy that the rules treat apart.
 internal static class CodeLists
 {
+    // The categories of company that the company lookup service may return (LookupService.FetchExtendedDetails).
+    public static string[] CompanyCategories = new string[] { };
+
     // Elements whose value is a unit of measure: their type becomes the unit type of the taxonomy.
     public static string[] UnitElements = new string[] { "sample_UnitOfMeasureOfProduct" };
 

@@ -340,14 +340,14 @@ internal sealed class Bootstrapper
                     TimeSpan length = ValueConverter.ToDateTime(period[StringResolver.ResolveString(-1195675875)]) - ValueConverter.ToDateTime(period[StringResolver.ResolveString(-1195684474)]);
                     int periodDays = length.Days + 1;
 
-                    bool otherStart = nextStart.Year != AppConfig.GetTrialStartDate().Year &&
-                                      nextStart.Month != AppConfig.GetTrialStartDate().Month &&
+                    bool otherStart = nextStart.Year != AppConfig.GetTrialStartDate().Year ||
+                                      nextStart.Month != AppConfig.GetTrialStartDate().Month ||
                                       nextStart.Day != AppConfig.GetTrialStartDate().Day;
 
                     if (otherStart || (periodDays != 365 && periodDays != 366))
                     {
                         periodCreated = true;
-                        DateTime nextEnd = nextStart.AddDays((double)periodDays);
+                        DateTime nextEnd = nextStart.AddDays((double)periodDays - 1);
                         string newKey = DateRangeDialog.CreateUniqueKey();
                         periodKey = newKey;
                         DataTable existing = target.QueryDataTable(StringResolver.ResolveString(-1195799539) + nextStart.ToString(StringResolver.ResolveString(-1195753229)) +
@@ -392,7 +392,7 @@ internal sealed class Bootstrapper
     {
         string query = StringResolver.ResolveString(-1195799174) + AppConfig.GetTrialStartDate().ToString(StringResolver.ResolveString(-1195753229)) +
                        StringResolver.ResolveString(-1195799241) + AppConfig.GetTrialEndDate().ToString(StringResolver.ResolveString(-1195753229)) +
-                       StringResolver.ResolveString(-1195674818);
+                       StringResolver.ResolveString(-1195674986);
         if (target.QueryDataTable(query).Rows.Count <= 0)
         {
             query = StringResolver.ResolveString(-1195799364) + AppConfig.GetTrialStartDate().Year + AppConfig.GetTrialEndDate().Year +

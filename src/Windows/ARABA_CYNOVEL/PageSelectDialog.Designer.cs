@@ -155,9 +155,9 @@ public sealed class PageSelectDialog : Telerik.WinControls.UI.RadForm
     string dd = ValueConverter.ToText(this.scopeDropDownList.SelectedItem.Text);
 
     IDataGateway cu = DataAccessFactory.Create();
-    string qq11 = "SELECT  00000090 HESAP, '00000089' HESAP_ADI,00000103 DURUM ";
+    string qq11 = "SELECT  HESAP, HESAP_ADI, SILINDI DURUM ";
     qq11 += "FROM MY_DIGER_FIRMA_DONEM WHERE ";
-    qq11 += "(  SILINDI ='00000103' ) and (DEGISTIREN_BIRIM_KODU='" + ValueConverter.ToSqlText(dd) + "') ORDER BY HESAP";
+    qq11 += "(  SILINDI IN ('0','1') ) and (DEGISTIREN_BIRIM_KODU='" + ValueConverter.ToSqlText(dd) + "') ORDER BY HESAP";
 
     System.Data.DataTable cw = cu.QueryDataTable(qq11);
 
