@@ -347,15 +347,13 @@ public class CompanyJobsTests : IDisposable
         EntryEditForm form = ReportForm(database, companyId, "No", null);
         Assert.Equal("FY 2016-2017 " + Cin + " (Draft)", Field<RadTextBox>(form, "reportNameTextBox").Text);
         Assert.Equal(AppConfig.GetConnectionStringName(), Field<RadTextBox>(form, "importFileTextBox").Text);
-        // The sample taxonomy has no schema of its own for draft reports: the report takes the one it has.
-        Field<RadTextBox>(form, "importFileTextBox").Text = AppConfig.GetLicenseTypeName();
         using (DialogCloser dialogs = new DialogCloser())
         {
             Click(form, "okButton");
             Assert.Equal(new[] { R(-1195713966) }, dialogs.Messages);
         }
 
-        Assert.Equal(new object[] { 1L, 0L, AppConfig.GetLicenseTypeName() },
+        Assert.Equal(new object[] { 1L, 0L, AppConfig.GetConnectionStringName() },
             Query(database, "SELECT IsDraft, IsAuditor, Template FROM Reports").Rows[0].ItemArray);
         One(Query(database, "SELECT * FROM Periods WHERE StartDate = '2017-03-31' AND EndDate = '2017-03-31'"));
     }
