@@ -296,26 +296,6 @@ public class DialogTests : IDisposable
     }
 
     [Fact]
-    public void InfoButtonShowsTheNoticeBesideTheDashboard()
-    {
-        InfoDialog2 dialog = new InfoDialog2();
-        string notice = null;
-
-        Drive(() => dialog.Show(),
-            () =>
-            {
-                if (!dialog.Visible) return false;
-                AssertDrawn(dialog);
-                notice = Field<RadLabel>(dialog, "radLabel1").Text;
-                Click(dialog, "closeButton");
-                return true;
-            },
-            () => dialog.IsDisposed);
-
-        Assert.Equal(StringResolver.ResolveString(-1195699176), notice);
-    }
-
-    [Fact]
     public void LaunchDialogShowsTheTextOfItsResource()
     {
         Form dashboard = new Form();

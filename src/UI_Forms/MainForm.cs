@@ -592,7 +592,7 @@ public sealed partial class MainForm
 	private void InfoButton_Click(object sender, EventArgs e)
 	{
 
-		InfoDialog2 dialog = new InfoDialog2();
+		InfoDialog dialog = new InfoDialog();
 		dialog.Show();
 	}
 
