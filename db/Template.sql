@@ -100,9 +100,11 @@ INSERT INTO MY_DIGER_FIRMA_DONEM (HESAP, HESAP_ADI, SILINDI, DEGISTIREN_BIRIM_KO
     ('06', 'Directors'' report', '0', 'SADECE ÖZEL HESAPLAR'),
     ('07', 'Auditors'' report', '0', 'SADECE ÖZEL HESAPLAR');
 
--- The categories of the report's values that SelectionDialog offers (the XML names of their groups).
+-- The categories of the report's values that SelectionDialog offers (the XML names of their groups), and
+-- the last choice made for each ('CategorySelect' or 'CategoryDeselect').
 CREATE TABLE STTblFeatRegHeader (
-    XMLChildName TEXT PRIMARY KEY
+    XMLChildName TEXT PRIMARY KEY,
+    SILINDI      TEXT
 );
 INSERT INTO STTblFeatRegHeader (XMLChildName) VALUES
     ('GeneralInformation'),

@@ -4,6 +4,7 @@ using System.Data;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.Win32;
@@ -665,6 +666,8 @@ public class DialogTests : IDisposable
         Assert.Equal(new[] { "General information about the company=True", "Balance sheet=True", "Statement of profit and loss=True",
             "Cash flow statement=True", "Notes to the financial statements=True" }, pages);
         Assert.Equal(2, specialPages);
+        Assert.Equal("07=0 06=1 01=1", string.Join(" ", Query("SELECT HESAP, SILINDI FROM MY_DIGER_FIRMA_DONEM WHERE HESAP IN ('06','07','01') ORDER BY HESAP DESC")
+            .Rows.Cast<DataRow>().Select(r => r[0] + "=" + r[1])));
     }
 
     [Fact]
@@ -692,6 +695,9 @@ public class DialogTests : IDisposable
             () => !dialog.Visible);
 
         Assert.Equal(new[] { "GeneralInformation", "BalanceSheet", "ProfitAndLoss", "CashFlow", "Notes", "DirectorsReport", "AuditorsReport" }, categories);
+        Assert.Equal("BalanceSheet Notes", string.Join(" ", Query("SELECT XMLChildName FROM STTblFeatRegHeader WHERE SILINDI = 'CategorySelect' ORDER BY XMLChildName")
+            .Rows.Cast<DataRow>().Select(r => r[0])));
+        Assert.Equal(5, Query("SELECT XMLChildName FROM STTblFeatRegHeader WHERE SILINDI = 'CategoryDeselect'").Rows.Count);
     }
 
     private static Form OpenMessageBox()

@@ -17,7 +17,7 @@ internal sealed class ReportHelpers
 			StringResolver.ResolveString(-1195682301),
 			EscapeSqlText(strFifth),
 			StringResolver.ResolveString(-1195674758),
-			EscapeSqlText(strSecond),
+			strSecond,
 			StringResolver.ResolveString(-1195674766)
 		});
 		dataGateway.CountRows(strSql);

@@ -176,7 +176,7 @@ public sealed class SelectionDialog : RadForm
         base.Load += (e, args) =>
         {
             IDataGateway clib = DataAccessFactory.Create();
-            string strQuery = "Select XMLChildName AS colCategory, 0 AS chk_select, XMLChildName AS colXMLChildName from STTblFeatRegHeader where 1=1";
+            string strQuery = "Select XMLChildName AS colCategory, CASE WHEN SILINDI = 'CategorySelect' THEN 1 ELSE 0 END AS chk_select, XMLChildName AS colXMLChildName from STTblFeatRegHeader where 1=1";
             DataTable dtCategory = clib.QueryDataTable(strQuery);
             this.radTreeListView1.DataSource = dtCategory;
             return;
@@ -204,19 +204,19 @@ public sealed class SelectionDialog : RadForm
         string value = string.Empty;
         string str2 = string.Empty;
         string str3 = string.Empty;
-        string text1 = "Category";
-        string xMLChildName = "colXMLChildName";
+        string text1 = "STTblFeatRegHeader";
+        string xMLChildName = "XMLChildName";
         for (int i = 0; i < this.radTreeListView1.Rows.Count; i++)
         {
             if (ValueConverter.ToBoolean(this.radTreeListView1.Rows[i].Cells["Select"].Value))
             {
-                str2 = str2 + ValueConverter.ToText(this.radTreeListView1.Rows[i].Cells["colXMLChildName"].Value) +
-                       ",";
+                str2 = str2 + "'" + ValueConverter.ToSqlText(this.radTreeListView1.Rows[i].Cells["colXMLChildName"].Value) +
+                       "',";
             }
             else
             {
-                str3 = str3 + ValueConverter.ToText(this.radTreeListView1.Rows[i].Cells["colXMLChildName"].Value) +
-                       ",";
+                str3 = str3 + "'" + ValueConverter.ToSqlText(this.radTreeListView1.Rows[i].Cells["colXMLChildName"].Value) +
+                       "',";
             }
         }
         string str5 = str2;
@@ -228,12 +228,12 @@ public sealed class SelectionDialog : RadForm
         value = "CategorySelect";
         if (str2 != string.Empty)
         {
-            ReportHelpers.LogReportEntry(value, str2, text1, xMLChildName, "Select");
+            ReportHelpers.LogReportEntry(value, str2, text1, xMLChildName, "IN");
         }
         if (str3 != string.Empty)
         {
             value = "CategoryDeselect";
-            ReportHelpers.LogReportEntry(value, str3, text1, xMLChildName, "Select");
+            ReportHelpers.LogReportEntry(value, str3, text1, xMLChildName, "IN");
         }
         base.Close();
     }

@@ -254,7 +254,7 @@ public sealed class PageSelectDialog : Telerik.WinControls.UI.RadForm
         string hesaplar = string.Empty;
         string hesaplar_iptal = string.Empty;
 
-        string muh_kodu = "muhasebe";
+        string muh_kodu = "MY_DIGER_FIRMA_DONEM";
 
         string hesap = "HESAP";
         for (int i = 0; i < this.booksGridView.Rows.Count; i++)
@@ -275,14 +275,14 @@ public sealed class PageSelectDialog : Telerik.WinControls.UI.RadForm
 
         if (hesaplar != string.Empty)
         {
-            qqq = "UPDATE MY_DIGER_FIRMA_DONEM SET SILINDI='1' WHERE ";
-            ReportHelpers.LogReportEntry(qqq, hesaplar, muh_kodu, hesap, "defter_guncelleme");
+            qqq = "1";
+            ReportHelpers.LogReportEntry(qqq, hesaplar, muh_kodu, hesap, "IN");
         }
 
         if (hesaplar_iptal != string.Empty)
         {
-            qqq = "UPDATE MY_DIGER_FIRMA_DONEM SET SILINDI='0' WHERE ";
-            ReportHelpers.LogReportEntry(qqq, hesaplar_iptal, muh_kodu, hesap, "defter_guncelleme");
+            qqq = "0";
+            ReportHelpers.LogReportEntry(qqq, hesaplar_iptal, muh_kodu, hesap, "IN");
         }
 
         this.Close();
