@@ -51,3 +51,21 @@ CREATE TABLE ChangeLog (
     OldPrefix  TEXT,
     NewPrefix  TEXT
 );
+
+-- The members of an axis whose parent member is offered as a column of its own in the dimensional entry of an element
+-- (Category): ColumnMappingForm, from MainForm3.LoadReportData. IsDraft = 1 rows are those of draft reports.
+CREATE TABLE Presentations (
+    Member   TEXT NOT NULL,
+    Axis     TEXT NOT NULL,
+    Category TEXT NOT NULL,
+    IsDraft  INTEGER NOT NULL DEFAULT 0
+);
+
+-- The members of an axis whose related dimensions need no column in the dimensional entry of an element (Category):
+-- ColumnMappingForm, from MainForm3.LoadReportData. IsDraft = 1 rows are those of draft reports.
+CREATE TABLE Definitions (
+    Parent   TEXT NOT NULL,
+    Axis     TEXT NOT NULL,
+    Category TEXT NOT NULL,
+    IsDraft  INTEGER NOT NULL DEFAULT 0
+);

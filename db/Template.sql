@@ -198,3 +198,34 @@ INSERT INTO DecimalOptions (Description, Decimals) VALUES
 
 -- The version of the database (Bootstrapper) and the library entry of this version's documents
 -- (Library2016, FileExportForm) are made by the upgrade of each company database.
+
+-- The units of the report's values (the report editor's unit list, MainForm3.LoadReportData and ReportExporter):
+-- a simple unit has its measure; a compound unit has the ids of its numerator and denominator and the operator.
+CREATE TABLE Units (
+    ID          TEXT PRIMARY KEY,
+    Description TEXT,
+    Measure     TEXT,
+    IsCompound  INTEGER NOT NULL DEFAULT 0,
+    Numerator   TEXT,
+    Denominator TEXT,
+    Operator    TEXT
+);
+INSERT INTO Units (ID, Description, Measure, IsCompound, Numerator, Denominator, Operator) VALUES
+    ('INR', 'Indian rupee', 'iso4217:INR', 0, NULL, NULL, NULL),
+    ('USD', 'US dollar', 'iso4217:USD', 0, NULL, NULL, NULL),
+    ('EUR', 'Euro', 'iso4217:EUR', 0, NULL, NULL, NULL),
+    ('GBP', 'Pound sterling', 'iso4217:GBP', 0, NULL, NULL, NULL),
+    ('pure', 'Pure number', 'xbrli:pure', 0, NULL, NULL, NULL),
+    ('shares', 'Shares', 'xbrli:shares', 0, NULL, NULL, NULL),
+    ('INRPerShare', 'Indian rupee per share', NULL, 1, 'INR', 'shares', '/');
+
+-- The statuses that the status of the company may take (the report editor's list for that value, MainForm3.LoadReportData).
+CREATE TABLE CompanyStatus (
+    Status TEXT PRIMARY KEY
+);
+INSERT INTO CompanyStatus (Status) VALUES
+    ('Active'),
+    ('Dormant'),
+    ('Under liquidation'),
+    ('Amalgamated'),
+    ('Struck off');

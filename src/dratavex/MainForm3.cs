@@ -16,6 +16,17 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 {
 	public new TaxonomyLoader Owner;
 	private MainForm3.DragMode Navigator;
+
+	// What is dragged onto the workbook: a concept of the tree, or a context, unit, decimals or scale of the side trees.
+	public enum DragMode
+	{
+		Element,
+		Context,
+		Unit,
+		Precision,
+		Scale
+	}
+
 	public bool IsLocked;
 	public bool IsDirty;
 	public bool IsDirty2;

@@ -1239,16 +1239,16 @@ internal sealed class ReportExporter
         exludedsheetslist = StringResolver.ResolveString(-1195681293) + exludedsheetslist + StringResolver.ResolveString(-1195681293);
         grouplist = StringResolver.ResolveString(-1195681293) + grouplist + StringResolver.ResolveString(-1195681293);
 
-        log.bat(StringResolver.ResolveString(-1195771037) + DateTime.Now.ToString(StringResolver.ResolveString(-1195763255)) + StringResolver.ResolveString(-1195771070));
+        log.Write(StringResolver.ResolveString(-1195771037) + DateTime.Now.ToString(StringResolver.ResolveString(-1195763255)) + StringResolver.ResolveString(-1195771070));
         if (doutputpath != string.Empty)
         {
-            log.bat(StringResolver.ResolveString(-1195771084));
+            log.Write(StringResolver.ResolveString(-1195771084));
             string s = Path.GetTempPath() + StringResolver.ResolveString(-1195771113) + DateTime.Now.ToString(StringResolver.ResolveString(-1195781489)) + StringResolver.ResolveString(-1195682104);
             if (!isthisserver)
             {
                 try
                 {
-                    log.bat(StringResolver.ResolveString(-1195771129) + s);
+                    log.Write(StringResolver.ResolveString(-1195771129) + s);
                     File.Copy(doutputpath, s, true);
                 }
                 catch
@@ -1257,14 +1257,14 @@ internal sealed class ReportExporter
             }
             else
             {
-                log.bat(StringResolver.ResolveString(-1195770884));
+                log.Write(StringResolver.ResolveString(-1195770884));
                 s = doutputpath;
             }
 
             ExcelWarningList e = new ExcelWarningList();
             spread = new FpSpread();
             spread.OpenExcel(s, ImportOpenFlags, e);
-            log.bat(StringResolver.ResolveString(-1195770923));
+            log.Write(StringResolver.ResolveString(-1195770923));
         }
 
         breadcrumbValuesTable.Clear();
@@ -1276,20 +1276,20 @@ internal sealed class ReportExporter
 
         if (isConsolidation && ValueConverter.ToText(svVersion.Cells[0, 2].Value) != StringResolver.ResolveString(-1195701701))
         {
-            log.bat(StringResolver.ResolveString(-1195770963));
+            log.Write(StringResolver.ResolveString(-1195770963));
             throw new Exception(StringResolver.ResolveString(-1195770982));
         }
         if (isConsolidation)
         {
             if (ww != AppConfig.GetUpdateUrl() + StringResolver.ResolveString(-1195771835))
             {
-                log.bat(StringResolver.ResolveString(-1195771828) + ww + StringResolver.ResolveString(-1195674766));
+                log.Write(StringResolver.ResolveString(-1195771828) + ww + StringResolver.ResolveString(-1195674766));
                 throw new Exception(StringResolver.ResolveString(-1195771872));
             }
         }
         else if (ww != AppConfig.GetUpdateUrl() + StringResolver.ResolveString(-1195771893) && ww != AppConfig.GetUpdateUrl() + StringResolver.ResolveString(-1195771662))
         {
-            log.bat(StringResolver.ResolveString(-1195771828) + ww + StringResolver.ResolveString(-1195674766));
+            log.Write(StringResolver.ResolveString(-1195771828) + ww + StringResolver.ResolveString(-1195674766));
             throw new Exception(StringResolver.ResolveString(-1195771872));
         }
 
@@ -1300,28 +1300,28 @@ internal sealed class ReportExporter
 
         sharedRangeSheet = spread.Sheets.Find(StringResolver.ResolveString(-1195773669));
 
-        log.bat(StringResolver.ResolveString(-1195771675));
+        log.Write(StringResolver.ResolveString(-1195771675));
         if (!blnc)
         {
             LoadDocumentTables(poFilePath, srchDocumentName);
         }
 
-        log.bat(StringResolver.ResolveString(-1195771683));
+        log.Write(StringResolver.ResolveString(-1195771683));
         elementValuesTable.BeginLoadData();
         breadcrumbValuesTable.BeginLoadData();
 
-        log.bat(StringResolver.ResolveString(-1195771719));
+        log.Write(StringResolver.ResolveString(-1195771719));
         try
         {
             for (int i = blnc ? 0 : FirstReportSheetIndex; i < spread.Sheets.Count; i++)
             {
                 SheetView sv = spread.Sheets[i];
 
-                log.bat(StringResolver.ResolveString(-1195771745) + sv.SheetName);
+                log.Write(StringResolver.ResolveString(-1195771745) + sv.SheetName);
 
                 if (ValueConverter.ToText(sv.Cells[0, 0].Value) != StringResolver.ResolveString(-1195772330) && ValueConverter.ToText(sv.Cells[0, 0].Value) != StringResolver.ResolveString(-1195772351))
                 {
-                    log.bat(StringResolver.ResolveString(-1195771541));
+                    log.Write(StringResolver.ResolveString(-1195771541));
                     continue;
                 }
                 if (blnc && !exludedsheetslist.Contains(StringResolver.ResolveString(-1195681293) + sv.SheetName + StringResolver.ResolveString(-1195681293)))
@@ -1651,12 +1651,12 @@ internal sealed class ReportExporter
         {
         }
 
-        log.bat(StringResolver.ResolveString(-1195770595));
+        log.Write(StringResolver.ResolveString(-1195770595));
         UploadGroupSheets(exludedsheetslist);
         elementValuesTable.EndLoadData();
         breadcrumbValuesTable.EndLoadData();
 
-        log.bat(StringResolver.ResolveString(-1195770370));
+        log.Write(StringResolver.ResolveString(-1195770370));
         if (sparams == null)
         {
             sparams = new Hashtable();
@@ -1672,12 +1672,12 @@ internal sealed class ReportExporter
             gateway.InsertRows(groupLinksTable, ValueConverter.ToText(toFileTable.Rows[0][StringResolver.ResolveString(-1195702477)]), sparams);
         }
 
-        log.bat(StringResolver.ResolveString(-1195770413) + DateTime.Now.ToString(StringResolver.ResolveString(-1195763255)) + StringResolver.ResolveString(-1195771070));
+        log.Write(StringResolver.ResolveString(-1195770413) + DateTime.Now.ToString(StringResolver.ResolveString(-1195763255)) + StringResolver.ResolveString(-1195771070));
     }
 
     private void UploadGroupSheets(string grouplist)
     {
-        log.bat(StringResolver.ResolveString(-1195770435));
+        log.Write(StringResolver.ResolveString(-1195770435));
         string[] ws = grouplist.Trim(new char[] { ',' }).Split(new char[] { ',' });
         for (int i1 = 0; i1 < ws.Length; i1++)
         {
@@ -1690,7 +1690,7 @@ internal sealed class ReportExporter
 
             if (sv != null)
             {
-                log.bat(StringResolver.ResolveString(-1195770490) + sv.SheetName);
+                log.Write(StringResolver.ResolveString(-1195770490) + sv.SheetName);
                 keyColumnStart = FindKeyColumnStart(sv);
                 keyColumnEnd = FindKeyColumnEnd(sv);
                 valueColumnStart = FindValueColumnStart(sv);
@@ -1855,7 +1855,7 @@ internal sealed class ReportExporter
                 }
             }
         }
-        log.bat(StringResolver.ResolveString(-1195777225));
+        log.Write(StringResolver.ResolveString(-1195777225));
     }
 
     private int FindDataRowEnd(SheetView sv)
@@ -3282,7 +3282,7 @@ internal sealed class ReportExporter
             {
                 continue;
             }
-            log.bat(StringResolver.ResolveString(-1195770490) + sv.SheetName);
+            log.Write(StringResolver.ResolveString(-1195770490) + sv.SheetName);
             keyColumnStart = FindKeyColumnStart(sv);
             keyColumnEnd = FindKeyColumnEnd(sv);
             valueColumnStart = FindValueColumnStart(sv);

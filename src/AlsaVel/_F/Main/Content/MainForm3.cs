@@ -613,7 +613,7 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 	void UpdateDragLabel()
 	{
 		Point offset;
-		if (Navigator == DragMode.Map)
+		if (Navigator == DragMode.Element)
 		{
 			if (ValidationMessage == string.Empty)
 			{
@@ -635,15 +635,15 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 		{
 			dragLabel.Text = ContextTree.SelectedNode.Text;
 		}
-		else if (Navigator == DragMode.Element)
+		else if (Navigator == DragMode.Unit)
 		{
 			dragLabel.Text = ElementTree.SelectedNode.Text;
 		}
-		else if (Navigator == DragMode.Period)
+		else if (Navigator == DragMode.Precision)
 		{
 			dragLabel.Text = PeriodTree.SelectedNode.Text;
 		}
-		else if (Navigator == DragMode.Unit)
+		else if (Navigator == DragMode.Scale)
 		{
 			dragLabel.Text = UnitTree.SelectedNode.Text;
 		}
