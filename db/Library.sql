@@ -69,3 +69,15 @@ CREATE TABLE Definitions (
     Category TEXT NOT NULL,
     IsDraft  INTEGER NOT NULL DEFAULT 0
 );
+
+-- The references of the taxonomy's elements (element names as prefix:name), shown with each element of the data-entry
+-- workbook (ReportExporter); TableMigrator copies the same table.
+CREATE TABLE ElementReferences (
+    element_name   TEXT NOT NULL,
+    reference_role TEXT,
+    reference      TEXT
+);
+INSERT INTO ElementReferences (element_name, reference_role, reference) VALUES
+    ('sample:ShareCapital', 'http://www.xbrl.org/2003/role/reference', 'Name: Companies Act, Section: Schedule III, Paragraph: Part I'),
+    ('sample:Revenue', 'http://www.xbrl.org/2003/role/reference', 'Name: Companies Act, Section: Schedule III, Paragraph: Part II'),
+    ('sample:CompanyCINNumber', 'http://www.xbrl.org/2003/role/reference', 'Name: Companies Act, Section: 7, Paragraph: (3)');
