@@ -13,7 +13,11 @@ CREATE TABLE Facts (
     ParentTuple TEXT,
     Decimals    INTEGER,
     Unit        TEXT,
-    Value       TEXT
+    Value       TEXT,
+    CellRef     TEXT,
+    RowNo       INTEGER,
+    ColumnNo    INTEGER,
+    Source      TEXT
 );
 
 -- The dimensional values of a report, one row per member and period.
@@ -31,7 +35,9 @@ CREATE TABLE DimFacts (
     Decimals    INTEGER,
     Unit        TEXT,
     Value       TEXT,
-    IsDeleted   INTEGER NOT NULL DEFAULT 0
+    IsDeleted   INTEGER NOT NULL DEFAULT 0,
+    RowID       INTEGER,
+    HasValue    INTEGER NOT NULL DEFAULT 1
 );
 
 -- The notes of a report's values, its cell mappings and its history entries (IsHistory = 1).
@@ -153,7 +159,9 @@ CREATE TABLE Reports (
     IsAuditor     INTEGER NOT NULL DEFAULT 0,
     EnterContent  INTEGER NOT NULL DEFAULT 0,
     CreatePackage INTEGER NOT NULL DEFAULT 0,
-    IsDraft       INTEGER NOT NULL DEFAULT 0
+    IsDraft       INTEGER NOT NULL DEFAULT 0,
+    Taxonomy      TEXT,
+    Industry      TEXT
 );
 
 -- The periods of each report.

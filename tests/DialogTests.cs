@@ -297,6 +297,70 @@ public class DialogTests : IDisposable
     }
 
     [Fact]
+    public void TheProgramStartsInDemoModeOnTheDashboardOfCompanies()
+    {
+        string folder = Path.Combine(AppConfig.GetDefaultDataDirectory(), "Started Company");
+        Directory.CreateDirectory(folder);
+        AppConfig.SetExportDirectory(Path.Combine(folder, AppConfig.GetDefaultServerName()));
+        File.Copy(AppConfig.GetDefaultBackupDirectory(), AppConfig.GetExportDirectory());
+        DataAccessFactory.Create().CountRows("INSERT INTO Company (CompID, CompanyName) VALUES ('C-9', 'Started Company')");
+        // The editor's process of an earlier session, which the program ends when it closes.
+        Process editor = Process.Start(new ProcessStartInfo("sleep", "60") { UseShellExecute = false });
+        AppConfig.StatusCode = editor.Id;
+        List<string> companies = new List<string>();
+        string confirmation = null;
+        try
+        {
+            Drive(() => typeof(MainForm).Assembly.GetType("Program").GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null),
+                () =>
+                {
+                    ApplicationForm application = Open<ApplicationForm>();
+                    if (application == null) return false;
+                    AssertDrawn(application);
+                    Click(application, "RadButton_Demo");
+                    return true;
+                },
+                () =>
+                {
+                    InfoDialog notice = Open<InfoDialog>();
+                    if (notice == null) return false;
+                    notice.Close();
+                    return true;
+                },
+                () =>
+                {
+                    MainForm dashboard = Open<MainForm>();
+                    if (dashboard == null || Open<InfoDialog>() != null) return false;
+                    AssertDrawn(dashboard);
+                    foreach (GridViewRowInfo row in Field<RadGridView>(dashboard, "recordsGrid").Rows)
+                    {
+                        companies.Add(ValueConverter.ToText(row.Cells[0].Value));
+                    }
+                    Open<MainForm2>().BeginInvoke(new MethodInvoker(Open<MainForm2>().Close));
+                    return true;
+                },
+                () =>
+                {
+                    Form box = OpenMessageBox();
+                    if (box == null) return false;
+                    confirmation = Field<string>(box, "msgbox_text");
+                    box.DialogResult = DialogResult.Yes;
+                    box.Close();
+                    return true;
+                },
+                () => Application.OpenForms.Count == 0);
+        }
+        finally
+        {
+            Directory.Delete(folder, true);
+        }
+        Assert.True(AppConfig.IsSupportEnabled);
+        Assert.Equal(new[] { "Started Company" }, companies);
+        Assert.Contains("Do you want to close this program?", confirmation);
+        Assert.True(editor.WaitForExit(5000));
+    }
+
+    [Fact]
     public void LaunchDialogShowsTheTextOfItsResource()
     {
         Form dashboard = new Form();

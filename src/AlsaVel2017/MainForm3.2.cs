@@ -394,14 +394,14 @@ public sealed partial class MainForm3 : RadForm
                     });
                     mapping.Label = mapping.Category = ValueConverter.ToText(drFil[StringResolver.ResolveString(-1195672010)]);
                     mapping.Key = ValueConverter.ToText(drFil[StringResolver.ResolveString(-1195675116)]);
-                    mapping.ApplyMapping(ValueConverter.ToInteger(arrDR[j][StringResolver.ResolveString(-1195682983)]), filterTable, ValueConverter.ToText(drFil[StringResolver.ResolveString(-1195686680)]), ValueConverter.ToText(arrDR[j][StringResolver.ResolveString(-1195686015)]), ValueConverter.ToText(drFil[StringResolver.ResolveString(-1195692380)]), drFil[StringResolver.ResolveString(-1195686665)], drFil[StringResolver.ResolveString(-1195686861)], drFil[StringResolver.ResolveString(-1195686870)]);
+                    mapping.SetFactValue(ValueConverter.ToInteger(arrDR[j][StringResolver.ResolveString(-1195682983)]), filterTable, ValueConverter.ToText(drFil[StringResolver.ResolveString(-1195686680)]), ValueConverter.ToText(arrDR[j][StringResolver.ResolveString(-1195686015)]), ValueConverter.ToText(drFil[StringResolver.ResolveString(-1195692380)]), drFil[StringResolver.ResolveString(-1195686665)], drFil[StringResolver.ResolveString(-1195686861)], drFil[StringResolver.ResolveString(-1195686870)]);
                 }
             }
             for (int i = 0; i < pending.Count; i++)
             {
                 mapping.Label = mapping.Category = pending[i][1];
                 mapping.Key = pending[i][2];
-                mapping.PropagateMapping(ValueConverter.ToInteger(pending[i][0]), DataSource, filterTable, StringResolver.ResolveString(-1195688296), pending[i][3]);
+                mapping.RecalculateParents(ValueConverter.ToInteger(pending[i][0]), DataSource, filterTable, StringResolver.ResolveString(-1195688296), pending[i][3]);
             }
             filterTable.AcceptChanges();
         }

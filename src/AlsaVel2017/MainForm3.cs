@@ -416,7 +416,7 @@ public sealed partial class MainForm3 : RadForm
 
 	private void ShowCustomDialog(object e, EventArgs @as)
 	{
-		SpreadsheetForm obj = new SpreadsheetForm(SpreadsheetForm.FormMode.Default, this, CurrentUser);
+		SpreadsheetForm obj = new SpreadsheetForm(SpreadsheetForm.FormMode.Input, this, CurrentUser);
 		((Control)StatusPanel).Visible = false;
 		((Control)this).Cursor = Cursors.WaitCursor;
 		((Control)obj).Show();

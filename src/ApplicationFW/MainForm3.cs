@@ -51,11 +51,11 @@ public sealed partial class MainForm3 : RadForm
             {
                 DetailTable2.DefaultView.RowFilter = StringResolver.ResolveString(-1195673160) + text2 + StringResolver.ResolveString(-1195674986);
                 var detailForm = new DetailForm();
-                detailForm.deb(CurrentUser);
-                detailForm.def(text2);
-                detailForm.ded(text);
-                detailForm.ddz(ExtraLabels);
-                detailForm.deh(DetailTable2.DefaultView);
+                detailForm.SetUser(CurrentUser);
+                detailForm.SetFieldId(text2);
+                detailForm.SetPeriodType(text);
+                detailForm.SetMappingTable(ExtraLabels);
+                detailForm.SetDetailView(DetailTable2.DefaultView);
                 detailForm.ShowDialog();
                 return;
             }
@@ -420,10 +420,10 @@ public sealed partial class MainForm3 : RadForm
                 {
                     text3 = string.Empty;
                 }
-                var editDialog = new ValueEditDialog(ValueEditDialog.EditDialogKind.bqo, ValueConverter.ToText(dataRowView[args.Column.Name]),
+                var editDialog = new ValueEditDialog(ValueEditDialog.EditDialogKind.PreAdjust, ValueConverter.ToText(dataRowView[args.Column.Name]),
                     text3, text2);
                 DialogResult dialogResult = editDialog.ShowDialog();
-                var dictionary = editDialog.bqq;
+                var dictionary = editDialog.ResultValues;
                 if (dialogResult == DialogResult.Yes || dialogResult == DialogResult.OK)
                 {
                     dataRowView.BeginEdit();
@@ -458,9 +458,9 @@ public sealed partial class MainForm3 : RadForm
                 FindLinkedRows(dataRowView.Row, out index2, out dataRow2);
                 string text4 = index2 != null ? ValueConverter.ToText(index2[StringResolver.ResolveString(-1195702538) + text]) : string.Empty;
                 string text5 = dataRow2 != null ? ValueConverter.ToText(dataRow2[StringResolver.ResolveString(-1195702538) + text]) : string.Empty;
-                var editDialog2 = new ValueEditDialog(ValueEditDialog.EditDialogKind.bqn, ValueConverter.ToText(dataRowView[args.Column.Name]), text5, text4);
+                var editDialog2 = new ValueEditDialog(ValueEditDialog.EditDialogKind.MoneyType, ValueConverter.ToText(dataRowView[args.Column.Name]), text5, text4);
                 DialogResult dialogResult2 = editDialog2.ShowDialog();
-                var dictionary2 = editDialog2.bqq;
+                var dictionary2 = editDialog2.ResultValues;
                 if (dialogResult2 == DialogResult.Yes || dialogResult2 == DialogResult.OK)
                 {
                     dataRowView.BeginEdit();
@@ -538,7 +538,7 @@ public sealed partial class MainForm3 : RadForm
                 var editDialog3 = new ValueEditDialog(LastEditedValue, ValueConverter.ToText(dataRowView[args.Column.Name]), text9,
                     (text6 + StringResolver.ResolveString(-1195682301) + text7).Trim() + StringResolver.ResolveString(-1195682301) + text8);
                 DialogResult dialogResult3 = editDialog3.ShowDialog();
-                var dictionary3 = editDialog3.bqq;
+                var dictionary3 = editDialog3.ResultValues;
                 if (dialogResult3 == DialogResult.Yes || dialogResult3 == DialogResult.OK)
                 {
                     dataRowView.BeginEdit();

@@ -463,6 +463,15 @@ namespace Telerik.WinControls.UI
 
         public string ThemeName { get; set; }
 
+        /// <summary>Raised after the box is checked or unchecked.</summary>
+        public event StateChangedEventHandler ToggleStateChanged;
+
+        protected override void OnCheckedChanged(EventArgs e)
+        {
+            base.OnCheckedChanged(e);
+            ToggleStateChanged?.Invoke(this, new StateChangedEventArgs(Checked ? ToggleState.On : ToggleState.Off));
+        }
+
         public void BeginInit()
         {
         }

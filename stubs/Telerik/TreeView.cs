@@ -616,6 +616,7 @@ namespace Telerik.WinControls.UI
         private readonly Dictionary<Image, int> imageIndexes = new Dictionary<Image, int>();
         private ImageList imageList;
         private bool clearingSelection;
+        private RadTreeNode selectedWithoutWindow;
         private TreeNodeFormattingEventHandler nodeFormatting;
 
         public RadTreeView()
@@ -683,7 +684,25 @@ namespace Telerik.WinControls.UI
                     SelectedNodes.Clear();
                     return;
                 }
-                if (value.Peer != null)
+                if (value.Peer != null && !TreeViewControl.IsHandleCreated)
+                {
+                    // A tree without its window raises no selection events (they come when the window is made): raise them here, once.
+                    if (value == SelectedNode)
+                    {
+                        return;
+                    }
+                    RadTreeViewCancelEventArgs args = new RadTreeViewCancelEventArgs(value);
+                    SelectedNodeChanging?.Invoke(this, args);
+                    if (args.Cancel)
+                    {
+                        return;
+                    }
+                    selectedWithoutWindow = value;
+                    TreeViewControl.SelectedNode = value.Peer;
+                    SelectedNodes.Set(value);
+                    SelectedNodeChanged?.Invoke(this, new RadTreeViewEventArgs(value));
+                }
+                else if (value.Peer != null)
                 {
                     TreeViewControl.SelectedNode = value.Peer;
                 }
@@ -976,6 +995,10 @@ namespace Telerik.WinControls.UI
         private void OnBeforeSelect(object sender, TreeViewCancelEventArgs e)
         {
             RadTreeNode node = e.Node?.Tag as RadTreeNode;
+            if (node != null && node == selectedWithoutWindow)
+            {
+                return;
+            }
             RadTreeViewCancelEventArgs args = new RadTreeViewCancelEventArgs(node);
             SelectedNodeChanging?.Invoke(this, args);
             e.Cancel = args.Cancel;
@@ -984,6 +1007,11 @@ namespace Telerik.WinControls.UI
         private void OnAfterSelect(object sender, TreeViewEventArgs e)
         {
             RadTreeNode node = e.Node?.Tag as RadTreeNode;
+            if (node != null && node == selectedWithoutWindow)
+            {
+                selectedWithoutWindow = null;
+                return;
+            }
             SelectedNodes.Set(node);
             SelectedNodeChanged?.Invoke(this, new RadTreeViewEventArgs(node));
         }

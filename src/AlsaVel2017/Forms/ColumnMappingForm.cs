@@ -13,14 +13,14 @@ partial class ColumnMappingForm : Telerik.WinControls.UI.RadForm
         addNodeItem.Click += OnShowDetailsClick;
         pickMenuItem.Click += OnShowDetailsClick;
 
-        hideComboItem.ComboBoxElement.DataSource = DataStore.MemberTable.DefaultView.ToTable();
+        hideComboItem.ComboBoxElement.DataSource = DataStore.CodeList.DefaultView.ToTable();
         hideComboItem.ComboBoxElement.DisplayMember = StringResolver.ResolveString(-1195673101);
         hideComboItem.ComboBoxElement.ValueMember = StringResolver.ResolveString(-1195673120);
         hideComboItem.ComboBoxElement.DropDownStyle = Telerik.WinControls.RadDropDownStyle.DropDownList;
         hideComboItem.ComboBoxElement.SelectedIndexChanged += OnComboSelectedIndexChanged;
         hideComboItem.BindingContext = BindingContext;
 
-        groupComboItem.ComboBoxElement.DataSource = DataStore.CurrencyTable.DefaultView.ToTable();
+        groupComboItem.ComboBoxElement.DataSource = DataStore.DetailTable.DefaultView.ToTable();
         groupComboItem.ComboBoxElement.DisplayMember = StringResolver.ResolveString(-1195673135);
         groupComboItem.ComboBoxElement.ValueMember = StringResolver.ResolveString(-1195673139);
         groupComboItem.BindingContext = BindingContext;
@@ -83,11 +83,11 @@ partial class ColumnMappingForm : Telerik.WinControls.UI.RadForm
                 return;
             }
 
-            DataStore.IsDirty = true;
+            DataStore.IsDirty2 = true;
 
-            SetFactValue(ValueConverter.ToInteger(rowView[StringResolver.ResolveString(-1195682983)]), DataStore.FactTable, ValueConverter.ToText(rowView[StringResolver.ResolveString(-1195686680)]), ValueConverter.ToText(rowView[StringResolver.ResolveString(-1195686015)]), activeCell.ColumnInfo.Name, ValueConverter.ToDouble(activeCell.RowInfo.Cells[activeCell.ColumnIndex].Value), null, null);
+            SetFactValue(ValueConverter.ToInteger(rowView[StringResolver.ResolveString(-1195682983)]), DataStore.BaseTable, ValueConverter.ToText(rowView[StringResolver.ResolveString(-1195686680)]), ValueConverter.ToText(rowView[StringResolver.ResolveString(-1195686015)]), activeCell.ColumnInfo.Name, ValueConverter.ToDouble(activeCell.RowInfo.Cells[activeCell.ColumnIndex].Value), null, null);
 
-            RecalculateParents(ValueConverter.ToInteger(rowView[StringResolver.ResolveString(-1195682983)]), PageTable, DataStore.FactTable, FilterText, activeCell.ColumnInfo.Name);
+            RecalculateParents(ValueConverter.ToInteger(rowView[StringResolver.ResolveString(-1195682983)]), PageTable, DataStore.BaseTable, FilterText, activeCell.ColumnInfo.Name);
         }
     }
 
@@ -104,13 +104,13 @@ partial class ColumnMappingForm : Telerik.WinControls.UI.RadForm
                 return;
             }
 
-            DataStore.IsDirty = true;
+            DataStore.IsDirty2 = true;
 
             string periodType = FilterText;
 
             TaxonomyLoader loader = dataAccess;
 
-            System.Data.DataTable factTable = DataStore.FactTable;
+            System.Data.DataTable factTable = DataStore.BaseTable;
 
             System.Data.DataRow factRow = loader.FindFirstRow(factTable, StringResolver.ResolveString(-1195674277) + FilterText + StringResolver.ResolveString(-1195674310) + ValueConverter.ToText(rowView[StringResolver.ResolveString(-1195686680)]) + StringResolver.ResolveString(-1195674862) + Key + StringResolver.ResolveString(-1195674350) + ValueConverter.ToText(rowView[StringResolver.ResolveString(-1195674358)]) + StringResolver.ResolveString(-1195674118) + activeCell.ColumnInfo.Name + StringResolver.ResolveString(-1195674986));
             if (factRow == null) { return; }
@@ -120,14 +120,14 @@ partial class ColumnMappingForm : Telerik.WinControls.UI.RadForm
 
             if (action == StringResolver.ResolveString(-1195685694))
             {
-                DataStore.FactDimensionTable.DefaultView.RowFilter = StringResolver.ResolveString(-1195673160) + factId + StringResolver.ResolveString(-1195674986);
+                DataStore.DetailTable2.DefaultView.RowFilter = StringResolver.ResolveString(-1195673160) + factId + StringResolver.ResolveString(-1195674986);
 
                 DetailForm detailForm = new DetailForm();
-                detailForm.SetLanguageId(DataStore.LanguageId);
-                detailForm.SetFactId(factId);
+                detailForm.SetUser(DataStore.CurrentUser);
+                detailForm.SetFieldId(factId);
                 detailForm.SetPeriodType(periodType);
-                detailForm.SetDimensionTable(DataStore.DimensionTable);
-                detailForm.SetDimensionView(DataStore.FactDimensionTable.DefaultView);
+                detailForm.SetMappingTable(DataStore.ExtraLabels);
+                detailForm.SetDetailView(DataStore.DetailTable2.DefaultView);
                 detailForm.ShowDialog();
 
                 return;
@@ -147,7 +147,7 @@ partial class ColumnMappingForm : Telerik.WinControls.UI.RadForm
 
                 activeCell.Value = DBNull.Value;
 
-                RecalculateParents(ValueConverter.ToInteger(rowView[StringResolver.ResolveString(-1195682983)]), PageTable, DataStore.FactTable, FilterText, activeCell.ColumnInfo.Name);
+                RecalculateParents(ValueConverter.ToInteger(rowView[StringResolver.ResolveString(-1195682983)]), PageTable, DataStore.BaseTable, FilterText, activeCell.ColumnInfo.Name);
             }
 
             rowView.Row.EndEdit();
@@ -171,11 +171,11 @@ partial class ColumnMappingForm : Telerik.WinControls.UI.RadForm
                 return;
             }
 
-            DataStore.IsDirty = true;
+            DataStore.IsDirty2 = true;
 
             TaxonomyLoader loader = dataAccess;
 
-            System.Data.DataTable factTable = DataStore.FactTable;
+            System.Data.DataTable factTable = DataStore.BaseTable;
 
             System.Data.DataRow factRow = loader.FindFirstRow(factTable, StringResolver.ResolveString(-1195674277) + FilterText + StringResolver.ResolveString(-1195674310) + ValueConverter.ToText(rowView[StringResolver.ResolveString(-1195686680)]) + StringResolver.ResolveString(-1195674862) + Key + StringResolver.ResolveString(-1195673192) + ValueConverter.ToText(rowView[StringResolver.ResolveString(-1195674358)]) + StringResolver.ResolveString(-1195674118) + activeCell.ColumnInfo.Name + StringResolver.ResolveString(-1195674986));
             if (factRow != null)
@@ -204,7 +204,7 @@ partial class ColumnMappingForm : Telerik.WinControls.UI.RadForm
 
             Cursor = System.Windows.Forms.Cursors.WaitCursor;
 
-            DetailGridForm detailForm = new DetailGridForm(DataStore, ValueConverter.ToText(row[StringResolver.ResolveString(-1195686680)]), mode, DataStore.ContextTable, DataStore.EntityTable, ValueConverter.ToInteger(row[StringResolver.ResolveString(-1195682983)]), ValueConverter.ToInteger(row[StringResolver.ResolveString(-1195671954)]), ValueConverter.ToInteger(row[StringResolver.ResolveString(-1195671982)]));
+            DetailGridForm detailForm = new DetailGridForm(DataStore, ValueConverter.ToText(row[StringResolver.ResolveString(-1195686680)]), mode, DataStore.DataSource, DataStore.ChildTable, ValueConverter.ToInteger(row[StringResolver.ResolveString(-1195682983)]), ValueConverter.ToInteger(row[StringResolver.ResolveString(-1195671954)]), ValueConverter.ToInteger(row[StringResolver.ResolveString(-1195671982)]));
 
             detailForm.ParentGrid = this;
             detailForm.Show(DataStore);
@@ -241,7 +241,7 @@ partial class ColumnMappingForm : Telerik.WinControls.UI.RadForm
 
             factRow[StringResolver.ResolveString(-1195682983)] = dataPoint;
 
-            factRow[StringResolver.ResolveString(-1195675131)] = DataStore.LanguageId;
+            factRow[StringResolver.ResolveString(-1195675131)] = DataStore.CurrentUser;
 
             factRow[StringResolver.ResolveString(-1195686680)] = memberId;
 
@@ -305,7 +305,7 @@ partial class ColumnMappingForm : Telerik.WinControls.UI.RadForm
 
         if (ValueConverter.ToText(conceptRow[StringResolver.ResolveString(-1195674076)]).ToLower() == StringResolver.ResolveString(-1195672056))
         {
-            DataStore.RecalculatePeriodTotals(dataPoint, DataStore.ContextTable, code);
+            DataStore.RecalculateRow(dataPoint, DataStore.DataSource, code);
         }
 
         for (int parentIndex = 0; parentIndex < parentRows.Length; parentIndex++)
@@ -409,7 +409,7 @@ partial class ColumnMappingForm : Telerik.WinControls.UI.RadForm
             return;
         }
 
-        System.Data.DataTable factTable = DataStore.FactTable;
+        System.Data.DataTable factTable = DataStore.BaseTable;
 
         System.Data.DataRowView rowView = row.DataBoundItem as System.Data.DataRowView;
 
@@ -433,7 +433,7 @@ partial class ColumnMappingForm : Telerik.WinControls.UI.RadForm
 
                 if (isReadOnly == false)
                 {
-                    isReadOnly = dataAccess.IsFactExcluded(FilterText, Category, ValueConverter.ToText(rowView[StringResolver.ResolveString(-1195674076)]), Label, DataStore.DefaultPeriodType == FilterText);
+                    isReadOnly = dataAccess.IsFactExcluded(FilterText, Category, ValueConverter.ToText(rowView[StringResolver.ResolveString(-1195674076)]), Label, DataStore.CurrentKey == FilterText);
                 }
 
                 if (isReadOnly == true)
@@ -465,7 +465,7 @@ partial class ColumnMappingForm : Telerik.WinControls.UI.RadForm
     {
         foreach (System.Collections.Generic.KeyValuePair<string, string> entry in valueMap)
         {
-            string[] parts = ValueConverter.ToText(entry.Value).Split(new string[] { StringResolver.ResolveString(-1195673676) }, StringSplitOptions.None); RecalculateParents(ValueConverter.ToInteger(entry.Key.Split('@')[0]), PageTable, DataStore.FactTable, parts[0], parts[1]);
+            string[] parts = ValueConverter.ToText(entry.Value).Split(new string[] { StringResolver.ResolveString(-1195673676) }, StringSplitOptions.None); RecalculateParents(ValueConverter.ToInteger(entry.Key.Split('@')[0]), PageTable, DataStore.BaseTable, parts[0], parts[1]);
         }
     }
 
@@ -566,7 +566,7 @@ partial class ColumnMappingForm : Telerik.WinControls.UI.RadForm
         }
 
         TaxonomyLoader loader = dataAccess;
-        System.Data.DataTable factTable = DataStore.FactTable;
+        System.Data.DataTable factTable = DataStore.BaseTable;
 
         System.Data.DataRow factRow;
 
@@ -576,14 +576,14 @@ partial class ColumnMappingForm : Telerik.WinControls.UI.RadForm
 
         if (factRow == null)
         {
-            factRow = DataStore.FactTable.NewRow();
-            DataStore.FactTable.Rows.Add(factRow);
+            factRow = DataStore.BaseTable.NewRow();
+            DataStore.BaseTable.Rows.Add(factRow);
 
             factRow[StringResolver.ResolveString(-1195675061)] = System.Guid.NewGuid().ToString();
             factRow[StringResolver.ResolveString(-1195686680)] = Category;
             factRow[StringResolver.ResolveString(-1195675077)] = 1;
             factRow[StringResolver.ResolveString(-1195675116)] = Key;
-            factRow[StringResolver.ResolveString(-1195675131)] = DataStore.LanguageId;
+            factRow[StringResolver.ResolveString(-1195675131)] = DataStore.CurrentUser;
             factRow[StringResolver.ResolveString(-1195683505)] = FilterText;
         }
 
@@ -603,7 +603,7 @@ partial class ColumnMappingForm : Telerik.WinControls.UI.RadForm
 
         BuildColumnMenu();
 
-        DataStore.IsDirty = true;
+        DataStore.IsDirty2 = true;
 
         contentPanel.Visible = false;
         cancelButton.Enabled = true;

@@ -278,7 +278,7 @@ public sealed partial class ColumnMappingForm : RadForm
 		this.previewButton.Size = new Size(96, 24);
 		this.previewButton.TabIndex = 9;
 		this.previewButton.Text = StringResolver.ResolveString(-1195687059);
-		this.previewButton.Click += new EventHandler(this.OnPreviewClick);
+		this.previewButton.Click += new EventHandler(this.OnCancelPanelClick);
 		this.applyButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
 		this.applyButton.Location = new Point(709, 301);
 		this.applyButton.Name = StringResolver.ResolveString(-1195686180);
@@ -296,7 +296,7 @@ public sealed partial class ColumnMappingForm : RadForm
 		this.resetButton.Visible = false;
 		this.resetButton.Click += new EventHandler((object sender, EventArgs e) =>
 		{
-			this.UpdateLevelSelections();
+			this.HidePopupTrees(this, EventArgs.Empty);
 			if (this.activeRowIndex < this.fixedColumnCount)
 			{
 				this.contentPanel.Visible = false;
@@ -341,7 +341,7 @@ public sealed partial class ColumnMappingForm : RadForm
 						{
 							this.levelTrees[j].Visible = false;
 						}
-						DataTable mappingTable = this.DataStore.MappingTable;
+						DataTable mappingTable = this.DataStore.BaseTable;
 						string[] array = new string[7]
 						{
 							StringResolver.ResolveString(-1195672982),
@@ -360,7 +360,7 @@ public sealed partial class ColumnMappingForm : RadForm
 						this.DataGrid.Columns[this.activeRowIndex].HeaderText = emptyString;
 						this.DataGrid.Columns[this.activeRowIndex].Name = newMemberName;
 						TaxonomyLoader dataRowFromXml = this.dataAccess;
-						DataTable mappingTable2 = this.DataStore.MappingTable;
+						DataTable mappingTable2 = this.DataStore.BaseTable;
 						array = new string[7]
 						{
 							StringResolver.ResolveString(-1195675039),
@@ -374,13 +374,13 @@ public sealed partial class ColumnMappingForm : RadForm
 						DataRow dataRow = dataRowFromXml.FindFirstRow(mappingTable2, string.Concat(array));
 						if (dataRow == null)
 						{
-							dataRow = this.DataStore.MappingTable.NewRow();
-							this.DataStore.MappingTable.Rows.Add(dataRow);
+							dataRow = this.DataStore.BaseTable.NewRow();
+							this.DataStore.BaseTable.Rows.Add(dataRow);
 							dataRow[StringResolver.ResolveString(-1195675061)] = Guid.NewGuid().ToString();
 							dataRow[StringResolver.ResolveString(-1195686680)] = this.Category;
 							dataRow[StringResolver.ResolveString(-1195675077)] = 1;
 							dataRow[StringResolver.ResolveString(-1195675116)] = this.Key;
-							dataRow[StringResolver.ResolveString(-1195675131)] = this.DataStore.ReportId;
+							dataRow[StringResolver.ResolveString(-1195675131)] = this.DataStore.CurrentUser;
 							dataRow[StringResolver.ResolveString(-1195683505)] = this.FilterText;
 						}
 						string text2 = string.Empty;
@@ -391,11 +391,11 @@ public sealed partial class ColumnMappingForm : RadForm
 						char[] separator = new char[1] { '|' };
 						text2 = text2.Trim(separator);
 						dataRow[StringResolver.ResolveString(-1195686665)] = text2;
-						this.DataStore.IsModified = true;
-						this.RebindGrid();
+						this.DataStore.IsDirty2 = true;
+						this.SaveMappings();
 						using (this.DataGrid.DeferRefresh())
 						{
-							this.BindRow(this.DataGrid.Rows[0]);
+							this.LoadRowValues(this.DataGrid.Rows[0]);
 						}
 					}
 				}
@@ -463,7 +463,7 @@ public sealed partial class ColumnMappingForm : RadForm
 		this.cancelButton.Text = StringResolver.ResolveString(-1195686133);
 		this.cancelButton.Click += new EventHandler((object sender, EventArgs e) =>
 		{
-			this.CancelEdit(false);
+			this.ShowSelectionPanel(false);
 		});
 		((RadButtonElement)this.cancelButton.GetChildAt(0)).Text = StringResolver.ResolveString(-1195686133);
 		((RadButtonElement)this.cancelButton.GetChildAt(0)).ForeColor = Color.Crimson;

@@ -389,7 +389,7 @@ public sealed partial class ColumnMappingForm : RadForm
 
 	private void OnFormClosing(object sender, FormClosingEventArgs e)
 	{
-		SaveState();
+		RecalculateAll();
 		e.Cancel = true;
 		Hide();
 	}
@@ -409,7 +409,7 @@ public sealed partial class ColumnMappingForm : RadForm
 		DataRow[] array2 = baseTable.Select(StringResolver.ResolveString(-1195679138) + SqlEscaper.Escape(matchedValue) + StringResolver.ResolveString(-1195679170) + SqlEscaper.Escape(Key) + StringResolver.ResolveString(-1195674986));
 		foreach (DataRow dataRow2 in array2)
 		{
-			ApplyRowMapping(ValueConverter.ToInteger(dataRow2[StringResolver.ResolveString(-1195682983)]), DataStore.BaseTable, ValueConverter.ToText(dataRow2[StringResolver.ResolveString(-1195686680)]), ValueConverter.ToText(dataRow2[StringResolver.ResolveString(-1195686015)]), ValueConverter.ToText(dataRow2[StringResolver.ResolveString(-1195674667)]), dataRow2[StringResolver.ResolveString(-1195686665)], dataRow2[StringResolver.ResolveString(-1195686861)], dataRow2[StringResolver.ResolveString(-1195686870)], true);
+			SetFactValue(ValueConverter.ToInteger(dataRow2[StringResolver.ResolveString(-1195682983)]), DataStore.BaseTable, ValueConverter.ToText(dataRow2[StringResolver.ResolveString(-1195686680)]), ValueConverter.ToText(dataRow2[StringResolver.ResolveString(-1195686015)]), ValueConverter.ToText(dataRow2[StringResolver.ResolveString(-1195674667)]), dataRow2[StringResolver.ResolveString(-1195686665)], dataRow2[StringResolver.ResolveString(-1195686861)], dataRow2[StringResolver.ResolveString(-1195686870)], true);
 		}
 		Close();
 		ColumnMappingForm form = new ColumnMappingForm(DataStore, Key, Category, FilterText, false);

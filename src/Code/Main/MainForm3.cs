@@ -16,6 +16,7 @@ using System.Drawing;
 
 using System.Drawing.Printing;
 using System.Drawing.Imaging;
+using PropertyItem = AlsaVel.PropertyItem;
 using Telerik.WinControls.Data;
 
 public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm

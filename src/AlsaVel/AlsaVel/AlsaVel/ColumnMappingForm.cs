@@ -58,17 +58,17 @@ public sealed partial class ColumnMappingForm : RadForm
             {
                 return;
             }
-            UpdateRowHM(DataGrid.Rows[0], true);
+            ExpandCollapse(DataGrid.Rows[0], true);
             using (var defer = DataGrid.DeferRefresh())
             {
-                AdjCol_tp1(DataGrid.Rows[0]);
+                LoadRowValues(DataGrid.Rows[0]);
             }
             if (IsConfirmed)
             {
                 NavigateToRow(Prefix, Mode);
             }
         };
-        this.DataGrid.MouseMove += new System.Windows.Forms.MouseEventHandler(this.HMBackColor);
+        this.DataGrid.MouseMove += new System.Windows.Forms.MouseEventHandler(this.DataGrid_MouseMove);
         this.DataGrid.CellBeginEdit += (sender, e) =>
         {
             if (e.Column.Index >= fixedColumnCount)
@@ -112,21 +112,21 @@ public sealed partial class ColumnMappingForm : RadForm
                     {
                         e.Row.Cells[colNm].Value = diKeys[StringResolver.ResolveString(-1195686665)];
 
-                        fxXBRLElement(ValueConverter.ToInteger(dr[StringResolver.ResolveString(-1195682983)]), DataStore.MainTable
+                        SetFactValue(ValueConverter.ToInteger(dr[StringResolver.ResolveString(-1195682983)]), DataStore.BaseTable
                             , ValueConverter.ToText(dr[StringResolver.ResolveString(-1195686680)]), ValueConverter.ToText(dr[StringResolver.ResolveString(-1195686015)]), colNm, diKeys[StringResolver.ResolveString(-1195686665)], null, null);
 
                         if (dlgRes == DialogResult.OK)
                         {
                             if (rowX != null)
                             {
-                                fxXBRLElement(ValueConverter.ToInteger(rowX.Cells[StringResolver.ResolveString(-1195682983)].Value), DataStore.MainTable
+                                SetFactValue(ValueConverter.ToInteger(rowX.Cells[StringResolver.ResolveString(-1195682983)].Value), DataStore.BaseTable
                                     , ValueConverter.ToText(rowX.Cells[StringResolver.ResolveString(-1195686680)].Value), ValueConverter.ToText(rowX.Cells[StringResolver.ResolveString(-1195686015)].Value), colNm, diKeys[StringResolver.ResolveString(-1195673792)], null, null);
                                 rowX.Cells[colNm].Value = diKeys[StringResolver.ResolveString(-1195673792)];
                             }
 
                             if (rowDeb != null)
                             {
-                                fxXBRLElement(ValueConverter.ToInteger(rowDeb.Cells[StringResolver.ResolveString(-1195682983)].Value), DataStore.MainTable
+                                SetFactValue(ValueConverter.ToInteger(rowDeb.Cells[StringResolver.ResolveString(-1195682983)].Value), DataStore.BaseTable
                                     , ValueConverter.ToText(rowDeb.Cells[StringResolver.ResolveString(-1195686680)].Value), ValueConverter.ToText(rowDeb.Cells[StringResolver.ResolveString(-1195686015)].Value), colNm, diKeys[StringResolver.ResolveString(-1195673803)], null, null);
                                 rowDeb.Cells[colNm].Value = diKeys[StringResolver.ResolveString(-1195673803)];
                             }
@@ -153,26 +153,26 @@ public sealed partial class ColumnMappingForm : RadForm
                     {
                         e.Row.Cells[colNm].Value = diKeys[StringResolver.ResolveString(-1195686665)];
 
-                        fxXBRLElement(ValueConverter.ToInteger(dr[StringResolver.ResolveString(-1195682983)]), DataStore.MainTable
+                        SetFactValue(ValueConverter.ToInteger(dr[StringResolver.ResolveString(-1195682983)]), DataStore.BaseTable
                             , ValueConverter.ToText(dr[StringResolver.ResolveString(-1195686680)]), ValueConverter.ToText(dr[StringResolver.ResolveString(-1195686015)]), colNm, diKeys[StringResolver.ResolveString(-1195686665)], null, null);
 
                         if (ValueConverter.ToText(dr[StringResolver.ResolveString(-1195686680)]) == StringResolver.ResolveString(-1195673797))
                         {
-                            DataStore.CarriedValue = diKeys[StringResolver.ResolveString(-1195686665)];
+                            DataStore.LastEditedValue = diKeys[StringResolver.ResolveString(-1195686665)];
                         }
 
                         if (dlgRes == DialogResult.OK)
                         {
                             if (rowX != null)
                             {
-                                fxXBRLElement(ValueConverter.ToInteger(rowX.Cells[StringResolver.ResolveString(-1195682983)].Value), DataStore.MainTable
+                                SetFactValue(ValueConverter.ToInteger(rowX.Cells[StringResolver.ResolveString(-1195682983)].Value), DataStore.BaseTable
                                     , ValueConverter.ToText(rowX.Cells[StringResolver.ResolveString(-1195686680)].Value), ValueConverter.ToText(rowX.Cells[StringResolver.ResolveString(-1195686015)].Value), colNm, diKeys[StringResolver.ResolveString(-1195673792)], null, null);
                                 rowX.Cells[colNm].Value = diKeys[StringResolver.ResolveString(-1195673792)];
                             }
 
-                            if (rowDeb != null && DataStore.EntryMode == 0)
+                            if (rowDeb != null && DataStore.CascadeSetting == 0)
                             {
-                                fxXBRLElement(ValueConverter.ToInteger(rowDeb.Cells[StringResolver.ResolveString(-1195682983)].Value), DataStore.MainTable
+                                SetFactValue(ValueConverter.ToInteger(rowDeb.Cells[StringResolver.ResolveString(-1195682983)].Value), DataStore.BaseTable
                                     , ValueConverter.ToText(rowDeb.Cells[StringResolver.ResolveString(-1195686680)].Value), ValueConverter.ToText(rowDeb.Cells[StringResolver.ResolveString(-1195686015)].Value), colNm, diKeys[StringResolver.ResolveString(-1195673803)], null, null);
                                 rowDeb.Cells[colNm].Value = diKeys[StringResolver.ResolveString(-1195673803)];
                             }
@@ -195,7 +195,7 @@ public sealed partial class ColumnMappingForm : RadForm
                     strAddition = rowAddition != null ? ValueConverter.ToText(rowAddition.Cells[colNm].Value) : string.Empty;
                     strReduction = rowReduction != null ? ValueConverter.ToText(rowReduction.Cells[colNm].Value) : string.Empty;
 
-                    ValueEditDialog f_keynew = new ValueEditDialog(DataStore.CarriedValue, ValueConverter.ToText(e.Row.Cells[colNm].Value), strReduction
+                    ValueEditDialog f_keynew = new ValueEditDialog(DataStore.LastEditedValue, ValueConverter.ToText(e.Row.Cells[colNm].Value), strReduction
                         , (strX + StringResolver.ResolveString(-1195682301) + strDeb).Trim() + StringResolver.ResolveString(-1195682301) + strAddition);
                     DialogResult dlgRes = f_keynew.ShowDialog();
                     Dictionary<string, string> diKeys = f_keynew.ResultValues;
@@ -204,7 +204,7 @@ public sealed partial class ColumnMappingForm : RadForm
                     {
                         e.Row.Cells[colNm].Value = diKeys[StringResolver.ResolveString(-1195686665)];
 
-                        fxXBRLElement(ValueConverter.ToInteger(dr[StringResolver.ResolveString(-1195682983)]), DataStore.MainTable
+                        SetFactValue(ValueConverter.ToInteger(dr[StringResolver.ResolveString(-1195682983)]), DataStore.BaseTable
                             , ValueConverter.ToText(dr[StringResolver.ResolveString(-1195686680)]), ValueConverter.ToText(dr[StringResolver.ResolveString(-1195686015)]), colNm, diKeys[StringResolver.ResolveString(-1195686665)], null, null);
 
                         if (dlgRes == DialogResult.OK)
@@ -215,14 +215,14 @@ public sealed partial class ColumnMappingForm : RadForm
                                 {
                                     string strCombined = ((diKeys[StringResolver.ResolveString(-1195673849)] + StringResolver.ResolveString(-1195682301) + diKeys[StringResolver.ResolveString(-1195673845)]).Trim()
                                         + StringResolver.ResolveString(-1195682301) + diKeys[StringResolver.ResolveString(-1195673601)]).Trim();
-                                    fxXBRLElement(ValueConverter.ToInteger(rowX.Cells[StringResolver.ResolveString(-1195682983)].Value), DataStore.MainTable
+                                    SetFactValue(ValueConverter.ToInteger(rowX.Cells[StringResolver.ResolveString(-1195682983)].Value), DataStore.BaseTable
                                         , ValueConverter.ToText(rowX.Cells[StringResolver.ResolveString(-1195686680)].Value), ValueConverter.ToText(rowX.Cells[StringResolver.ResolveString(-1195686015)].Value), colNm
                                         , strCombined, null, null);
                                     rowX.Cells[colNm].Value = strCombined;
                                 }
                                 else
                                 {
-                                    fxXBRLElement(ValueConverter.ToInteger(rowX.Cells[StringResolver.ResolveString(-1195682983)].Value), DataStore.MainTable
+                                    SetFactValue(ValueConverter.ToInteger(rowX.Cells[StringResolver.ResolveString(-1195682983)].Value), DataStore.BaseTable
                                         , ValueConverter.ToText(rowX.Cells[StringResolver.ResolveString(-1195686680)].Value), ValueConverter.ToText(rowX.Cells[StringResolver.ResolveString(-1195686015)].Value), colNm, diKeys[StringResolver.ResolveString(-1195673849)], null, null);
                                     rowX.Cells[colNm].Value = diKeys[StringResolver.ResolveString(-1195673849)];
                                 }
@@ -230,21 +230,21 @@ public sealed partial class ColumnMappingForm : RadForm
 
                             if (rowDeb != null)
                             {
-                                fxXBRLElement(ValueConverter.ToInteger(rowDeb.Cells[StringResolver.ResolveString(-1195682983)].Value), DataStore.MainTable
+                                SetFactValue(ValueConverter.ToInteger(rowDeb.Cells[StringResolver.ResolveString(-1195682983)].Value), DataStore.BaseTable
                                     , ValueConverter.ToText(rowDeb.Cells[StringResolver.ResolveString(-1195686680)].Value), ValueConverter.ToText(rowDeb.Cells[StringResolver.ResolveString(-1195686015)].Value), colNm, diKeys[StringResolver.ResolveString(-1195673845)], null, null);
                                 rowDeb.Cells[colNm].Value = diKeys[StringResolver.ResolveString(-1195673845)];
                             }
 
                             if (rowAddition != null)
                             {
-                                fxXBRLElement(ValueConverter.ToInteger(rowAddition.Cells[StringResolver.ResolveString(-1195682983)].Value), DataStore.MainTable
+                                SetFactValue(ValueConverter.ToInteger(rowAddition.Cells[StringResolver.ResolveString(-1195682983)].Value), DataStore.BaseTable
                                     , ValueConverter.ToText(rowAddition.Cells[StringResolver.ResolveString(-1195686680)].Value), ValueConverter.ToText(rowAddition.Cells[StringResolver.ResolveString(-1195686015)].Value), colNm, diKeys[StringResolver.ResolveString(-1195673601)], null, null);
                                 rowAddition.Cells[colNm].Value = diKeys[StringResolver.ResolveString(-1195673601)];
                             }
 
                             if (rowReduction != null)
                             {
-                                fxXBRLElement(ValueConverter.ToInteger(rowReduction.Cells[StringResolver.ResolveString(-1195682983)].Value), DataStore.MainTable
+                                SetFactValue(ValueConverter.ToInteger(rowReduction.Cells[StringResolver.ResolveString(-1195682983)].Value), DataStore.BaseTable
                                     , ValueConverter.ToText(rowReduction.Cells[StringResolver.ResolveString(-1195686680)].Value), ValueConverter.ToText(rowReduction.Cells[StringResolver.ResolveString(-1195686015)].Value), colNm, diKeys[StringResolver.ResolveString(-1195673629)], null, null);
                                 rowReduction.Cells[colNm].Value = diKeys[StringResolver.ResolveString(-1195673629)];
                             }
@@ -277,7 +277,7 @@ public sealed partial class ColumnMappingForm : RadForm
             {
                 isEditing = true;
                 editIndex = this.DataGrid.TableElement.VScrollBar.Value;
-                DataStore.SuspendRefresh = true;
+                DataStore.IsDirty2 = true;
 
                 if (e.Column.Index >= fixedColumnCount)
                 {
@@ -299,16 +299,16 @@ public sealed partial class ColumnMappingForm : RadForm
                                 e.Row.Cells[e.ColumnIndex].Value = System.DBNull.Value;
                             }
                         }
-                        else if (TaxonomyLoader.IsStringType(ValueConverter.ToText(dr[StringResolver.ResolveString(-1195674004)])) && ValueConverter.ToInteger(DataStore.ScaleSelector.SelectedItem.Value) > 1 && !ValueConverter.IsEmpty(e.Value))
+                        else if (TaxonomyLoader.IsStringType(ValueConverter.ToText(dr[StringResolver.ResolveString(-1195674004)])) && ValueConverter.ToInteger(DataStore.ScopeDropDown.SelectedItem.Value) > 1 && !ValueConverter.IsEmpty(e.Value))
                         {
                             if (lastValue == null || !lastValue.Equals(e.Value))
                             {
                                 e.Row.Cells[e.ColumnIndex].Value
-                                    = ValueConverter.ToDecimal(e.Value) * ValueConverter.ToInteger(DataStore.ScaleSelector.SelectedItem.Value);
+                                    = ValueConverter.ToDecimal(e.Value) * ValueConverter.ToInteger(DataStore.ScopeDropDown.SelectedItem.Value);
                             }
                         }
 
-                        fxXBRLElement(ValueConverter.ToInteger(dr[StringResolver.ResolveString(-1195682983)]), DataStore.MainTable
+                        SetFactValue(ValueConverter.ToInteger(dr[StringResolver.ResolveString(-1195682983)]), DataStore.BaseTable
                             , ValueConverter.ToText(dr[StringResolver.ResolveString(-1195686680)]), ValueConverter.ToText(dr[StringResolver.ResolveString(-1195686015)]), e.Column.Name, e.Row.Cells[e.ColumnIndex].Value
                             , dr[StringResolver.ResolveString(-1195686861)], dr[StringResolver.ResolveString(-1195686870)]);
 
@@ -321,7 +321,7 @@ public sealed partial class ColumnMappingForm : RadForm
                         }
                         else
                         {
-                            fxDicHiddenInsUpd(ValueConverter.ToInteger(dr[StringResolver.ResolveString(-1195682983)]), PageTable, DataStore.MainTable, FilterText
+                            RecalculateParents(ValueConverter.ToInteger(dr[StringResolver.ResolveString(-1195682983)]), PageTable, DataStore.BaseTable, FilterText
                                 , e.Column.Name);
                         }
                     }
@@ -333,8 +333,8 @@ public sealed partial class ColumnMappingForm : RadForm
             }
         };
 
-        this.DataGrid.CellFormatting += new Telerik.WinControls.UI.CellFormattingEventHandler(frmDataCellFormating);
-        this.DataGrid.EditorRequired += new EditorRequiredEventHandler(frmData_EditorRequired);
+        this.DataGrid.CellFormatting += new Telerik.WinControls.UI.CellFormattingEventHandler(DataGrid_CellFormatting);
+        this.DataGrid.EditorRequired += new EditorRequiredEventHandler(DataGrid_EditorRequired);
 
         this.DataGrid.RowFormatting += (sender, parameters) =>
         {
@@ -374,7 +374,7 @@ public sealed partial class ColumnMappingForm : RadForm
             }
         };
 
-        this.DataGrid.CellDoubleClick += new GridViewCellEventHandler(frmData_CellDoubleClick);
+        this.DataGrid.CellDoubleClick += new GridViewCellEventHandler(DataGrid_CellClick);
 
         this.DataGrid.ViewCellFormatting += (sender, e) =>
         {
@@ -441,7 +441,7 @@ public sealed partial class ColumnMappingForm : RadForm
                 {
                     if (Dialogs.AskYesNoInfo(StringResolver.ResolveString(-1195674205)) == DialogResult.Yes)
                     {
-                        DataStore.SuspendRefresh = true;
+                        DataStore.IsDirty2 = true;
 
                         string[] resArr = new string[] { };
                         if (clickSender is RadButton)
@@ -453,7 +453,7 @@ public sealed partial class ColumnMappingForm : RadForm
                             resArr = ValueConverter.ToText(((RadButtonElement)clickSender).Tag).Split('|');
                         }
 
-                        DataTable dt = DataStore.MainTable;
+                        DataTable dt = DataStore.BaseTable;
 
                         this.DataGrid.Columns.Remove(resArr[1]);
 
@@ -471,21 +471,21 @@ public sealed partial class ColumnMappingForm : RadForm
                             drRows[idx][StringResolver.ResolveString(-1195674720)] = 1;
                         }
 
-                        DataRow drInsert = dataAccess.FindFirstRow(DataStore.MainTable, StringResolver.ResolveString(-1195675039) + SqlEscaper.Escape(Category)
+                        DataRow drInsert = dataAccess.FindFirstRow(DataStore.BaseTable, StringResolver.ResolveString(-1195675039) + SqlEscaper.Escape(Category)
                             + StringResolver.ResolveString(-1195675053) + SqlEscaper.Escape(FilterText)
                             + StringResolver.ResolveString(-1195684427) + SqlEscaper.Escape(Key)
                             + StringResolver.ResolveString(-1195684435));
 
                         if (drInsert == null)
                         {
-                            drInsert = DataStore.MainTable.NewRow();
-                            DataStore.MainTable.Rows.Add(drInsert);
+                            drInsert = DataStore.BaseTable.NewRow();
+                            DataStore.BaseTable.Rows.Add(drInsert);
 
                             drInsert[StringResolver.ResolveString(-1195675061)] = System.Guid.NewGuid().ToString();
                             drInsert[StringResolver.ResolveString(-1195686680)] = Category;
                             drInsert[StringResolver.ResolveString(-1195675077)] = 1;
                             drInsert[StringResolver.ResolveString(-1195675116)] = Key;
-                            drInsert[StringResolver.ResolveString(-1195675131)] = DataStore.UserId;
+                            drInsert[StringResolver.ResolveString(-1195675131)] = DataStore.CurrentUser;
                             drInsert[StringResolver.ResolveString(-1195683505)] = FilterText;
                         }
 
@@ -498,7 +498,7 @@ public sealed partial class ColumnMappingForm : RadForm
 
                         strLockColumn = strLockColumn.Trim('|');
                         drInsert[StringResolver.ResolveString(-1195686665)] = strLockColumn;
-                        BackupDicHidden();
+                        SaveMappings();
                     }
                 };
                 rbLock.Tag = e.ColumnIndex + StringResolver.ResolveString(-1195674890) + e.Column.Name;
@@ -514,7 +514,7 @@ public sealed partial class ColumnMappingForm : RadForm
                 rbShow.Click += (clickSender, clickArgs) =>
                 {
                     RadButton theURL = (RadButton)clickSender;
-                    getHiddenLocs(true);
+                    ShowSelectionPanel(true);
 
                     string strTag = ValueConverter.ToText(theURL.Tag);
                     int intColumnPos = ValueConverter.ToInteger(strTag.Substring(0, strTag.IndexOf('|')));
@@ -677,22 +677,22 @@ public sealed partial class ColumnMappingForm : RadForm
                 item1.PositionOffset = new SizeF(new PointF(0, 12));
                 e.CellElement.Children.Add(item1);
 
-                rbShow.MouseMove -= new MouseEventHandler(HMBackColor);
-                rbLock.MouseMove -= new MouseEventHandler(HMBackColor);
-                rbDel.MouseMove -= new MouseEventHandler(HMBackColor);
+                rbShow.MouseMove -= new MouseEventHandler(DataGrid_MouseMove);
+                rbLock.MouseMove -= new MouseEventHandler(DataGrid_MouseMove);
+                rbDel.MouseMove -= new MouseEventHandler(DataGrid_MouseMove);
 
-                rbShow.MouseMove += new MouseEventHandler(HMBackColor);
-                rbLock.MouseMove += new MouseEventHandler(HMBackColor);
-                rbDel.MouseMove += new MouseEventHandler(HMBackColor);
-                rbAutoFit.MouseMove += new MouseEventHandler(HMBackColor);
-                rbHamChange.MouseMove += new MouseEventHandler(HMBackColor);
-                rbShowHidden.MouseMove += new MouseEventHandler(HMBackColor);
+                rbShow.MouseMove += new MouseEventHandler(DataGrid_MouseMove);
+                rbLock.MouseMove += new MouseEventHandler(DataGrid_MouseMove);
+                rbDel.MouseMove += new MouseEventHandler(DataGrid_MouseMove);
+                rbAutoFit.MouseMove += new MouseEventHandler(DataGrid_MouseMove);
+                rbHamChange.MouseMove += new MouseEventHandler(DataGrid_MouseMove);
+                rbShowHidden.MouseMove += new MouseEventHandler(DataGrid_MouseMove);
             }
         };
 
         this.DataGrid.ContextMenuOpening += new Telerik.WinControls.UI.ContextMenuOpeningEventHandler(OnContextMenuOpening);
-        this.DataGrid.ToolTipTextNeeded += frmData_ToolTipTextNeeded;
-        this.DataGrid.TableElement.LayoutUpdated += new EventHandler(TableElement_LayoutUpdated);
+        this.DataGrid.ToolTipTextNeeded += DataGrid_ToolTipTextNeeded;
+        this.DataGrid.TableElement.LayoutUpdated += new EventHandler(DataGrid_Scroll);
 
         this.DataGrid.Columns.CollectionChanging += (sender, e) =>
         {
@@ -712,5 +712,11 @@ public sealed partial class ColumnMappingForm : RadForm
 
         this.DataGrid.EnableFastScrolling = true;
         this.DataGrid.GridElement.TableHeaderHeight = levelCount * 20 + 30;
+    }
+
+    private void Hide_AdvHeaderButtons()
+    {
+        this.FilterPanel.Visible = false;
+        this.bottomPanel.Visible = false;
     }
 }

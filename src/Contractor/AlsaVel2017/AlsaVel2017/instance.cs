@@ -477,5 +477,32 @@ public sealed partial class ColumnMappingForm : Telerik.WinControls.UI.RadForm
         }
     }
 
+    private void setClipboard()
+    {
+        this.selectedGroupIndex = -1;
+        this.selectedNodeIndex = -1;
+        this.bottomPanel.Visible = false;
+    }
+
+    private void rce_Click(object sender, EventArgs e)
+    {
+        string[] parts = ValueConverter.ToText(((Telerik.WinControls.UI.RadButtonElement)sender).Tag).Split('|');
+        Telerik.WinControls.UI.GridViewRowInfo row = this.FindGridRow(ValueConverter.ToInteger(parts[1]), this.DataGrid.Rows[0]);
+        if (row == null)
+            return;
+
+        DataRowView drv = (DataRowView)row.DataBoundItem;
+        HtmlEditorForm editor = new HtmlEditorForm(drv.Row, parts[2], true);
+        editor.ParentContext = this;
+        editor.SavedHtml = ValueConverter.ToText(row.Cells[parts[2]].Value);
+        editor.Text = StringResolver.ResolveString(-1195674186) + ValueConverter.ToText(drv[StringResolver.ResolveString(-1195685930)]);
+        if (editor.ShowDialog() == DialogResult.OK)
+        {
+            this.DataStore.IsDirty2 = true;
+            row.Cells[parts[2]].Value = editor.SavedHtml;
+            this.SetFactValue(ValueConverter.ToInteger(parts[1]), this.DataStore.BaseTable, parts[3], parts[4], parts[2], editor.SavedHtml, drv[StringResolver.ResolveString(-1195686861)], drv[StringResolver.ResolveString(-1195686870)]);
+        }
+    }
+
 	#endregion
 }

@@ -317,8 +317,13 @@ public sealed partial class ColumnMappingForm : RadForm
 		SaveMappings();
 	}
 	
+	void SaveMappings() {
+		DataStore.IsDirty2 = true;
+		BuildColumnMenu();
+	}
+	
 	void OnRowNavigateClick(Object sender, EventArgs s) {
-		HidePopups();
+		HidePopupTrees(this, EventArgs.Empty);
 		RadButton button = (RadButton)sender;
 		string tmpButtonTag = ValueConverter.ToText(button.Tag);
 		if (tmpButtonTag == StringResolver.ResolveString(-1195674456))  {
@@ -367,7 +372,7 @@ public sealed partial class ColumnMappingForm : RadForm
 				if (gridMapRow != null)
 					strPath = ValueConverter.ToText(gridMapRow[StringResolver.ResolveString(-1195675500)]);
 			}
-			LogLearnedValue(
+			SetFactValue(
 				ValueConverter.ToInteger(dr[StringResolver.ResolveString(-1195682983)]),
 				DataStore.BaseTable,
 				ValueConverter.ToText(dr[StringResolver.ResolveString(-1195686680)]),
@@ -390,7 +395,7 @@ public sealed partial class ColumnMappingForm : RadForm
 	}
 
 	void OnSaveClick(Object sender, EventArgs s)  {
-		HidePopups();
+		HidePopupTrees(this, EventArgs.Empty);
 		if (activeRowIndex < fixedColumnCount) {
 			contentPanel.Visible = false;
 			DataGrid.Enabled = true;
@@ -454,7 +459,7 @@ public sealed partial class ColumnMappingForm : RadForm
 		DataStore.IsDirty2 = true;
 		SaveMappings();
 		using (DataGrid.DeferRefresh()) {
-			RefreshRow(DataGrid.Rows[0]);
+			LoadRowValues(DataGrid.Rows[0]);
 		}
 	}
 	
@@ -463,7 +468,7 @@ public sealed partial class ColumnMappingForm : RadForm
 	#region navigation
 	
 	public void NavigateToRow(string prConceptID, string prSource)	{
-		GridViewRowInfo viewRow = FindRow(ValueConverter.ToInteger(prConceptID), DataGrid.Rows[0]);
+		GridViewRowInfo viewRow = FindGridRow(ValueConverter.ToInteger(prConceptID), DataGrid.Rows[0]);
 		if (viewRow == null)
 			return;
 		IHierarchicalRow parentRow = viewRow;
@@ -484,7 +489,7 @@ public sealed partial class ColumnMappingForm : RadForm
 	}
 	
 	public void ExpandToRow(string prQName)	{
-		GridViewRowInfo viewRow = FindRow(ValueConverter.ToInteger(prQName), DataGrid.Rows[0]);
+		GridViewRowInfo viewRow = FindGridRow(ValueConverter.ToInteger(prQName), DataGrid.Rows[0]);
 		if (viewRow == null)
 			return;
 		IHierarchicalRow parentRow = viewRow;

@@ -447,7 +447,7 @@ public sealed partial class MainForm3 : RadForm
 
         if (PropertyEditor == null)
         {
-            PropertyEditor = new SpreadsheetForm(SpreadsheetForm.FormMode.XBRLNODE, this, CurrentUser);
+            PropertyEditor = new SpreadsheetForm(SpreadsheetForm.FormMode.MetricsDefinition, this, CurrentUser);
         }
         else
         {

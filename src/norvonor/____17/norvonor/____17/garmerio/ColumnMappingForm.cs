@@ -363,6 +363,198 @@ public sealed partial class ColumnMappingForm : RadForm
 		this.IsCreating = isCreating;
 	}
 
+	public void LoadDocument(MainForm3 mainForm, string key, string category, string filterText, bool load)
+	{
+		bool firstLoad = this.DataStore == null;
+		if (!firstLoad)
+		{
+			this.RecalculateAll();
+		}
+		this.DataStore = mainForm;
+		this.dataAccess = mainForm.Owner;
+		this.lookupTable = this.dataAccess.GetDimensionTable();
+		this.Label = (this.Key = key);
+		this.Description = (this.Category = category);
+		this.FilterText = filterText;
+		this.valueMap.Clear();
+		this.parsedValues.Clear();
+		this.matchedValue = string.Empty;
+		this.lastFilter = string.Empty;
+		this.levelCount = 0;
+		this.OnCancelPanelClick(this, EventArgs.Empty);
+		for (int i = 1; i <= 6; i++)
+		{
+			this.levelTrees[i].Nodes.Clear();
+			this.levelTrees[i].Tag = null;
+			this.levelTrees[i].CheckBoxes = false;
+			this.levelDropDowns[i].Visible = false;
+			this.groupTitleLabels[i].Visible = false;
+			this.groupPanels[i].Visible = false;
+		}
+		List<string> dimensionIds = new List<string>();
+		DataRow[] dimensionRows = this.lookupTable.Select(StringResolver.ResolveString(-1195672829) + SqlEscaper.Escape(this.Category) + StringResolver.ResolveString(-1195777020) + SqlEscaper.Escape(this.Key) + StringResolver.ResolveString(-1195675547), StringResolver.ResolveString(-1195702921));
+		for (int j = 0; j < dimensionRows.Length && this.levelCount < 6; j++)
+		{
+			string dimensionId = ValueConverter.ToText(dimensionRows[j][StringResolver.ResolveString(-1195685980)]);
+			if (dimensionIds.Contains(dimensionId))
+			{
+				continue;
+			}
+			dimensionIds.Add(dimensionId);
+			this.levelCount++;
+			RadTreeView tree = this.levelTrees[this.levelCount];
+			tree.Tag = dimensionId;
+			this.lastFilter = dimensionId;
+			this.groupTitleLabels[this.levelCount].Text = ValueConverter.ToText(dimensionRows[j][StringResolver.ResolveString(-1195685930)]);
+			this.groupTitleLabels[this.levelCount].Visible = true;
+			this.levelDropDowns[this.levelCount].Visible = true;
+			if (!ValueConverter.IsEmpty(dimensionRows[j][StringResolver.ResolveString(-1195675608)]))
+			{
+				this.LoadNodes(tree, dimensionId);
+				this.groupPanels[this.levelCount].Visible = true;
+				continue;
+			}
+			DataRow domainRow = this.dataAccess.FindFirstRow(this.lookupTable, StringResolver.ResolveString(-1195674725) + SqlEscaper.Escape(ValueConverter.ToText(dimensionRows[j][StringResolver.ResolveString(-1195674742)])) + StringResolver.ResolveString(-1195675576));
+			if (domainRow != null)
+			{
+				RadTreeNode domainNode = new RadTreeNode(ValueConverter.ToText(domainRow[StringResolver.ResolveString(-1195685930)]));
+				domainNode.Name = ValueConverter.ToText(domainRow[StringResolver.ResolveString(-1195685980)]);
+				domainNode.Tag = ValueConverter.ToBoolean(domainRow[StringResolver.ResolveString(-1195675405)]);
+				if (ValueConverter.ToBoolean(domainRow[StringResolver.ResolveString(-1195675405)]) && ValueConverter.ToBoolean(domainRow[StringResolver.ResolveString(-1195675418)]))
+				{
+					domainNode.Text = StringResolver.ResolveString(-1195674946) + domainNode.Text;
+					domainNode.AllowDrop = false;
+				}
+				tree.Nodes.Add(domainNode);
+				this.BuildChildNodes(tree, domainNode, ValueConverter.ToText(domainRow[StringResolver.ResolveString(-1195674742)]));
+			}
+		}
+		for (int k = 0; k < this.DataStore.ChildTable.Rows.Count; k++)
+		{
+			string periodId = ValueConverter.ToText(this.DataStore.ChildTable.Rows[k][StringResolver.ResolveString(-1195702555)]);
+			if (periodId == this.FilterText)
+			{
+				this.subtitleLabel.Text = ValueConverter.ToText(this.DataStore.ChildTable.Rows[k][StringResolver.ResolveString(-1195704153)]);
+			}
+			else if (this.matchedValue == string.Empty && this.DataStore.BaseTable.Select(StringResolver.ResolveString(-1195679138) + SqlEscaper.Escape(periodId) + StringResolver.ResolveString(-1195679170) + SqlEscaper.Escape(this.Key) + StringResolver.ResolveString(-1195674986)).Length > 0)
+			{
+				this.matchedValue = periodId;
+			}
+		}
+		this.BuildGrid();
+		this.initializeGrid();
+		this.descriptionLabel.Text = ValueConverter.ToText(this.PageTable.Rows[0][StringResolver.ResolveString(-1195685930)]);
+		DataRow layoutRow = this.dataAccess.FindFirstRow(this.DataStore.BaseTable, StringResolver.ResolveString(-1195675039) + SqlEscaper.Escape(this.Category) + StringResolver.ResolveString(-1195675053) + SqlEscaper.Escape(this.FilterText) + StringResolver.ResolveString(-1195684427) + SqlEscaper.Escape(this.Key) + StringResolver.ResolveString(-1195684435));
+		if (layoutRow != null)
+		{
+			this.BuildTreeFromPath(ValueConverter.ToText(layoutRow[StringResolver.ResolveString(-1195686665)]));
+		}
+		DataRow[] factRows = this.DataStore.BaseTable.Select(StringResolver.ResolveString(-1195679138) + SqlEscaper.Escape(this.FilterText) + StringResolver.ResolveString(-1195679170) + SqlEscaper.Escape(this.Key) + StringResolver.ResolveString(-1195674986));
+		for (int m = 0; m < factRows.Length; m++)
+		{
+			string columnName = ValueConverter.ToText(factRows[m][StringResolver.ResolveString(-1195674667)]);
+			if (columnName == string.Empty || ValueConverter.IsEmpty(factRows[m][StringResolver.ResolveString(-1195686665)]) || ValueConverter.ToText(factRows[m][StringResolver.ResolveString(-1195672010)]) != this.Category)
+			{
+				continue;
+			}
+			bool listed = false;
+			foreach (string[] values in this.parsedValues)
+			{
+				if (values[0] == columnName)
+				{
+					listed = true;
+				}
+			}
+			if (!listed)
+			{
+				this.parsedValues.Add(new string[] { columnName, this.BuildPathLabel(columnName) });
+			}
+		}
+		using (this.DataGrid.DeferRefresh())
+		{
+			this.LoadRowValues(this.DataGrid.Rows[0]);
+		}
+		this.BuildColumnMenu();
+		if (firstLoad)
+		{
+			this.InitializeMenus();
+		}
+	}
+
+	private void OnNoOpEvent(object sender, EventArgs e)
+	{
+	}
+
+	private void HidePopupTrees(object sender, EventArgs e)
+	{
+		for (int i = 1; i <= this.levelTrees.Count; i++)
+		{
+			this.levelTrees[i].Visible = false;
+		}
+	}
+
+	private void ShowTreeBelow(RadTreeView tree, RadDropDownList dropDown)
+	{
+		this.HidePopupTrees(this, EventArgs.Empty);
+		System.Drawing.Point location = this.GetControlLocation(dropDown);
+		tree.Location = new System.Drawing.Point(location.X, location.Y + dropDown.Height);
+		tree.Visible = true;
+		tree.BringToFront();
+		tree.Focus();
+	}
+
+	private void HideDropDownPopup(object sender, CancelEventArgs e)
+	{
+		RadDropDownList dropDown = sender as RadDropDownList;
+		if (dropDown != null)
+		{
+			dropDown.DropDownListElement.Popup.Visible = false;
+		}
+	}
+
+	private void OnTreeNodeSelecting(object sender, RadTreeViewCancelEventArgs e)
+	{
+		if (e.Node != null && !ValueConverter.ToBoolean(e.Node.Tag))
+		{
+			e.Cancel = true;
+		}
+	}
+
+	private void OnTreeNodeSelected(object sender, RadTreeViewEventArgs e)
+	{
+		for (int i = 1; i <= this.levelTrees.Count; i++)
+		{
+			if (this.levelTrees[i] == sender && e.Node != null)
+			{
+				this.levelDropDowns[i].Text = e.Node.Text;
+				if (!this.levelTrees[i].CheckBoxes)
+				{
+					this.levelTrees[i].Visible = false;
+				}
+			}
+		}
+	}
+
+	private void OnAddNodeClicked(object sender, EventArgs e)
+	{
+		for (int i = 1; i <= this.groupButtons.Count; i++)
+		{
+			if (this.groupButtons[i] == sender)
+			{
+				RadTreeView tree = this.levelTrees[i];
+				RadTreeNode node = new RadTreeNode(this.NextUniqueNodeName(tree));
+				node.Name = node.Text;
+				node.Tag = true;
+				if (tree.CheckBoxes)
+				{
+					node.CheckType = CheckType.CheckBox;
+				}
+				tree.Nodes.Add(node);
+				this.SaveNodes(tree);
+			}
+		}
+	}
+
 	protected override void Dispose(bool disposing)
 	{
 		if (disposing && this.components != null)
