@@ -160,7 +160,7 @@ CREATE TABLE Reports (
     EnterContent  INTEGER NOT NULL DEFAULT 0,
     CreatePackage INTEGER NOT NULL DEFAULT 0,
     IsDraft       INTEGER NOT NULL DEFAULT 0,
-    Taxonomy      TEXT,
+    Taxonomy      TEXT DEFAULT 'http://www.mca.gov.in/CIN',
     Industry      TEXT
 );
 

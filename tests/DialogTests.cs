@@ -17,7 +17,7 @@ using Xunit;
 
 // The dashboard's dialogs, opened the way the dashboard (and the start of the program) opens them, on a
 // company made from the template database; each is driven through its own controls.
-public class DialogTests : IDisposable
+public partial class DialogTests : IDisposable
 {
     private readonly string dataDirectory = Path.Combine(Path.GetTempPath(), "AlsaVelDialogTests-" + Guid.NewGuid().ToString("N"));
     private readonly string companyDatabase;

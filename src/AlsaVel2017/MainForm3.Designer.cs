@@ -40,11 +40,11 @@ public sealed partial class MainForm3 : RadForm
             Owner = ReportFactory.CreateRules(Taxonomy);
             Owner.LoadTaxonomy(OutputPath);
             Owner.BuildRelations(false);
-            Owner.GetFactTable().DefaultView.Sort = StringResolver.ResolveString(-1195702921);
+            Owner.GetFactTable().DefaultView.Sort = StringResolver.ResolveString(-1195702934);
             Owner.GetFactIndexTable().DefaultView.Sort = StringResolver.ResolveString(-1195702934);
 
             SeedDefaultRows();
-            RebuildNodeTree(Owner.GetFactIndexTable());
+            RebuildNodeTree(Owner.GetFactTable());
             ResolveValidations();
             RebuildContextTree();
             RebuildElementTree();

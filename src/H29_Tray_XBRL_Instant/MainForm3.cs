@@ -174,6 +174,10 @@ public sealed partial class MainForm3 : RadForm
             string valueColumn = StringResolver.ResolveString(-1195702538) + columnId;
             for (int j = 0; j < linkedRows.Length; j++)
             {
+                if (linkedRows[j].Row == row)
+                {
+                    continue;
+                }
                 linkedRows[j].BeginEdit();
                 linkedRows[j][valueColumn] = ValueConverter.ToDouble(row[valueColumn]);
                 linkedRows[j][StringResolver.ResolveString(-1195702602) + columnId] = ValueConverter.ToBoolean(row[StringResolver.ResolveString(-1195702602) + columnId]);

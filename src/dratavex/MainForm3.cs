@@ -332,7 +332,7 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 		}
 		Definitions = _tempCon.QueryDataTable(_tempDbConn);
 
-		DefaultCode = ValueConverter.ToText(MasterTable.Rows[0][StringResolver.ResolveString(-1195704213)]);
+		DefaultCode = ValueConverter.ToText(MasterTable.Rows[0][StringResolver.ResolveString(-1195691665)]);
 		DefaultLength = ValueConverter.ToInteger(MasterTable.Rows[0][StringResolver.ResolveString(-1195704255)]);
 		OutputPath = ValueConverter.ToText(MasterTable.Rows[0][StringResolver.ResolveString(-1195704258)]);
 		if (OutputPath.Contains(StringResolver.ResolveString(-1195704299)) == false)

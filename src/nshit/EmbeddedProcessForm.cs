@@ -91,7 +91,7 @@ public sealed class EmbeddedProcessForm : Form
                                  ProcessRepeat;
                 info.Arguments = info.Arguments.Replace("÷", " ");
                 this.Process = System.Diagnostics.Process.Start(info);
-                while (this.ProcessMainHwnd == IntPtr.Zero)
+                while (this.ProcessMainHwnd == IntPtr.Zero && Environment.OSVersion.Platform != PlatformID.Unix)
                 {
                     Application.DoEvents();
                     this.Process.WaitForInputIdle(1000);
@@ -103,8 +103,11 @@ public sealed class EmbeddedProcessForm : Form
                     }
                     this.ProcessMainHwnd = this.Process.MainWindowHandle;
                 }
-                SetParent(this.ProcessMainHwnd, this.XbrlMainHwnd);
-                MoveWindow(this.ProcessMainHwnd, 0, 0, width, height, true);
+                if (this.ProcessMainHwnd != IntPtr.Zero)
+                {
+                    SetParent(this.ProcessMainHwnd, this.XbrlMainHwnd);
+                    MoveWindow(this.ProcessMainHwnd, 0, 0, width, height, true);
+                }
                 AppConfig.StatusCode = this.Process.Id;
                 this.Close();
             }

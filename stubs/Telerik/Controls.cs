@@ -514,6 +514,8 @@ namespace Telerik.WinControls.UI
     {
         public RadTextBox()
         {
+            // Like Telerik's, a transparent box shows what is behind it.
+            SetStyle(ControlStyles.SupportsTransparentBackColor, true);
             ElementTree = new RadElementTree(this);
             TextBoxElement = new RadTextBoxElement(new RadTextBoxItem(this));
             RootElement.Children.Add(TextBoxElement);

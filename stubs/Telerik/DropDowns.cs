@@ -434,13 +434,19 @@ namespace Telerik.WinControls.UI
     {
         private readonly ComboBox combo = new ComboBox();
         private readonly ToolTip toolTip = new ToolTip();
+        private string listText;
 
         public RadDropDownList()
         {
             combo.Dock = DockStyle.Fill;
             DropDownListElement = new RadDropDownListElement(combo);
             RootElement.Children.Add(DropDownListElement);
-            DropDownListElement.SelectionChanged += (s, e) => OnSelectedIndexChanged();
+            DropDownListElement.SelectionChanged += (s, e) =>
+            {
+                ShowListText(null);
+                OnSelectedIndexChanged();
+            };
+            combo.DrawItem += DrawComboItem;
             combo.DropDown += (s, e) => OnPopupOpening();
             combo.TextChanged += (s, e) => OnTextChanged(e);
             combo.KeyDown += (s, e) => OnKeyDown(e);
@@ -501,14 +507,36 @@ namespace Telerik.WinControls.UI
 
         public override string Text
         {
-            get { return combo.Text; }
+            get { return listText ?? combo.Text; }
             set
             {
-                if (combo.DropDownStyle != ComboBoxStyle.DropDownList)
+                combo.Text = value;
+                if (combo.DropDownStyle == ComboBoxStyle.DropDownList)
                 {
-                    combo.Text = value;
+                    // Telerik's box shows the text set even when no item has it; the combo box would drop it, so it is drawn here.
+                    ShowListText(combo.SelectedIndex >= 0 && combo.Text == value ? null : value ?? string.Empty);
                 }
             }
+        }
+
+        private void ShowListText(string text)
+        {
+            if (text == listText)
+            {
+                return;
+            }
+            listText = text;
+            combo.DrawMode = text == null ? DrawMode.Normal : DrawMode.OwnerDrawFixed;
+            combo.Invalidate();
+            OnTextChanged(EventArgs.Empty);
+        }
+
+        private void DrawComboItem(object sender, DrawItemEventArgs e)
+        {
+            e.DrawBackground();
+            string text = listText != null && (e.State & DrawItemState.ComboBoxEdit) != 0 || e.Index < 0 ? listText : combo.GetItemText(combo.Items[e.Index]);
+            TextRenderer.DrawText(e.Graphics, text, e.Font, e.Bounds, e.ForeColor, TextFormatFlags.Left | TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
+            e.DrawFocusRectangle();
         }
 
         public event PositionChangedEventHandler SelectedIndexChanged;

@@ -398,6 +398,8 @@ namespace Telerik.WinControls.UI
                 if (hosted.Parent != parent)
                 {
                     parent.Controls.Add(hosted);
+                    // Over what the control already shows; raised once, as a new z-order lays the control out and paints it again.
+                    hosted.BringToFront();
                 }
                 Rectangle bounds = root.ControlBoundingRectangle;
                 if (hosted.Bounds != bounds)
@@ -408,10 +410,6 @@ namespace Telerik.WinControls.UI
                 if (hosted.Visible != shown)
                 {
                     hosted.Visible = shown;
-                }
-                if (parent.Controls.GetChildIndex(hosted) != 0)
-                {
-                    hosted.BringToFront();
                 }
                 placed?.Add(hosted);
             }
@@ -630,6 +628,16 @@ namespace Telerik.WinControls.UI
                 DataGridViewCell cell = Host.CurrentCell;
                 return cell != null && cell.ColumnIndex < shownColumns.Count ? shownColumns[cell.ColumnIndex] : null;
             }
+            set
+            {
+                int column = shownColumns.IndexOf(value);
+                int index = displayRows.IndexOf(currentRow);
+                if (column >= 0 && index >= 0)
+                {
+                    FinishEdit(true);
+                    Host.CurrentCell = Host[column, index];
+                }
+            }
         }
 
         public BaseGridEditor ActiveEditor => activeEditor;
@@ -699,7 +707,7 @@ namespace Telerik.WinControls.UI
         }
 
         /// <summary>Ends the edit in progress, keeping the value the editor holds.</summary>
-        internal bool EndEdit()
+        public bool EndEdit()
         {
             return FinishEdit(true);
         }
@@ -710,7 +718,7 @@ namespace Telerik.WinControls.UI
         }
 
         /// <summary>Starts editing the current cell.</summary>
-        internal bool BeginEdit()
+        public bool BeginEdit()
         {
             GridViewRowInfo row = currentRow;
             GridViewDataColumn column = CurrentColumn;

@@ -621,7 +621,7 @@ namespace Telerik.WinControls.UI
 
         public RadTreeView()
         {
-            TreeViewControl = new TreeView();
+            TreeViewControl = new FocusTreeView();
             TreeViewControl.Dock = DockStyle.Fill;
             TreeViewControl.HideSelection = false;
             TreeViewControl.ShowNodeToolTips = true;
@@ -992,8 +992,32 @@ namespace Telerik.WinControls.UI
             clearingSelection = false;
         }
 
+        /// <summary>The Windows Forms tree selects its first node when it gets the focus with none selected; Telerik's does not.</summary>
+        private sealed class FocusTreeView : TreeView
+        {
+            internal bool Focusing;
+
+            protected override void OnGotFocus(EventArgs e)
+            {
+                Focusing = true;
+                try
+                {
+                    base.OnGotFocus(e);
+                }
+                finally
+                {
+                    Focusing = false;
+                }
+            }
+        }
+
         private void OnBeforeSelect(object sender, TreeViewCancelEventArgs e)
         {
+            if (((FocusTreeView)TreeViewControl).Focusing)
+            {
+                e.Cancel = true;
+                return;
+            }
             RadTreeNode node = e.Node?.Tag as RadTreeNode;
             if (node != null && node == selectedWithoutWindow)
             {

@@ -1268,7 +1268,10 @@ internal sealed class ReportExporter
         }
 
         breadcrumbValuesTable.Clear();
-        elementValuesTable.Clear();
+        if (!blnc)
+        {
+            elementValuesTable.Clear();
+        }
 
         SheetView svVersion = spread.Sheets.Find(StringResolver.ResolveString(-1195770960));
 
@@ -1408,7 +1411,7 @@ internal sealed class ReportExporter
 
                 bool blnbreadcrumb = ValueConverter.ToText(sv.Cells[0, 0].Value) == StringResolver.ResolveString(-1195772351);
 
-                int startRowCount = blnbreadcrumb ? FindValueHeaderRow(sv) : FirstDataRow;
+                int startRowCount = blnbreadcrumb || blnc ? FindValueHeaderRow(sv) : FirstDataRow;
                 string breadcrumb = StringResolver.ResolveString(-1195674890);
                 for (int j = startRowCount + 1; j < sv.RowCount; j++)
                 {
@@ -1496,6 +1499,10 @@ internal sealed class ReportExporter
                                         dr0 = CreateBreadcrumbRow(j, startRowCount, versionRef, sv);
                                         dr0[StringResolver.ResolveString(-1195674667)] = fu;
                                     }
+                                    else if (blnc)
+                                    {
+                                        dr0 = FindRow(elementValuesTable, StringResolver.ResolveString(-1195675039) + SqlEscaper.Escape(ValueConverter.ToText(sv.Cells[j, CodeColumn].Value)) + StringResolver.ResolveString(-1195674350) + SqlEscaper.Escape(ValueConverter.ToText(sv.Cells[j, TypeColumn].Value)) + StringResolver.ResolveString(-1195689350) + SqlEscaper.Escape(ValueConverter.ToText(sv.Cells[j, NameColumn].Value)) + StringResolver.ResolveString(-1195689390) + SqlEscaper.Escape(ValueConverter.ToText(sv.Cells[j, ValueColumn].Value)) + StringResolver.ResolveString(-1195689418) + SqlEscaper.Escape((baseclientpath == string.Empty ? string.Empty : baseclientpath + StringResolver.ResolveString(-1195682260)) + ValueConverter.ToText(sv.Cells[startRowCount - 1, i1].Value) + StringResolver.ResolveString(-1195682236) + ValueConverter.ToText(sv.Cells[j, ValueColumn].Value)) + StringResolver.ResolveString(-1195674986));
+                                    }
                                     else
                                     {
                                         dr0 = CreateElementRow(j, versionRef, sv);
@@ -1513,7 +1520,7 @@ internal sealed class ReportExporter
                                         dr0 = CreateBreadcrumbRow(j, startRowCount, versionRef, sv);
                                         dr0[StringResolver.ResolveString(-1195674667)] = fu;
                                     }
-                                    else
+                                    else if (!blnc)
                                     {
                                         dr0[StringResolver.ResolveString(-1195702586) + versionRef] = Guid.NewGuid().ToString();
                                     }
@@ -2531,6 +2538,11 @@ internal sealed class ReportExporter
     public void WriteWithAutomation(string uploadexcel, FpSpread dnpFPSpread)
     {
         unlockedColumns = new Dictionary<string, bool>();
+        if (Environment.OSVersion.Platform == PlatformID.Unix)
+        {
+            dnpFPSpread.SaveExcel(uploadexcel);
+            return;
+        }
 
         string temppath = uploadexcel + StringResolver.ResolveString(-1195775416);
         if (File.Exists(temppath + StringResolver.ResolveString(-1195650350)))

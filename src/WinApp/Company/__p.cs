@@ -267,6 +267,7 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 				editor.Text = StringResolver.ResolveString(-1195674186) + ValueConverter.ToText(row[StringResolver.ResolveString(-1195685930)]);
 				if (editor.ShowDialog() == System.Windows.Forms.DialogResult.OK)
 				{
+					IsDirty2 = true;
 					hasContent = false;
 					for (i = 0; i < DataSource.Columns.Count; i++)
 						if (DataSource.Columns[i].ColumnName.StartsWith(StringResolver.ResolveString(-1195702602)) && ValueConverter.ToBoolean(row[DataSource.Columns[i].ColumnName]))

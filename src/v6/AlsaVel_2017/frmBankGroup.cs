@@ -101,7 +101,7 @@ public sealed partial class RecordBrowserForm : RadForm
     {
         this.lblHdr.Text = "GROUP : " + this.GetFolderName();
         IDataGateway _DBConn = DataAccessFactory.Create();
-        string s = "SELECT ID, BRXID AS ArchiveID, ROLE AS Tag, NOTE AS Label, MULTIPLIER AS Unit, CURRENCY AS Context, SEQNO, STOREDATA FROM ws2011.BRENOTES WHERE BRXID = '" + ValueConverter.ToSqlText(this.GetOwnerCode()) + "'";
+        string s = "SELECT ReportID AS Id, CompID AS TableId, Folder AS Tag, ReportName AS Label, Taxonomy AS Unit, Currency AS Context, DataType AS Checked, Template AS STOREDATA, Template, IsDraft, IsAuditor FROM Reports WHERE CompID = '" + ValueConverter.ToSqlText(this.GetOwnerCode()) + "'";
         DataTable _dt = _DBConn.QueryDataTable(s);
         this.gridView.DataSource = _dt;
     }

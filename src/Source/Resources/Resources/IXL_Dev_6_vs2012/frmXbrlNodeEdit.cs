@@ -16,26 +16,26 @@ public sealed partial class MainForm3 : RadForm
     public void ShiftOrdinals(int offset)
     {
         string strParentTag = GetNodePath(CurrentNode);
-        strParentTag = strParentTag.Substring(0, strParentTag.LastIndexOf("_"));
+        strParentTag = strParentTag.Substring(0, strParentTag.LastIndexOf("."));
 
         DataTable dt = DataSource;
         DataRow[] drCollection =
-            dt.Select("NodeLevel > " + CurrentNode.Level + " AND NodeIndex > " + CurrentNode.Index +
-                      " AND ReportId = " + SqlEscaper.Escape(GetNodeSegment2(CurrentNode.RootNode.Name)) +
-                      " AND NodeTag = " + SqlEscaper.Escape(strParentTag) +
+            dt.Select("Level = " + CurrentNode.Level + " AND SortOrder > " + CurrentNode.Index +
+                      " AND RoleCode = '" + SqlEscaper.Escape(GetNodeSegment2(CurrentNode.RootNode.Name)) +
+                      "' AND NodePath LIKE '" + SqlEscaper.Escape(strParentTag) + ".%" +
                       StringResolver.ResolveString(-1195689280));
 
         for (int i = 0; i < drCollection.Length; i++)
         {
             drCollection[i].BeginEdit();
-            drCollection[i]["NodeIndex"] = ValueConverter.ToInteger(drCollection[i]["NodeIndex"]) + offset;
+            drCollection[i]["SortOrder"] = ValueConverter.ToInteger(drCollection[i]["SortOrder"]) + offset;
 
-            string strNodeTag = ValueConverter.ToText(drCollection[i]["NodeTag"]);
+            string strNodeTag = ValueConverter.ToText(drCollection[i]["NodePath"]);
 
-            strNodeTag = strNodeTag.Substring(0, strNodeTag.LastIndexOf("_")) + "_" +
-                         ValueConverter.ToInteger(drCollection[i]["NodeIndex"]);
+            strNodeTag = strNodeTag.Substring(0, strNodeTag.LastIndexOf(".")) + "." +
+                         ValueConverter.ToInteger(drCollection[i]["SortOrder"]);
 
-            RenameHierarchy(drCollection[i], ValueConverter.ToText(drCollection[i]["NodeTag"]), strNodeTag);
+            RenameHierarchy(drCollection[i], ValueConverter.ToText(drCollection[i]["NodePath"]), strNodeTag);
             drCollection[i].EndEdit();
         }
     }
@@ -43,16 +43,16 @@ public sealed partial class MainForm3 : RadForm
 
     private void RenameHierarchy(DataRow drNode, string oldTag, string newTag)
     {
-        if (ValueConverter.ToText(drNode["NodeTag"]) == oldTag)
+        if (ValueConverter.ToText(drNode["NodePath"]) == oldTag)
         {
-            drNode["NodeTag"] = newTag;
+            drNode["NodePath"] = newTag;
         }
-        else if (ValueConverter.ToText(drNode["NodeTag"]).StartsWith(oldTag + "_"))
+        else if (ValueConverter.ToText(drNode["NodePath"]).StartsWith(oldTag + "."))
         {
             drNode.BeginEdit();
-            drNode["NodeTag"] = newTag + "_" +
-                                ValueConverter.ToText(drNode["NodeTag"]).Substring(
-                                    ValueConverter.ToText(drNode["NodeTag"]).LastIndexOf("_") + 1);
+            drNode["NodePath"] = newTag + "." +
+                                ValueConverter.ToText(drNode["NodePath"]).Substring(
+                                    ValueConverter.ToText(drNode["NodePath"]).LastIndexOf(".") + 1);
             drNode.EndEdit();
         }
         else
@@ -60,7 +60,7 @@ public sealed partial class MainForm3 : RadForm
             return;
         }
 
-        DataRow[] drCollection = drNode.GetChildRows("NodeParent");
+        DataRow[] drCollection = drNode.Table.Select(StringResolver.ResolveString(-1195675331) + drNode[StringResolver.ResolveString(-1195682983)]);
 
         if (drCollection.Length > 0)
         {
@@ -80,25 +80,25 @@ public sealed partial class MainForm3 : RadForm
             DataRow dr = BaseTable.Rows[i];
 
             DataRow drE = Owner.FindFirstRow(Owner.GetDimensionTable(),
-                                             "elementname = " + ValueConverter.ToText(dr["ConceptName"]) +
+                                             "Category = '" + ValueConverter.ToText(dr["Category"]) +
                                              StringResolver.ResolveString(-1195684506) +
                                              ValueConverter.ToText(dr[StringResolver.ResolveString(-1195675116)]) +
                                              StringResolver.ResolveString(-1195684526));
             if (drE != null)
             {
-                string strItemId = ValueConverter.ToText(drE["elementid"]);
+                string strItemId = ValueConverter.ToText(drE["Category"]);
 
                 drE = Owner.FindFirstRow(DataSource,
-                                         "ItemWidgetId = " + strItemId + StringResolver.ResolveString(-1195684526));
+                                         "Element = '" + strItemId + StringResolver.ResolveString(-1195684526));
 
                 if (drE != null)
                 {
                     drE = Owner.FindFirstRow(DataSource,
-                                             "ItemWidgetId = " +
+                                             "Element = '" +
                                              ValueConverter.ToText(dr[StringResolver.ResolveString(-1195686680)]) +
-                                             " AND LabelRoleSummaryId = " +
+                                             "' AND Prefix = '" +
                                              ValueConverter.ToText(drE[StringResolver.ResolveString(-1195703925)]) +
-                                             " AND LabellangId = " +
+                                             "' AND LabelRole = '" +
                                              ValueConverter.ToText(dr[StringResolver.ResolveString(-1195686015)]) +
                                              StringResolver.ResolveString(-1195674653));
 
@@ -107,11 +107,11 @@ public sealed partial class MainForm3 : RadForm
                         dr.BeginEdit();
                         dr[StringResolver.ResolveString(-1195682983)] = drE[StringResolver.ResolveString(-1195682983)];
 
-                        string[] labels = ValueConverter.ToText(dr["Label"]).Trim(new[] {' ', '>'}).Split('>');
+                        string[] labels = ValueConverter.ToText(dr["Breadcrumb"]).Trim(new[] {' ', '>'}).Split('>');
 
-                        if (Owner.MatchesFilterList(labels, ValueConverter.ToText(drE["ItemWidgetLabel"])))
+                        if (Owner.MatchesFilterList(labels, ValueConverter.ToText(drE["TargetRoles"])))
                         {
-                            dr["ConceptLabel"] = 1;
+                            dr["IsDeleted"] = 1;
                         }
                     }
                 }
@@ -129,43 +129,43 @@ public sealed partial class MainForm3 : RadForm
         ElementItems = new List<IPropertyListItem>();
         ElementTree.Nodes.Clear();
 
-        RadTreeNode nodeConcepts = new RadTreeNode("Concepts");
-        nodeConcepts.Name = "Concepts";
+        RadTreeNode nodeConcepts = new RadTreeNode("pure");
+        nodeConcepts.Name = "pure";
         nodeConcepts.Image = TreeImages.Images[0];
         ElementTree.Nodes.Add(nodeConcepts);
         ElementItems.Add(new PropertyItem(nodeConcepts.Text, nodeConcepts.Name));
 
-        nodeConcepts = new RadTreeNode("ReportTypeConcepts");
-        nodeConcepts.Name = "ReportTypeConcepts";
+        nodeConcepts = new RadTreeNode("shares");
+        nodeConcepts.Name = "shares";
         nodeConcepts.Image = TreeImages.Images[0];
         ElementTree.Nodes.Add(nodeConcepts);
         ElementItems.Add(new PropertyItem(nodeConcepts.Text, nodeConcepts.Name));
 
-        RadTreeNode nodeSecondLevel = new RadTreeNode("NodeVocabularyGroup");
-        nodeSecondLevel.Name = "NodeVocabularyGroup";
+        RadTreeNode nodeSecondLevel = new RadTreeNode("Currencies");
+        nodeSecondLevel.Name = "Currencies";
         ElementTree.Nodes.Add(nodeSecondLevel);
 
-        RadTreeNode nodeThirdLevel = new RadTreeNode("NodeTabularPresentation");
-        nodeThirdLevel.Name = "NodeTabularPresentation";
+        RadTreeNode nodeThirdLevel = new RadTreeNode("Compound units");
+        nodeThirdLevel.Name = "Compound units";
         ElementTree.Nodes.Add(nodeThirdLevel);
 
         for (int i = 0; i < CodeList.Rows.Count; i++)
         {
             DataRow dr = CodeList.Rows[i];
 
-            if (ValueConverter.ToText(dr["ReportId"]).ToLower() ==
-                "REP00126".ToLower() ||
-                ValueConverter.ToText(dr["ReportId"]).ToLower() ==
-                "REP00112".ToLower())
+            if (ValueConverter.ToText(dr["ID"]).ToLower() ==
+                "pure".ToLower() ||
+                ValueConverter.ToText(dr["ID"]).ToLower() ==
+                "shares".ToLower())
             {
                 continue;
             }
 
-            nodeConcepts = new RadTreeNode(ValueConverter.ToText(dr["ReportName"]));
-            nodeConcepts.Name = ValueConverter.ToText(dr["ReportId"]);
+            nodeConcepts = new RadTreeNode(ValueConverter.ToText(dr["Description"]));
+            nodeConcepts.Name = ValueConverter.ToText(dr["ID"]);
             nodeConcepts.Image = TreeImages.Images[0];
 
-            if (ValueConverter.ToBoolean(dr["ReportIsImplementationGroup"]))
+            if (ValueConverter.ToBoolean(dr["IsCompound"]))
             {
                 nodeThirdLevel.Nodes.Add(nodeConcepts);
             }
@@ -174,7 +174,7 @@ public sealed partial class MainForm3 : RadForm
                 nodeSecondLevel.Nodes.Add(nodeConcepts);
             }
 
-            if (ValueConverter.ToText(dr["ReportId"]) == DefaultCode)
+            if (ValueConverter.ToText(dr["ID"]) == DefaultCode)
             {
                 nodeConcepts.Selected = true;
                 nodeConcepts.Image = TreeImages.Images[1];
@@ -199,8 +199,8 @@ public sealed partial class MainForm3 : RadForm
             RadTreeNode drNew = new RadTreeNode();
             DataRow drAdd = ChildTable.Rows[i];
 
-            drNew.Text = ValueConverter.ToText(drAdd["ElementName"]);
-            drNew.Name = ValueConverter.ToText(drAdd["ElementId"]);
+            drNew.Text = ValueConverter.ToText(drAdd["PeriodLabel"]);
+            drNew.Name = ValueConverter.ToText(drAdd["PeriodID"]);
             drNew.Image = TreeImages.Images[0];
             ContextTree.Nodes.Add(drNew);
 
@@ -228,14 +228,14 @@ public sealed partial class MainForm3 : RadForm
             RadTreeNode drNew = new RadTreeNode();
             DataRow drAdd = DetailTable.Rows[i];
 
-            drNew.Text = ValueConverter.ToText(drAdd["ElementName"]);
-            drNew.Name = ValueConverter.ToText(drAdd["ElementId"]);
+            drNew.Text = ValueConverter.ToText(drAdd["Description"]);
+            drNew.Name = ValueConverter.ToText(drAdd["Decimals"]);
             drNew.Image = TreeImages.Images[0];
             PeriodTree.Nodes.Add(drNew);
 
             PeriodItems.Add(new PropertyItem(drNew.Text, drNew.Name));
 
-            if (ValueConverter.ToInteger(drAdd["ElementId"]) == DefaultLength)
+            if (ValueConverter.ToInteger(drAdd["Decimals"]) == DefaultLength)
             {
                 drNew.Selected = true;
                 drNew.Image = TreeImages.Images[1];
@@ -249,13 +249,13 @@ public sealed partial class MainForm3 : RadForm
 
     public void RebuildScopeTree()
     {
-        ScopeDropDown.DisplayMember = "LanguageName";
-        ScopeDropDown.ValueMember = "LanguageId";
+        ScopeDropDown.DisplayMember = "Name";
+        ScopeDropDown.ValueMember = "Multiplier";
 
         ScopeDropDown.DataSource = DropDownTable;
 
         RadListDataItem item = ScopeDropDown.FindItemExact(
-            ValueConverter.ToText(MasterTable.Rows[0][StringResolver.ResolveString(-1195703162)]), false);
+            ValueConverter.ToText(MasterTable.Rows[0][StringResolver.ResolveString(-1195703034)]), false);
 
         if (item != null)
         {
@@ -271,14 +271,14 @@ public sealed partial class MainForm3 : RadForm
             RadTreeNode drNew = new RadTreeNode();
             DataRow drAdd = DropDownTable.Rows[i];
 
-            drNew.Text = ValueConverter.ToText(drAdd["LanguageName"]);
-            drNew.Name = ValueConverter.ToText(drAdd["LanguageId"]);
+            drNew.Text = ValueConverter.ToText(drAdd["Name"]);
+            drNew.Name = ValueConverter.ToText(drAdd["Multiplier"]);
             drNew.Image = TreeImages.Images[0];
             UnitTree.Nodes.Add(drNew);
 
             UnitItems.Add(new PropertyItem(drNew.Text, drNew.Name));
 
-            if (ValueConverter.ToInteger(drAdd["LanguageId"]) == 1)
+            if (ValueConverter.ToInteger(drAdd["Multiplier"]) == 1)
             {
                 drNew.Selected = true;
                 drNew.Image = TreeImages.Images[1];
@@ -351,14 +351,14 @@ public sealed partial class MainForm3 : RadForm
 
         string strLoc = ValueConverter.ToText(node.Tag);
 
-        if (strLoc.Contains("_"))
+        if (strLoc.Contains(">"))
         {
-            strLoc = strLoc.Substring(strLoc.LastIndexOf("_") + 1);
+            strLoc = strLoc.Substring(strLoc.LastIndexOf(">") + 1);
         }
 
-        strLoc = strLoc.Substring(0, strLoc.IndexOf("-"));
+        strLoc = strLoc.Substring(0, strLoc.IndexOf(":"));
 
-        if (strLoc == "xbrl")
+        if (strLoc == "Copy 1")
         {
             return true;
         }
@@ -383,7 +383,7 @@ public sealed partial class MainForm3 : RadForm
         {
             DataSource.BeginLoadData();
 
-            DataSource.DefaultView.RowFilter = "NodeTag in (" + CollectedKeys + ")";
+            DataSource.DefaultView.RowFilter = "TuplePath NOT IN (" + CollectedKeys + ")";
             DataTable dt = DataSource.DefaultView.ToTable();
             DataSource.Clear();
             DataSource.Merge(dt);
@@ -414,11 +414,11 @@ public sealed partial class MainForm3 : RadForm
 
         if (parentTag == string.Empty)
         {
-            drCollection = DataSource.Select("ReportId = " + SqlEscaper.Escape(reportId) + "'");
+            drCollection = DataSource.Select("Element = '" + SqlEscaper.Escape(reportId) + "'");
         }
         else
         {
-            drCollection = DataSource.Select("ReportId = " + SqlEscaper.Escape(reportId) + " AND ParentTag = " +
+            drCollection = DataSource.Select("Element = '" + SqlEscaper.Escape(reportId) + "' AND TuplePath LIKE '" +
                                              SqlEscaper.Escape(parentTag) +
                                              StringResolver.ResolveString(-1195688992));
         }
@@ -427,8 +427,8 @@ public sealed partial class MainForm3 : RadForm
 
         for (int i = 0; i < drCollection.Length; i++)
         {
-            string strCheckLast = ExtractNodeLabel(ValueConverter.ToText(drCollection[i]["NodeTag"]), reportId);
-            strCheckLast = strCheckLast.Replace("_", string.Empty).Trim();
+            string strCheckLast = ExtractNodeLabel(ValueConverter.ToText(drCollection[i]["TuplePath"]), reportId);
+            strCheckLast = strCheckLast.Replace("Copy", string.Empty).Trim();
 
             if (ValueConverter.ToInteger(strCheckLast) > intMaxIndex)
             {
@@ -436,7 +436,7 @@ public sealed partial class MainForm3 : RadForm
             }
         }
 
-        return "_" + (intMaxIndex + 1);
+        return "Copy " + (intMaxIndex + 1);
     }
 
     private void OpenEditor(object sender, EventArgs e)
@@ -459,9 +459,9 @@ public sealed partial class MainForm3 : RadForm
 
         string strSub = ValueConverter.ToText(CurrentNode.Tag);
 
-        if (strSub.Contains("_"))
+        if (strSub.Contains(">"))
         {
-            strSub = strSub.Substring(0, strSub.LastIndexOf("_"));
+            strSub = strSub.Substring(0, strSub.LastIndexOf(">"));
         }
         else
         {
@@ -505,9 +505,9 @@ public sealed partial class MainForm3 : RadForm
         {
             string strSub = ValueConverter.ToText(CurrentNode.Tag);
 
-            if (strSub.Contains("_"))
+            if (strSub.Contains(">"))
             {
-                strSub = strSub.Substring(0, strSub.LastIndexOf("_"));
+                strSub = strSub.Substring(0, strSub.LastIndexOf(">"));
             }
             else
             {
@@ -516,13 +516,13 @@ public sealed partial class MainForm3 : RadForm
 
             string oldNodeTag = ExtractNodeLabel(ValueConverter.ToText(CurrentNode.Tag),
                                                  GetNodeSegment0(CurrentNode.Name)) +
-                                "-" + GetNodeSegment0(CurrentNode.Name);
+                                ":" + GetNodeSegment0(CurrentNode.Name);
 
             string newNodeTag = ValueConverter.ToText(CurrentNode.Tag).Replace(oldNodeTag,
                                                                                   NextSuffix(
                                                                                       GetNodeSegment0(
                                                                                           CurrentNode.Name),
-                                                                                      strSub) + "-" +
+                                                                                      strSub) + ":" +
                                                                                   GetNodeSegment0(
                                                                                       CurrentNode.Name));
 
@@ -544,7 +544,7 @@ public sealed partial class MainForm3 : RadForm
 
         ShiftOrdinals(1);
 
-        DataRow drCC = FindRow(DataSource, "NodeTag = " + GetNodePath(drNew.Parent) + "'");
+        DataRow drCC = FindRow(DataSource, "NodePath = '" + GetNodePath(drNew.Parent) + "'");
 
         CollectNodeRows(drNew, ValueConverter.ToInteger(drCC[StringResolver.ResolveString(-1195682983)]),
                         GetNodeSegment2(drNew.RootNode.Name), DataSource, false);
@@ -586,7 +586,7 @@ public sealed partial class MainForm3 : RadForm
         {
             ColumnMap.AcceptChanges();
             WorkingDataSet.Relations.Clear();
-            ColumnMap.Constraints.Remove("NodeParent");
+            ColumnMap.Constraints.Remove("Hierarchy");
             ColumnMap.Constraints.Clear();
             ColumnMap.PrimaryKey = null;
             WorkingDataSet.Tables.Clear();
@@ -618,18 +618,18 @@ public sealed partial class MainForm3 : RadForm
         }
 
         DetailsByCode = new DataView(ColumnMap);
-        DetailsByCode.Sort = "ParentTag ASC, NodeIndex ASC";
+        DetailsByCode.Sort = "TotalNo";
 
         DetailsByGroup = new DataView(ColumnMap);
-        DetailsByGroup.Sort = "CoreReportTypeConceptId ASC";
+        DetailsByGroup.Sort = "CalcParentNo";
 
         DetailsByParent = new DataView(ColumnMap);
-        DetailsByParent.Sort = "NodeTag ASC";
+        DetailsByParent.Sort = "CalcNo";
 
         WorkingDataSet.Tables.Add(ColumnMap);
-        WorkingDataSet.Relations.Add(new DataRelation("NodeParent",
+        WorkingDataSet.Relations.Add(new DataRelation("Hierarchy",
                                                       ColumnMap.Columns[StringResolver.ResolveString(-1195682983)],
-                                                      ColumnMap.Columns["ParentTag"]));
+                                                      ColumnMap.Columns["Parent"]));
     }
 
     public void RecreateGrid()

@@ -1,0 +1,118 @@
+// Makes the workbook that the reports window's export fills and its import reads back (Templates/Report.xls,
+// AppConfig.GetReportFilePath), in the plainest form ReportExporter takes: the version sheet, the contents sheet,
+// and a sheet for each group the export offers, with the rows and columns ReportExporter looks for on it.
+// Its names and marks are those of the string table. Arguments: the string table, the workbook to write, and the
+// workbook of the editor's tuple copies (Templates/Input.xls) to write.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using NPOI.HSSF.UserModel;
+using NPOI.SS.UserModel;
+
+static class MakeTemplates
+{
+    private static readonly Dictionary<int, string> strings = new Dictionary<int, string>();
+
+    private static string R(int id)
+    {
+        return strings[id];
+    }
+
+    private static void Set(ISheet sheet, int row, int column, string value)
+    {
+        (sheet.GetRow(row) ?? sheet.CreateRow(row)).CreateCell(column).SetCellValue(value);
+    }
+
+    static void Main(string[] args)
+    {
+        foreach (string line in File.ReadAllLines(args[0]))
+        {
+            int tab = line.IndexOf('\t');
+            if (tab < 0)
+            {
+                continue;
+            }
+            StringBuilder value = new StringBuilder();
+            for (int i = tab + 1; i < line.Length; i++)
+            {
+                char c = line[i];
+                if (c == '\\' && i + 1 < line.Length)
+                {
+                    c = line[++i];
+                    c = c == 't' ? '\t' : c == 'n' ? '\n' : c == 'r' ? '\r' : c;
+                }
+                value.Append(c);
+            }
+            strings[int.Parse(line.Substring(0, tab))] = value.ToString();
+        }
+
+        IWorkbook book = new HSSFWorkbook();
+        // The version the import accepts (AppConfig.GetUpdateUrl() + ".1"), and the title of the contents sheet.
+        Set(book.CreateSheet(R(-1195770960)), 0, 1, R(-1195676694) + R(-1195771893));
+        Set(book.CreateSheet(R(-1195690263)), 1, 0, R(-1195773501));
+        // The groups of RecordBrowserForm's export: the category in A2, the value columns from D2 on up to a blank one,
+        // the key column marked in row 3, the values from row 5 down to the row marked "Sr. No", where the table starts.
+        foreach (string group in new[] { "GroupKPIHomeCurrency", "MortgageLoanDisclosureTable", "DMTotalAssetTotalUSDAmount", "TreasuryAndInterbankLoans", R(-1195822983).TrimEnd(',') })
+        {
+            ISheet sheet = book.CreateSheet(group);
+            Set(sheet, 1, 0, group);
+            Set(sheet, 1, 3, "Current year");
+            Set(sheet, 1, 4, "Previous year");
+            Set(sheet, 2, 2, R(-1195777280));
+            Set(sheet, 3, 2, "Item");
+            Set(sheet, 16, 0, R(-1195777262));
+            sheet.SetColumnWidth(0, 40 * 256);
+            for (int column = 2; column <= 5; column++)
+            {
+                sheet.SetColumnWidth(column, 16 * 256);
+            }
+        }
+        Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(args[1])));
+        using (FileStream file = File.Create(args[1]))
+        {
+            book.Write(file);
+        }
+
+        // The workbook of the editor's tuple copies (SpreadsheetForm, Templates/Input.xls, the third argument): the
+        // version and contents sheets, and a sheet for the sample taxonomy's tuple, named after it and laid out as
+        // ReportExporter.BuildSpreadsheet lays out a tuple's sheet: the copies in row 4, two columns each from column
+        // L on, the periods under them in row 5 with the column headings, an item of the tuple a row from row 6 down.
+        IWorkbook input = new HSSFWorkbook();
+        Set(input.CreateSheet(R(-1195770960)), 0, 1, R(-1195676694) + R(-1195771893));
+        Set(input.CreateSheet(R(-1195690263)), 1, 0, R(-1195773501));
+        ISheet tuple = input.CreateSheet("DirectorDetails");
+        Set(tuple, 0, 0, R(-1195772330));
+        Set(tuple, 2, 10, "Details of directors");
+        for (int copy = 0; copy < 100; copy++)
+        {
+            Set(tuple, 3, 11 + 2 * copy, R(-1195688982) + (copy + 1));
+            Set(tuple, 4, 11 + 2 * copy, R(-1195772368));
+            Set(tuple, 4, 12 + 2 * copy, R(-1195772371));
+        }
+        string[] headings = { R(-1195686680), R(-1195703925), R(-1195686015), R(-1195702677), R(-1195674004) };
+        string[][] items =
+        {
+            new[] { "sample_NameOfDirector", "http://www.alsavel.example/taxonomy/2016/role/Directors", "http://www.xbrl.org/2003/role/label", "sample_DirectorDetails", "stringItemType", "Name of director" },
+            new[] { "sample_DirectorIdentificationNumber", "http://www.alsavel.example/taxonomy/2016/role/Directors", "http://www.xbrl.org/2003/role/label", "sample_DirectorDetails", "stringItemType", "Director identification number" }
+        };
+        for (int column = 0; column < headings.Length; column++)
+        {
+            Set(tuple, 4, column, headings[column]);
+            for (int item = 0; item < items.Length; item++)
+            {
+                Set(tuple, 5 + item, column, items[item][column]);
+            }
+        }
+        Set(tuple, 4, 10, R(-1195698428));
+        for (int item = 0; item < items.Length; item++)
+        {
+            Set(tuple, 5 + item, 10, items[item][5]);
+        }
+        tuple.SetColumnWidth(10, 40 * 256);
+        using (FileStream file = File.Create(args[2]))
+        {
+            input.Write(file);
+        }
+    }
+}

@@ -1,0 +1,223 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Telerik.WinControls.UI;
+using Xunit;
+
+// The report editor (MainForm3) on a report that EntryEditForm added for the company, opened as the program's child
+// mode opens it (new MainForm3(report, company) on the company's database) and shown in the window its host gives it.
+public partial class DialogTests
+{
+    private const string EditorCin = "L12345MH2010PLC123456";
+
+    // A company with the periods of this year and the last, and a manager report for both, added by EntryEditForm.
+    private static string EditorReport()
+    {
+        DataAccessFactory.Create().CountRows("INSERT INTO Company (CompID, CompanyName, CIN) VALUES ('C-1', 'First Company', '" + EditorCin + "')");
+        DataAccessFactory.Create().CountRows("INSERT INTO Periods (PeriodID, StartDate, EndDate) VALUES ('20152016', '2015-04-01', '2016-03-31')");
+        EntryEditForm form = new EntryEditForm();
+        form.SetMode("No");
+        form.SetCompanyCode("C-1");
+        form.Show();
+        Field<RadioButton>(form, "managerModeRadioButton").Checked = true;
+        string folder = Path.Combine(Application.StartupPath, Field<RadTextBox>(form, "folderTextBox").Text);
+        Field<Button>(form, "okButton").PerformClick();
+        form.Close();
+        if (Directory.Exists(folder))
+        {
+            Directory.Delete(folder, true);
+        }
+        return ValueConverter.ToText(DataAccessFactory.Create().GetValue("SELECT ReportID FROM Reports"));
+    }
+
+    private static MainForm3 OpenEditor(string report)
+    {
+        MainForm3 editor = new MainForm3(report, "C-1");
+        Assert.False(editor.IsDirty);
+        editor.FormBorderStyle = FormBorderStyle.None;
+        return editor;
+    }
+
+    // Shown as the child program shows it, in the bounds its host gives it.
+    private static void ShowEditor(MainForm3 editor)
+    {
+        editor.Show();
+        editor.Bounds = Screen.PrimaryScreen.WorkingArea;
+    }
+
+    private static RadTreeNode ConceptNode(MainForm3 editor, string label)
+    {
+        return Field<RadTreeView>(editor, "NavigationTree").Nodes.SelectMany(n => new[] { n }.Concat(Descendants(n))).First(n => n.Text == label);
+    }
+
+    private static IEnumerable<RadTreeNode> Descendants(RadTreeNode node)
+    {
+        return node.Nodes.SelectMany(n => new[] { n }.Concat(Descendants(n)));
+    }
+
+    // Keys typed in the grid, as its window gets them: the first starts the edit of the current cell, the keys go on
+    // into the cell's editor, and Enter ends the edit.
+    private static void TypeInGrid(RadGridView grid, string text)
+    {
+        DataGridView host = grid.Controls.OfType<DataGridView>().Single();
+        MethodInfo keyPress = typeof(Control).GetMethod("OnKeyPress", BindingFlags.Instance | BindingFlags.NonPublic);
+        keyPress.Invoke(host, new object[] { new KeyPressEventArgs(text[0]) });
+        Control editor = host.Controls.Cast<Control>().Single(c => c is UpDownBase || c is TextBoxBase);
+        foreach (char key in text)
+        {
+            keyPress.Invoke(editor, new object[] { new KeyPressEventArgs(key) });
+        }
+        editor.Text = text;
+        typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(editor, new object[] { new KeyEventArgs(Keys.Enter) });
+    }
+
+    [Fact]
+    public void TheEditorOpensTheReportWithTheConceptsOfTheTaxonomyAndItsPeriods()
+    {
+        MainForm3 editor = OpenEditor(EditorReport());
+        List<string> roles = null;
+        List<string> rows = new List<string>();
+        List<string> columns = null;
+
+        Drive(() => ShowEditor(editor),
+            () =>
+            {
+                if (!editor.Visible) return false;
+                AssertDrawn(editor);
+                roles = Field<RadTreeView>(editor, "NavigationTree").Nodes.Select(n => n.Text).ToList();
+                foreach (GridViewRowInfo row in editor.MainGrid.Rows)
+                {
+                    rows.Add(ValueConverter.ToText(row.Cells["Label"].Value));
+                }
+                columns = editor.MainGrid.Columns.Cast<GridViewDataColumn>().Where(c => c.IsVisible).Select(c => c.HeaderText).ToList();
+                return true;
+            });
+
+        Assert.False(editor.IsDirty);
+        Assert.Equal(new[] { "General information", "Balance sheet", "Statement of profit and loss", "Directors", "Revenue by product" }, roles);
+        Assert.Equal(new[] { "Share capital", "Reserves and surplus", "Shareholders funds" }, Descendants(ConceptNode(editor, "Balance sheet")).Skip(1).Select(n => n.Text));
+        Assert.Contains("Name of company", rows);
+        Assert.Contains("Significant accounting policies", rows);
+        Assert.Equal(new[] { "Particulars", "01/04/2016 - 31/03/2017", "01/04/2015 - 31/03/2016" }, columns);
+    }
+
+    [Fact]
+    public void AValueEnteredInTheGridIsSavedWithItsTotal()
+    {
+        string report = EditorReport();
+        MainForm3 editor = OpenEditor(report);
+        string message = null;
+
+        Drive(() => ShowEditor(editor),
+            () =>
+            {
+                if (!editor.Visible) return false;
+                Field<RadTreeView>(editor, "NavigationTree").SelectedNode = ConceptNode(editor, "Share capital");
+                return true;
+            },
+            () =>
+            {
+                DataGridView host = editor.MainGrid.Controls.OfType<DataGridView>().Single();
+                host.CurrentCell = host["Value_20162017", host.CurrentCell.RowIndex];
+                TypeInGrid(editor.MainGrid, "1500000");
+                Click(editor, "saveButton");
+                return true;
+            },
+            () =>
+            {
+                Form box = OpenMessageBox();
+                if (box == null) return false;
+                message = Field<string>(box, "msgbox_text");
+                box.Close();
+                return true;
+            });
+
+        Assert.Equal("The report has been saved.", message);
+        Assert.Equal(new[] { "sample_ShareCapital 20162017 1500000 INR", "sample_ShareholdersFunds 20162017 1500000 INR" },
+            Query("SELECT Element, Period, Value, Unit FROM Facts WHERE ReportID = '" + report + "' ORDER BY Element").Rows.Cast<DataRow>()
+                .Select(r => r[0] + " " + r[1] + " " + ValueConverter.ToDouble(r[2]) + " " + r[3]));
+    }
+
+    // A value of the report as the editor saves it: one row per concept, place (role) and period.
+    private static void SavedFact(string report, string element, string role, string value)
+    {
+        DataAccessFactory.Create().CountRows("INSERT INTO Facts (FactID, ReportID, Period, Element, TuplePath, LabelRole, Prefix, ParentTuple, Decimals, Unit, Value) VALUES ('" +
+            Guid.NewGuid() + "', '" + report + "', '20162017', '" + element + "', '', 'http://www.xbrl.org/2003/role/label', 'http://www.alsavel.example/taxonomy/2016/role/" + role + "', '', 2, 'INR', '" + value + "')");
+    }
+
+    // Clicks Validate and answers the message it ends with, or closes the results it shows; the instance written is returned.
+    private static string Validate(MainForm3 editor, out string message, out List<string> findings)
+    {
+        DateTime start = DateTime.Now.AddSeconds(-1);
+        string shown = null;
+        List<string> listed = new List<string>();
+        Drive(() => ShowEditor(editor),
+            () =>
+            {
+                if (!editor.Visible) return false;
+                Click(editor, "exportSplitButton");
+                return true;
+            },
+            () =>
+            {
+                Form box = OpenMessageBox();
+                HelpForm results = Open<HelpForm>();
+                if (box != null)
+                {
+                    shown = Field<string>(box, "msgbox_text");
+                    box.Close();
+                }
+                else if (results != null)
+                {
+                    foreach (GridViewRowInfo row in Field<RadGridView>(results, "resultsGridView").Rows)
+                    {
+                        listed.Add(ValueConverter.ToText(row.Cells["Element"].Value) + ": " + ValueConverter.ToText(row.Cells["ErrorDescription"].Value));
+                    }
+                    AssertDrawn(results);
+                    results.Close();
+                }
+                return box != null || results != null;
+            });
+        message = shown;
+        findings = listed;
+        string instance = Directory.GetFiles(Path.GetTempPath(), "XBRL_*.xml").Single(f => File.GetLastWriteTime(f) >= start);
+        string xml = File.ReadAllText(instance);
+        File.Delete(instance);
+        return xml;
+    }
+
+    [Fact]
+    public void TheInstanceOfTheReportIsGeneratedAndValidated()
+    {
+        string report = EditorReport();
+        SavedFact(report, "sample_Expenses", "ProfitLoss", "4200000");
+        string message;
+        List<string> findings;
+
+        string xml = Validate(OpenEditor(report), out message, out findings);
+
+        Assert.Equal("No errors were found in the report.", message);
+        Assert.Empty(findings);
+        Assert.Contains("<identifier scheme=\"http://www.mca.gov.in/CIN\">" + EditorCin + "</identifier>", xml);
+        Assert.Matches("<sample:Expenses [^>]*contextRef=\"Dur_20160401_20170331\"[^>]*unitRef=\"INR\"[^>]*>4200000</sample:Expenses>", xml);
+    }
+
+    [Fact]
+    public void ValuesThatDisagreeInTwoPlacesOfTheReportAreListedInTheResults()
+    {
+        string report = EditorReport();
+        SavedFact(report, "sample_Revenue", "ProfitLoss", "5000000");
+        SavedFact(report, "sample_Revenue", "ProductRevenue", "4500000");
+        string message;
+        List<string> findings;
+
+        Validate(OpenEditor(report), out message, out findings);
+
+        Assert.Null(message);
+        Assert.Equal(new[] { "sample_Revenue: This element has different values in different places of the report for the same period. Enter the same value wherever it appears." }, findings);
+    }
+}

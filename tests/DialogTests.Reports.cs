@@ -1,0 +1,214 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Telerik.WinControls.UI;
+using Xunit;
+
+// A company's reports window (RecordBrowserForm), opened from the dashboard as the user opens a company.
+public partial class DialogTests
+{
+    // A report added for the company as RecordBrowserForm's "Add tag" adds it: EntryEditForm in manager mode.
+    private static string AddReport(string companyId, string name = null)
+    {
+        EntryEditForm form = new EntryEditForm();
+        form.SetMode("No");
+        form.SetCompanyCode(companyId);
+        form.Show();
+        Field<RadioButton>(form, "managerModeRadioButton").Checked = true;
+        if (name != null)
+        {
+            Field<RadTextBox>(form, "reportNameTextBox").Text = name;
+        }
+        string folder = Path.Combine(Application.StartupPath, Field<RadTextBox>(form, "folderTextBox").Text);
+        Field<Button>(form, "okButton").PerformClick();
+        if (Directory.Exists(folder))
+        {
+            Directory.Delete(folder, true);
+        }
+        return ValueConverter.ToText(DataAccessFactory.Create().GetValue("SELECT ReportID FROM Reports ORDER BY CreatedOn DESC, rowid DESC"));
+    }
+
+    // A double click on a row of a grid, as its window gets it from the mouse, once the current step has returned.
+    private static void DoubleClick(RadGridView grid, int row)
+    {
+        DataGridView host = grid.Controls.OfType<DataGridView>().Single();
+        host.BeginInvoke(new MethodInvoker(() => typeof(DataGridView).GetMethod("OnCellMouseDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic)
+            .Invoke(host, new object[] { new DataGridViewCellMouseEventArgs(0, row, 2, 2, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0)) })));
+    }
+
+    // Opens the file's folder in the open file dialog, types the file's name and accepts it with its Open or Save button
+    // (Mono's dialog refuses a name while the folder it shows, the one it remembers from an earlier run, does not exist).
+    private static bool ChooseFile(string path)
+    {
+        Form dialog = Application.OpenForms.Cast().FirstOrDefault(f => f.Visible && f.GetType().FullName == "System.Windows.Forms.CommonDialog+DialogForm");
+        if (dialog == null) return false;
+        object view = typeof(FileDialog).GetField("mwfFileView", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Field<CommonDialog>(dialog, "owner"));
+        view.GetType().GetMethod("ChangeDirectory", new[] { typeof(object), typeof(string) }).Invoke(view, new object[] { null, Path.GetDirectoryName(path) });
+        ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Field<CommonDialog>(dialog, "owner"))).Text = path;
+        dialog.BeginInvoke(new MethodInvoker(((Button)dialog.AcceptButton).PerformClick));
+        return true;
+    }
+
+    // Answers the open message box and keeps what it said.
+    private static bool Answer(List<string> messages, DialogResult answer = DialogResult.OK)
+    {
+        Form box = OpenMessageBox();
+        if (box == null) return false;
+        messages.Add(Field<string>(box, "msgbox_text"));
+        box.DialogResult = answer;
+        box.Close();
+        return true;
+    }
+
+    private static GridViewRowInfo ReportRow(RadGridView grid, string reportId)
+    {
+        return grid.Rows.Cast<GridViewRowInfo>().Single(row => ValueConverter.ToText(row.Cells["Id"].Value) == reportId);
+    }
+
+    private static string CreateCompanyRow(string id, string name)
+    {
+        DataAccessFactory.Create().CountRows("INSERT INTO Company (CompID, CompanyName, CIN) VALUES ('" + id + "', '" + name + "', 'U72200KA2010PTC012345')");
+        return id;
+    }
+
+    [Fact]
+    public void ACompanyOpenedFromTheDashboardListsItsReports()
+    {
+        string company = CreateCompanyRow("C-1", "First Company");
+        string first = AddReport(company);
+        MainForm dashboard = new MainForm();
+        List<string> reports = new List<string>();
+        string title = null;
+
+        Drive(() => dashboard.Show(),
+            () =>
+            {
+                RadGridView companies = Field<RadGridView>(dashboard, "recordsGrid");
+                if (!dashboard.Visible || companies.Rows.Count == 0) return false;
+                DoubleClick(companies, 0);
+                return true;
+            },
+            () =>
+            {
+                RecordBrowserForm browser = Open<RecordBrowserForm>();
+                if (browser == null) return false;
+                AssertDrawn(browser);
+                title = browser.Text;
+                foreach (GridViewRowInfo row in Field<RadGridView>(browser, "gridView").Rows)
+                {
+                    reports.Add(row.Cells["Id"].Value + " " + row.Cells["Label"].Value + " " + row.Cells["TableId"].Value);
+                }
+                return true;
+            });
+
+        Assert.Equal("First Company - Reports", title);
+        Assert.Equal(new[] { first + " FY 2016-2017 U72200KA2010PTC012345 C-1" }, reports);
+    }
+
+    [Fact]
+    public void AReportIsOpenedInTheEditorsChildProgramAndTheReportsWindowCloses()
+    {
+        string company = CreateCompanyRow("C-1", "First Company");
+        string report = AddReport(company);
+        MainForm dashboard = new MainForm();
+        RecordBrowserForm browser = null;
+        EmbeddedProcessForm loading = null;
+
+        Drive(() => dashboard.Show(),
+            () =>
+            {
+                RadGridView companies = Field<RadGridView>(dashboard, "recordsGrid");
+                if (!dashboard.Visible || companies.Rows.Count == 0) return false;
+                DoubleClick(companies, 0);
+                return true;
+            },
+            () =>
+            {
+                browser = Open<RecordBrowserForm>();
+                if (browser == null) return false;
+                DoubleClick(Field<RadGridView>(browser, "gridView"), 0);
+                return true;
+            },
+            () => (loading = Open<EmbeddedProcessForm>()) != null,
+            () => !loading.Visible && !browser.Visible);
+
+        Process child = Field<Process>(loading, "Process");
+        string[] args = CommandLine(child.StartInfo);
+        try
+        {
+            child.Kill();
+        }
+        catch (InvalidOperationException)
+        {
+        }
+        // The editor's program is the one the dashboard ends when it closes; what it reads is the report's row.
+        Assert.Equal(child.Id, AppConfig.StatusCode);
+        Assert.Equal(new[] { report, company }, args.Skip(2).Take(2));
+        Assert.Contains(args[4], companyDatabase.Replace(" ", "%20"));
+        Assert.Equal(new[] { "FY%202016-2017%20U72200KA2010PTC012345", "Standalone" }, args.Skip(5).Take(2));
+        Assert.StartsWith("First Company ", dashboard.Text);
+        Assert.True(Field<Control>(dashboard, "actionsGroupBox").Enabled);
+    }
+
+    [Fact]
+    public void AValueExportedToTheWorkbookIsImportedIntoAnotherReport()
+    {
+        string company = CreateCompanyRow("C-1", "First Company");
+        string source = AddReport(company);
+        string target = AddReport(company, "Second report");
+        DataAccessFactory.Create().CountRows("INSERT INTO CellValues (ReportID, SheetName, Category, Period, CellRef, CellValue) VALUES ('" + source +
+            "', 'GroupKPIHomeCurrency', 'GroupKPIHomeCurrency', '20162017', 'GroupKPIHomeCurrency!R6C4', '1250')");
+        string workbook = Path.Combine(dataDirectory, "Export.xls");
+        Form dashboard = new Form();
+        RecordBrowserForm browser = new RecordBrowserForm();
+        browser.SetOwnerCode(company);
+        browser.SetFolderName("First Company");
+        RadGridView grid = Field<RadGridView>(browser, "gridView");
+        List<string> messages = new List<string>();
+
+        Drive(() => { dashboard.Show(); browser.Show(dashboard); },
+            () =>
+            {
+                if (!browser.Visible || grid.Rows.Count != 2) return false;
+                grid.CurrentRow = ReportRow(grid, source);
+                Click(browser, "Instantiate");
+                return true;
+            },
+            () =>
+            {
+                if (!Field<Button>(browser, "btnExport").Visible) return false;
+                Click(browser, "btnExport");
+                return true;
+            },
+            () => Answer(messages),
+            () => ChooseFile(workbook),
+            () => Answer(messages),
+            () =>
+            {
+                grid.CurrentRow = ReportRow(grid, target);
+                Click(browser, "radButton6");
+                return true;
+            },
+            () =>
+            {
+                if (!Field<Button>(browser, "btnImport").Visible) return false;
+                Click(browser, "btnImport");
+                return true;
+            },
+            () => Answer(messages, DialogResult.Yes),
+            () => ChooseFile(workbook),
+            () => Answer(messages),
+            () => Answer(messages));
+
+        Assert.Equal("Template exported.", messages[1]);
+        Assert.Equal("The workbook was imported.", messages[3]);
+        DataRow value = Assert.Single(Query("SELECT SheetName, CellValue, Period FROM CellValues WHERE ReportID = '" + target + "' AND CellValue <> ''").Rows.Cast<DataRow>());
+        Assert.Equal(new object[] { "GroupKPIHomeCurrency", "1250", "20162017" }, value.ItemArray);
+    }
+}
+
