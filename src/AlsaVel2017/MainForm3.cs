@@ -174,6 +174,7 @@ public sealed partial class MainForm3 : RadForm
 			catch (Exception)
 			{
 			}
+			ApplyCellHighlights();
 		}
 		catch (Exception ex)
 		{

@@ -494,7 +494,7 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 			FarPoint.Win.Spread.SheetView _tempSheet = spreadSheet.Sheets.Find(GetSheetName(ValueConverter.ToText(_tempRowX[StringResolver.ResolveString(-1195703206)])));
 			int _tempRowY = ValueConverter.ToInteger(_tempRowX[StringResolver.ResolveString(-1195703244)]) - 1;
 			int _tempColY = ValueConverter.ToInteger(_tempRowX[StringResolver.ResolveString(-1195703234)]) - 1;
-			if (_tempRowY >= 0 & _tempColY >= 0)
+			if (_tempSheet != null & _tempRowY >= 0 & _tempColY >= 0)
 			{
 				FarPoint.Win.Spread.Cell _tempCell = _tempSheet.Cells[_tempRowY, _tempColY];
 				var _tempHash = new Hashtable();
@@ -504,6 +504,16 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 				}
 				_tempHash[StringResolver.ResolveString(-1195686680)] = ValueConverter.ToText(_tempRowX[StringResolver.ResolveString(-1195686680)]);
 				_tempHash[StringResolver.ResolveString(-1195703267)] = StringResolver.ResolveString(-1195685952);
+				_tempHash[StringResolver.ResolveString(-1195688124)] = ValueConverter.ToText(_tempRowX[StringResolver.ResolveString(-1195686777)]);
+				_tempHash[StringResolver.ResolveString(-1195683505)] = ValueConverter.ToText(_tempRowX[StringResolver.ResolveString(-1195683505)]);
+				DataRow _tempFact = FindRow(DataSource, StringResolver.ResolveString(-1195702586) + _tempHash[StringResolver.ResolveString(-1195683505)] + StringResolver.ResolveString(-1195688575) + SqlText((string)_tempHash[StringResolver.ResolveString(-1195688124)]) + StringResolver.ResolveString(-1195674986));
+				if (_tempFact != null)
+				{
+					_tempHash[StringResolver.ResolveString(-1195690631)] = _tempFact[StringResolver.ResolveString(-1195703908)];
+					_tempHash[StringResolver.ResolveString(-1195702732)] = _tempFact[StringResolver.ResolveString(-1195702732)];
+					_tempHash[StringResolver.ResolveString(-1195686861)] = _tempFact[StringResolver.ResolveString(-1195686861)];
+					_tempHash[StringResolver.ResolveString(-1195686870)] = _tempFact[StringResolver.ResolveString(-1195686870)];
+				}
 				_tempCell.Tag = _tempHash;
 				_tempCell.BackColor = Color.FromArgb(244, 163, 51);
 			}
@@ -514,7 +524,7 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 			FarPoint.Win.Spread.SheetView _tempSheet = spreadSheet.Sheets.Find(GetSheetName(ValueConverter.ToText(_tempRowX[StringResolver.ResolveString(-1195703206)])));
 			int _tempRowY = ValueConverter.ToInteger(_tempRowX[StringResolver.ResolveString(-1195703244)]) - 1;
 			int _tempColY = ValueConverter.ToInteger(_tempRowX[StringResolver.ResolveString(-1195703234)]) - 1;
-			if (_tempRowY >= 0 & _tempColY >= 0)
+			if (_tempSheet != null & _tempRowY >= 0 & _tempColY >= 0)
 			{
 				FarPoint.Win.Spread.Cell _tempCell = _tempSheet.Cells[_tempRowY, _tempColY];
 				var _tempHash = new Hashtable();

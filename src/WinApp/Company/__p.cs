@@ -348,6 +348,13 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 			System.Threading.Thread.Sleep(250);
 			result = database.SaveTables(MasterTable, DataSource, BaseTable, ChildTable, DetailTable2, ExtraLabels, null);
 		}
+		foreach (System.Data.DataRow row in DataSource.Rows)
+			foreach (System.Data.DataRow period in ChildTable.Rows)
+			{
+				string code = ValueConverter.ToText(period[StringResolver.ResolveString(-1195675901)]);
+				if (result == 1 && !ValueConverter.IsEmpty(row[StringResolver.ResolveString(-1195702636) + code]))
+					database.CountRows("UPDATE Facts SET CellRef = '" + SqlEscaper.Escape(ValueConverter.ToText(row[StringResolver.ResolveString(-1195702636) + code])) + "', RowNo = " + ValueConverter.ToInteger(row[StringResolver.ResolveString(-1195702655) + code]) + ", ColumnNo = " + ValueConverter.ToInteger(row[StringResolver.ResolveString(-1195702646) + code]) + " WHERE FactID = '" + SqlEscaper.Escape(ValueConverter.ToText(row[StringResolver.ResolveString(-1195702586) + code])) + "'");
+			}
 		if (result == -199)
 			Dialogs.ShowError(StringResolver.ResolveString(-1195694391));
 		else if (database.GetConnectionString() == string.Empty)

@@ -599,6 +599,9 @@ public sealed partial class MainForm3 : RadForm
             if (match != null)
             {
                 row[StringResolver.ResolveString(-1195702586) + code] = match[StringResolver.ResolveString(-1195686777)];
+                row[StringResolver.ResolveString(-1195702636) + code] = match[StringResolver.ResolveString(-1195703206)];
+                row[StringResolver.ResolveString(-1195702655) + code] = match[StringResolver.ResolveString(-1195703244)];
+                row[StringResolver.ResolveString(-1195702646) + code] = match[StringResolver.ResolveString(-1195703234)];
                 if (ValueConverter.IsBlank(row[StringResolver.ResolveString(-1195682996)]))
                 {
                     if (ValueConverter.IsBlank(match[StringResolver.ResolveString(-1195675500)]))
