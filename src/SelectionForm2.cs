@@ -21,8 +21,8 @@ public sealed partial class SelectionForm2 : RadForm
         gps = mainForm;
         dataSoucePl = mainForm.ChildTable;
         selectedPlatform = mainForm.CurrentUser;
-        comboPl.DisplayMember = "platform";
-        comboPl.ValueMember = "platform_code";
+        comboPl.DisplayMember = StringResolver.ResolveString(-1195704153);
+        comboPl.ValueMember = StringResolver.ResolveString(-1195702555);
         comboPl.DataSource = dataSoucePl;
     }
 
@@ -91,7 +91,7 @@ public sealed partial class SelectionForm2 : RadForm
             platform_code = string.Empty;
             for (int i = 0; i < dataSoucePl.Rows.Count; i++)
             {
-                platform_code = platform_code + "'" + EscapeSql(ValueConverter.ToText(dataSoucePl.Rows[i]["platform_code"])) + StringResolver.ResolveString(-1195786214);
+                platform_code = platform_code + "'" + EscapeSql(ValueConverter.ToText(dataSoucePl.Rows[i][StringResolver.ResolveString(-1195702555)])) + StringResolver.ResolveString(-1195786214);
             }
         }
 

@@ -87,20 +87,20 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 			}
 			for (int ctr=0; ctr<dv.Count; ctr++)
 			{
-				List<RadTreeNode> nArr = GetNodesForKey(ValueConverter.ToText(dv[ctr]["Document"]));
+				List<RadTreeNode> nArr = GetNodesForKey(ValueConverter.ToText(dv[ctr]["Label"]));
 				for (int ctr1=0; ctr1<nArr.Count; ctr1++)
 				{
 					string newKey = GetNodePath(nArr[ctr1]);
 					if (sameParentOnly.Checked && GetNodeSegment2(nArr[ctr1].Name) != currentBM) continue;
-						if (!addedKeys.Contains("/"+newKey+"/") && dv[ctr]["Location"].ToString().ToLower() == GetNodeSegment0(nArr[ctr1].Name).ToLower())
+						if (!addedKeys.Contains("/"+newKey+"/") && dv[ctr]["ID"].ToString().ToLower() == GetNodeSegment0(nArr[ctr1].Name).ToLower())
 						{
 							addedKeys = addedKeys + "/" + newKey + "/";
 							DataRow dr = ColumnLayout.NewRow();
-							dr["Text"] = nArr[ctr1].Text;
+							dr["Name"] = nArr[ctr1].Text;
 							dr["ID"] = ColumnLayout.Rows.Count;
 							dr["Key"] = newKey;
 							dr["Index"] = nArr[ctr1].Index;
-							dr["Level"] = nArr[ctr1].Level;
+							dr["Order"] = nArr[ctr1].Level;
 							dr["RootIndex"] = nArr[ctr1].RootNode.Index;
 							dr["ForeColor"] = nArr[ctr1].ForeColor;
 							dr["ItemNo"] = GetNodeSortKey(nArr[ctr1]);
@@ -117,7 +117,7 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 				
 				periodList.SelectedIndexChanged -= ResultSelectionChanged;
 				periodList.DataSource = ColumnLayout.DefaultView;
-				periodList.DisplayMember = "Text";
+				periodList.DisplayMember = "Name";
 				////set the Number In Drop Down
 				for (int ctr=0; ctr<periodList.Items.Count; ctr++)
 				{

@@ -183,6 +183,7 @@ public sealed class SelectionForm : RadForm
       {
         node = new RadTreeNode();
         node.Value = (object) ValueConverter.ToText(this.mainForm.DataSource.Rows[row][StringResolver.ResolveString(-1195752891)]);
+        node.Text = ValueConverter.ToText(node.Value);
         node.Name = ValueConverter.ToText(this.mainForm.DataSource.Rows[row][StringResolver.ResolveString(-1195675164)]);
         node.Checked = true;
         this.itemsTree.Nodes.Add(node);
