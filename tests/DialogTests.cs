@@ -304,7 +304,7 @@ public partial class DialogTests : IDisposable
         AppConfig.SetExportDirectory(Path.Combine(folder, AppConfig.GetDefaultServerName()));
         File.Copy(AppConfig.GetDefaultBackupDirectory(), AppConfig.GetExportDirectory());
         DataAccessFactory.Create().CountRows("INSERT INTO Company (CompID, CompanyName) VALUES ('C-9', 'Started Company')");
-        // The editor's process of an earlier session, which the program ends when it closes.
+        // The editor's child process, which the program ends when it closes.
         Process editor = Process.Start(new ProcessStartInfo("sleep", "60") { UseShellExecute = false });
         AppConfig.StatusCode = editor.Id;
         List<string> companies = new List<string>();
