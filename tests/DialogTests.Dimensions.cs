@@ -18,20 +18,7 @@ public partial class DialogTests
     // A report that EntryEditForm added for the company; the child program opens its editor with new MainForm3(report, company).
     private static string DimensionalReport()
     {
-        DataAccessFactory.Create().CountRows("INSERT INTO Company (CompID, CompanyName, CIN) VALUES ('C-1', 'First Company', 'U72200KA2010PTC012345')");
-        EntryEditForm form = new EntryEditForm();
-        form.SetMode("No");
-        form.SetCompanyCode("C-1");
-        form.Show();
-        Field<RadioButton>(form, "managerModeRadioButton").Checked = true;
-        string folder = Path.Combine(Application.StartupPath, Field<RadTextBox>(form, "folderTextBox").Text);
-        Field<Button>(form, "okButton").PerformClick();
-        form.Close();
-        if (Directory.Exists(folder))
-        {
-            Directory.Delete(folder, true);
-        }
-        return ValueConverter.ToText(DataAccessFactory.Create().GetValue("SELECT ReportID FROM Reports"));
+        return AddReport(CreateCompanyRow("C-1", "First Company"));
     }
 
     // The editor shown, and its grid's button of the dimensional concept clicked (the button's tag: fact row and period).

@@ -19,19 +19,7 @@ public partial class DialogTests
     {
         DataAccessFactory.Create().CountRows("INSERT INTO Company (CompID, CompanyName, CIN) VALUES ('C-1', 'First Company', '" + EditorCin + "')");
         DataAccessFactory.Create().CountRows("INSERT INTO Periods (PeriodID, StartDate, EndDate) VALUES ('20152016', '2015-04-01', '2016-03-31')");
-        EntryEditForm form = new EntryEditForm();
-        form.SetMode("No");
-        form.SetCompanyCode("C-1");
-        form.Show();
-        Field<RadioButton>(form, "managerModeRadioButton").Checked = true;
-        string folder = Path.Combine(Application.StartupPath, Field<RadTextBox>(form, "folderTextBox").Text);
-        Field<Button>(form, "okButton").PerformClick();
-        form.Close();
-        if (Directory.Exists(folder))
-        {
-            Directory.Delete(folder, true);
-        }
-        return ValueConverter.ToText(DataAccessFactory.Create().GetValue("SELECT ReportID FROM Reports"));
+        return AddReport("C-1");
     }
 
     private static MainForm3 OpenEditor(string report)

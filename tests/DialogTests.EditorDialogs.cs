@@ -10,17 +10,6 @@ using Xunit;
 // values entered in it.
 public partial class DialogTests
 {
-    // Answers the message box that is up with the given button and keeps its text.
-    private static bool AnswerBox(List<string> messages, DialogResult answer)
-    {
-        Form box = OpenMessageBox();
-        if (box == null) return false;
-        messages.Add(Field<string>(box, "msgbox_text"));
-        box.DialogResult = answer;
-        box.Close();
-        return true;
-    }
-
     [Fact]
     public void TheDecimalsChosenForAllStatementsAreSetOnTheReportAndItsAmounts()
     {
@@ -51,14 +40,14 @@ public partial class DialogTests
                 Click(dialog, "okButton");
                 return true;
             },
-            () => AnswerBox(messages, DialogResult.Yes),
+            () => Answer(messages, DialogResult.Yes),
             () =>
             {
                 if (Open<SelectionForm>() != null) return false;
                 Click(editor, "exitButton");
                 return true;
             },
-            () => AnswerBox(messages, DialogResult.No),
+            () => Answer(messages, DialogResult.No),
             () => !editor.Visible);
 
         Assert.Equal("The decimals of every value of the report will change. Continue?", messages[0]);
@@ -108,7 +97,7 @@ public partial class DialogTests
                 Click(editor, "exitButton");
                 return true;
             },
-            () => AnswerBox(new List<string>(), DialogResult.No),
+            () => Answer(new List<string>(), DialogResult.No),
             () => !editor.Visible);
 
         Assert.Contains("Statement of profit and loss", statements);
@@ -155,8 +144,8 @@ public partial class DialogTests
                 Click(dialog, "radButton1");
                 return true;
             },
-            () => AnswerBox(messages, DialogResult.Yes),
-            () => !AnswerBox(messages, DialogResult.OK) && messages.Count > 1 && Open<SelectionForm2>() == null && !editor.Visible);
+            () => Answer(messages, DialogResult.Yes),
+            () => !Answer(messages, DialogResult.OK) && messages.Count > 1 && Open<SelectionForm2>() == null && !editor.Visible);
 
         Assert.Equal(new[] { "01/04/2016 - 31/03/2017", "01/04/2015 - 31/03/2016" }, periods);
         Assert.Contains("01/04/2014 - 31/03/2015", others);

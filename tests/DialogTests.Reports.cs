@@ -26,6 +26,7 @@ public partial class DialogTests
         }
         string folder = Path.Combine(Application.StartupPath, Field<RadTextBox>(form, "folderTextBox").Text);
         Field<Button>(form, "okButton").PerformClick();
+        form.Close();
         if (Directory.Exists(folder))
         {
             Directory.Delete(folder, true);

@@ -10,11 +10,6 @@ using Xunit;
 // Finding concepts in the report editor, going back to them, and the editor's data as a workbook.
 public partial class DialogTests
 {
-    private static void ClickRadButton(Form form, string button)
-    {
-        form.BeginInvoke(new MethodInvoker(() => Field<RadButton>(form, button).PerformClick()));
-    }
-
     private static string CurrentGridLabel(MainForm3 editor)
     {
         return ValueConverter.ToText(editor.MainGrid.CurrentRow.Cells["Label"].Value);
@@ -33,7 +28,7 @@ public partial class DialogTests
             {
                 if (!editor.Visible) return false;
                 Field<RadTextBox>(editor, "filePathBox").Text = "reserves";
-                ClickRadButton(editor, "browseButton");
+                Click(editor, "browseButton");
                 return true;
             },
             () =>
@@ -62,7 +57,7 @@ public partial class DialogTests
             {
                 if (!editor.Visible) return false;
                 Field<RadTextBox>(editor, "filePathBox").Text = "goodwill";
-                ClickRadButton(editor, "browseButton");
+                Click(editor, "browseButton");
                 return true;
             },
             () =>
@@ -91,13 +86,13 @@ public partial class DialogTests
                 if (!editor.Visible) return false;
                 tree.SelectedNode = ConceptNode(editor, "Share capital");
                 tree.SelectedNode = ConceptNode(editor, "Reserves and surplus");
-                ClickRadButton(editor, "backButton");
+                Click(editor, "backButton");
                 return true;
             },
             () =>
             {
                 visited.Add(tree.SelectedNode.Text + " / " + CurrentGridLabel(editor));
-                ClickRadButton(editor, "forwardButton");
+                Click(editor, "forwardButton");
                 return true;
             },
             () =>
@@ -122,7 +117,7 @@ public partial class DialogTests
             () =>
             {
                 if (!editor.Visible) return false;
-                ClickRadButton(editor, "printButton");
+                Click(editor, "printButton");
                 return true;
             },
             () =>
