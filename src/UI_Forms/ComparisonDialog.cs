@@ -12,11 +12,9 @@ public sealed class ComparisonDialog : Telerik.WinControls.UI.RadForm {
     private Telerik.WinControls.UI.RadGridView historyGridView;
     private Telerik.WinControls.UI.RadPanel buttonPanel;
     private Telerik.WinControls.UI.RadButton closeButton;
-    private MainForm owner;
     public int MaxDays;
     public DataTable HistoryTable;
     public ComparisonDialog(MainForm owner) {
-        this.owner = owner;
         InitializeComponent();
     }
     private void ComparisonDialog_Load(object sender, EventArgs e) {
