@@ -285,18 +285,19 @@ public class CompanyJobsTests : IDisposable
         EntryEditForm form = ReportForm(database, companyId, "No", null);
         Field<RadioButton>(form, "managerModeRadioButton").Checked = true;
         Assert.Equal("FY 2016-2017 " + Cin, Field<RadTextBox>(form, "reportNameTextBox").Text);
+        Field<RadTextBox>(form, "reportNameTextBox").Text = "Manager";
         Click(form, "okButton");
 
         DataTable report = Query(database, "SELECT ReportID, ReportName, CompID, Template, Folder, Decimals, CurrencyID, Language, IsAuditor, IsDraft FROM Reports");
         string reportId = (string)report.Rows[0]["ReportID"];
-        Assert.Equal(new object[] { reportId, "FY 2016-2017 " + Cin, companyId, AppConfig.GetLicenseTypeName(), "XBRL Acme Industries Limited_2016-2017", 2L, 1L, "English", 0L, 0L },
+        Assert.Equal(new object[] { reportId, "Manager", companyId, AppConfig.GetLicenseTypeName(), "XBRL Acme Industries Limited_2016-2017", 2L, 1L, "English", 0L, 0L },
             report.Rows[0].ItemArray);
         Assert.True(Directory.Exists(Path.Combine(Application.StartupPath, "XBRL Acme Industries Limited_2016-2017")));
         Assert.Equal(new[] { "20152016", "20162017" },
             Query(database, "SELECT PeriodID FROM ReportPeriods ORDER BY PeriodID").Rows.Cast<DataRow>().Select(r => (string)r[0]));
 
         form = ReportForm(database, companyId, "Yes", reportId);
-        Assert.Equal("FY 2016-2017 " + Cin, Field<RadTextBox>(form, "reportNameTextBox").Text);
+        Assert.Equal("Manager", Field<RadTextBox>(form, "reportNameTextBox").Text);
         Assert.Equal(2, Field<RadGridView>(form, "foldersGridView").Rows.Cast<GridViewRowInfo>().Count(r => ValueConverter.ToBoolean(((DataRowView)r.DataBoundItem)["Selected"])));
         Field<RadTextBox>(form, "reportNameTextBox").Text = "Annual report 2016-2017";
         DataRowView previousYear = Field<RadGridView>(form, "foldersGridView").Rows.Cast<GridViewRowInfo>()

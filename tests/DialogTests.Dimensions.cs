@@ -93,7 +93,8 @@ public partial class DialogTests
             },
             () =>
             {
-                if (!products.Visible) return false;
+                // Once the panel of the members has slid open.
+                if (!products.Visible || Field<RadPanel>(form, "headerPanel").Height < 32 + Field<RadPanel>(form, "contentPanel").Height) return false;
                 RadTreeNode productA = products.Nodes[0].Nodes[0];
                 products.SelectedNode = productA;
                 productA.Checked = true;

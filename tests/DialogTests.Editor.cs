@@ -90,7 +90,7 @@ public partial class DialogTests
         Assert.Equal(new[] { "Share capital", "Reserves and surplus", "Shareholders funds" }, Descendants(ConceptNode(editor, "Balance sheet")).Skip(1).Select(n => n.Text));
         Assert.Contains("Name of company", rows);
         Assert.Contains("Significant accounting policies", rows);
-        Assert.Equal(new[] { "Particulars", "01/04/2016 - 31/03/2017", "01/04/2015 - 31/03/2016" }, columns);
+        Assert.Equal(new[] { "Particulars", "01-04-2016 - 31-03-2017", "01-04-2015 - 31-03-2016" }, columns);
     }
 
     [Fact]

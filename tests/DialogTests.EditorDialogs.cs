@@ -139,17 +139,17 @@ public partial class DialogTests
                 RadDropDownList otherPeriods = Field<RadDropDownList>(dialog, "radDropDownList1");
                 periods = reportPeriods.Items.Select(i => i.Text).ToList();
                 others = otherPeriods.Items.Select(i => i.Text).ToList();
-                reportPeriods.SelectedIndex = periods.IndexOf("01/04/2016 - 31/03/2017");
-                otherPeriods.SelectedIndex = others.IndexOf("01/04/2014 - 31/03/2015");
+                reportPeriods.SelectedIndex = periods.IndexOf("01-04-2016 - 31-03-2017");
+                otherPeriods.SelectedIndex = others.IndexOf("01-04-2014 - 31-03-2015");
                 Click(dialog, "radButton1");
                 return true;
             },
             () => Answer(messages, DialogResult.Yes),
             () => !Answer(messages, DialogResult.OK) && messages.Count > 1 && Open<SelectionForm2>() == null && !editor.Visible);
 
-        Assert.Equal(new[] { "01/04/2016 - 31/03/2017", "01/04/2015 - 31/03/2016" }, periods);
-        Assert.Contains("01/04/2014 - 31/03/2015", others);
-        Assert.DoesNotContain("01/04/2016 - 31/03/2017", others);
+        Assert.Equal(new[] { "01-04-2016 - 31-03-2017", "01-04-2015 - 31-03-2016" }, periods);
+        Assert.Contains("01-04-2014 - 31-03-2015", others);
+        Assert.DoesNotContain("01-04-2016 - 31-03-2017", others);
         Assert.Equal("Confirm to apply or not?", messages[0]);
         Assert.Equal("Update Successful.", messages.Last());
         Assert.Equal(new[] { "20142015", "20152016" }, Query("SELECT PeriodID FROM ReportPeriods WHERE ReportID = '" + report + "' ORDER BY PeriodID").Rows.Cast<DataRow>().Select(r => r[0]));
@@ -192,7 +192,7 @@ public partial class DialogTests
                 return true;
             });
 
-        Assert.Equal(new[] { "Total expenses | sample_Expenses | 01/04/2016 - 31/03/2017 | 4200000" }, values);
+        Assert.Equal(new[] { "Total expenses | sample_Expenses | 01-04-2016 - 31-03-2017 | 4200000" }, values);
         Assert.Equal("Values entered: 1", count);
     }
 }

@@ -123,7 +123,7 @@ public partial class DialogTests
         DataRow fact = editor.DataSource.Select("Element = 'sample_ShareCapital'").Single();
         Assert.Equal(1500000, ValueConverter.ToDouble(fact["Value_20162017"]));
         Assert.Equal("Balance!R1C2", fact["CellRef_20162017"]);
-        Assert.Equal("ShareCapital | Balance!R1C2 | 01/04/2016 - 31/03/2017 | Indian rupee | 2 (Two decimal places) | Actual", shown);
+        Assert.Equal("ShareCapital | Balance!R1C2 | 01-04-2016 - 31-03-2017 | Indian rupee | 2 (Two decimal places) | Actual", shown);
     }
 
     [Fact]
@@ -161,7 +161,7 @@ public partial class DialogTests
 
         Assert.Equal(new[] { "The report has been saved." }, messages);
         Assert.Equal(Color.FromArgb(244, 163, 51), colour);
-        Assert.StartsWith("ShareCapital | Balance!R1C2 | 01/04/2016 - 31/03/2017 | Indian rupee | 2 (Two decimal places) | ", shown);
+        Assert.StartsWith("ShareCapital | Balance!R1C2 | 01-04-2016 - 31-03-2017 | Indian rupee | 2 (Two decimal places) | ", shown);
         Assert.Equal("Balance!R1C2", reopened.DataSource.Select("Element = 'sample_ShareCapital'").Single()["CellRef_20162017"]);
     }
 
@@ -214,7 +214,7 @@ public partial class DialogTests
             }
         }).Concat(CloseUnsaved(editor)).ToArray());
 
-        Assert.Equal("ShareCapital | Balance!R1C2 | 01/04/2016 - 31/03/2017 | US dollar | 2 (Two decimal places) | Actual", shown);
+        Assert.Equal("ShareCapital | Balance!R1C2 | 01-04-2016 - 31-03-2017 | US dollar | 2 (Two decimal places) | Actual", shown);
         Assert.Equal("USD", editor.DataSource.Select("Element = 'sample_ShareCapital'").Single()["Unit"]);
     }
 

@@ -112,6 +112,33 @@ public partial class DialogTests
     }
 
     [Fact]
+    public void TheDashboardsBackupIsSavedUnderTheNameItProposes()
+    {
+        CreateCompanyRow("C-1", "First Company");
+        string desktop = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
+        Directory.CreateDirectory(desktop);
+        string backup = Path.Combine(desktop, "Backup_" + DateTime.Now.ToString("dd-MM-yyyy") + ".zip");
+        File.Delete(backup);
+        MainForm dashboard = new MainForm();
+
+        // The file dialog is answered with the name it proposes.
+        using (DialogCloser dialogs = new DialogCloser())
+        {
+            Drive(() => dashboard.Show(),
+                () =>
+                {
+                    if (!dashboard.Visible || Field<RadGridView>(dashboard, "recordsGrid").Rows.Count == 0) return false;
+                    Click(dashboard, "radButton8");
+                    return true;
+                },
+                () => dialogs.Messages.Count == 2);
+            Assert.Equal("Backup completed successfully.", dialogs.Messages[1]);
+        }
+        Assert.True(File.Exists(backup));
+        File.Delete(backup);
+    }
+
+    [Fact]
     public void AReportIsOpenedInTheEditorsChildProgramAndTheReportsWindowCloses()
     {
         string company = CreateCompanyRow("C-1", "First Company");
@@ -150,7 +177,8 @@ public partial class DialogTests
         // The editor's program is the one the dashboard ends when it closes; what it reads is the report's row.
         Assert.Equal(child.Id, AppConfig.StatusCode);
         Assert.Equal(new[] { report, company }, args.Skip(2).Take(2));
-        Assert.Contains(args[4], companyDatabase.Replace(" ", "%20"));
+        // The company's own database, whatever its name is now.
+        Assert.Equal(companyDatabase.Replace(" ", "%20"), args[7]);
         Assert.Equal(new[] { "FY%202016-2017%20U72200KA2010PTC012345", "Standalone" }, args.Skip(5).Take(2));
         Assert.StartsWith("First Company ", dashboard.Text);
         Assert.True(Field<Control>(dashboard, "actionsGroupBox").Enabled);

@@ -210,9 +210,17 @@ public partial class DialogTests : IDisposable
     }
 
     // Clicks the button once the current step has returned, so that a dialog it opens runs its own loop.
+    // A user clicks only a button that is drawn: shown, and inside each of its containers.
     private static void Click(Form form, string button)
     {
-        form.BeginInvoke(new MethodInvoker(() => Field<Button>(form, button).PerformClick()));
+        Button target = Field<Button>(form, button);
+        Rectangle bounds = target.Bounds;
+        for (Control control = target; control.Parent != null; control = control.Parent)
+        {
+            Assert.True(control.Visible && control.Parent.ClientRectangle.Contains(bounds), button + " is out of reach in " + control.Parent.Name);
+            bounds.Offset(control.Parent.Location);
+        }
+        form.BeginInvoke(new MethodInvoker(() => target.PerformClick()));
     }
 
     [Fact]
@@ -659,7 +667,7 @@ public partial class DialogTests : IDisposable
     {
         string company = Path.GetFileName(Path.GetDirectoryName(companyDatabase)).Replace(" ", StringResolver.ResolveString(-1195676231));
         Form browser = new Form();
-        EmbeddedProcessForm form = new EmbeddedProcessForm("R-1", "T-1", company, "Annual%20report", "Yes", companyDatabase);
+        EmbeddedProcessForm form = new EmbeddedProcessForm("R-1", "T-1", company, "Annual%20report", "Yes", companyDatabase.Replace(" ", "%20"));
         Process child = null;
         bool shown = false;
         form.Shown += delegate { shown = true; };
@@ -692,6 +700,7 @@ public partial class DialogTests : IDisposable
         Assert.Equal("R-1", args[2]);
         Assert.Equal("T-1", args[3]);
         Assert.Contains(args[4], companyDatabase.Replace(StringResolver.ResolveString(-1195682301), StringResolver.ResolveString(-1195676231)));
+        Assert.Equal(companyDatabase.Replace(" ", "%20"), args[7]);
         Assert.Equal("Annual%20report", args[5]);
         Assert.Equal("Yes", args[6]);
     }

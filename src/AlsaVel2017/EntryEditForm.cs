@@ -67,12 +67,11 @@ public sealed class EntryEditForm : RadForm
         if (AppConfig.GetEdition() == StringResolver.ResolveString(-1195676218))
         {
             importPanel.Visible = true;
-            this.Height = 684;
         }
         else
         {
             importPanel.Visible = false;
-            this.Height = 640;
+            this.ClientSize = new System.Drawing.Size(this.ClientSize.Width, this.ClientSize.Height - importPanel.Height);
         }
     }
 
@@ -612,6 +611,18 @@ public sealed class EntryEditForm : RadForm
             DataTable dtReport = LoadReport();
             if (dtReport.Rows.Count > 0)
             {
+                if (ValueConverter.ToBoolean(dtReport.Rows[0][StringResolver.ResolveString(-1195715356)]))
+                {
+                    unauditedModeRadioButton.Checked = true;
+                }
+                else if (ValueConverter.ToBoolean(dtReport.Rows[0][StringResolver.ResolveString(-1195715350)]))
+                {
+                    auditorModeRadioButton.Checked = true;
+                }
+                else
+                {
+                    managerModeRadioButton.Checked = true;
+                }
                 reportNameTextBox.Text = ValueConverter.ToText(dtReport.Rows[0][StringResolver.ResolveString(-1195715506)]);
                 entityDropDown.SelectedValue = ValueConverter.ToText(dtReport.Rows[0][StringResolver.ResolveString(-1195715525)]);
                 currencyDropDown.SelectedValue = ValueConverter.ToText(dtReport.Rows[0][StringResolver.ResolveString(-1195704213)]);
@@ -627,18 +638,6 @@ public sealed class EntryEditForm : RadForm
                 dataTypeDropDown.SelectedValue = ValueConverter.ToText(dtReport.Rows[0][StringResolver.ResolveString(-1195715337)]);
                 periodStartPicker.Value = ValueConverter.ToDateTime(dtReport.Rows[0][StringResolver.ResolveString(-1195696650)]);
                 periodEndPicker.Value = ValueConverter.ToDateTime(dtReport.Rows[0][StringResolver.ResolveString(-1195696672)]);
-                if (ValueConverter.ToBoolean(dtReport.Rows[0][StringResolver.ResolveString(-1195715356)]))
-                {
-                    unauditedModeRadioButton.Checked = true;
-                }
-                else if (ValueConverter.ToBoolean(dtReport.Rows[0][StringResolver.ResolveString(-1195715350)]))
-                {
-                    auditorModeRadioButton.Checked = true;
-                }
-                else
-                {
-                    managerModeRadioButton.Checked = true;
-                }
                 enterContentCheckBox.Checked = ValueConverter.ToBoolean(dtReport.Rows[0][StringResolver.ResolveString(-1195696872)]);
                 createPackageCheckBox.Checked = ValueConverter.ToBoolean(dtReport.Rows[0][StringResolver.ResolveString(-1195692466)]);
             }

@@ -301,20 +301,20 @@ partial class MainForm
 		gridViewCommandColumn1.UseDefaultText = true;
 		gridViewCommandColumn1.Width = 30;
 		gridViewCommandColumn2.DefaultText = "Edit";
-		gridViewCommandColumn2.HeaderText = "";
+		gridViewCommandColumn2.HeaderText = "Edit";
 		gridViewCommandColumn2.Name = StringResolver.ResolveString(-1195675729);
 		gridViewCommandColumn2.UseDefaultText = true;
-		gridViewCommandColumn2.Width = 30;
+		gridViewCommandColumn2.Width = 45;
 		gridViewCommandColumn3.DefaultText = "Delete";
-		gridViewCommandColumn3.HeaderText = "";
+		gridViewCommandColumn3.HeaderText = "Delete";
 		gridViewCommandColumn3.Name = StringResolver.ResolveString(-1195810852);
 		gridViewCommandColumn3.UseDefaultText = true;
-		gridViewCommandColumn3.Width = 30;
+		gridViewCommandColumn3.Width = 45;
 		gridViewCommandColumn4.DefaultText = "Open";
-		gridViewCommandColumn4.HeaderText = "";
+		gridViewCommandColumn4.HeaderText = "Open";
 		gridViewCommandColumn4.Name = StringResolver.ResolveString(-1195820201);
 		gridViewCommandColumn4.UseDefaultText = true;
-		gridViewCommandColumn4.Width = 30;
+		gridViewCommandColumn4.Width = 45;
 		this.recordsGrid.MasterTemplate.Columns.AddRange(new Telerik.WinControls.UI.GridViewDataColumn[] {
 			gridViewTextBoxColumn1,
 			gridViewCommandColumn1,

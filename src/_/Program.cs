@@ -51,7 +51,7 @@
                          String instFullPath = Path.Combine(instSubDir.FullName, AppConfig.GetDefaultServerName());
                          if (File.Exists(instFullPath))
                          {
-                             if (instFullPath.Replace(StringResolver.ResolveString(-1195682301), StringResolver.ResolveString(-1195676231)).Contains(args[4]))
+                             if (instFullPath.Replace(StringResolver.ResolveString(-1195682301), StringResolver.ResolveString(-1195676231)).Contains(args[7]))
                              {
                                  AppConfig.SetExportDirectory(instFullPath);
                              }

@@ -318,7 +318,6 @@ internal sealed class Bootstrapper
                         StringResolver.ResolveString(-1195801274) + columns + StringResolver.ResolveString(-1195798603) + entityId +
                         StringResolver.ResolveString(-1195753255);
                 source.CountRows(query);
-                target.CountRows(query);
 
                 bool periodCreated = false;
                 string periodKey = string.Empty;

@@ -181,7 +181,7 @@ public sealed partial class RecordBrowserForm : RadForm
                 this._brxCode.Replace(StringResolver.ResolveString(-1195682301), StringResolver.ResolveString(-1195676231)),
                 ValueConverter.ToText(gridView.CurrentRow.Cells["Label"].Value).Replace(StringResolver.ResolveString(-1195682301), StringResolver.ResolveString(-1195676231)),
                 ValueConverter.ToText(gridView.CurrentRow.Cells["Checked"].Value).Replace(StringResolver.ResolveString(-1195682301), StringResolver.ResolveString(-1195676231)),
-                AppConfig.GetExportDirectory());
+                AppConfig.GetExportDirectory().Replace(StringResolver.ResolveString(-1195682301), StringResolver.ResolveString(-1195676231)));
         }
     }
     private void btnExternalFile_Click(object sender, EventArgs e)
@@ -237,6 +237,7 @@ public sealed partial class RecordBrowserForm : RadForm
 
             this.btnImport.Visible = false;
             this.btnExport.Visible = true;
+            this.btnExport.Top = this.radButton7.Top;
         }
         else if (ValueConverter.ToBoolean(row[StringResolver.ResolveString(-1195696688)]))
         {
@@ -255,6 +256,7 @@ public sealed partial class RecordBrowserForm : RadForm
             this.chk_Uncertainty.Visible = true;
             this.btnImport.Visible = true;
             this.btnExport.Visible = false;
+            this.btnImport.Top = this.radButton7.Top;
             this.chk_Agency.Visible = true;
             this.chk_PST.Visible = true;
             this.chk_BSIT.Visible = true;
@@ -276,6 +278,7 @@ public sealed partial class RecordBrowserForm : RadForm
             this.chk_Uncertainty.Visible = true;
             this.btnImport.Visible = true;
             this.btnExport.Visible = false;
+            this.btnImport.Top = this.radButton7.Top;
         }
 
         if (gridView.CurrentRow == null)
