@@ -1,8 +1,9 @@
 // Makes the workbook that the reports window's export fills and its import reads back (Templates/Report.xls,
 // AppConfig.GetReportFilePath), in the plainest form ReportExporter takes: the version sheet, the contents sheet,
 // and a sheet for each group the export offers, with the rows and columns ReportExporter looks for on it.
-// Its names and marks are those of the string table. Arguments: the string table, the workbook to write, and the
-// workbook of the editor's tuple copies (Templates/Input.xls) to write.
+// Its names and marks are those of the string table. Arguments: the string table, the workbook to write, the
+// workbook of the editor's tuple copies (Templates/Input.xls), and the data-entry workbooks Templates/Export.xls,
+// Details.xls and DataEntry.xls to write.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -22,6 +23,76 @@ static class MakeTemplates
     private static void Set(ISheet sheet, int row, int column, string value)
     {
         (sheet.GetRow(row) ?? sheet.CreateRow(row)).CreateCell(column).SetCellValue(value);
+    }
+
+    // The version and contents sheets, hidden sheets up to ReportExporter.FirstReportSheetIndex, then a sheet of elements
+    // for two roles of the sample taxonomy: "Elements" in A1, the column headings in row 4 with "Description" in K4 and
+    // the period marks over the value columns L and M, an element a row from row 5 down (element, role, label role,
+    // parent tuple, data type and, in K, its label).
+    private static void MakeDataEntry(string path, string version, string mark)
+    {
+        IWorkbook book = new HSSFWorkbook();
+        ISheet versionSheet = book.CreateSheet(R(-1195770960));
+        Set(versionSheet, 0, 1, R(-1195676694) + version);
+        if (mark != null)
+        {
+            Set(versionSheet, 0, 2, mark);
+        }
+        Set(book.CreateSheet(R(-1195690263)), 1, 0, R(-1195773501));
+        foreach (int hidden in new[] { -1195773621, -1195773638, -1195773655, -1195773686, -1195773482, -1195683037, -1195773669 })
+        {
+            book.CreateSheet(R(hidden));
+            book.SetSheetHidden(book.NumberOfSheets - 1, SheetState.Hidden);
+        }
+        string label = "http://www.xbrl.org/2003/role/label";
+        string role = "http://www.alsavel.example/taxonomy/2016/role/";
+        string[][][] sheets =
+        {
+            new[]
+            {
+                new[] { "Balance sheet" },
+                new[] { "sample_ShareCapital", "BalanceSheet", "monetaryItemType", "Share capital" },
+                new[] { "sample_Reserves", "BalanceSheet", "monetaryItemType", "Reserves and surplus" },
+                new[] { "sample_ShareholdersFunds", "BalanceSheet", "monetaryItemType", "Shareholders funds" }
+            },
+            new[]
+            {
+                new[] { "Profit and loss" },
+                new[] { "sample_Revenue", "ProfitLoss", "monetaryItemType", "Revenue from operations" },
+                new[] { "sample_Expenses", "ProfitLoss", "monetaryItemType", "Total expenses" },
+                new[] { "sample_ProfitLoss", "ProfitLoss", "monetaryItemType", "Profit (loss) for the period" },
+                new[] { "sample_EarningsPerShare", "ProfitLoss", "perShareItemType", "Basic earnings per share" },
+                new[] { "sample_DividendRate", "ProfitLoss", "percentItemType", "Rate of dividend" }
+            }
+        };
+        foreach (string[][] rows in sheets)
+        {
+            ISheet sheet = book.CreateSheet(rows[0][0]);
+            Set(sheet, 0, 0, R(-1195772330));
+            string[] headings = { R(-1195686680), R(-1195703925), R(-1195686015), R(-1195702677), R(-1195674004) };
+            for (int column = 0; column < headings.Length; column++)
+            {
+                Set(sheet, 3, column, headings[column]);
+            }
+            Set(sheet, 3, 10, R(-1195698428));
+            Set(sheet, 3, 11, R(-1195772368));
+            Set(sheet, 3, 12, R(-1195772371));
+            for (int row = 1; row < rows.Length; row++)
+            {
+                string[] item = rows[row];
+                string[] cells = { item[0], role + item[1], label, string.Empty, item[2] };
+                for (int column = 0; column < cells.Length; column++)
+                {
+                    Set(sheet, 3 + row, column, cells[column]);
+                }
+                Set(sheet, 3 + row, 10, item[3]);
+            }
+            sheet.SetColumnWidth(10, 40 * 256);
+        }
+        using (FileStream file = File.Create(path))
+        {
+            book.Write(file);
+        }
     }
 
     static void Main(string[] args)
@@ -52,13 +123,15 @@ static class MakeTemplates
         Set(book.CreateSheet(R(-1195770960)), 0, 1, R(-1195676694) + R(-1195771893));
         Set(book.CreateSheet(R(-1195690263)), 1, 0, R(-1195773501));
         // The groups of RecordBrowserForm's export: the category in A2, the value columns from D2 on up to a blank one,
-        // the key column marked in row 3, the values from row 5 down to the row marked "Sr. No", where the table starts.
+        // each headed by the element it holds (a group sheet is of one period: a sheet named "... Previous" or
+        // "... PY" takes the previous one), the key column marked in row 3, the values from row 5 down to the row
+        // marked "Sr. No", where the table starts.
         foreach (string group in new[] { "GroupKPIHomeCurrency", "MortgageLoanDisclosureTable", "DMTotalAssetTotalUSDAmount", "TreasuryAndInterbankLoans", R(-1195822983).TrimEnd(',') })
         {
             ISheet sheet = book.CreateSheet(group);
             Set(sheet, 1, 0, group);
-            Set(sheet, 1, 3, "Current year");
-            Set(sheet, 1, 4, "Previous year");
+            Set(sheet, 1, 3, "sample_Revenue");
+            Set(sheet, 1, 4, "sample_Expenses");
             Set(sheet, 2, 2, R(-1195777280));
             Set(sheet, 3, 2, "Item");
             Set(sheet, 16, 0, R(-1195777262));
@@ -73,6 +146,14 @@ static class MakeTemplates
         {
             book.Write(file);
         }
+
+        // The data-entry workbooks that ReportExporter reads (ImportWorkbook) and fills (SaveTemplateCopy): the dashboard's
+        // "Data entry workbook" (Templates/Export.xls, the fourth argument) and the editor's input template
+        // (Templates/DataEntry.xls, the sixth), and the dashboard's "Cost audit template" (Templates/Details.xls, the fifth),
+        // which the import of an auditor's report takes only with the version 2016.1C and the mark CAR.
+        MakeDataEntry(args[3], R(-1195771893), null);
+        MakeDataEntry(args[4], R(-1195771835), R(-1195701701));
+        MakeDataEntry(args[5], R(-1195771893), null);
 
         // The workbook of the editor's tuple copies (SpreadsheetForm, Templates/Input.xls, the third argument): the
         // version and contents sheets, and a sheet for the sample taxonomy's tuple, named after it and laid out as

@@ -208,4 +208,34 @@ public partial class DialogTests
         Assert.Null(message);
         Assert.Equal(new[] { "sample_Revenue: This element has different values in different places of the report for the same period. Enter the same value wherever it appears." }, findings);
     }
+
+    [Fact]
+    public void TheInputTemplateIsACopyOfTheDataEntryWorkbookWithTheReportsValues()
+    {
+        string report = EditorReport();
+        SavedFact(report, "sample_Revenue", "ProfitLoss", "5000000");
+        MainForm3 editor = OpenEditor(report);
+        DateTime start = DateTime.Now.AddSeconds(-1);
+
+        // The copy is opened with the desktop's opener, which this machine may lack.
+        using (DialogCloser dialogs = new DialogCloser())
+        {
+            Drive(() => ShowEditor(editor),
+                () =>
+                {
+                    if (!editor.Visible) return false;
+                    Click(editor, "resetButton");
+                    return true;
+                },
+                () => Directory.GetFiles(Path.GetTempPath(), "Workbook_*.xls").Any(f => File.GetLastWriteTime(f) >= start));
+        }
+
+        string copy = Directory.GetFiles(Path.GetTempPath(), "Workbook_*.xls").Single(f => File.GetLastWriteTime(f) >= start);
+        FarPoint.Win.Spread.FpSpread spread = new FarPoint.Win.Spread.FpSpread();
+        spread.OpenExcel(copy);
+        FarPoint.Win.Spread.SheetView sheet = spread.Sheets.Find("Profit and loss");
+        Assert.Equal("sample_Revenue", sheet.Cells[4, ReportExporter.CodeColumn].Value);
+        Assert.Equal(5000000, ValueConverter.ToDouble(sheet.Cells[4, ReportExporter.FirstPeriodColumn].Value));
+        File.Delete(copy);
+    }
 }

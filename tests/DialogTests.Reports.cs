@@ -6,6 +6,8 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using NPOI.HSSF.UserModel;
+using NPOI.SS.UserModel;
 using Telerik.WinControls.UI;
 using Xunit;
 
@@ -219,6 +221,19 @@ public partial class DialogTests
             () => Answer(messages),
             () =>
             {
+                // A row of the group's table, under "Sr. No", filled in by hand.
+                IWorkbook book;
+                using (FileStream file = File.OpenRead(workbook))
+                {
+                    book = new HSSFWorkbook(file);
+                }
+                IRow row = book.GetSheet("GroupKPIHomeCurrency").CreateRow(17);
+                row.CreateCell(2).SetCellValue("Item A");
+                row.CreateCell(3).SetCellValue(100);
+                using (FileStream file = File.Create(workbook))
+                {
+                    book.Write(file);
+                }
                 grid.CurrentRow = ReportRow(grid, target);
                 Click(browser, "radButton6");
                 return true;
@@ -236,8 +251,54 @@ public partial class DialogTests
 
         Assert.Equal("Template exported.", messages[1]);
         Assert.Equal("The workbook was imported.", messages[3]);
-        DataRow value = Assert.Single(Query("SELECT SheetName, CellValue, Period FROM CellValues WHERE ReportID = '" + target + "' AND CellValue <> ''").Rows.Cast<DataRow>());
-        Assert.Equal(new object[] { "GroupKPIHomeCurrency", "1250", "20162017" }, value.ItemArray);
+        // The value goes back to the cell it came from, and the table's row is read.
+        DataRow value = Assert.Single(Query("SELECT CellRef, CellValue, Period FROM CellValues WHERE ReportID = '" + target + "' AND CellValue <> ''").Rows.Cast<DataRow>());
+        Assert.Equal(new object[] { "GroupKPIHomeCurrency!R6C4", "1250", "20162017" }, value.ItemArray);
+        DataRow tableRow = Assert.Single(Query("SELECT Breadcrumb, Value FROM DimFacts WHERE ReportID = '" + target + "' AND Element = 'sample_Revenue'").Rows.Cast<DataRow>());
+        Assert.Equal(new object[] { "Item#Item A", "100" }, tableRow.ItemArray);
+    }
+
+    [Fact]
+    public void TheCostAuditTemplateFilledInIsImportedIntoAnAuditorsReport()
+    {
+        string company = CreateCompanyRow("C-1", "First Company");
+        string report = AddReport(company);
+        DataAccessFactory.Create().CountRows("UPDATE Reports SET IsAuditor = 1 WHERE ReportID = '" + report + "'");
+        // The dashboard's Cost audit template, saved and filled in: the revenue of the year.
+        string workbook = Path.Combine(dataDirectory, "Cost audit.xls");
+        IWorkbook book;
+        using (FileStream file = File.OpenRead(AppConfig.GetTempFilePath()))
+        {
+            book = new HSSFWorkbook(file);
+        }
+        IRow revenue = book.GetSheet("Profit and loss").GetRow(4);
+        Assert.Equal("sample_Revenue", revenue.GetCell(ReportExporter.CodeColumn).StringCellValue);
+        revenue.CreateCell(ReportExporter.FirstPeriodColumn).SetCellValue(5000000);
+        using (FileStream file = File.Create(workbook))
+        {
+            book.Write(file);
+        }
+        Form dashboard = new Form();
+        RecordBrowserForm browser = new RecordBrowserForm();
+        browser.SetOwnerCode(company);
+        browser.SetFolderName("First Company");
+        RadGridView grid = Field<RadGridView>(browser, "gridView");
+        List<string> messages = new List<string>();
+
+        Drive(() => { dashboard.Show(); browser.Show(dashboard); },
+            () =>
+            {
+                if (!browser.Visible || grid.Rows.Count != 1) return false;
+                Click(browser, "radButton6");
+                return true;
+            },
+            () => Answer(messages, DialogResult.Yes),
+            () => ChooseFile(workbook),
+            () => Answer(messages),
+            () => Answer(messages));
+
+        Assert.Equal("The workbook was imported.", messages[1]);
+        DataRow fact = Assert.Single(Query("SELECT Period, Value FROM Facts WHERE ReportID = '" + report + "' AND Element = 'sample_Revenue'").Rows.Cast<DataRow>());
+        Assert.Equal(new object[] { "20162017", "5000000" }, fact.ItemArray);
     }
 }
-

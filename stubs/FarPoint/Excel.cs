@@ -80,7 +80,7 @@ namespace FarPoint.Win.Spread
         {
             SheetView sv = new SheetView(sheet.SheetName);
             sv.Protect = sheet.Protect;
-            int lastRow = -1, lastColumn = -1;
+            int lastColumn = -1;
             for (int r = Math.Max(0, sheet.FirstRowNum); r <= sheet.LastRowNum; r++)
             {
                 IRow row = sheet.GetRow(r);
@@ -88,7 +88,6 @@ namespace FarPoint.Win.Spread
                 {
                     continue;
                 }
-                lastRow = r;
                 if (row.ZeroHeight)
                 {
                     sv.Rows[r].Visible = false;
@@ -138,14 +137,9 @@ namespace FarPoint.Win.Spread
                 anchor.RowSpan = m.LastRow - m.FirstRow + 1;
                 anchor.ColumnSpan = m.LastColumn - m.FirstColumn + 1;
             }
-            if (lastRow >= 0)
-            {
-                sv.RowCount = lastRow + 1;
-            }
-            if (lastColumn >= 0)
-            {
-                sv.ColumnCount = lastColumn + 1;
-            }
+            // Spread keeps the rows and columns of the file's format past the used ones; it truncates them only when asked.
+            sv.RowCount = sheet.Workbook.SpreadsheetVersion.MaxRows;
+            sv.ColumnCount = sheet.Workbook.SpreadsheetVersion.MaxColumns;
             return sv;
         }
 

@@ -3311,10 +3311,7 @@ internal sealed class ReportExporter
                 string[] parts = address.Split(new char[] { 'C' });
                 int row = ValueConverter.ToInteger(parts[0].Replace(StringResolver.ResolveString(-1195695371), string.Empty));
                 int column = ValueConverter.ToInteger(parts[1]);
-                if (ws[i1].Contains(StringResolver.ResolveString(-1195775829)))
-                {
-                    row--;
-                }
+                row--;
                 column--;
                 string activetype = string.Empty;
                 try
