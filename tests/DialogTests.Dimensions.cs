@@ -21,13 +21,24 @@ public partial class DialogTests
         return AddReport(CreateCompanyRow("C-1", "First Company"));
     }
 
-    // The editor shown, and its grid's button of the dimensional concept clicked (the button's tag: fact row and period).
-    private static void OpenDimensionalForm(MainForm3 editor)
+    // The steps that open the dimensional form as a user does: the concepts of the revenue by product chosen in the
+    // editor's tree, and the Details button that its grid draws on the row of the table clicked, for this year's column.
+    private static Func<bool>[] OpenDimensionalForm(MainForm3 editor)
     {
-        DataRow concept = editor.DataSource.Select("Element = 'sample_Revenue' AND Prefix = '" + ProductRole + "'")[0];
-        RadButtonElement button = new RadButtonElement { Tag = concept["ParentID"] + "|20162017" };
-        editor.Show();
-        typeof(MainForm3).GetMethod("OpenRecordEditor", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(editor, new object[] { button, EventArgs.Empty });
+        return new Func<bool>[]
+        {
+            () =>
+            {
+                if (!editor.Visible) return false;
+                Field<RadTreeView>(editor, "NavigationTree").SelectedNode = ConceptNode(editor, "Revenue by product");
+                return true;
+            },
+            () =>
+            {
+                editor.BeginInvoke(new MethodInvoker(() => ClickCell(editor.MainGrid, "Revenue by product [Table]", "Value_20162017", MouseButtons.Left)));
+                return true;
+            }
+        };
     }
 
     [Fact]
@@ -42,21 +53,23 @@ public partial class DialogTests
         List<string> members = new List<string>();
         List<string> headerBoxes = null;
 
-        Drive(() => OpenDimensionalForm(editor),
-            () =>
+        Drive(() => ShowEditor(editor), OpenDimensionalForm(editor).Concat(new Func<bool>[]
             {
-                form = Open<ColumnMappingForm>();
-                if (form == null) return false;
-                // Where the screen can be read back whatever windows the tests opened before.
-                form.Location = Point.Empty;
-                AssertDrawn(form);
-                foreach (RadTreeNode node in Field<Dictionary<int, RadTreeView>>(form, "levelTrees")[1].Nodes)
+                () =>
                 {
-                    members.Add(node.Text + ": " + string.Join(", ", node.Nodes.Select(n => n.Text)));
+                    form = Open<ColumnMappingForm>();
+                    if (form == null) return false;
+                    // Where the screen can be read back whatever windows the tests opened before.
+                    form.Location = Point.Empty;
+                    AssertDrawn(form);
+                    foreach (RadTreeNode node in Field<Dictionary<int, RadTreeView>>(form, "levelTrees")[1].Nodes)
+                    {
+                        members.Add(node.Text + ": " + string.Join(", ", node.Nodes.Select(n => n.Text)));
+                    }
+                    headerBoxes = form.DataGrid.Controls.OfType<DataGridView>().Single().Controls.OfType<RadTextBox>().Select(b => b.Text).ToList();
+                    return true;
                 }
-                headerBoxes = form.DataGrid.Controls.OfType<DataGridView>().Single().Controls.OfType<RadTextBox>().Select(b => b.Text).ToList();
-                return true;
-            });
+            }).ToArray());
 
         Assert.Equal("Dimensional Data - Revenue by product", form.Text);
         Assert.Equal("Product [Axis]", Field<Label>(form, "groupTitleLabel1").Text);
@@ -76,54 +89,56 @@ public partial class DialogTests
         string chosen = null;
         string question = null;
 
-        Drive(() => OpenDimensionalForm(editor),
-            () =>
+        Drive(() => ShowEditor(editor), OpenDimensionalForm(editor).Concat(new Func<bool>[]
             {
-                form = Open<ColumnMappingForm>();
-                if (form == null) return false;
-                products = Field<Dictionary<int, RadTreeView>>(form, "levelTrees")[1];
-                Click(form, "cancelButton");
-                return true;
-            },
-            () =>
-            {
-                if (!Field<RadPanel>(form, "contentPanel").Visible) return false;
-                Field<RadDropDownList>(form, "columnList1").DropDownListElement.Popup.Visible = true;
-                return true;
-            },
-            () =>
-            {
-                // Once the panel of the members has slid open.
-                if (!products.Visible || Field<RadPanel>(form, "headerPanel").Height < 32 + Field<RadPanel>(form, "contentPanel").Height) return false;
-                RadTreeNode productA = products.Nodes[0].Nodes[0];
-                products.SelectedNode = productA;
-                productA.Checked = true;
-                chosen = Field<RadDropDownList>(form, "columnList1").Text;
-                Click(form, "applyButton");
-                return true;
-            },
-            () =>
-            {
-                if (form.DataGrid.Columns.Count == form.fixedColumnCount) return false;
-                form.DataGrid.CurrentRow = form.DataGrid.Rows[0];
-                form.DataGrid.CurrentColumn = form.DataGrid.Columns[form.fixedColumnCount];
-                Assert.True(form.DataGrid.BeginEdit());
-                form.DataGrid.ActiveEditor.Value = 1234m;
-                form.DataGrid.EndEdit();
-                form.Close();
-                editor.BeginInvoke(new MethodInvoker(editor.Close));
-                return true;
-            },
-            () =>
-            {
-                Form box = OpenMessageBox();
-                if (box == null) return false;
-                question = Field<string>(box, "msgbox_text");
-                box.DialogResult = DialogResult.Yes;
-                box.Close();
-                return true;
-            },
-            () => !editor.Visible);
+                () =>
+                {
+                    form = Open<ColumnMappingForm>();
+                    if (form == null) return false;
+                    products = Field<Dictionary<int, RadTreeView>>(form, "levelTrees")[1];
+                    Click(form, "cancelButton");
+                    return true;
+                },
+                () =>
+                {
+                    if (!Field<RadPanel>(form, "contentPanel").Visible) return false;
+                    Field<RadDropDownList>(form, "columnList1").DropDownListElement.Popup.Visible = true;
+                    return true;
+                },
+                () =>
+                {
+                    // Once the panel of the members has slid open.
+                    if (!products.Visible || Field<RadPanel>(form, "headerPanel").Height < 32 + Field<RadPanel>(form, "contentPanel").Height) return false;
+                    RadTreeNode productA = products.Nodes[0].Nodes[0];
+                    products.SelectedNode = productA;
+                    productA.Checked = true;
+                    chosen = Field<RadDropDownList>(form, "columnList1").Text;
+                    Click(form, "applyButton");
+                    return true;
+                },
+                () =>
+                {
+                    if (form.DataGrid.Columns.Count == form.fixedColumnCount) return false;
+                    form.DataGrid.CurrentRow = form.DataGrid.Rows[0];
+                    form.DataGrid.CurrentColumn = form.DataGrid.Columns[form.fixedColumnCount];
+                    Assert.True(form.DataGrid.BeginEdit());
+                    form.DataGrid.ActiveEditor.Value = 1234m;
+                    form.DataGrid.EndEdit();
+                    form.Close();
+                    editor.BeginInvoke(new MethodInvoker(editor.Close));
+                    return true;
+                },
+                () =>
+                {
+                    Form box = OpenMessageBox();
+                    if (box == null) return false;
+                    question = Field<string>(box, "msgbox_text");
+                    box.DialogResult = DialogResult.Yes;
+                    box.Close();
+                    return true;
+                },
+                () => !editor.Visible
+            }).ToArray());
 
         Assert.Equal("Product A [Member]", chosen);
         Assert.Equal("Do you want to save the changes to this report?", question);
@@ -146,37 +161,39 @@ public partial class DialogTests
         DetailGridForm details = null;
         List<string> rows = new List<string>();
 
-        Drive(() => OpenDimensionalForm(editor),
-            () =>
+        Drive(() => ShowEditor(editor), OpenDimensionalForm(editor).Concat(new Func<bool>[]
             {
-                form = Open<ColumnMappingForm>();
-                if (form == null) return false;
-                DataGridView host = form.DataGrid.Controls.OfType<DataGridView>().Single();
-                form.DataGrid.CurrentColumn = form.DataGrid.Columns["Label"];
-                typeof(DataGridView).GetMethod("OnCellMouseClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(host, new object[] {
-                    new DataGridViewCellMouseEventArgs(host.CurrentCell.ColumnIndex, host.CurrentCell.RowIndex, 5, 5, new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0)) });
-                return true;
-            },
-            () =>
-            {
-                ContextMenuStrip menu = Field<RadContextMenu>(form, "cellContextMenu").DropDown;
-                if (!menu.Visible) return false;
-                menu.Items[0].PerformClick();
-                return true;
-            },
-            () =>
-            {
-                details = Open<DetailGridForm>();
-                if (details == null) return false;
-                AssertDrawn(details);
-                foreach (GridViewRowInfo row in Field<RadGridView>(details, "gridView").Rows)
+                () =>
                 {
-                    rows.Add(row.Cells["Label"].Value + " (" + row.Cells["RoleCode"].Value.ToString().Split('/').Last() + ")");
-                }
-                Click(details, "closeButton");
-                return true;
-            },
-            () => !details.Visible);
+                    form = Open<ColumnMappingForm>();
+                    if (form == null) return false;
+                    DataGridView host = form.DataGrid.Controls.OfType<DataGridView>().Single();
+                    form.DataGrid.CurrentColumn = form.DataGrid.Columns["Label"];
+                    typeof(DataGridView).GetMethod("OnCellMouseClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(host, new object[] {
+                        new DataGridViewCellMouseEventArgs(host.CurrentCell.ColumnIndex, host.CurrentCell.RowIndex, 5, 5, new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0)) });
+                    return true;
+                },
+                () =>
+                {
+                    ContextMenuStrip menu = Field<RadContextMenu>(form, "cellContextMenu").DropDown;
+                    if (!menu.Visible) return false;
+                    menu.Items[0].PerformClick();
+                    return true;
+                },
+                () =>
+                {
+                    details = Open<DetailGridForm>();
+                    if (details == null) return false;
+                    AssertDrawn(details);
+                    foreach (GridViewRowInfo row in Field<RadGridView>(details, "gridView").Rows)
+                    {
+                        rows.Add(row.Cells["Label"].Value + " (" + row.Cells["RoleCode"].Value.ToString().Split('/').Last() + ")");
+                    }
+                    Click(details, "closeButton");
+                    return true;
+                },
+                () => !details.Visible
+            }).ToArray());
 
         Assert.Equal("Occurrences of Revenue from operations", details.Text);
         Assert.Equal(new[] { "Revenue by product (ProductRevenue)", "Revenue from operations (ProductRevenue)", "Revenue from operations (ProfitLoss)", "Statement of profit and loss (ProfitLoss)" }, rows.OrderBy(r => r));

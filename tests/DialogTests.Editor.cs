@@ -47,20 +47,21 @@ public partial class DialogTests
         return node.Nodes.SelectMany(n => new[] { n }.Concat(Descendants(n)));
     }
 
-    // Keys typed in the grid, as its window gets them: the first starts the edit of the current cell, the keys go on
-    // into the cell's editor, and Enter ends the edit.
+    // Keys typed in the grid, as its window gets them (a character message each): the first starts the edit of the
+    // current cell, the others go on into the text of the cell's editor, and Enter ends the edit.
     private static void TypeInGrid(RadGridView grid, string text)
     {
         DataGridView host = grid.Controls.OfType<DataGridView>().Single();
-        MethodInfo keyPress = typeof(Control).GetMethod("OnKeyPress", BindingFlags.Instance | BindingFlags.NonPublic);
-        keyPress.Invoke(host, new object[] { new KeyPressEventArgs(text[0]) });
-        Control editor = host.Controls.Cast<Control>().Single(c => c is UpDownBase || c is TextBoxBase);
+        MethodInfo windowProcedure = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
+        Control target = host;
         foreach (char key in text)
         {
-            keyPress.Invoke(editor, new object[] { new KeyPressEventArgs(key) });
+            windowProcedure.Invoke(target, new object[] { Message.Create(target.Handle, 0x0102, (IntPtr)key, IntPtr.Zero) });
+            Control editor = host.Controls.Cast<Control>().Single(c => c is UpDownBase || c is TextBoxBase);
+            target = editor as TextBoxBase ?? editor.Controls.OfType<TextBoxBase>().Single();
         }
-        editor.Text = text;
-        typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(editor, new object[] { new KeyEventArgs(Keys.Enter) });
+        typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic)
+            .Invoke(host.Controls.Cast<Control>().Single(c => c is UpDownBase || c is TextBoxBase), new object[] { new KeyEventArgs(Keys.Enter) });
     }
 
     [Fact]
@@ -215,7 +216,9 @@ public partial class DialogTests
         string report = EditorReport();
         SavedFact(report, "sample_Revenue", "ProfitLoss", "5000000");
         MainForm3 editor = OpenEditor(report);
-        DateTime start = DateTime.Now.AddSeconds(-1);
+        // The copies written from here on (a copy is named after the second it is made in, which another may share).
+        Dictionary<string, DateTime> before = Directory.GetFiles(Path.GetTempPath(), "Workbook_*.xls").ToDictionary(f => f, File.GetLastWriteTimeUtc);
+        Func<IEnumerable<string>> written = () => Directory.GetFiles(Path.GetTempPath(), "Workbook_*.xls").Where(f => !before.ContainsKey(f) || File.GetLastWriteTimeUtc(f) != before[f]);
 
         // The copy is opened with the desktop's opener, which this machine may lack.
         using (DialogCloser dialogs = new DialogCloser())
@@ -227,10 +230,10 @@ public partial class DialogTests
                     Click(editor, "resetButton");
                     return true;
                 },
-                () => Directory.GetFiles(Path.GetTempPath(), "Workbook_*.xls").Any(f => File.GetLastWriteTime(f) >= start));
+                () => written().Any());
         }
 
-        string copy = Directory.GetFiles(Path.GetTempPath(), "Workbook_*.xls").Single(f => File.GetLastWriteTime(f) >= start);
+        string copy = written().Single();
         FarPoint.Win.Spread.FpSpread spread = new FarPoint.Win.Spread.FpSpread();
         spread.OpenExcel(copy);
         FarPoint.Win.Spread.SheetView sheet = spread.Sheets.Find("Profit and loss");

@@ -25,6 +25,8 @@ public partial class DialogTests
         {
             typeof(DataGridView).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(DataGridViewCellMouseEventArgs) }, null)
                 .Invoke(host, new object[] { new DataGridViewCellMouseEventArgs(host.Columns[column].Index, row, point.X, point.Y, mouse) });
+            // The grid draws itself again between the press and the release, as it does on the screen.
+            host.Refresh();
         }
     }
 

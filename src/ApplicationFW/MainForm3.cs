@@ -28,6 +28,7 @@ public sealed partial class MainForm3 : RadForm
             ValueConverter.ToText(dataRowView[StringResolver.ResolveString(-1195702586) + text]);
             dataRowView.Row.BeginEdit();
             dataRowView[StringResolver.ResolveString(-1195702538) + text] = ValueConverter.ToDouble(dataRowView[StringResolver.ResolveString(-1195702538) + text]) * ValueConverter.ToDouble(radMenuItem.Tag);
+            DataSource.Rows.Find(dataRowView[StringResolver.ResolveString(-1195682983)])[StringResolver.ResolveString(-1195702538) + text] = dataRowView[StringResolver.ResolveString(-1195702538) + text];
             dataRowView.Row.EndEdit();
             RecalculateRow(ValueConverter.ToInteger(dataRowView[StringResolver.ResolveString(-1195682983)]), DataSource, text);
         }

@@ -28,7 +28,7 @@ public sealed partial class MainForm3 : RadForm
                         rowView.Row.BeginEdit();
                         sourceRow.BeginEdit();
                         sourceRow[args.Column.Name] = rowView[args.Column.Name];
-                        sourceRow[args.Column.Name.Replace(StringResolver.ResolveString(-1195702538), StringResolver.ResolveString(-1195702602))] = true;
+                        sourceRow[args.Column.Name.Replace(StringResolver.ResolveString(-1195702538), StringResolver.ResolveString(-1195702602))] = !ValueConverter.IsEmpty(rowView[args.Column.Name]);
                         if (TaxonomyLoader.IsNoFlag(ValueConverter.ToText(rowView[StringResolver.ResolveString(-1195674004)])))
                         {
                             dateValue = ValueConverter.ToDateTime(args.Value);

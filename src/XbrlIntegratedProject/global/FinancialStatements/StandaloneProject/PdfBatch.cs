@@ -51,7 +51,7 @@ public class TaxonomyLoader
     public string ReportingPeriod = string.Empty;
     public string NamespacePrefix = string.Empty;
     public int DecimalPlaces;
-    public bool IncludeUnits;
+    public bool IncludeUnits = true;
 
     private static string LineBreak = StringResolver.ResolveString(-1195688881);
 
@@ -2110,7 +2110,7 @@ public class TaxonomyLoader
     private string BuildNumericAttributes(DataRow fact, string typeName)
     {
         string attributes = string.Empty;
-        string unitKind = ValueConverter.ToText(fact[StringResolver.ResolveString(-1195674076)]).ToLower();
+        string unitKind = ValueConverter.ToText(fact[StringResolver.ResolveString(-1195686861)]).ToLower();
         if (unitKind == StringResolver.ResolveString(-1195638933).ToLower() || unitKind == StringResolver.ResolveString(-1195639006).ToLower() || unitKind == StringResolver.ResolveString(-1195639029).ToLower() || unitKind == StringResolver.ResolveString(-1195638870).ToLower() || unitKind == StringResolver.ResolveString(-1195639710).ToLower())
         {
             attributes += StringResolver.ResolveString(-1195639736);

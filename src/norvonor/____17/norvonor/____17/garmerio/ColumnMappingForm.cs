@@ -373,6 +373,12 @@ public sealed partial class ColumnMappingForm : RadForm
 		this.DataStore = mainForm;
 		this.dataAccess = mainForm.Owner;
 		this.lookupTable = this.dataAccess.GetDimensionTable();
+		// A table's Details open the dimensional entry of the item that the table applies to.
+		DataRow tableRow = this.dataAccess.FindFirstRow(this.lookupTable, StringResolver.ResolveString(-1195685980) + " = '" + SqlEscaper.Escape(category) + StringResolver.ResolveString(-1195777020) + SqlEscaper.Escape(key) + "' AND Relation = '" + StringResolver.ResolveString(-1195695207) + "'");
+		if (tableRow != null)
+		{
+			category = ValueConverter.ToText(tableRow[StringResolver.ResolveString(-1195682996)]);
+		}
 		this.Label = (this.Key = key);
 		this.Description = (this.Category = category);
 		this.FilterText = filterText;
