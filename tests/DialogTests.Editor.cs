@@ -131,6 +131,58 @@ public partial class DialogTests
                 .Select(r => r[0] + " " + r[1] + " " + ValueConverter.ToDouble(r[2]) + " " + r[3]));
     }
 
+    [Fact]
+    public void AValueMultipliedFromTheCellMenuIsSavedAndACellLeftWithEscapeStaysEmpty()
+    {
+        string report = EditorReport();
+        MainForm3 editor = OpenEditor(report);
+        RadDropDownMenu menu = Field<RadContextMenu>(editor, "CellContextMenu").DropDown;
+
+        Drive(() => ShowEditor(editor),
+            () =>
+            {
+                if (!editor.Visible) return false;
+                Field<RadTreeView>(editor, "NavigationTree").SelectedNode = ConceptNode(editor, "Share capital");
+                return true;
+            },
+            () =>
+            {
+                DataGridView host = editor.MainGrid.Controls.OfType<DataGridView>().Single();
+                host.CurrentCell = host["Value_20162017", host.CurrentCell.RowIndex];
+                TypeInGrid(editor.MainGrid, "1500.25");
+                ClickCell(editor.MainGrid, "Share capital", "Value_20162017", MouseButtons.Right);
+                return true;
+            },
+            () =>
+            {
+                if (!menu.Visible) return false;
+                ToolStripMenuItem multiply = (ToolStripMenuItem)menu.Items.Cast<ToolStripItem>().Single(i => i.Text == "Multiply by");
+                ToolStripItem thousand = multiply.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "Thousand");
+                editor.BeginInvoke(new MethodInvoker(() =>
+                {
+                    thousand.PerformClick();
+                    menu.Close(ToolStripDropDownCloseReason.ItemClicked);
+                }));
+                return true;
+            },
+            () =>
+            {
+                // The editor of the reserves opened (F2) and left with Escape.
+                DataGridView host = editor.MainGrid.Controls.OfType<DataGridView>().Single();
+                host.CurrentCell = host["Value_20162017", host.CurrentCell.RowIndex + 1];
+                Assert.True(editor.MainGrid.BeginEdit());
+                typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(host.Controls.Cast<Control>().Single(c => c is UpDownBase), new object[] { new KeyEventArgs(Keys.Escape) });
+                Click(editor, "saveButton");
+                return true;
+            },
+            () => Answer(new List<string>()));
+
+        Assert.Equal(new[] { "sample_ShareCapital 1500250", "sample_ShareholdersFunds 1500250" },
+            Query("SELECT Element, Value FROM Facts WHERE ReportID = '" + report + "' ORDER BY Element").Rows.Cast<DataRow>()
+                .Select(r => r[0] + " " + ValueConverter.ToDouble(r[1])));
+    }
+
     // A value of the report as the editor saves it: one row per concept, place (role) and period.
     private static void SavedFact(string report, string element, string role, string value)
     {

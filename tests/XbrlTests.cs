@@ -256,7 +256,9 @@ public class XbrlTests : IDisposable
         Assert.Equal(new[] { "INR", "INRPerShare", "pure" }, instance.SelectNodes("/xbrli:xbrl/xbrli:unit/@id", ns).Cast<XmlNode>().Select(n => n.Value).OrderBy(s => s));
 
         XmlNode revenue = instance.SelectSingleNode("/xbrli:xbrl/sample:Revenue[@contextRef='Dur_20160401_20170331']", ns);
-        Assert.Equal(new[] { "5000000", "INR" }, new[] { revenue.InnerText, revenue.Attributes["unitRef"].Value });
+        Assert.Equal(new[] { "5000000", "INR", "2" }, new[] { revenue.InnerText, revenue.Attributes["unitRef"].Value, revenue.Attributes["decimals"].Value });
+        // A pure number is exact.
+        Assert.Equal("INF", instance.SelectSingleNode("/xbrli:xbrl/sample:NumberOfEmployees[@contextRef='Dur_20160401_20170331']", ns).Attributes["decimals"].Value);
         Assert.Equal("1000000", instance.SelectSingleNode("/xbrli:xbrl/sample:ShareCapital[@contextRef='Inst_20150401_20160331']", ns).InnerText);
         Assert.Equal("&lt;p&gt;Accrual basis &amp;amp; going concern&lt;/p&gt;", instance.SelectSingleNode("//sample:AccountingPolicies", ns).InnerXml);
 

@@ -31,6 +31,7 @@ public sealed partial class MainForm3 : RadForm
             DataSource.Rows.Find(dataRowView[StringResolver.ResolveString(-1195682983)])[StringResolver.ResolveString(-1195702538) + text] = dataRowView[StringResolver.ResolveString(-1195702538) + text];
             dataRowView.Row.EndEdit();
             RecalculateRow(ValueConverter.ToInteger(dataRowView[StringResolver.ResolveString(-1195682983)]), DataSource, text);
+            RecalculateRow(ValueConverter.ToInteger(dataRowView[StringResolver.ResolveString(-1195682983)]), ColumnMap, text);
         }
     }
 
