@@ -186,11 +186,24 @@ static class MakeTemplates
             }
         }
         Set(tuple, 4, 10, R(-1195698428));
+        // The items are strings: their cells in the copies' columns are of the Text format, so that digits stay text.
+        ICellStyle text = input.CreateCellStyle();
+        text.DataFormat = input.CreateDataFormat().GetFormat("@");
         for (int item = 0; item < items.Length; item++)
         {
             Set(tuple, 5 + item, 10, items[item][5]);
+            for (int column = 11; column < 11 + 2 * 100; column++)
+            {
+                tuple.GetRow(5 + item).CreateCell(column).CellStyle = text;
+            }
         }
         tuple.SetColumnWidth(10, 40 * 256);
+        // The technical columns are hidden, as ReportExporter.HideTechnicalColumns hides them: the copies' sheet freezes
+        // the columns up to the description, and only the description may take room from the copies.
+        for (int column = 0; column < 10; column++)
+        {
+            tuple.SetColumnHidden(column, true);
+        }
         using (FileStream file = File.Create(args[2]))
         {
             input.Write(file);

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -17,7 +18,8 @@ using Xunit;
 // dragged from the concept tree onto a cell, and the mapped cell shown and changed in the property grid.
 public partial class DialogTests
 {
-    // A workbook of one sheet, "Balance", with a label in A1 and a number in B1.
+    // A workbook of one sheet, "Balance", with a label in A1 and a number in B1, whose cells have a fill without a
+    // pattern (a bare <patternFill/>, as openpyxl writes it).
     private string MappingWorkbook()
     {
         string path = Path.Combine(dataDirectory, "Balance sheet.xlsx");
@@ -28,6 +30,20 @@ public partial class DialogTests
         using (FileStream stream = File.Create(path))
         {
             workbook.Write(stream);
+        }
+        using (ZipArchive package = ZipFile.Open(path, ZipArchiveMode.Update))
+        {
+            ZipArchiveEntry styles = package.GetEntry("xl/styles.xml");
+            string xml;
+            using (StreamReader reader = new StreamReader(styles.Open()))
+            {
+                xml = reader.ReadToEnd().Replace("<patternFill patternType=\"none\"/>", "<patternFill/>");
+            }
+            styles.Delete();
+            using (StreamWriter writer = new StreamWriter(package.CreateEntry("xl/styles.xml").Open()))
+            {
+                writer.Write(xml);
+            }
         }
         return path;
     }
@@ -79,6 +95,12 @@ public partial class DialogTests
         DragEventArgs drop = new DragEventArgs(new DataObject(node), 0, Cursor.Position.X, Cursor.Position.Y, DragDropEffects.Move, DragDropEffects.Move);
         foreach (string raise in new[] { "OnDragEnter", "OnDragOver", "OnDragDrop" })
         {
+            if (raise == "OnDragDrop")
+            {
+                // The button is released over the workbook only if the label that follows the pointer is not under it.
+                RadLabel label = Field<RadLabel>(editor, "dragLabel");
+                Assert.False(label.RectangleToScreen(label.ClientRectangle).Contains(Cursor.Position), "the dragged label is under the pointer");
+            }
             typeof(Control).GetMethod(raise, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(spread, new object[] { drop });
         }
     }

@@ -42,6 +42,20 @@ public partial class DialogTests
             .Select(r => r[0] + " " + r[1]).ToList();
     }
 
+    // Keys typed into the active cell of a sheet, as its window gets them (a character message each): the first opens
+    // the cell's editor, the others go on into it, and Enter ends the edit.
+    private static void TypeInSheet(FarPoint.Win.Spread.FpSpread spread, string text)
+    {
+        MethodInfo windowProcedure = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
+        Control target = spread;
+        foreach (char key in text)
+        {
+            windowProcedure.Invoke(target, new object[] { Message.Create(target.Handle, 0x0102, (IntPtr)key, IntPtr.Zero) });
+            target = spread.Controls.OfType<TextBox>().Single(c => c.Visible);
+        }
+        typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, new object[] { new KeyEventArgs(Keys.Enter) });
+    }
+
     // A right click on the node in the concept tree, as the tree's window gets it; the context menu it opens is returned.
     private static ContextMenuStrip RightClick(MainForm3 editor, RadTreeNode node)
     {
@@ -228,7 +242,12 @@ public partial class DialogTests
                 sheet = Field<FarPoint.Win.Spread.FpSpread>(copies, "spread").ActiveSheet;
                 // The copies side by side, two columns (this year and the last) each, from column L on; the name is in row 6.
                 shown = Enumerable.Range(11, 4).Select(c => sheet.Cells[3, c].Value + " " + sheet.Cells[5, c].Value).ToList();
-                sheet.Cells[5, 13].Value = "B. K. Singh";
+                FarPoint.Win.Spread.FpSpread spread = Field<FarPoint.Win.Spread.FpSpread>(copies, "spread");
+                sheet.SetActiveCell(5, 13, true);
+                TypeInSheet(spread, "B. K. Singh");
+                // An identification number that begins with noughts, typed into its text cell, stays as it is typed.
+                sheet.SetActiveCell(6, 13, true);
+                TypeInSheet(spread, "00123456");
                 Click(copies, "applyButton");
                 return true;
             },
@@ -246,5 +265,6 @@ public partial class DialogTests
         Assert.Equal(new[] { "A. Kumar", "B. K. Singh" }, grid);
         Assert.Equal("The report has been saved.", message);
         Assert.Equal(new[] { "Copy 1:sample_DirectorDetails A. Kumar", "Copy 2:sample_DirectorDetails B. K. Singh" }, SavedDirectors(report));
+        Assert.Equal("00123456", Query("SELECT Value FROM Facts WHERE ReportID = '" + report + "' AND Element = 'sample_DirectorIdentificationNumber' AND TuplePath = 'Copy 2:sample_DirectorDetails'").Rows[0][0]);
     }
 }

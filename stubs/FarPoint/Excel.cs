@@ -197,6 +197,7 @@ namespace FarPoint.Win.Spread
             public CellVerticalAlignment VerticalAlignment;
             public int TextIndent;
             public bool WordWrap;
+            public bool Text;
             public bool Locked;
             public IBorder Border;
 
@@ -210,9 +211,10 @@ namespace FarPoint.Win.Spread
                 d.TextIndent = TextIndent;
                 d.Locked = Locked;
                 d.Border = Border;
-                if (WordWrap)
+                // A cell of the Text format ("@") is a text cell: what is typed into it stays text.
+                if (WordWrap || Text)
                 {
-                    d.CellType = new EditBaseCellType { WordWrap = true };
+                    d.CellType = new EditBaseCellType { WordWrap = WordWrap };
                 }
             }
 
@@ -247,7 +249,17 @@ namespace FarPoint.Win.Spread
                     return info;
                 }
                 info = new StyleInfo();
-                if (st.FillPattern == FillPattern.SolidForeground)
+                FillPattern pattern;
+                try
+                {
+                    pattern = st.FillPattern;
+                }
+                catch (InvalidOperationException)
+                {
+                    // A bare <patternFill/> of an .xlsx (valid OOXML) has no pattern, which NPOI does not read: no fill.
+                    pattern = FillPattern.NoFill;
+                }
+                if (pattern == FillPattern.SolidForeground)
                 {
                     info.BackColor = ToColor(st.FillForegroundColorColor);
                 }
@@ -274,6 +286,7 @@ namespace FarPoint.Win.Spread
                 info.VerticalAlignment = st.VerticalAlignment == NpoiVertical.Top ? CellVerticalAlignment.Top : st.VerticalAlignment == NpoiVertical.Center ? CellVerticalAlignment.Center : CellVerticalAlignment.General;
                 info.TextIndent = st.Indention * IndentPixels;
                 info.WordWrap = st.WrapText;
+                info.Text = st.GetDataFormatString() == "@";
                 info.Locked = st.IsLocked;
                 info.Border = ReadBorder(st);
                 read[st.Index] = info;

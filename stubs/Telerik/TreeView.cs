@@ -1049,7 +1049,8 @@ namespace Telerik.WinControls.UI
         private void OnTreeMouseDown(object sender, MouseEventArgs e)
         {
             RadTreeNode node = NodeAt(e.Location);
-            if (node != null && e.Button == MouseButtons.Right)
+            // A node is chosen as the button goes down on it, so that a drag that starts there carries it.
+            if (node != null && (e.Button == MouseButtons.Right || e.Button == MouseButtons.Left))
             {
                 SelectedNode = node;
             }

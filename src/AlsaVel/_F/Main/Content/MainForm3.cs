@@ -648,8 +648,8 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 			dragLabel.Text = UnitTree.SelectedNode.Text;
 		}
 		offset = GetAbsoluteLocation(this);
-		dragLabel.Top = System.Windows.Forms.Cursor.Position.Y - 10 - offset.Y;
-		dragLabel.Left = System.Windows.Forms.Cursor.Position.X - 10 - offset.X;
+		dragLabel.Top = System.Windows.Forms.Cursor.Position.Y + 10 - offset.Y;
+		dragLabel.Left = System.Windows.Forms.Cursor.Position.X + 10 - offset.X;
 	}
 	void OnDragTimerTick(object sender, System.EventArgs e)
 	{
