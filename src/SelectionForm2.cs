@@ -67,7 +67,8 @@ public sealed partial class SelectionForm2 : RadForm
                 this.Close();
                 Dialogs.ShowInfo("Update Successful.");
                 Dialogs.ShowInfo("Update Successful.");
-                gps.Close();
+                // Closed once this dialog's own loop has ended, so that the editor's program ends with it.
+                gps.BeginInvoke(new MethodInvoker(gps.Close));
             }
         }
         catch
