@@ -177,14 +177,25 @@ public partial class DialogTests
                 colour = spread.ActiveSheet.Cells[0, 1].BackColor;
                 ClickCell(spread, 0, 1);
                 shown = Describe(ShownField(reopened));
+                Click(reopened, "applyButton");
                 return true;
-            }
+            },
+            () => spread.Sheets.Find("XBRL_Facts") != null
         }).ToArray());
+        // The workbook saved with its own sheet of the report's values, the mapped one marked as taken from its cell.
+        IWorkbook saved;
+        using (FileStream stream = File.OpenRead(path))
+        {
+            saved = new XSSFWorkbook(stream);
+        }
+        IRow mapped = Enumerable.Range(0, saved.GetSheet("XBRL_Facts").LastRowNum + 1).Select(r => saved.GetSheet("XBRL_Facts").GetRow(r))
+            .Single(r => r.GetCell(3).StringCellValue == "sample_ShareCapital");
 
         Assert.Equal(new[] { "The report has been saved." }, messages);
         Assert.Equal(Color.FromArgb(244, 163, 51), colour);
         Assert.StartsWith("ShareCapital | Balance!R1C2 | 01-04-2016 - 31-03-2017 | Indian rupee | 2 (Two decimal places) | ", shown);
         Assert.Equal("Balance!R1C2", reopened.DataSource.Select("Element = 'sample_ShareCapital'").Single()["CellRef_20162017"]);
+        Assert.Equal("Cell", mapped.GetCell(14).StringCellValue);
     }
 
     // The property grid's drop-down list, as the user picks an entry of it.

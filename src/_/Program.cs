@@ -64,7 +64,15 @@
                      {
                          ugya.Text = args[4].Replace(StringResolver.ResolveString(-1195676231), StringResolver.ResolveString(-1195682301)) + StringResolver.ResolveString(-1195676253) + args[6].Replace(StringResolver.ResolveString(-1195676231), StringResolver.ResolveString(-1195682301)) + StringResolver.ResolveString(-1195682301) + args[5].Replace(StringResolver.ResolveString(-1195676231), StringResolver.ResolveString(-1195682301));
                          ugya.ShowInTaskbar = true;
-                         ugya.FormBorderStyle = FormBorderStyle.None;
+                         if (Environment.OSVersion.Platform == PlatformID.Unix)
+                         {
+                             // Mono cannot put the window into the host's (EmbeddedProcessForm): it fills the screen as it would fill the host.
+                             ugya.WindowState = FormWindowState.Maximized;
+                         }
+                         else
+                         {
+                             ugya.FormBorderStyle = FormBorderStyle.None;
+                         }
                          Application.Run(ugya);
                      }
                  }

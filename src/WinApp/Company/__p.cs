@@ -348,12 +348,15 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 			System.Threading.Thread.Sleep(250);
 			result = database.SaveTables(MasterTable, DataSource, BaseTable, ChildTable, DetailTable2, ExtraLabels, null);
 		}
+		// The source of a value: typed by hand, or the cell of the workbook that it is mapped to (the cell's kind Element).
+		if (result == 1)
+			database.CountRows("UPDATE Facts SET Source = '" + StringResolver.ResolveString(-1195694108) + "' WHERE ReportID = '" + SqlEscaper.Escape(CurrentUser) + "'");
 		foreach (System.Data.DataRow row in DataSource.Rows)
 			foreach (System.Data.DataRow period in ChildTable.Rows)
 			{
 				string code = ValueConverter.ToText(period[StringResolver.ResolveString(-1195675901)]);
 				if (result == 1 && !ValueConverter.IsEmpty(row[StringResolver.ResolveString(-1195702636) + code]))
-					database.CountRows("UPDATE Facts SET CellRef = '" + SqlEscaper.Escape(ValueConverter.ToText(row[StringResolver.ResolveString(-1195702636) + code])) + "', RowNo = " + ValueConverter.ToInteger(row[StringResolver.ResolveString(-1195702655) + code]) + ", ColumnNo = " + ValueConverter.ToInteger(row[StringResolver.ResolveString(-1195702646) + code]) + " WHERE FactID = '" + SqlEscaper.Escape(ValueConverter.ToText(row[StringResolver.ResolveString(-1195702586) + code])) + "'");
+					database.CountRows("UPDATE Facts SET CellRef = '" + SqlEscaper.Escape(ValueConverter.ToText(row[StringResolver.ResolveString(-1195702636) + code])) + "', RowNo = " + ValueConverter.ToInteger(row[StringResolver.ResolveString(-1195702655) + code]) + ", ColumnNo = " + ValueConverter.ToInteger(row[StringResolver.ResolveString(-1195702646) + code]) + ", Source = '" + StringResolver.ResolveString(-1195694312) + "' WHERE FactID = '" + SqlEscaper.Escape(ValueConverter.ToText(row[StringResolver.ResolveString(-1195702586) + code])) + "'");
 			}
 		if (result == -199)
 			Dialogs.ShowError(StringResolver.ResolveString(-1195694391));
