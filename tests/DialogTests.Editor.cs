@@ -64,6 +64,27 @@ public partial class DialogTests
             .Invoke(host.Controls.Cast<Control>().Single(c => c is UpDownBase || c is TextBoxBase), new object[] { new KeyEventArgs(Keys.Enter) });
     }
 
+    // The steps that type a value into this year's cell of the share capital: its concept chosen in the tree, then the keys.
+    private static Func<bool>[] TypeShareCapital(MainForm3 editor, string text)
+    {
+        return new Func<bool>[]
+        {
+            () =>
+            {
+                if (!editor.Visible) return false;
+                Field<RadTreeView>(editor, "NavigationTree").SelectedNode = ConceptNode(editor, "Share capital");
+                return true;
+            },
+            () =>
+            {
+                DataGridView host = editor.MainGrid.Controls.OfType<DataGridView>().Single();
+                host.CurrentCell = host["Value_20162017", host.CurrentCell.RowIndex];
+                TypeInGrid(editor.MainGrid, text);
+                return true;
+            }
+        };
+    }
+
     [Fact]
     public void TheEditorOpensTheReportWithTheConceptsOfTheTaxonomyAndItsPeriods()
     {
@@ -101,18 +122,10 @@ public partial class DialogTests
         MainForm3 editor = OpenEditor(report);
         string message = null;
 
-        Drive(() => ShowEditor(editor),
+        Drive(() => ShowEditor(editor), TypeShareCapital(editor, "1500000").Concat(new Func<bool>[]
+        {
             () =>
             {
-                if (!editor.Visible) return false;
-                Field<RadTreeView>(editor, "NavigationTree").SelectedNode = ConceptNode(editor, "Share capital");
-                return true;
-            },
-            () =>
-            {
-                DataGridView host = editor.MainGrid.Controls.OfType<DataGridView>().Single();
-                host.CurrentCell = host["Value_20162017", host.CurrentCell.RowIndex];
-                TypeInGrid(editor.MainGrid, "1500000");
                 Click(editor, "saveButton");
                 return true;
             },
@@ -123,7 +136,8 @@ public partial class DialogTests
                 message = Field<string>(box, "msgbox_text");
                 box.Close();
                 return true;
-            });
+            }
+        }).ToArray());
 
         Assert.Equal("The report has been saved.", message);
         Assert.Equal(new[] { "sample_ShareCapital 20162017 1500000 INR", "sample_ShareholdersFunds 20162017 1500000 INR" },
@@ -138,18 +152,10 @@ public partial class DialogTests
         MainForm3 editor = OpenEditor(report);
         RadDropDownMenu menu = Field<RadContextMenu>(editor, "CellContextMenu").DropDown;
 
-        Drive(() => ShowEditor(editor),
+        Drive(() => ShowEditor(editor), TypeShareCapital(editor, "1500.25").Concat(new Func<bool>[]
+        {
             () =>
             {
-                if (!editor.Visible) return false;
-                Field<RadTreeView>(editor, "NavigationTree").SelectedNode = ConceptNode(editor, "Share capital");
-                return true;
-            },
-            () =>
-            {
-                DataGridView host = editor.MainGrid.Controls.OfType<DataGridView>().Single();
-                host.CurrentCell = host["Value_20162017", host.CurrentCell.RowIndex];
-                TypeInGrid(editor.MainGrid, "1500.25");
                 ClickCell(editor.MainGrid, "Share capital", "Value_20162017", MouseButtons.Right);
                 return true;
             },
@@ -176,7 +182,8 @@ public partial class DialogTests
                 Click(editor, "saveButton");
                 return true;
             },
-            () => Answer(new List<string>()));
+            () => Answer(new List<string>())
+        }).ToArray());
 
         Assert.Equal(new[] { "sample_ShareCapital 1500250", "sample_ShareholdersFunds 1500250" },
             Query("SELECT Element, Value FROM Facts WHERE ReportID = '" + report + "' ORDER BY Element").Rows.Cast<DataRow>()

@@ -73,6 +73,15 @@ public partial class DialogTests
         return grid.Rows.Cast<GridViewRowInfo>().Single(row => ValueConverter.ToText(row.Cells["Id"].Value) == reportId);
     }
 
+    // The reports window of the company, as the dashboard opens it (RecordBrowserForm, shown over its owner).
+    private static RecordBrowserForm ReportsWindow(string company)
+    {
+        RecordBrowserForm browser = new RecordBrowserForm();
+        browser.SetOwnerCode(company);
+        browser.SetFolderName("First Company");
+        return browser;
+    }
+
     private static string CreateCompanyRow(string id, string name)
     {
         DataAccessFactory.Create().CountRows("INSERT INTO Company (CompID, CompanyName, CIN) VALUES ('" + id + "', '" + name + "', 'U72200KA2010PTC012345')");
@@ -195,14 +204,11 @@ public partial class DialogTests
         DataAccessFactory.Create().CountRows("INSERT INTO CellValues (ReportID, SheetName, Category, Period, CellRef, CellValue) VALUES ('" + source +
             "', 'GroupKPIHomeCurrency', 'GroupKPIHomeCurrency', '20162017', 'GroupKPIHomeCurrency!R6C4', '1250')");
         string workbook = Path.Combine(dataDirectory, "Export.xls");
-        Form dashboard = new Form();
-        RecordBrowserForm browser = new RecordBrowserForm();
-        browser.SetOwnerCode(company);
-        browser.SetFolderName("First Company");
+        RecordBrowserForm browser = ReportsWindow(company);
         RadGridView grid = Field<RadGridView>(browser, "gridView");
         List<string> messages = new List<string>();
 
-        Drive(() => { dashboard.Show(); browser.Show(dashboard); },
+        Drive(() => browser.Show(new Form()),
             () =>
             {
                 if (!browser.Visible || grid.Rows.Count != 2) return false;
@@ -278,14 +284,11 @@ public partial class DialogTests
         {
             book.Write(file);
         }
-        Form dashboard = new Form();
-        RecordBrowserForm browser = new RecordBrowserForm();
-        browser.SetOwnerCode(company);
-        browser.SetFolderName("First Company");
+        RecordBrowserForm browser = ReportsWindow(company);
         RadGridView grid = Field<RadGridView>(browser, "gridView");
         List<string> messages = new List<string>();
 
-        Drive(() => { dashboard.Show(); browser.Show(dashboard); },
+        Drive(() => browser.Show(new Form()),
             () =>
             {
                 if (!browser.Visible || grid.Rows.Count != 1) return false;

@@ -1,3 +1,4 @@
+using System;
 using System.Data;
 using System.Drawing;
 using System.Linq;
@@ -91,18 +92,10 @@ public partial class DialogTests
         RadDropDownMenu menu = Field<RadContextMenu>(editor, "CellContextMenu").DropDown;
         string message = null;
 
-        Drive(() => ShowEditor(editor),
+        Drive(() => ShowEditor(editor), TypeShareCapital(editor, "1500000").Concat(new Func<bool>[]
+        {
             () =>
             {
-                if (!editor.Visible) return false;
-                Field<RadTreeView>(editor, "NavigationTree").SelectedNode = ConceptNode(editor, "Share capital");
-                return true;
-            },
-            () =>
-            {
-                DataGridView host = editor.MainGrid.Controls.OfType<DataGridView>().Single();
-                host.CurrentCell = host["Value_20162017", host.CurrentCell.RowIndex];
-                TypeInGrid(editor.MainGrid, "1500000");
                 ClickCell(editor.MainGrid, "Share capital", "Value_20162017", MouseButtons.Right);
                 return true;
             },
@@ -137,7 +130,8 @@ public partial class DialogTests
                 message = Field<string>(box, "msgbox_text");
                 box.Close();
                 return true;
-            });
+            }
+        }).ToArray());
 
         Assert.Equal("The report has been saved.", message);
         Assert.Equal(new[] { "sample_ShareCapital 20162017 Includes 50,000 shares issued in March." },
