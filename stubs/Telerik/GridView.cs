@@ -1976,21 +1976,14 @@ namespace Telerik.WinControls.UI
             }
             if (BeginEdit())
             {
-                GridTextBoxEditor text = activeEditor as GridTextBoxEditor;
-                // The key that starts the edit is the first of the editor's text, whatever control the editor shows.
+                // The key that starts the edit is the first of the editor's text, whatever text box the editor shows.
                 List<TextBoxBase> boxes = new List<TextBoxBase>();
                 foreach (Control control in editorControls)
                 {
                     boxes.AddRange(control is TextBoxBase ? new[] { (TextBoxBase)control } : control.Controls.OfType<TextBoxBase>());
                 }
                 TextBoxBase typed = boxes.Find(b => b.Focused) ?? boxes.Find(b => true);
-                if (text != null)
-                {
-                    RadTextBoxItem item = (RadTextBoxItem)text.EditorElement;
-                    item.Text = e.KeyChar.ToString();
-                    item.Select(item.Text.Length, 0);
-                }
-                else if (typed != null)
+                if (typed != null)
                 {
                     typed.Text = e.KeyChar.ToString();
                     typed.Select(typed.Text.Length, 0);
