@@ -25,11 +25,8 @@ static class MakeTemplates
         (sheet.GetRow(row) ?? sheet.CreateRow(row)).CreateCell(column).SetCellValue(value);
     }
 
-    // The version and contents sheets, hidden sheets up to ReportExporter.FirstReportSheetIndex, then a sheet of elements
-    // for two roles of the sample taxonomy: "Elements" in A1, the column headings in row 4 with "Description" in K4 and
-    // the period marks over the value columns L and M, an element a row from row 5 down (element, role, label role,
-    // parent tuple, data type and, in K, its label).
-    private static void MakeDataEntry(string path, string version, string mark)
+    // A workbook with the version sheet (the version in B1, the mark if any in C1) and the contents sheet.
+    private static IWorkbook NewWorkbook(string version, string mark)
     {
         IWorkbook book = new HSSFWorkbook();
         ISheet versionSheet = book.CreateSheet(R(-1195770960));
@@ -39,6 +36,26 @@ static class MakeTemplates
             Set(versionSheet, 0, 2, mark);
         }
         Set(book.CreateSheet(R(-1195690263)), 1, 0, R(-1195773501));
+        return book;
+    }
+
+    // The column headings of an element's row (element, role, label role, parent tuple, data type) in the given row.
+    private static void SetHeadings(ISheet sheet, int row)
+    {
+        string[] headings = { R(-1195686680), R(-1195703925), R(-1195686015), R(-1195702677), R(-1195674004) };
+        for (int column = 0; column < headings.Length; column++)
+        {
+            Set(sheet, row, column, headings[column]);
+        }
+    }
+
+    // The version and contents sheets, hidden sheets up to ReportExporter.FirstReportSheetIndex, then a sheet of elements
+    // for two roles of the sample taxonomy: "Elements" in A1, the column headings in row 4 with "Description" in K4 and
+    // the period marks over the value columns L and M, an element a row from row 5 down (element, role, label role,
+    // parent tuple, data type and, in K, its label).
+    private static void MakeDataEntry(string path, string version, string mark)
+    {
+        IWorkbook book = NewWorkbook(version, mark);
         foreach (int hidden in new[] { -1195773621, -1195773638, -1195773655, -1195773686, -1195773482, -1195683037, -1195773669 })
         {
             book.CreateSheet(R(hidden));
@@ -69,11 +86,7 @@ static class MakeTemplates
         {
             ISheet sheet = book.CreateSheet(rows[0][0]);
             Set(sheet, 0, 0, R(-1195772330));
-            string[] headings = { R(-1195686680), R(-1195703925), R(-1195686015), R(-1195702677), R(-1195674004) };
-            for (int column = 0; column < headings.Length; column++)
-            {
-                Set(sheet, 3, column, headings[column]);
-            }
+            SetHeadings(sheet, 3);
             Set(sheet, 3, 10, R(-1195698428));
             Set(sheet, 3, 11, R(-1195772368));
             Set(sheet, 3, 12, R(-1195772371));
@@ -118,10 +131,8 @@ static class MakeTemplates
             strings[int.Parse(line.Substring(0, tab))] = value.ToString();
         }
 
-        IWorkbook book = new HSSFWorkbook();
         // The version the import accepts (AppConfig.GetUpdateUrl() + ".1"), and the title of the contents sheet.
-        Set(book.CreateSheet(R(-1195770960)), 0, 1, R(-1195676694) + R(-1195771893));
-        Set(book.CreateSheet(R(-1195690263)), 1, 0, R(-1195773501));
+        IWorkbook book = NewWorkbook(R(-1195771893), null);
         // The groups of RecordBrowserForm's export: the category in A2, the value columns from D2 on up to a blank one,
         // each headed by the element it holds (a group sheet is of one period: a sheet named "... Previous" or
         // "... PY" takes the previous one), the key column marked in row 3, the values from row 5 down to the row
@@ -159,9 +170,7 @@ static class MakeTemplates
         // version and contents sheets, and a sheet for the sample taxonomy's tuple, named after it and laid out as
         // ReportExporter.BuildSpreadsheet lays out a tuple's sheet: the copies in row 4, two columns each from column
         // L on, the periods under them in row 5 with the column headings, an item of the tuple a row from row 6 down.
-        IWorkbook input = new HSSFWorkbook();
-        Set(input.CreateSheet(R(-1195770960)), 0, 1, R(-1195676694) + R(-1195771893));
-        Set(input.CreateSheet(R(-1195690263)), 1, 0, R(-1195773501));
+        IWorkbook input = NewWorkbook(R(-1195771893), null);
         ISheet tuple = input.CreateSheet("DirectorDetails");
         Set(tuple, 0, 0, R(-1195772330));
         Set(tuple, 2, 10, "Details of directors");
@@ -171,15 +180,14 @@ static class MakeTemplates
             Set(tuple, 4, 11 + 2 * copy, R(-1195772368));
             Set(tuple, 4, 12 + 2 * copy, R(-1195772371));
         }
-        string[] headings = { R(-1195686680), R(-1195703925), R(-1195686015), R(-1195702677), R(-1195674004) };
         string[][] items =
         {
             new[] { "sample_NameOfDirector", "http://www.alsavel.example/taxonomy/2016/role/Directors", "http://www.xbrl.org/2003/role/label", "sample_DirectorDetails", "stringItemType", "Name of director" },
             new[] { "sample_DirectorIdentificationNumber", "http://www.alsavel.example/taxonomy/2016/role/Directors", "http://www.xbrl.org/2003/role/label", "sample_DirectorDetails", "stringItemType", "Director identification number" }
         };
-        for (int column = 0; column < headings.Length; column++)
+        SetHeadings(tuple, 4);
+        for (int column = 0; column < 5; column++)
         {
-            Set(tuple, 4, column, headings[column]);
             for (int item = 0; item < items.Length; item++)
             {
                 Set(tuple, 5 + item, column, items[item][column]);
