@@ -10,14 +10,11 @@ using Xunit;
 // values entered in it.
 public partial class DialogTests
 {
-    [Fact]
-    public void TheDecimalsChosenForAllStatementsAreSetOnTheReportAndItsAmounts()
+    // The steps that click one of the buttons of the editor's status panel, which its help button shows.
+    private static Func<bool>[] ClickOnStatusPanel(MainForm3 editor, string button)
     {
-        string report = EditorReport();
-        MainForm3 editor = OpenEditor(report);
-        List<string> messages = new List<string>();
-
-        Drive(() => ShowEditor(editor),
+        return new Func<bool>[]
+        {
             () =>
             {
                 if (!editor.Visible) return false;
@@ -27,28 +24,41 @@ public partial class DialogTests
             () =>
             {
                 if (!Field<Control>(editor, "StatusPanel").Visible) return false;
-                Click(editor, "okButton");
+                Click(editor, button);
                 return true;
-            },
-            () =>
+            }
+        };
+    }
+
+    [Fact]
+    public void TheDecimalsChosenForAllStatementsAreSetOnTheReportAndItsAmounts()
+    {
+        string report = EditorReport();
+        MainForm3 editor = OpenEditor(report);
+        List<string> messages = new List<string>();
+
+        Drive(() => ShowEditor(editor), ClickOnStatusPanel(editor, "okButton").Concat(new Func<bool>[]
             {
-                SelectionForm dialog = Open<SelectionForm>();
-                if (dialog == null) return false;
-                AssertDrawn(dialog);
-                RadDropDownList list = Field<RadDropDownList>(dialog, "valueDropDown");
-                list.SelectedIndex = list.Items.IndexOf(list.Items.First(i => i.Text == "-3 (Thousands)"));
-                Click(dialog, "okButton");
-                return true;
-            },
-            () => Answer(messages, DialogResult.Yes),
-            () =>
-            {
-                if (Open<SelectionForm>() != null) return false;
-                Click(editor, "exitButton");
-                return true;
-            },
-            () => Answer(messages, DialogResult.No),
-            () => !editor.Visible);
+                () =>
+                {
+                    SelectionForm dialog = Open<SelectionForm>();
+                    if (dialog == null) return false;
+                    AssertDrawn(dialog);
+                    RadDropDownList list = Field<RadDropDownList>(dialog, "valueDropDown");
+                    list.SelectedIndex = list.Items.IndexOf(list.Items.First(i => i.Text == "-3 (Thousands)"));
+                    Click(dialog, "okButton");
+                    return true;
+                },
+                () => Answer(messages, DialogResult.Yes),
+                () =>
+                {
+                    if (Open<SelectionForm>() != null) return false;
+                    Click(editor, "exitButton");
+                    return true;
+                },
+                () => Answer(messages, DialogResult.No),
+                () => !editor.Visible
+            }).ToArray());
 
         Assert.Equal("The decimals of every value of the report will change. Continue?", messages[0]);
         Assert.Equal(2, messages.Count);
@@ -65,40 +75,30 @@ public partial class DialogTests
         MainForm3 editor = OpenEditor(report);
         List<string> statements = null;
 
-        Drive(() => ShowEditor(editor),
-            () =>
+        Drive(() => ShowEditor(editor), ClickOnStatusPanel(editor, "okButton").Concat(new Func<bool>[]
             {
-                if (!editor.Visible) return false;
-                Click(editor, "helpButton");
-                return true;
-            },
-            () =>
-            {
-                if (!Field<Control>(editor, "StatusPanel").Visible) return false;
-                Click(editor, "okButton");
-                return true;
-            },
-            () =>
-            {
-                SelectionForm dialog = Open<SelectionForm>();
-                if (dialog == null) return false;
-                Field<RadRadioButton>(dialog, "selectedItemsRadio").PerformClick();
-                RadTreeView tree = Field<RadTreeView>(dialog, "itemsTree");
-                statements = tree.Nodes.Select(n => n.Text).ToList();
-                tree.Nodes.First(n => n.Text == "Balance sheet").Checked = true;
-                RadDropDownList list = Field<RadDropDownList>(dialog, "valueDropDown");
-                list.SelectedIndex = list.Items.IndexOf(list.Items.First(i => i.Text == "-3 (Thousands)"));
-                Click(dialog, "okButton");
-                return true;
-            },
-            () =>
-            {
-                if (Open<SelectionForm>() != null) return false;
-                Click(editor, "exitButton");
-                return true;
-            },
-            () => Answer(new List<string>(), DialogResult.No),
-            () => !editor.Visible);
+                () =>
+                {
+                    SelectionForm dialog = Open<SelectionForm>();
+                    if (dialog == null) return false;
+                    Field<RadRadioButton>(dialog, "selectedItemsRadio").PerformClick();
+                    RadTreeView tree = Field<RadTreeView>(dialog, "itemsTree");
+                    statements = tree.Nodes.Select(n => n.Text).ToList();
+                    tree.Nodes.First(n => n.Text == "Balance sheet").Checked = true;
+                    RadDropDownList list = Field<RadDropDownList>(dialog, "valueDropDown");
+                    list.SelectedIndex = list.Items.IndexOf(list.Items.First(i => i.Text == "-3 (Thousands)"));
+                    Click(dialog, "okButton");
+                    return true;
+                },
+                () =>
+                {
+                    if (Open<SelectionForm>() != null) return false;
+                    Click(editor, "exitButton");
+                    return true;
+                },
+                () => Answer(new List<string>(), DialogResult.No),
+                () => !editor.Visible
+            }).ToArray());
 
         Assert.Contains("Statement of profit and loss", statements);
         Assert.Equal(-3, ValueConverter.ToInteger(editor.DataSource.Select("Element = 'sample_ShareCapital'")[0]["Decimals"]));
@@ -117,35 +117,25 @@ public partial class DialogTests
         List<string> periods = null;
         List<string> others = null;
 
-        Drive(() => ShowEditor(editor),
-            () =>
+        Drive(() => ShowEditor(editor), ClickOnStatusPanel(editor, "cancelButton").Concat(new Func<bool>[]
             {
-                if (!editor.Visible) return false;
-                Click(editor, "helpButton");
-                return true;
-            },
-            () =>
-            {
-                if (!Field<Control>(editor, "StatusPanel").Visible) return false;
-                Click(editor, "cancelButton");
-                return true;
-            },
-            () =>
-            {
-                SelectionForm2 dialog = Open<SelectionForm2>();
-                if (dialog == null) return false;
-                AssertDrawn(dialog);
-                RadDropDownList reportPeriods = Field<RadDropDownList>(dialog, "comboPl");
-                RadDropDownList otherPeriods = Field<RadDropDownList>(dialog, "radDropDownList1");
-                periods = reportPeriods.Items.Select(i => i.Text).ToList();
-                others = otherPeriods.Items.Select(i => i.Text).ToList();
-                reportPeriods.SelectedIndex = periods.IndexOf("01-04-2016 - 31-03-2017");
-                otherPeriods.SelectedIndex = others.IndexOf("01-04-2014 - 31-03-2015");
-                Click(dialog, "radButton1");
-                return true;
-            },
-            () => Answer(messages, DialogResult.Yes),
-            () => !Answer(messages, DialogResult.OK) && messages.Count > 1 && Open<SelectionForm2>() == null && !editor.Visible);
+                () =>
+                {
+                    SelectionForm2 dialog = Open<SelectionForm2>();
+                    if (dialog == null) return false;
+                    AssertDrawn(dialog);
+                    RadDropDownList reportPeriods = Field<RadDropDownList>(dialog, "comboPl");
+                    RadDropDownList otherPeriods = Field<RadDropDownList>(dialog, "radDropDownList1");
+                    periods = reportPeriods.Items.Select(i => i.Text).ToList();
+                    others = otherPeriods.Items.Select(i => i.Text).ToList();
+                    reportPeriods.SelectedIndex = periods.IndexOf("01-04-2016 - 31-03-2017");
+                    otherPeriods.SelectedIndex = others.IndexOf("01-04-2014 - 31-03-2015");
+                    Click(dialog, "radButton1");
+                    return true;
+                },
+                () => Answer(messages, DialogResult.Yes),
+                () => !Answer(messages, DialogResult.OK) && messages.Count > 1 && Open<SelectionForm2>() == null && !editor.Visible
+            }).ToArray());
 
         Assert.Equal(new[] { "01-04-2016 - 31-03-2017", "01-04-2015 - 31-03-2016" }, periods);
         Assert.Contains("01-04-2014 - 31-03-2015", others);
@@ -165,32 +155,22 @@ public partial class DialogTests
         List<string> values = new List<string>();
         string count = null;
 
-        Drive(() => ShowEditor(editor),
-            () =>
+        Drive(() => ShowEditor(editor), ClickOnStatusPanel(editor, "refreshButton").Concat(new Func<bool>[]
             {
-                if (!editor.Visible) return false;
-                Click(editor, "helpButton");
-                return true;
-            },
-            () =>
-            {
-                if (!Field<Control>(editor, "StatusPanel").Visible) return false;
-                Click(editor, "refreshButton");
-                return true;
-            },
-            () =>
-            {
-                ResultsForm results = Open<ResultsForm>();
-                if (results == null) return false;
-                AssertDrawn(results);
-                foreach (GridViewRowInfo row in Field<RadGridView>(results, "valuesGridView").Rows)
+                () =>
                 {
-                    values.Add(string.Join(" | ", row.Cells.Cast<GridViewCellInfo>().Select(c => ValueConverter.ToText(c.Value))));
+                    ResultsForm results = Open<ResultsForm>();
+                    if (results == null) return false;
+                    AssertDrawn(results);
+                    foreach (GridViewRowInfo row in Field<RadGridView>(results, "valuesGridView").Rows)
+                    {
+                        values.Add(string.Join(" | ", row.Cells.Cast<GridViewCellInfo>().Select(c => ValueConverter.ToText(c.Value))));
+                    }
+                    count = Field<RadLabel>(results, "countLabel").Text;
+                    results.Close();
+                    return true;
                 }
-                count = Field<RadLabel>(results, "countLabel").Text;
-                results.Close();
-                return true;
-            });
+            }).ToArray());
 
         Assert.Equal(new[] { "Total expenses | sample_Expenses | 01-04-2016 - 31-03-2017 | 4200000" }, values);
         Assert.Equal("Values entered: 1", count);
