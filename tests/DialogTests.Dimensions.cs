@@ -87,7 +87,7 @@ public partial class DialogTests
         ColumnMappingForm form = null;
         RadTreeView products = null;
         string chosen = null;
-        string question = null;
+        List<string> questions = new List<string>();
 
         Drive(() => ShowEditor(editor), OpenDimensionalForm(editor).Concat(new Func<bool>[]
             {
@@ -128,20 +128,12 @@ public partial class DialogTests
                     editor.BeginInvoke(new MethodInvoker(editor.Close));
                     return true;
                 },
-                () =>
-                {
-                    Form box = OpenMessageBox();
-                    if (box == null) return false;
-                    question = Field<string>(box, "msgbox_text");
-                    box.DialogResult = DialogResult.Yes;
-                    box.Close();
-                    return true;
-                },
+                () => Answer(questions, DialogResult.Yes),
                 () => !editor.Visible
             }).ToArray());
 
         Assert.Equal("Product A [Member]", chosen);
-        Assert.Equal("Do you want to save the changes to this report?", question);
+        Assert.Equal(new[] { "Do you want to save the changes to this report?" }, questions);
         string column = "sample_ProductAxis#sample_ProductAMember";
         Assert.Equal(column, form.DataGrid.Columns[form.fixedColumnCount].Name);
         Assert.Equal(1234, ValueConverter.ToDouble(editor.BaseTable.Select("Breadcrumb = '" + column + "'").Single()["Value"]));

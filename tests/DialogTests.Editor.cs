@@ -120,7 +120,7 @@ public partial class DialogTests
     {
         string report = EditorReport();
         MainForm3 editor = OpenEditor(report);
-        string message = null;
+        List<string> messages = new List<string>();
 
         Drive(() => ShowEditor(editor), TypeShareCapital(editor, "1500000").Concat(new Func<bool>[]
         {
@@ -129,17 +129,10 @@ public partial class DialogTests
                 Click(editor, "saveButton");
                 return true;
             },
-            () =>
-            {
-                Form box = OpenMessageBox();
-                if (box == null) return false;
-                message = Field<string>(box, "msgbox_text");
-                box.Close();
-                return true;
-            }
+            () => Answer(messages)
         }).ToArray());
 
-        Assert.Equal("The report has been saved.", message);
+        Assert.Equal(new[] { "The report has been saved." }, messages);
         Assert.Equal(new[] { "sample_ShareCapital 20162017 1500000 INR", "sample_ShareholdersFunds 20162017 1500000 INR" },
             Query("SELECT Element, Period, Value, Unit FROM Facts WHERE ReportID = '" + report + "' ORDER BY Element").Rows.Cast<DataRow>()
                 .Select(r => r[0] + " " + r[1] + " " + ValueConverter.ToDouble(r[2]) + " " + r[3]));

@@ -50,7 +50,7 @@ public partial class DialogTests
     public void ASearchThatFindsNothingSaysSo()
     {
         MainForm3 editor = OpenEditor(EditorReport());
-        string message = null;
+        List<string> messages = new List<string>();
 
         Drive(() => ShowEditor(editor),
             () =>
@@ -60,16 +60,9 @@ public partial class DialogTests
                 Click(editor, "browseButton");
                 return true;
             },
-            () =>
-            {
-                Form box = OpenMessageBox();
-                if (box == null) return false;
-                message = Field<string>(box, "msgbox_text");
-                box.Close();
-                return true;
-            });
+            () => Answer(messages));
 
-        Assert.Equal("No result found", message);
+        Assert.Equal(new[] { "No result found" }, messages);
         Assert.Empty(Field<RadDropDownList>(editor, "periodList").Items);
     }
 

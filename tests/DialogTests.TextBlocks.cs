@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Linq;
@@ -37,7 +38,7 @@ public partial class DialogTests
         string report = EditorReport();
         MainForm3 editor = OpenEditor(report);
         string title = null;
-        string question = null;
+        List<string> questions = new List<string>();
 
         Drive(() => ShowEditor(editor),
             () =>
@@ -68,18 +69,11 @@ public partial class DialogTests
                 editor.BeginInvoke(new MethodInvoker(editor.Close));
                 return true;
             },
-            () =>
-            {
-                Form box = OpenMessageBox();
-                if (box == null) return false;
-                question = Field<string>(box, "msgbox_text");
-                box.DialogResult = DialogResult.Yes;
-                return true;
-            },
+            () => Answer(questions, DialogResult.Yes),
             () => !editor.Visible);
 
         Assert.Equal("Text block - Significant accounting policies", title);
-        Assert.Equal("Do you want to save the changes to this report?", question);
+        Assert.Equal(new[] { "Do you want to save the changes to this report?" }, questions);
         Assert.Equal("<p>Revenue is recognised <b>on delivery</b>.</p>",
             ValueConverter.ToText(DataAccessFactory.Create().GetValue("SELECT Value FROM Facts WHERE ReportID = '" + report + "' AND Element = 'sample_AccountingPolicies' AND Period = '20162017'")));
     }
@@ -90,7 +84,7 @@ public partial class DialogTests
         string report = EditorReport();
         MainForm3 editor = OpenEditor(report);
         RadDropDownMenu menu = Field<RadContextMenu>(editor, "CellContextMenu").DropDown;
-        string message = null;
+        List<string> messages = new List<string>();
 
         Drive(() => ShowEditor(editor), TypeShareCapital(editor, "1500000").Concat(new Func<bool>[]
         {
@@ -123,17 +117,10 @@ public partial class DialogTests
                 Click(editor, "saveButton");
                 return true;
             },
-            () =>
-            {
-                Form box = OpenMessageBox();
-                if (box == null) return false;
-                message = Field<string>(box, "msgbox_text");
-                box.Close();
-                return true;
-            }
+            () => Answer(messages)
         }).ToArray());
 
-        Assert.Equal("The report has been saved.", message);
+        Assert.Equal(new[] { "The report has been saved." }, messages);
         Assert.Equal(new[] { "sample_ShareCapital 20162017 Includes 50,000 shares issued in March." },
             Query("SELECT Facts.Element, Facts.Period, Notes.Note FROM Notes JOIN Facts ON Facts.FactID = Notes.LinkID WHERE Notes.ReportID = '" + report + "' AND Notes.IsHistory = 0")
                 .Rows.Cast<DataRow>().Select(r => r[0] + " " + r[1] + " " + r[2]));

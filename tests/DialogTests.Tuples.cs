@@ -86,16 +86,6 @@ public partial class DialogTests
         return true;
     }
 
-    // The message that the save ends with, read and closed.
-    private static bool SaveAnswered(ref string message)
-    {
-        Form box = OpenMessageBox();
-        if (box == null) return false;
-        message = Field<string>(box, "msgbox_text");
-        box.Close();
-        return true;
-    }
-
     [Fact]
     public void ATupleRepeatedFromTheConceptTreeIsSavedAndGeneratedAsASecondTuple()
     {
@@ -104,7 +94,7 @@ public partial class DialogTests
         MainForm3 editor = OpenEditor(report);
         ContextMenuStrip menu = null;
         List<string> grid = null;
-        string message = null;
+        List<string> messages = new List<string>();
 
         Drive(() => ShowEditor(editor),
             () =>
@@ -129,13 +119,14 @@ public partial class DialogTests
                 Click(editor, "saveButton");
                 return true;
             },
-            () => SaveAnswered(ref message));
+            () => Answer(messages));
 
         Assert.Equal(new[] { "Copy 1:sample_DirectorDetails", "Copy 2:sample_DirectorDetails" }, TupleCopies(editor).Select(n => n.Tag));
         Assert.Equal(new[] { "A. Kumar", "B. Singh" }, grid);
-        Assert.Equal("The report has been saved.", message);
+        Assert.Equal(new[] { "The report has been saved." }, messages);
         Assert.Equal(new[] { "Copy 1:sample_DirectorDetails A. Kumar", "Copy 2:sample_DirectorDetails B. Singh" }, SavedDirectors(report));
 
+        string message;
         List<string> findings;
         XmlDocument instance = new XmlDocument();
         instance.LoadXml(Validate(OpenEditor(report), out message, out findings));
@@ -156,7 +147,7 @@ public partial class DialogTests
         MainForm3 editor = OpenEditor(report);
         ContextMenuStrip menu = null;
         List<string> grid = null;
-        string message = null;
+        List<string> messages = new List<string>();
 
         Drive(() => ShowEditor(editor),
             () =>
@@ -174,13 +165,13 @@ public partial class DialogTests
                 Click(editor, "saveButton");
                 return true;
             },
-            () => SaveAnswered(ref message));
+            () => Answer(messages));
 
         Assert.Equal(new[] { "Copy 1:sample_DirectorDetails", "Copy 3:sample_DirectorDetails" }, TupleCopies(editor).Select(n => n.Tag));
         Assert.Equal(new[] { "A. Kumar", "C. Rao" }, grid);
         // The copy left has the place of its node in the tree.
         Assert.Equal(TreePath(TupleCopies(editor)[1]), editor.DataSource.Select("Element = 'sample_DirectorDetails' AND TuplePath = 'Copy 3:sample_DirectorDetails'").Single()["NodePath"]);
-        Assert.Equal("The report has been saved.", message);
+        Assert.Equal(new[] { "The report has been saved." }, messages);
         Assert.Equal(new[] { "Copy 1:sample_DirectorDetails A. Kumar", "Copy 3:sample_DirectorDetails C. Rao" }, SavedDirectors(report));
     }
 
@@ -219,7 +210,7 @@ public partial class DialogTests
         FarPoint.Win.Spread.SheetView sheet = null;
         List<string> shown = null;
         List<string> grid = null;
-        string message = null;
+        List<string> messages = new List<string>();
 
         Drive(() => ShowEditor(editor),
             () =>
@@ -258,12 +249,12 @@ public partial class DialogTests
                 Click(editor, "saveButton");
                 return true;
             },
-            () => SaveAnswered(ref message));
+            () => Answer(messages));
 
         Assert.Equal("Tuple copies - Details of directors", copies.Text);
         Assert.Equal(new[] { "Copy 1 A. Kumar", " ", "Copy 2 B. Singh", " " }, shown);
         Assert.Equal(new[] { "A. Kumar", "B. K. Singh" }, grid);
-        Assert.Equal("The report has been saved.", message);
+        Assert.Equal(new[] { "The report has been saved." }, messages);
         Assert.Equal(new[] { "Copy 1:sample_DirectorDetails A. Kumar", "Copy 2:sample_DirectorDetails B. K. Singh" }, SavedDirectors(report));
         Assert.Equal("00123456", Query("SELECT Value FROM Facts WHERE ReportID = '" + report + "' AND Element = 'sample_DirectorIdentificationNumber' AND TuplePath = 'Copy 2:sample_DirectorDetails'").Rows[0][0]);
     }
