@@ -44,6 +44,15 @@ public partial class DialogTests
             .Invoke(host, new object[] { new DataGridViewCellMouseEventArgs(0, row, 2, 2, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0)) })));
     }
 
+    // Opens the first company of the dashboard's list with a double click, as the user opens it, once the list is shown.
+    private static bool OpenFirstCompany(MainForm dashboard)
+    {
+        RadGridView companies = Field<RadGridView>(dashboard, "recordsGrid");
+        if (!dashboard.Visible || companies.Rows.Count == 0) return false;
+        DoubleClick(companies, 0);
+        return true;
+    }
+
     // Opens the file's folder in the open file dialog, types the file's name and accepts it with its Open or Save button
     // (Mono's dialog refuses a name while the folder it shows, the one it remembers from an earlier run, does not exist).
     private static bool ChooseFile(string path)
@@ -98,13 +107,7 @@ public partial class DialogTests
         string title = null;
 
         Drive(() => dashboard.Show(),
-            () =>
-            {
-                RadGridView companies = Field<RadGridView>(dashboard, "recordsGrid");
-                if (!dashboard.Visible || companies.Rows.Count == 0) return false;
-                DoubleClick(companies, 0);
-                return true;
-            },
+            () => OpenFirstCompany(dashboard),
             () =>
             {
                 RecordBrowserForm browser = Open<RecordBrowserForm>();
@@ -159,13 +162,7 @@ public partial class DialogTests
         EmbeddedProcessForm loading = null;
 
         Drive(() => dashboard.Show(),
-            () =>
-            {
-                RadGridView companies = Field<RadGridView>(dashboard, "recordsGrid");
-                if (!dashboard.Visible || companies.Rows.Count == 0) return false;
-                DoubleClick(companies, 0);
-                return true;
-            },
+            () => OpenFirstCompany(dashboard),
             () =>
             {
                 browser = Open<RecordBrowserForm>();
