@@ -56,9 +56,12 @@ public partial class DialogTests
         typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, new object[] { new KeyEventArgs(Keys.Enter) });
     }
 
-    // A right click on the node in the concept tree, as the tree's window gets it; the context menu it opens is returned.
-    private static ContextMenuStrip RightClick(MainForm3 editor, RadTreeNode node)
+    // A right click on the given copy of the tuple in the concept tree, as the tree's window gets it, once the editor is
+    // shown; the context menu it opens is returned, or null while the editor is not shown yet.
+    private static ContextMenuStrip RightClick(MainForm3 editor, int copy)
     {
+        if (!editor.Visible) return null;
+        RadTreeNode node = TupleCopies(editor)[copy];
         TreeView tree = Field<RadTreeView>(editor, "NavigationTree").Controls.OfType<TreeView>().Single();
         TreeNode peer = Peers(tree.Nodes).Single(n => n.Tag == node);
         peer.EnsureVisible();
@@ -97,12 +100,7 @@ public partial class DialogTests
         List<string> messages = new List<string>();
 
         Drive(() => ShowEditor(editor),
-            () =>
-            {
-                if (!editor.Visible) return false;
-                menu = RightClick(editor, TupleCopies(editor)[0]);
-                return true;
-            },
+            () => (menu = RightClick(editor, 0)) != null,
             () => AddOneCopy(menu),
             () =>
             {
@@ -150,12 +148,7 @@ public partial class DialogTests
         List<string> messages = new List<string>();
 
         Drive(() => ShowEditor(editor),
-            () =>
-            {
-                if (!editor.Visible) return false;
-                menu = RightClick(editor, TupleCopies(editor)[1]);
-                return true;
-            },
+            () => (menu = RightClick(editor, 1)) != null,
             () =>
             {
                 if (!menu.Visible) return false;
@@ -186,12 +179,7 @@ public partial class DialogTests
         List<string> grid = null;
 
         Drive(() => ShowEditor(editor),
-            () =>
-            {
-                if (!editor.Visible) return false;
-                menu = RightClick(editor, TupleCopies(editor)[0]);
-                return true;
-            },
+            () => (menu = RightClick(editor, 0)) != null,
             () => AddOneCopy(menu) && (grid = GridDirectors(editor)) != null);
 
         Assert.Equal(new[] { "Copy 1:sample_DirectorDetails", "Copy 3:sample_DirectorDetails", "Copy 2:sample_DirectorDetails" }, TupleCopies(editor).Select(n => n.Tag));
@@ -213,12 +201,7 @@ public partial class DialogTests
         List<string> messages = new List<string>();
 
         Drive(() => ShowEditor(editor),
-            () =>
-            {
-                if (!editor.Visible) return false;
-                menu = RightClick(editor, TupleCopies(editor)[0]);
-                return true;
-            },
+            () => (menu = RightClick(editor, 0)) != null,
             () =>
             {
                 if (!menu.Visible) return false;
