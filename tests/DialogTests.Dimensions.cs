@@ -124,13 +124,21 @@ public partial class DialogTests
                     Assert.True(form.DataGrid.BeginEdit());
                     form.DataGrid.ActiveEditor.Value = 1234m;
                     form.DataGrid.EndEdit();
-                    form.Close();
+                    Click(form, "saveButton");
+                    return true;
+                },
+                () =>
+                {
+                    if (form.Visible) return false;
                     editor.BeginInvoke(new MethodInvoker(editor.Close));
                     return true;
                 },
                 () => Answer(questions, DialogResult.Yes),
                 () => !editor.Visible
             }).ToArray());
+        string message;
+        List<string> findings;
+        string xml = Validate(OpenEditor(report), out message, out findings);
 
         Assert.Equal("Product A [Member]", chosen);
         Assert.Equal(new[] { "Do you want to save the changes to this report?" }, questions);
@@ -143,6 +151,9 @@ public partial class DialogTests
         Assert.Equal(1234, ValueConverter.ToDouble(saved[0]["Value"]));
         // The columns of the form, which it shows again when it is opened.
         Assert.Equal(new object[] { 1L, column }, new[] { saved[1]["RowType"], saved[1]["Value"] });
+        // The instance has the value in a context of the member.
+        Assert.Contains("<xbrldi:explicitMember dimension=\"sample:ProductAxis\">sample:ProductAMember</xbrldi:explicitMember>", xml);
+        Assert.Matches("<sample:Revenue [^>]*contextRef=\"Dur_20160401_20170331_sample_Revenue_sample_ProductAMember\"[^>]*>1234<", xml);
     }
 
     [Fact]

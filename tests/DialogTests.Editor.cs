@@ -166,10 +166,11 @@ public partial class DialogTests
             },
             () =>
             {
-                // The editor of the reserves opened (F2) and left with Escape.
+                // The editor of the reserves opened with F2, as the grid's window gets the key, and left with Escape.
                 DataGridView host = editor.MainGrid.Controls.OfType<DataGridView>().Single();
                 host.CurrentCell = host["Value_20162017", host.CurrentCell.RowIndex + 1];
-                Assert.True(editor.MainGrid.BeginEdit());
+                typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(host, new object[] { Message.Create(host.Handle, 0x0100, (IntPtr)(int)Keys.F2, IntPtr.Zero) });
                 typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic)
                     .Invoke(host.Controls.Cast<Control>().Single(c => c is UpDownBase), new object[] { new KeyEventArgs(Keys.Escape) });
                 Click(editor, "saveButton");
@@ -229,6 +230,29 @@ public partial class DialogTests
         string xml = File.ReadAllText(instance);
         File.Delete(instance);
         return xml;
+    }
+
+    // Mono's date picker does with the key what it does with a key typed into it.
+    [Fact]
+    public void TheKeyThatStartsTheEditOfADateCellReachesItsDatePicker()
+    {
+        MainForm3 editor = OpenEditor(EditorReport());
+        List<char> pressed = new List<char>();
+
+        Drive(() => ShowEditor(editor),
+            () =>
+            {
+                if (!editor.Visible) return false;
+                DataGridView host = editor.MainGrid.Controls.OfType<DataGridView>().Single();
+                host.ControlAdded += (s, e) => e.Control.KeyPress += (k, key) => pressed.Add(key.KeyChar);
+                host.CurrentCell = host["Value_20162017", Enumerable.Range(0, host.RowCount).First(r => editor.MainGrid.Rows[r].Cells["Label"].Value.ToString().Trim() == "Date of board meeting")];
+                typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(host, new object[] { Message.Create(host.Handle, 0x0102, (IntPtr)'1', IntPtr.Zero) });
+                Assert.IsAssignableFrom<DateTimePicker>(host.Controls.Cast<Control>().Single(c => c.Visible));
+                return true;
+            });
+
+        Assert.Equal(new[] { '1' }, pressed);
     }
 
     [Fact]

@@ -105,6 +105,20 @@ public partial class DialogTests
         }
     }
 
+    // A click on a node of a tree where the tree draws it: the left button goes down and comes up on its text.
+    private static void ClickNode(RadTreeView tree, string text)
+    {
+        TreeView view = tree.Controls.OfType<TreeView>().Single();
+        Func<TreeNodeCollection, IEnumerable<TreeNode>> all = null;
+        all = nodes => nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(all(n.Nodes)));
+        Rectangle bounds = all(view.Nodes).Single(n => n.Text == text).Bounds;
+        MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, bounds.X + 5, bounds.Y + bounds.Height / 2, 0);
+        foreach (string raise in new[] { "OnMouseDown", "OnMouseUp" })
+        {
+            typeof(Control).GetMethod(raise, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, new object[] { click });
+        }
+    }
+
     private static AlsaVel.FieldInfo ShownField(MainForm3 editor)
     {
         return (AlsaVel.FieldInfo)Field<PropertyGrid>(editor, "PropertyEditor2").SelectedObject;
@@ -125,6 +139,7 @@ public partial class DialogTests
         };
     }
 
+    // The period of the mapping chosen first in the period list with the mouse.
     [Fact]
     public void AConceptDraggedOntoACellOfTheWorkbookTakesTheValueOfTheCell()
     {
@@ -136,6 +151,7 @@ public partial class DialogTests
         {
             () =>
             {
+                ClickNode(Field<RadTreeView>(editor, "ContextTree"), "01-04-2015 - 31-03-2016");
                 MapConcept(editor, "Share capital", 0, 1);
                 shown = Describe(ShownField(editor));
                 return true;
@@ -143,9 +159,9 @@ public partial class DialogTests
         }).Concat(CloseUnsaved(editor)).ToArray());
 
         DataRow fact = editor.DataSource.Select("Element = 'sample_ShareCapital'").Single();
-        Assert.Equal(1500000, ValueConverter.ToDouble(fact["Value_20162017"]));
-        Assert.Equal("Balance!R1C2", fact["CellRef_20162017"]);
-        Assert.Equal("ShareCapital | Balance!R1C2 | 01-04-2016 - 31-03-2017 | Indian rupee | 2 (Two decimal places) | Actual", shown);
+        Assert.Equal(1500000, ValueConverter.ToDouble(fact["Value_20152016"]));
+        Assert.Equal("Balance!R1C2", fact["CellRef_20152016"]);
+        Assert.Equal("ShareCapital | Balance!R1C2 | 01-04-2015 - 31-03-2016 | Indian rupee | 2 (Two decimal places) | Actual", shown);
     }
 
     [Fact]
@@ -163,7 +179,13 @@ public partial class DialogTests
                 Click(editor, "saveButton");
                 return true;
             },
-            () => Answer(messages)
+            () => Answer(messages),
+            () =>
+            {
+                Click(editor, "applyButton");
+                return true;
+            },
+            () => Field<FpSpread>(editor, "spreadSheet").Sheets.Find("XBRL_Facts") != null
         }).ToArray());
         MainForm3 reopened = OpenEditor(report);
         FpSpread spread = Field<FpSpread>(reopened, "spreadSheet");
@@ -177,12 +199,11 @@ public partial class DialogTests
                 colour = spread.ActiveSheet.Cells[0, 1].BackColor;
                 ClickCell(spread, 0, 1);
                 shown = Describe(ShownField(reopened));
-                Click(reopened, "applyButton");
                 return true;
-            },
-            () => spread.Sheets.Find("XBRL_Facts") != null
+            }
         }).ToArray());
-        // The workbook saved with its own sheet of the report's values, the mapped one marked as taken from its cell.
+        // The workbook saved after the report, in the same session, with its own sheet of the report's values, the
+        // mapped one marked as taken from its cell.
         IWorkbook saved;
         using (FileStream stream = File.OpenRead(path))
         {

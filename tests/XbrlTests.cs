@@ -150,7 +150,8 @@ public class XbrlTests : IDisposable
         dimensional.Columns.Add(R(-1195682983), typeof(int));
         object revenue = Find(facts, R(-1195686680), "sample_Revenue")[R(-1195682983)];
         string productA = "sample_ProductAxis#sample_ProductAMember", productB = "sample_ProductAxis#sample_ProductBMember";
-        dimensional.Rows.Add(1, 0, "sample_Revenue", Current, string.Empty, "sample_Revenue", productA + "|" + productB, "D0", string.Empty, null, revenue);
+        // The row of the columns, as the dimensional form saves it.
+        dimensional.Rows.Add(1, 0, "sample_Revenue", Current, string.Empty, null, productA + "|" + productB, "D0", string.Empty, null, revenue);
         dimensional.Rows.Add(0, 0, "sample_Revenue", Current, productA, "sample_Revenue", "3000000", "D1", string.Empty, "INR", revenue);
         dimensional.Rows.Add(0, 1, "sample_Revenue", Current, productB, "sample_Revenue", "2000000", "D2", string.Empty, "INR", revenue);
         return dimensional;

@@ -54,6 +54,11 @@ namespace Telerik.WinControls.UI
         {
         }
 
+        /// <summary>Hands the key that starts the edit to an editor that shows no text box, as the keyboard would.</summary>
+        internal virtual void PressKey(char key)
+        {
+        }
+
         public virtual bool EndEdit()
         {
             return true;
@@ -251,7 +256,7 @@ namespace Telerik.WinControls.UI
     /// <summary>A date editor in the format CustomFormat gives.</summary>
     public class RadDateTimeEditor : BaseGridEditor
     {
-        private readonly DateTimePicker picker = new DateTimePicker();
+        private readonly DatePicker picker = new DatePicker();
 
         public RadDateTimeEditor()
         {
@@ -302,6 +307,21 @@ namespace Telerik.WinControls.UI
         protected override RadElement CreateEditorElement()
         {
             return new HostedEditorElement(picker);
+        }
+
+        internal override void PressKey(char key)
+        {
+            picker.PressKey(key);
+        }
+
+        /// <summary>A date picker that takes a key as the character message of the keyboard.</summary>
+        private sealed class DatePicker : DateTimePicker
+        {
+            internal void PressKey(char key)
+            {
+                Message message = Message.Create(Handle, 0x0102, (IntPtr)key, IntPtr.Zero);
+                WndProc(ref message);
+            }
         }
     }
 

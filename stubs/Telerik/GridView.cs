@@ -1278,7 +1278,12 @@ namespace Telerik.WinControls.UI
                 }
             };
             Host.KeyPress += OnHostKeyPress;
-            Host.KeyDown += (s, e) => OnKeyDown(e);
+            Host.KeyDown += (s, e) =>
+            {
+                OnKeyDown(e);
+                // Mono's grid takes F2 as an input key: it comes here, not through GridHost.ProcessDialogKey.
+                e.Handled = e.Handled || ProcessGridKey(e);
+            };
             Host.KeyUp += (s, e) => OnKeyUp(e);
             Host.MouseDown += (s, e) => OnMouseDown(e);
             Host.MouseUp += (s, e) => OnMouseUp(e);
@@ -1988,6 +1993,10 @@ namespace Telerik.WinControls.UI
                     typed.Text = e.KeyChar.ToString();
                     typed.Select(typed.Text.Length, 0);
                     activeEditor.IsModified = true;
+                }
+                else
+                {
+                    activeEditor.PressKey(e.KeyChar);
                 }
                 e.Handled = true;
             }

@@ -1018,6 +1018,12 @@ namespace Telerik.WinControls.UI
                 e.Cancel = true;
                 return;
             }
+            // The node was chosen as the button went down on it (OnTreeMouseDown): the choice as it comes up is not made again.
+            if (e.Action == TreeViewAction.ByMouse)
+            {
+                e.Cancel = true;
+                return;
+            }
             RadTreeNode node = e.Node?.Tag as RadTreeNode;
             if (node != null && node == selectedWithoutWindow)
             {

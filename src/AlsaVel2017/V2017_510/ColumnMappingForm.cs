@@ -628,7 +628,7 @@ public sealed partial class ColumnMappingForm : RadForm
 		this.saveButton.Size = new Size(78, 29);
 		this.saveButton.TabIndex = 7;
 		this.saveButton.Text = StringResolver.ResolveString(-1195686478);
-		this.saveButton.Click += new EventHandler(this.OnSaveClick);
+		this.saveButton.Click += new EventHandler(this.OnCloseClick);
 		this.addButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
 		this.addButton.ImageIndex = 0;
 		this.addButton.Location = new Point(78, 3);

@@ -358,6 +358,9 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 				if (result == 1 && !ValueConverter.IsEmpty(row[StringResolver.ResolveString(-1195702636) + code]))
 					database.CountRows("UPDATE Facts SET CellRef = '" + SqlEscaper.Escape(ValueConverter.ToText(row[StringResolver.ResolveString(-1195702636) + code])) + "', RowNo = " + ValueConverter.ToInteger(row[StringResolver.ResolveString(-1195702655) + code]) + ", ColumnNo = " + ValueConverter.ToInteger(row[StringResolver.ResolveString(-1195702646) + code]) + ", Source = '" + StringResolver.ResolveString(-1195694312) + "' WHERE FactID = '" + SqlEscaper.Escape(ValueConverter.ToText(row[StringResolver.ResolveString(-1195702586) + code])) + "'");
 			}
+		// The workbook's sheet of the report's values is written from what has just been saved.
+		if (result == 1)
+			LookupTable = database.QueryDataTable(StringResolver.ResolveString(-1195696698) + SqlText(CurrentUser) + StringResolver.ResolveString(-1195674986));
 		if (result == -199)
 			Dialogs.ShowError(StringResolver.ResolveString(-1195694391));
 		else if (database.GetConnectionString() == string.Empty)
