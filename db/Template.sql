@@ -127,7 +127,7 @@ CREATE TABLE Company (
     CompID       TEXT PRIMARY KEY,
     CompanyName  TEXT,
     ParentID     TEXT,
-    CurrencyID   INTEGER,
+    CurrencyID   TEXT,
     Decimals     INTEGER,
     Template     TEXT,
     CIN          TEXT,
@@ -143,7 +143,7 @@ CREATE TABLE Reports (
     ReportID      TEXT PRIMARY KEY,
     ReportName    TEXT,
     EntityTypeID  INTEGER,
-    CurrencyID    INTEGER,
+    CurrencyID    TEXT,
     Decimals      INTEGER,
     Template      TEXT,
     CompID        TEXT,
@@ -183,15 +183,16 @@ INSERT INTO EntityTypes (TypeID, TypeName) VALUES
     (3, 'Limited liability partnership'),
     (4, 'Branch office');
 
+-- A currency's key is the unit of its amounts (Units).
 CREATE TABLE Currencies (
-    ID           INTEGER PRIMARY KEY,
+    ID           TEXT PRIMARY KEY,
     CurrencyName TEXT
 );
 INSERT INTO Currencies (ID, CurrencyName) VALUES
-    (1, 'Indian rupee'),
-    (2, 'US dollar'),
-    (3, 'Euro'),
-    (4, 'Pound sterling');
+    ('INR', 'Indian rupee'),
+    ('USD', 'US dollar'),
+    ('EUR', 'Euro'),
+    ('GBP', 'Pound sterling');
 
 -- Besides INF, 0 and 2, which the forms add themselves.
 CREATE TABLE DecimalOptions (

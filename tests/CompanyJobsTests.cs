@@ -109,7 +109,7 @@ public class CompanyJobsTests : IDisposable
         Field<RadTextBox>(form, "txtTaxonomyUrl").Text = cin;
         Field<RadTextBox>(form, "txtFilename").Text = "AAACA1234A";
         Field<RadTextBox>(form, "txtNewTargetNs").Text = "1 Main Road\r\nBangalore";
-        Field<RadDropDownList>(form, "cboFilingIndicator").SelectedValue = 1L;
+        Field<RadDropDownList>(form, "cboFilingIndicator").SelectedValue = "INR";
         return form;
     }
 
@@ -151,7 +151,7 @@ public class CompanyJobsTests : IDisposable
         Assert.Equal(AppConfig.ReleaseFileName, Open(database).GetValue(R(-1195796814)));
         Assert.Equal(2, Query(database, "SELECT * FROM Periods WHERE PeriodID IN ('20152016', '20162017')").Rows.Count);
         DataTable company = Query(database, "SELECT CompanyName, CIN, PAN, Address, CurrencyID, EntityTypeID, IsNew FROM Company");
-        Assert.Equal(new object[] { "Acme Industries Limited", Cin, "AAACA1234A", "1 Main Road\r\nBangalore", 1L, 3L, 0L }, company.Rows[0].ItemArray);
+        Assert.Equal(new object[] { "Acme Industries Limited", Cin, "AAACA1234A", "1 Main Road\r\nBangalore", "INR", 3L, 0L }, company.Rows[0].ItemArray);
         DataTable library = Query(database, "SELECT PName, FileVarName, FileLocation FROM Library2016");
         Assert.Equal(new object[] { "Acme Industries Limited", Cin, database }, library.Rows[0].ItemArray);
         DataRow record = records.Rows[0];
@@ -174,7 +174,7 @@ public class CompanyJobsTests : IDisposable
         form.SetEntryTable(records);
         form.Show();
         Assert.Equal("AAACA1234A", Field<RadTextBox>(form, "txtFilename").Text);
-        Assert.Equal(1L, Field<RadDropDownList>(form, "cboFilingIndicator").SelectedValue);
+        Assert.Equal("INR", Field<RadDropDownList>(form, "cboFilingIndicator").SelectedValue);
         Field<RadTextBox>(form, "txtRoleUri").Text = "Acme Industries (India) Limited";
         Field<RadTextBox>(form, "txtFilename").Text = "AAACA9999Z";
         Click(form, "btnOK");
@@ -290,7 +290,7 @@ public class CompanyJobsTests : IDisposable
 
         DataTable report = Query(database, "SELECT ReportID, ReportName, CompID, Template, Folder, Decimals, CurrencyID, Language, IsAuditor, IsDraft FROM Reports");
         string reportId = (string)report.Rows[0]["ReportID"];
-        Assert.Equal(new object[] { reportId, "Manager", companyId, AppConfig.GetLicenseTypeName(), "XBRL Acme Industries Limited_2016-2017", 2L, 1L, "English", 0L, 0L },
+        Assert.Equal(new object[] { reportId, "Manager", companyId, AppConfig.GetLicenseTypeName(), "XBRL Acme Industries Limited_2016-2017", 2L, "INR", "English", 0L, 0L },
             report.Rows[0].ItemArray);
         Assert.True(Directory.Exists(Path.Combine(Application.StartupPath, "XBRL Acme Industries Limited_2016-2017")));
         Assert.Equal(new[] { "20152016", "20162017" },

@@ -91,6 +91,44 @@ public partial class DialogTests
         return browser;
     }
 
+    // The import of the reports window's panel of tags: its Import button, the question it asks, the workbook chosen,
+    // and the message and log it ends with.
+    private static Func<bool>[] ImportSteps(RecordBrowserForm browser, string workbook, List<string> messages)
+    {
+        return new Func<bool>[]
+        {
+            () =>
+            {
+                if (!Field<Button>(browser, "btnImport").Visible) return false;
+                Click(browser, "btnImport");
+                return true;
+            },
+            () => Answer(messages, DialogResult.Yes),
+            () => ChooseFile(workbook),
+            () => Answer(messages),
+            () => Answer(messages)
+        };
+    }
+
+    // A copy of a data-entry workbook of the program with the revenue of the year filled in.
+    private string WorkbookWithRevenue(string template, string name)
+    {
+        string workbook = Path.Combine(dataDirectory, name);
+        IWorkbook book;
+        using (FileStream file = File.OpenRead(template))
+        {
+            book = new HSSFWorkbook(file);
+        }
+        IRow revenue = book.GetSheet("Profit and loss").GetRow(4);
+        Assert.Equal("sample_Revenue", revenue.GetCell(ReportExporter.CodeColumn).StringCellValue);
+        revenue.CreateCell(ReportExporter.FirstPeriodColumn).SetCellValue(5000000);
+        using (FileStream file = File.Create(workbook))
+        {
+            book.Write(file);
+        }
+        return workbook;
+    }
+
     private static string CreateCompanyRow(string id, string name)
     {
         DataAccessFactory.Create().CountRows("INSERT INTO Company (CompID, CompanyName, CIN) VALUES ('" + id + "', '" + name + "', 'U72200KA2010PTC012345')");
@@ -205,7 +243,8 @@ public partial class DialogTests
         RadGridView grid = Field<RadGridView>(browser, "gridView");
         List<string> messages = new List<string>();
 
-        Drive(() => browser.Show(new Form()),
+        Drive(() => browser.Show(new Form()), new Func<bool>[]
+        {
             () =>
             {
                 if (!browser.Visible || grid.Rows.Count != 2) return false;
@@ -240,17 +279,8 @@ public partial class DialogTests
                 grid.CurrentRow = ReportRow(grid, target);
                 Click(browser, "radButton6");
                 return true;
-            },
-            () =>
-            {
-                if (!Field<Button>(browser, "btnImport").Visible) return false;
-                Click(browser, "btnImport");
-                return true;
-            },
-            () => Answer(messages, DialogResult.Yes),
-            () => ChooseFile(workbook),
-            () => Answer(messages),
-            () => Answer(messages));
+            }
+        }.Concat(ImportSteps(browser, workbook, messages)).ToArray());
 
         Assert.Equal("Template exported.", messages[1]);
         Assert.Equal("The workbook was imported.", messages[3]);
@@ -267,38 +297,52 @@ public partial class DialogTests
         string company = CreateCompanyRow("C-1", "First Company");
         string report = AddReport(company);
         DataAccessFactory.Create().CountRows("UPDATE Reports SET IsAuditor = 1 WHERE ReportID = '" + report + "'");
-        // The dashboard's Cost audit template, saved and filled in: the revenue of the year.
-        string workbook = Path.Combine(dataDirectory, "Cost audit.xls");
-        IWorkbook book;
-        using (FileStream file = File.OpenRead(AppConfig.GetTempFilePath()))
-        {
-            book = new HSSFWorkbook(file);
-        }
-        IRow revenue = book.GetSheet("Profit and loss").GetRow(4);
-        Assert.Equal("sample_Revenue", revenue.GetCell(ReportExporter.CodeColumn).StringCellValue);
-        revenue.CreateCell(ReportExporter.FirstPeriodColumn).SetCellValue(5000000);
-        using (FileStream file = File.Create(workbook))
-        {
-            book.Write(file);
-        }
+        // The dashboard's Cost audit template, saved and filled in.
+        string workbook = WorkbookWithRevenue(AppConfig.GetTempFilePath(), "Cost audit.xls");
         RecordBrowserForm browser = ReportsWindow(company);
         RadGridView grid = Field<RadGridView>(browser, "gridView");
         List<string> messages = new List<string>();
 
-        Drive(() => browser.Show(new Form()),
+        // The import of an auditor's report starts from the button itself.
+        Drive(() => browser.Show(new Form()), new Func<bool>[]
+        {
             () =>
             {
                 if (!browser.Visible || grid.Rows.Count != 1) return false;
                 Click(browser, "radButton6");
                 return true;
-            },
-            () => Answer(messages, DialogResult.Yes),
-            () => ChooseFile(workbook),
-            () => Answer(messages),
-            () => Answer(messages));
+            }
+        }.Concat(ImportSteps(browser, workbook, messages).Skip(1)).ToArray());
 
         Assert.Equal("The workbook was imported.", messages[1]);
         DataRow fact = Assert.Single(Query("SELECT Period, Value FROM Facts WHERE ReportID = '" + report + "' AND Element = 'sample_Revenue'").Rows.Cast<DataRow>());
         Assert.Equal(new object[] { "20162017", "5000000" }, fact.ItemArray);
+    }
+
+    // The element sheets are read for the tag of the balance sheet and income statement, which the panel ticks; an
+    // amount takes the unit of the report's currency, here the euro.
+    [Fact]
+    public void TheDataEntryWorkbookFilledInIsImportedIntoADraftReport()
+    {
+        string company = CreateCompanyRow("C-1", "First Company");
+        string report = AddReport(company);
+        DataAccessFactory.Create().CountRows("UPDATE Reports SET IsDraft = 1, CurrencyID = 'EUR' WHERE ReportID = '" + report + "'");
+        string workbook = WorkbookWithRevenue(AppConfig.GetExportFilePath(), "Data entry.xls");
+        RecordBrowserForm browser = ReportsWindow(company);
+        List<string> messages = new List<string>();
+
+        Drive(() => browser.Show(new Form()), new Func<bool>[]
+        {
+            () =>
+            {
+                if (!browser.Visible || Field<RadGridView>(browser, "gridView").Rows.Count != 1) return false;
+                Click(browser, "radButton6");
+                return true;
+            }
+        }.Concat(ImportSteps(browser, workbook, messages)).ToArray());
+
+        Assert.Equal("The workbook was imported.", messages[1]);
+        DataRow fact = Assert.Single(Query("SELECT Period, Value, Unit FROM Facts WHERE ReportID = '" + report + "' AND Element = 'sample_Revenue'").Rows.Cast<DataRow>());
+        Assert.Equal(new object[] { "20162017", "5000000", "EUR" }, fact.ItemArray);
     }
 }
