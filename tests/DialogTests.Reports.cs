@@ -110,9 +110,14 @@ public partial class DialogTests
         };
     }
 
-    // A copy of a data-entry workbook of the program with the revenue of the year filled in.
-    private string WorkbookWithRevenue(string template, string name)
+    // A report of the company, with the settings given, into which the reports window imports a copy of a data-entry
+    // workbook of the program with the revenue of the year filled in; the revenue's saved row is returned. The import
+    // starts from the View tags button itself, or from the Import button of the panel of tags that it opens.
+    private DataRow ImportedRevenue(string settings, string template, string name, bool fromPanel)
     {
+        string company = CreateCompanyRow("C-1", "First Company");
+        string report = AddReport(company);
+        DataAccessFactory.Create().CountRows("UPDATE Reports SET " + settings + " WHERE ReportID = '" + report + "'");
         string workbook = Path.Combine(dataDirectory, name);
         IWorkbook book;
         using (FileStream file = File.OpenRead(template))
@@ -126,7 +131,21 @@ public partial class DialogTests
         {
             book.Write(file);
         }
-        return workbook;
+        RecordBrowserForm browser = ReportsWindow(company);
+        List<string> messages = new List<string>();
+
+        Drive(() => browser.Show(new Form()), new Func<bool>[]
+        {
+            () =>
+            {
+                if (!browser.Visible || Field<RadGridView>(browser, "gridView").Rows.Count != 1) return false;
+                Click(browser, "radButton6");
+                return true;
+            }
+        }.Concat(ImportSteps(browser, workbook, messages).Skip(fromPanel ? 0 : 1)).ToArray());
+
+        Assert.Equal("The workbook was imported.", messages[1]);
+        return Assert.Single(Query("SELECT Period, Value, Unit FROM Facts WHERE ReportID = '" + report + "' AND Element = 'sample_Revenue'").Rows.Cast<DataRow>());
     }
 
     private static string CreateCompanyRow(string id, string name)
@@ -291,32 +310,13 @@ public partial class DialogTests
         Assert.Equal(new object[] { "Item#Item A", "100" }, tableRow.ItemArray);
     }
 
+    // The dashboard's Cost audit template, saved and filled in; an auditor's report imports it from the button itself.
     [Fact]
     public void TheCostAuditTemplateFilledInIsImportedIntoAnAuditorsReport()
     {
-        string company = CreateCompanyRow("C-1", "First Company");
-        string report = AddReport(company);
-        DataAccessFactory.Create().CountRows("UPDATE Reports SET IsAuditor = 1 WHERE ReportID = '" + report + "'");
-        // The dashboard's Cost audit template, saved and filled in.
-        string workbook = WorkbookWithRevenue(AppConfig.GetTempFilePath(), "Cost audit.xls");
-        RecordBrowserForm browser = ReportsWindow(company);
-        RadGridView grid = Field<RadGridView>(browser, "gridView");
-        List<string> messages = new List<string>();
+        DataRow fact = ImportedRevenue("IsAuditor = 1", AppConfig.GetTempFilePath(), "Cost audit.xls", false);
 
-        // The import of an auditor's report starts from the button itself.
-        Drive(() => browser.Show(new Form()), new Func<bool>[]
-        {
-            () =>
-            {
-                if (!browser.Visible || grid.Rows.Count != 1) return false;
-                Click(browser, "radButton6");
-                return true;
-            }
-        }.Concat(ImportSteps(browser, workbook, messages).Skip(1)).ToArray());
-
-        Assert.Equal("The workbook was imported.", messages[1]);
-        DataRow fact = Assert.Single(Query("SELECT Period, Value FROM Facts WHERE ReportID = '" + report + "' AND Element = 'sample_Revenue'").Rows.Cast<DataRow>());
-        Assert.Equal(new object[] { "20162017", "5000000" }, fact.ItemArray);
+        Assert.Equal(new object[] { "20162017", "5000000" }, fact.ItemArray.Take(2));
     }
 
     // The element sheets are read for the tag of the balance sheet and income statement, which the panel ticks; an
@@ -324,25 +324,8 @@ public partial class DialogTests
     [Fact]
     public void TheDataEntryWorkbookFilledInIsImportedIntoADraftReport()
     {
-        string company = CreateCompanyRow("C-1", "First Company");
-        string report = AddReport(company);
-        DataAccessFactory.Create().CountRows("UPDATE Reports SET IsDraft = 1, CurrencyID = 'EUR' WHERE ReportID = '" + report + "'");
-        string workbook = WorkbookWithRevenue(AppConfig.GetExportFilePath(), "Data entry.xls");
-        RecordBrowserForm browser = ReportsWindow(company);
-        List<string> messages = new List<string>();
+        DataRow fact = ImportedRevenue("IsDraft = 1, CurrencyID = 'EUR'", AppConfig.GetExportFilePath(), "Data entry.xls", true);
 
-        Drive(() => browser.Show(new Form()), new Func<bool>[]
-        {
-            () =>
-            {
-                if (!browser.Visible || Field<RadGridView>(browser, "gridView").Rows.Count != 1) return false;
-                Click(browser, "radButton6");
-                return true;
-            }
-        }.Concat(ImportSteps(browser, workbook, messages)).ToArray());
-
-        Assert.Equal("The workbook was imported.", messages[1]);
-        DataRow fact = Assert.Single(Query("SELECT Period, Value, Unit FROM Facts WHERE ReportID = '" + report + "' AND Element = 'sample_Revenue'").Rows.Cast<DataRow>());
         Assert.Equal(new object[] { "20162017", "5000000", "EUR" }, fact.ItemArray);
     }
 }
