@@ -92,6 +92,7 @@ public partial class DialogTests
         List<string> roles = null;
         List<string> rows = new List<string>();
         List<string> columns = null;
+        string expander = null;
 
         Drive(() => ShowEditor(editor),
             () =>
@@ -104,6 +105,10 @@ public partial class DialogTests
                     rows.Add(ValueConverter.ToText(row.Cells["Label"].Value));
                 }
                 columns = editor.MainGrid.Columns.Cast<GridViewDataColumn>().Where(c => c.IsVisible).Select(c => c.HeaderText).ToList();
+                RadTreeView tree = Field<RadTreeView>(editor, "NavigationTree");
+                ClickNode(tree, "Directors", true);
+                TreeNode directors = tree.Controls.OfType<TreeView>().Single().Nodes.Cast<TreeNode>().Single(n => n.Text == "Directors");
+                expander = tree.SelectedNode.Text + "; Directors " + (directors.IsExpanded ? "expanded" : "collapsed");
                 return true;
             });
 
@@ -113,6 +118,8 @@ public partial class DialogTests
         Assert.Contains("Name of company", rows);
         Assert.Contains("Significant accounting policies", rows);
         Assert.Equal(new[] { "Particulars", "01-04-2016 - 31-03-2017", "01-04-2015 - 31-03-2016" }, columns);
+        // A click on a section's expander opens it and leaves the section shown as it was.
+        Assert.Equal("General information; Directors expanded", expander);
     }
 
     [Fact]

@@ -105,14 +105,17 @@ public partial class DialogTests
         }
     }
 
-    // A click on a node of a tree where the tree draws it: the left button goes down and comes up on its text.
-    private static void ClickNode(RadTreeView tree, string text)
+    // A click on the first node of a tree with the text, where the tree draws it: the left button goes down and comes up on
+    // its text, or on its expander.
+    private static void ClickNode(RadTreeView tree, string text, bool onExpander = false)
     {
         TreeView view = tree.Controls.OfType<TreeView>().Single();
         Func<TreeNodeCollection, IEnumerable<TreeNode>> all = null;
         all = nodes => nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(all(n.Nodes)));
-        Rectangle bounds = all(view.Nodes).Single(n => n.Text == text).Bounds;
-        MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, bounds.X + 5, bounds.Y + bounds.Height / 2, 0);
+        Rectangle bounds = all(view.Nodes).First(n => n.Text == text).Bounds;
+        int y = bounds.Y + bounds.Height / 2;
+        int x = onExpander ? Enumerable.Range(0, bounds.X).First(i => view.HitTest(i, y).Location == TreeViewHitTestLocations.PlusMinus) : bounds.X + 5;
+        MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, x, y, 0);
         foreach (string raise in new[] { "OnMouseDown", "OnMouseUp" })
         {
             typeof(Control).GetMethod(raise, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, new object[] { click });

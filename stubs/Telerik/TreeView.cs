@@ -1055,8 +1055,9 @@ namespace Telerik.WinControls.UI
         private void OnTreeMouseDown(object sender, MouseEventArgs e)
         {
             RadTreeNode node = NodeAt(e.Location);
-            // A node is chosen as the button goes down on it, so that a drag that starts there carries it.
-            if (node != null && (e.Button == MouseButtons.Right || e.Button == MouseButtons.Left))
+            // A node is chosen as the button goes down on it, so that a drag that starts there carries it; its expander only expands it.
+            if (node != null && (e.Button == MouseButtons.Right || e.Button == MouseButtons.Left)
+                && TreeViewControl.HitTest(e.Location).Location != TreeViewHitTestLocations.PlusMinus)
             {
                 SelectedNode = node;
             }
