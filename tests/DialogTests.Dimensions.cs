@@ -27,12 +27,7 @@ public partial class DialogTests
     {
         return new Func<bool>[]
         {
-            () =>
-            {
-                if (!editor.Visible) return false;
-                Field<RadTreeView>(editor, "NavigationTree").SelectedNode = ConceptNode(editor, "Revenue by product");
-                return true;
-            },
+            ChooseConcept(editor, "Revenue by product"),
             () =>
             {
                 editor.BeginInvoke(new MethodInvoker(() => ClickCell(editor.MainGrid, "Revenue by product [Table]", "Value_20162017", MouseButtons.Left)));

@@ -42,6 +42,17 @@ public partial class DialogTests
         return Field<RadTreeView>(editor, "NavigationTree").Nodes.SelectMany(n => new[] { n }.Concat(Descendants(n))).First(n => n.Text == label);
     }
 
+    // The step that chooses a concept in the editor's tree, once the editor is shown.
+    private static Func<bool> ChooseConcept(MainForm3 editor, string label)
+    {
+        return () =>
+        {
+            if (!editor.Visible) return false;
+            Field<RadTreeView>(editor, "NavigationTree").SelectedNode = ConceptNode(editor, label);
+            return true;
+        };
+    }
+
     private static IEnumerable<RadTreeNode> Descendants(RadTreeNode node)
     {
         return node.Nodes.SelectMany(n => new[] { n }.Concat(Descendants(n)));
@@ -69,12 +80,7 @@ public partial class DialogTests
     {
         return new Func<bool>[]
         {
-            () =>
-            {
-                if (!editor.Visible) return false;
-                Field<RadTreeView>(editor, "NavigationTree").SelectedNode = ConceptNode(editor, "Share capital");
-                return true;
-            },
+            ChooseConcept(editor, "Share capital"),
             () =>
             {
                 DataGridView host = editor.MainGrid.Controls.OfType<DataGridView>().Single();

@@ -41,12 +41,7 @@ public partial class DialogTests
         List<string> questions = new List<string>();
 
         Drive(() => ShowEditor(editor),
-            () =>
-            {
-                if (!editor.Visible) return false;
-                Field<RadTreeView>(editor, "NavigationTree").SelectedNode = ConceptNode(editor, "General information");
-                return true;
-            },
+            ChooseConcept(editor, "General information"),
             () =>
             {
                 AssertDrawn(editor);

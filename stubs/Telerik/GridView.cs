@@ -1987,7 +1987,7 @@ namespace Telerik.WinControls.UI
                 {
                     boxes.AddRange(control is TextBoxBase ? new[] { (TextBoxBase)control } : control.Controls.OfType<TextBoxBase>());
                 }
-                TextBoxBase typed = boxes.Find(b => b.Focused) ?? boxes.Find(b => true);
+                TextBoxBase typed = boxes.Find(b => b.Focused) ?? boxes.FirstOrDefault();
                 if (typed != null)
                 {
                     typed.Text = e.KeyChar.ToString();
