@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using ICSharpCode.SharpZipLib.Zip;
 using Telerik.WinControls.UI;
 using Xunit;
 
@@ -134,6 +135,11 @@ public partial class DialogTests
         string report = EditorReport();
         MainForm3 editor = OpenEditor(report);
         List<string> messages = new List<string>();
+        // With the backup's interval at 0, Save also starts the timed backup (Backup.exe) of the company's database.
+        AppConfig.SetGracePeriodDays(0);
+        string backup = Path.Combine(Application.StartupPath, "Backup_" + AppConfig.GetUpdateUrl() + ".zip");
+        File.Delete(backup);
+        byte[] backedUp = null;
 
         Drive(() => ShowEditor(editor), TypeShareCapital(editor, "1500000").Concat(new Func<bool>[]
         {
@@ -142,10 +148,30 @@ public partial class DialogTests
                 Click(editor, "saveButton");
                 return true;
             },
-            () => Answer(messages)
+            () => Answer(messages),
+            () =>
+            {
+                try
+                {
+                    using (ZipFile zip = new ZipFile(backup))
+                    using (MemoryStream entry = new MemoryStream())
+                    {
+                        zip.GetInputStream(zip.GetEntry(Path.GetFileName(companyDatabase))).CopyTo(entry);
+                        backedUp = entry.ToArray();
+                    }
+                }
+                catch (Exception e) when (e is IOException || e is ZipException)
+                {
+                    // Not there yet, or still being written.
+                    return false;
+                }
+                Assert.True(editor.Visible);
+                return true;
+            }
         }).ToArray());
 
         Assert.Equal(new[] { "The report has been saved." }, messages);
+        Assert.Equal(File.ReadAllBytes(companyDatabase), backedUp);
         Assert.Equal(new[] { "sample_ShareCapital 20162017 1500000 INR", "sample_ShareholdersFunds 20162017 1500000 INR" },
             Query("SELECT Element, Period, Value, Unit FROM Facts WHERE ReportID = '" + report + "' ORDER BY Element").Rows.Cast<DataRow>()
                 .Select(r => r[0] + " " + r[1] + " " + ValueConverter.ToDouble(r[2]) + " " + r[3]));
