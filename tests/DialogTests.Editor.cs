@@ -178,7 +178,7 @@ public partial class DialogTests
     }
 
     [Fact]
-    public void AValueMultipliedFromTheCellMenuIsSavedAndACellLeftWithEscapeStaysEmpty()
+    public void AValueMultipliedAndAUnitChosenFromTheCellMenuAreSavedAndACellLeftWithEscapeOrGivenLettersStaysEmpty()
     {
         string report = EditorReport();
         MainForm3 editor = OpenEditor(report);
@@ -196,6 +196,9 @@ public partial class DialogTests
                 if (!menu.Visible) return false;
                 ToolStripMenuItem multiply = (ToolStripMenuItem)menu.Items.Cast<ToolStripItem>().Single(i => i.Text == "Multiply by");
                 ToolStripItem thousand = multiply.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "Thousand");
+                // The menu's first list is the unit of the value.
+                ToolStripComboBox units = menu.Items.OfType<ToolStripComboBox>().First();
+                units.SelectedIndex = units.FindStringExact("US dollar");
                 editor.BeginInvoke(new MethodInvoker(() =>
                 {
                     thousand.PerformClick();
@@ -212,15 +215,17 @@ public partial class DialogTests
                     .Invoke(host, new object[] { Message.Create(host.Handle, 0x0100, (IntPtr)(int)Keys.F2, IntPtr.Zero) });
                 typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic)
                     .Invoke(host.Controls.Cast<Control>().Single(c => c is UpDownBase), new object[] { new KeyEventArgs(Keys.Escape) });
+                // Letters typed into the reserves, then Enter, enter nothing.
+                TypeInGrid(editor.MainGrid, "xy");
                 Click(editor, "saveButton");
                 return true;
             },
             () => Answer(new List<string>())
         }).ToArray());
 
-        Assert.Equal(new[] { "sample_ShareCapital 1500250", "sample_ShareholdersFunds 1500250" },
-            Query("SELECT Element, Value FROM Facts WHERE ReportID = '" + report + "' ORDER BY Element").Rows.Cast<DataRow>()
-                .Select(r => r[0] + " " + ValueConverter.ToDouble(r[1])));
+        Assert.Equal(new[] { "sample_ShareCapital 1500250 USD", "sample_ShareholdersFunds 1500250 INR" },
+            Query("SELECT Element, Value, Unit FROM Facts WHERE ReportID = '" + report + "' ORDER BY Element").Rows.Cast<DataRow>()
+                .Select(r => r[0] + " " + ValueConverter.ToDouble(r[1]) + " " + r[2]));
     }
 
     // A value of the report as the editor saves it: one row per concept, place (role) and period.
@@ -230,12 +235,14 @@ public partial class DialogTests
             Guid.NewGuid() + "', '" + report + "', '20162017', '" + element + "', '', 'http://www.xbrl.org/2003/role/label', 'http://www.alsavel.example/taxonomy/2016/role/" + role + "', '', 2, 'INR', '" + value + "')");
     }
 
-    // Clicks Validate and answers the message it ends with, or closes the results it shows; the instance written is returned.
+    // Clicks Validate and answers the message it ends with, or takes the results it shows: each finding as its element and
+    // message under the window's headings, then the concept that a double-click on the last finding chooses in the editor.
     private static string Validate(MainForm3 editor, out string message, out List<string> findings)
     {
         DateTime start = DateTime.Now.AddSeconds(-1);
         string shown = null;
         List<string> listed = new List<string>();
+        HelpForm results = null;
         Drive(() => ShowEditor(editor),
             () =>
             {
@@ -246,7 +253,7 @@ public partial class DialogTests
             () =>
             {
                 Form box = OpenMessageBox();
-                HelpForm results = Open<HelpForm>();
+                results = Open<HelpForm>();
                 if (box != null)
                 {
                     shown = Field<string>(box, "msgbox_text");
@@ -254,14 +261,25 @@ public partial class DialogTests
                 }
                 else if (results != null)
                 {
-                    foreach (GridViewRowInfo row in Field<RadGridView>(results, "resultsGridView").Rows)
+                    RadGridView grid = Field<RadGridView>(results, "resultsGridView");
+                    foreach (GridViewRowInfo row in grid.Rows)
                     {
-                        listed.Add(ValueConverter.ToText(row.Cells["Element"].Value) + ": " + ValueConverter.ToText(row.Cells["ErrorDescription"].Value));
+                        listed.Add(grid.Columns["ErrorDescription"].HeaderText + " " + ValueConverter.ToText(row.Cells["ErrorDescription"].Value) + ", " +
+                            grid.Columns["Element"].HeaderText + " " + ValueConverter.ToText(row.Cells["Element"].Value));
                     }
                     AssertDrawn(results);
-                    results.Close();
+                    DoubleClick(grid, grid.Rows.Count - 1);
                 }
                 return box != null || results != null;
+            },
+            () =>
+            {
+                if (results != null)
+                {
+                    listed.Add("Chosen " + Field<RadTreeView>(editor, "NavigationTree").SelectedNode.Text);
+                    results.Close();
+                }
+                return true;
             });
         message = shown;
         findings = listed;
@@ -322,7 +340,22 @@ public partial class DialogTests
         Validate(OpenEditor(report), out message, out findings);
 
         Assert.Null(message);
-        Assert.Equal(new[] { "sample_Revenue: This element has different values in different places of the report for the same period. Enter the same value wherever it appears." }, findings);
+        Assert.Equal(new[] { "Element sample_Revenue, Message This element has different values in different places of the report for the same period. Enter the same value wherever it appears.",
+            "Chosen Revenue from operations" }, findings);
+    }
+
+    [Fact]
+    public void AFindingOfTheValidatorIsListedUnderItsElementAndTakesTheEditorToItsFact()
+    {
+        string report = EditorReport();
+        SavedFact(report, "sample_CompanyCINNumber", "GeneralInformation", "L12345MH2010PLC12345");
+        string message;
+        List<string> findings;
+
+        Validate(OpenEditor(report), out message, out findings);
+
+        Assert.Contains(findings, f => f.StartsWith("Element sample_CompanyCINNumber, Message The format of"));
+        Assert.Equal("Chosen Corporate identity number", findings.Last());
     }
 
     [Fact]

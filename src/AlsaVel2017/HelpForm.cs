@@ -21,6 +21,9 @@ public sealed class HelpForm : Telerik.WinControls.UI.RadForm {
     }
     public void LoadResults(DataTable results) {
         resultsGridView.DataSource = results;
+        // Both kinds of finding hold the element's id in ErrorDescription and the message in Element.
+        resultsGridView.Columns["ErrorDescription"].HeaderText = "Element";
+        resultsGridView.Columns["Element"].HeaderText = "Message";
     }
     private void ResultsGridView_CellDoubleClick(object sender, GridViewCellEventArgs e) {
         DataRowView row = e.Row == null ? null : e.Row.DataBoundItem as DataRowView;
@@ -28,7 +31,7 @@ public sealed class HelpForm : Telerik.WinControls.UI.RadForm {
             return;
         }
         string id = row.DataView.Table.Columns.Contains(StringResolver.ResolveString(-1195682983)) ? ValueConverter.ToText(row[StringResolver.ResolveString(-1195682983)]) : string.Empty;
-        editor.NavigateToCode(reportType, id, ValueConverter.ToText(row["Element"]), ValueConverter.ToText(row["Context"]));
+        editor.NavigateToCode(reportType, id, ValueConverter.ToText(row["ErrorDescription"]), ValueConverter.ToText(row["Context"]));
     }
     protected override void Dispose(bool disposing) {
         if (disposing && (components != null)) {

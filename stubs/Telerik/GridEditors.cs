@@ -59,6 +59,12 @@ namespace Telerik.WinControls.UI
         {
         }
 
+        /// <summary>Whether the key that starts the edit enters the editor's text, as the editor's own control takes keys.</summary>
+        internal virtual bool TakesKey(char key)
+        {
+            return true;
+        }
+
         public virtual bool EndEdit()
         {
             return true;
@@ -141,10 +147,17 @@ namespace Telerik.WinControls.UI
             spin.Maximum = decimal.MaxValue;
             spin.TextAlign = HorizontalAlignment.Right;
             spin.ValueChanged += (s, e) => RaiseValueChanged();
-            spin.KeyPress += (s, e) => IsModified = true;
+            // The spin box refuses a key that is no part of a number before it raises KeyPress.
+            spin.KeyPress += (s, e) => IsModified |= !e.Handled;
         }
 
         internal override bool RoutesKeysToGrid => true;
+
+        internal override bool TakesKey(char key)
+        {
+            NumberFormatInfo format = CultureInfo.CurrentCulture.NumberFormat;
+            return char.IsDigit(key) || key.ToString() == format.NumberDecimalSeparator || key.ToString() == format.NegativeSign;
+        }
 
         public decimal MinValue
         {

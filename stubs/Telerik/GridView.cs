@@ -1988,13 +1988,13 @@ namespace Telerik.WinControls.UI
                     boxes.AddRange(control is TextBoxBase ? new[] { (TextBoxBase)control } : control.Controls.OfType<TextBoxBase>());
                 }
                 TextBoxBase typed = boxes.Find(b => b.Focused) ?? boxes.FirstOrDefault();
-                if (typed != null)
+                if (typed != null && activeEditor.TakesKey(e.KeyChar))
                 {
                     typed.Text = e.KeyChar.ToString();
                     typed.Select(typed.Text.Length, 0);
                     activeEditor.IsModified = true;
                 }
-                else
+                else if (typed == null)
                 {
                     activeEditor.PressKey(e.KeyChar);
                 }
