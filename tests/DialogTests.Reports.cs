@@ -182,6 +182,63 @@ public partial class DialogTests
         Assert.Equal(new[] { first + " FY 2016-2017 U72200KA2010PTC012345 C-1" }, reports);
     }
 
+    // The mouse over the Delete cell of the dashboard's last company, as the grid's window gets it once the step has returned;
+    // what the grid throws is kept in thrown.
+    private static bool Mouse(RadGridView companies, List<Exception> thrown, params string[] steps)
+    {
+        DataGridView host = companies.Controls.OfType<DataGridView>().Single();
+        System.Drawing.Rectangle cell = host.GetCellDisplayRectangle(host.Columns.Cast<DataGridViewColumn>().Single(c => c.HeaderText == "Delete").Index, host.RowCount - 1, false);
+        MouseEventArgs mouse = new MouseEventArgs(steps.Length > 1 ? MouseButtons.Left : MouseButtons.None, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0);
+        host.BeginInvoke(new MethodInvoker(() =>
+        {
+            try
+            {
+                foreach (string step in steps)
+                {
+                    typeof(DataGridView).GetMethod(step, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(host, new object[] { mouse });
+                }
+            }
+            catch (TargetInvocationException e)
+            {
+                thrown.Add(e.InnerException);
+            }
+        }));
+        return true;
+    }
+
+    [Fact]
+    public void TheLastCompanyOfTheDashboardIsDeletedAndTheDashboardStaysOpen()
+    {
+        CreateCompanyRow("C-1", "First Company");
+        string second = CreateCompany("Second Company");
+        AppConfig.SetExportDirectory(second);
+        CreateCompanyRow("C-2", "Second Company");
+        MainForm dashboard = new MainForm();
+        RadGridView companies = Field<RadGridView>(dashboard, "recordsGrid");
+        List<string> questions = new List<string>();
+        List<string> left = new List<string>();
+        List<Exception> thrown = new List<Exception>();
+
+        Drive(() => dashboard.Show(),
+            () => dashboard.Visible && companies.Rows.Count == 2,
+            // The mouse comes over the Delete button of the last row, which shows the row's buttons, and presses it.
+            () => Mouse(companies, thrown, "OnMouseMove"),
+            () => Mouse(companies, thrown, "OnMouseDown", "OnMouseUp", "OnMouseClick"),
+            () => Answer(questions, DialogResult.Yes),
+            () =>
+            {
+                if (companies.Rows.Count > 1) return false;
+                Assert.True(dashboard.Visible);
+                left.AddRange(companies.Rows.Select(r => ValueConverter.ToText(r.Cells[0].Value)));
+                return true;
+            });
+
+        Assert.Equal(new[] { "Delete this company? Its folder, its database and all its reports will be removed." }, questions);
+        Assert.Equal(new[] { "First Company" }, left);
+        Assert.False(Directory.Exists(Path.GetDirectoryName(second)));
+        Assert.Empty(thrown);
+    }
+
     [Fact]
     public void TheDashboardsBackupIsSavedUnderTheNameItProposes()
     {

@@ -1238,7 +1238,8 @@ namespace Telerik.WinControls.UI
                 }
             };
             Host.CellMouseDown += OnHostCellMouseDown;
-            Host.CellMouseClick += OnHostCellMouseClick;
+            // The click reaches the program once Mono has done with the mouse click, which reads the clicked cell again.
+            Host.CellMouseClick += (s, e) => Host.BeginInvoke(new Action(() => OnHostCellMouseClick(s, e)));
             Host.CellMouseDoubleClick += OnHostCellMouseDoubleClick;
             Host.CellMouseMove += OnHostCellMouseMove;
             Host.CellMouseEnter += OnHostCellMouseEnter;
