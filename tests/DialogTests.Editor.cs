@@ -229,10 +229,10 @@ public partial class DialogTests
     }
 
     // A value of the report as the editor saves it: one row per concept, place (role) and period.
-    private static void SavedFact(string report, string element, string role, string value)
+    private static void SavedFact(string report, string element, string role, string value, string period = "20162017")
     {
         DataAccessFactory.Create().CountRows("INSERT INTO Facts (FactID, ReportID, Period, Element, TuplePath, LabelRole, Prefix, ParentTuple, Decimals, Unit, Value) VALUES ('" +
-            Guid.NewGuid() + "', '" + report + "', '20162017', '" + element + "', '', 'http://www.xbrl.org/2003/role/label', 'http://www.alsavel.example/taxonomy/2016/role/" + role + "', '', 2, 'INR', '" + value + "')");
+            Guid.NewGuid() + "', '" + report + "', '" + period + "', '" + element + "', '', 'http://www.xbrl.org/2003/role/label', 'http://www.alsavel.example/taxonomy/2016/role/" + role + "', '', 2, 'INR', '" + value + "')");
     }
 
     // Clicks Validate and answers the message it ends with, or takes the results it shows: each finding as its element and

@@ -111,13 +111,20 @@ public partial class DialogTests
     }
 
     // A report of the company, with the settings given, into which the reports window imports a copy of a data-entry
-    // workbook of the program with the revenue of the year filled in; the revenue's saved row is returned. The import
-    // starts from the View tags button itself, or from the Import button of the panel of tags that it opens.
+    // workbook of the program with the revenue of the year filled in; the revenue's saved row is returned.
     private DataRow ImportedRevenue(string settings, string template, string name, bool fromPanel)
     {
         string company = CreateCompanyRow("C-1", "First Company");
         string report = AddReport(company);
         DataAccessFactory.Create().CountRows("UPDATE Reports SET " + settings + " WHERE ReportID = '" + report + "'");
+        ImportRevenue(company, template, name, fromPanel, 5000000);
+        return Assert.Single(Query("SELECT Period, Value, Unit FROM Facts WHERE ReportID = '" + report + "' AND Element = 'sample_Revenue'").Rows.Cast<DataRow>());
+    }
+
+    // The reports window of the company imports a copy of a data-entry workbook of the program with the revenue of the
+    // year filled in, from the View tags button itself, or from the Import button of the panel of tags that it opens.
+    private void ImportRevenue(string company, string template, string name, bool fromPanel, double amount)
+    {
         string workbook = Path.Combine(dataDirectory, name);
         IWorkbook book;
         using (FileStream file = File.OpenRead(template))
@@ -126,7 +133,7 @@ public partial class DialogTests
         }
         IRow revenue = book.GetSheet("Profit and loss").GetRow(4);
         Assert.Equal("sample_Revenue", revenue.GetCell(ReportExporter.CodeColumn).StringCellValue);
-        revenue.CreateCell(ReportExporter.FirstPeriodColumn).SetCellValue(5000000);
+        revenue.CreateCell(ReportExporter.FirstPeriodColumn).SetCellValue(amount);
         using (FileStream file = File.Create(workbook))
         {
             book.Write(file);
@@ -145,7 +152,6 @@ public partial class DialogTests
         }.Concat(ImportSteps(browser, workbook, messages).Skip(fromPanel ? 0 : 1)).ToArray());
 
         Assert.Equal("The workbook was imported.", messages[1]);
-        return Assert.Single(Query("SELECT Period, Value, Unit FROM Facts WHERE ReportID = '" + report + "' AND Element = 'sample_Revenue'").Rows.Cast<DataRow>());
     }
 
     private static string CreateCompanyRow(string id, string name)
@@ -381,8 +387,16 @@ public partial class DialogTests
     [Fact]
     public void TheDataEntryWorkbookFilledInIsImportedIntoADraftReport()
     {
+        // The draft keeps the year before as its second period.
+        DataAccessFactory.Create().CountRows("INSERT INTO Periods (PeriodID, StartDate, EndDate) VALUES ('20152016', '2015-04-01', '2016-03-31')");
         DataRow fact = ImportedRevenue("IsDraft = 1, CurrencyID = 'EUR'", AppConfig.GetExportFilePath(), "Data entry.xls", true);
+        string report = ValueConverter.ToText(Query("SELECT ReportID FROM Reports").Rows[0][0]);
+        // Last year's revenue typed in the editor stays through a second import, which replaces the first.
+        SavedFact(report, "sample_Revenue", "ProfitLoss", "4000000", "20152016");
+        ImportRevenue("C-1", AppConfig.GetExportFilePath(), "Data entry.xls", true, 5250000);
 
         Assert.Equal(new object[] { "20162017", "5000000", "EUR" }, fact.ItemArray);
+        Assert.Equal(new[] { "20152016 4000000", "20162017 5250000" }, Query("SELECT Period, Value FROM Facts WHERE ReportID = '" + report +
+            "' AND Element = 'sample_Revenue' ORDER BY Period").Rows.Cast<DataRow>().Select(r => r[0] + " " + r[1]));
     }
 }
