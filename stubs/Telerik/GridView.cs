@@ -1989,15 +1989,15 @@ namespace Telerik.WinControls.UI
                     boxes.AddRange(control is TextBoxBase ? new[] { (TextBoxBase)control } : control.Controls.OfType<TextBoxBase>());
                 }
                 TextBoxBase typed = boxes.Find(b => b.Focused) ?? boxes.FirstOrDefault();
-                if (typed != null && activeEditor.TakesKey(e.KeyChar))
+                if (typed == null)
+                {
+                    activeEditor.PressKey(e.KeyChar);
+                }
+                else if (activeEditor.TakesKey(e.KeyChar))
                 {
                     typed.Text = e.KeyChar.ToString();
                     typed.Select(typed.Text.Length, 0);
                     activeEditor.IsModified = true;
-                }
-                else if (typed == null)
-                {
-                    activeEditor.PressKey(e.KeyChar);
                 }
                 e.Handled = true;
             }
