@@ -59,33 +59,39 @@ public partial class DialogTests
         return node.Nodes.SelectMany(n => new[] { n }.Concat(Descendants(n)));
     }
 
-    // Keys typed in the grid, as its window gets them (a character message each): the first starts the edit of the
-    // current cell, the others go on into the text of the cell's editor, and Enter ends the edit.
+    // Keys typed in the grid, as its window gets them (a character message each): a key starts the edit of the
+    // current cell, or goes on into the text of the cell's open editor, and Enter ends the edit.
     private static void TypeInGrid(RadGridView grid, string text)
     {
         DataGridView host = grid.Controls.OfType<DataGridView>().Single();
         MethodInfo windowProcedure = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
-        Control target = host;
         foreach (char key in text)
         {
+            Control editor = host.Controls.Cast<Control>().SingleOrDefault(c => c is UpDownBase || c is TextBoxBase);
+            Control target = editor == null ? host : editor as TextBoxBase ?? editor.Controls.OfType<TextBoxBase>().Single();
             windowProcedure.Invoke(target, new object[] { Message.Create(target.Handle, 0x0102, (IntPtr)key, IntPtr.Zero) });
-            Control editor = host.Controls.Cast<Control>().Single(c => c is UpDownBase || c is TextBoxBase);
-            target = editor as TextBoxBase ?? editor.Controls.OfType<TextBoxBase>().Single();
         }
         typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic)
             .Invoke(host.Controls.Cast<Control>().Single(c => c is UpDownBase || c is TextBoxBase), new object[] { new KeyEventArgs(Keys.Enter) });
     }
 
-    // The steps that type a value into this year's cell of the share capital: its concept chosen in the tree, then the keys.
+    // The steps that type a value into this year's cell of the share capital: its concept chosen in the tree, then the
+    // cell clicked with the mouse, which makes it current, and clicked again, which opens its editor, empty; then the keys.
     private static Func<bool>[] TypeShareCapital(MainForm3 editor, string text)
     {
+        List<Exception> thrown = new List<Exception>();
+        Func<DataGridView, DataGridViewCell> cell = host => host["Value_20162017", host.CurrentCell.RowIndex];
         return new Func<bool>[]
         {
             ChooseConcept(editor, "Share capital"),
+            () => Mouse(editor.MainGrid, cell, thrown, "OnMouseDown", "OnMouseUp", "OnMouseClick"),
+            () => editor.MainGrid.CurrentColumn.Name == "Value_20162017" && Mouse(editor.MainGrid, cell, thrown, "OnMouseDown", "OnMouseUp", "OnMouseClick"),
             () =>
             {
-                DataGridView host = editor.MainGrid.Controls.OfType<DataGridView>().Single();
-                host.CurrentCell = host["Value_20162017", host.CurrentCell.RowIndex];
+                UpDownBase box = editor.MainGrid.Controls.OfType<DataGridView>().Single().Controls.OfType<UpDownBase>().SingleOrDefault();
+                if (box == null) return false;
+                Assert.Equal(string.Empty, box.Text);
+                Assert.Empty(thrown);
                 TypeInGrid(editor.MainGrid, text);
                 return true;
             }
@@ -235,14 +241,16 @@ public partial class DialogTests
             Guid.NewGuid() + "', '" + report + "', '" + period + "', '" + element + "', '', 'http://www.xbrl.org/2003/role/label', 'http://www.alsavel.example/taxonomy/2016/role/" + role + "', '', 2, 'INR', '" + value + "')");
     }
 
-    // Clicks Validate and answers the message it ends with, or takes the results it shows: each finding as its element and
-    // message under the window's headings, then the concept that a double-click on the last finding chooses in the editor.
+    // Clicks Validate and answers the message it ends with, or closes the results it shows as the user closes them, clicks
+    // Validate again and takes the results shown again: each finding as its element and message under the window's
+    // headings, then the concept that a double-click on the last finding chooses in the editor.
     private static string Validate(MainForm3 editor, out string message, out List<string> findings)
     {
         DateTime start = DateTime.Now.AddSeconds(-1);
         string shown = null;
         List<string> listed = new List<string>();
         HelpForm results = null;
+        IAsyncResult pending = null;
         Drive(() => ShowEditor(editor),
             () =>
             {
@@ -261,14 +269,8 @@ public partial class DialogTests
                 }
                 else if (results != null)
                 {
-                    RadGridView grid = Field<RadGridView>(results, "resultsGridView");
-                    foreach (GridViewRowInfo row in grid.Rows)
-                    {
-                        listed.Add(grid.Columns["ErrorDescription"].HeaderText + " " + ValueConverter.ToText(row.Cells["ErrorDescription"].Value) + ", " +
-                            grid.Columns["Element"].HeaderText + " " + ValueConverter.ToText(row.Cells["Element"].Value));
-                    }
-                    AssertDrawn(results);
-                    DoubleClick(grid, grid.Rows.Count - 1);
+                    results.Close();
+                    pending = Click(editor, "exportSplitButton");
                 }
                 return box != null || results != null;
             },
@@ -276,6 +278,24 @@ public partial class DialogTests
             {
                 if (results != null)
                 {
+                    if (!pending.IsCompleted) return false;
+                    Assert.Same(results, Open<HelpForm>());
+                    RadGridView grid = Field<RadGridView>(results, "resultsGridView");
+                    foreach (GridViewRowInfo row in grid.Rows)
+                    {
+                        listed.Add(grid.Columns["ErrorDescription"].HeaderText + " " + ValueConverter.ToText(row.Cells["ErrorDescription"].Value) + ", " +
+                            grid.Columns["Element"].HeaderText + " " + ValueConverter.ToText(row.Cells["Element"].Value));
+                    }
+                    AssertDrawn(results);
+                    pending = DoubleClick(grid, grid.Rows.Count - 1);
+                }
+                return true;
+            },
+            () =>
+            {
+                if (results != null)
+                {
+                    if (!pending.IsCompleted) return false;
                     listed.Add("Chosen " + Field<RadTreeView>(editor, "NavigationTree").SelectedNode.Text);
                     results.Close();
                 }
@@ -283,9 +303,12 @@ public partial class DialogTests
             });
         message = shown;
         findings = listed;
-        string instance = Directory.GetFiles(Path.GetTempPath(), "XBRL_*.xml").Single(f => File.GetLastWriteTime(f) >= start);
-        string xml = File.ReadAllText(instance);
-        File.Delete(instance);
+        string[] instances = Directory.GetFiles(Path.GetTempPath(), "XBRL_*.xml").Where(f => File.GetLastWriteTime(f) >= start).OrderBy(File.GetLastWriteTime).ToArray();
+        string xml = File.ReadAllText(instances.Last());
+        foreach (string instance in instances)
+        {
+            File.Delete(instance);
+        }
         return xml;
     }
 

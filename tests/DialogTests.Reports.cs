@@ -37,10 +37,10 @@ public partial class DialogTests
     }
 
     // A double click on a row of a grid, as its window gets it from the mouse, once the current step has returned.
-    private static void DoubleClick(RadGridView grid, int row)
+    private static IAsyncResult DoubleClick(RadGridView grid, int row)
     {
         DataGridView host = grid.Controls.OfType<DataGridView>().Single();
-        host.BeginInvoke(new MethodInvoker(() => typeof(DataGridView).GetMethod("OnCellMouseDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic)
+        return host.BeginInvoke(new MethodInvoker(() => typeof(DataGridView).GetMethod("OnCellMouseDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic)
             .Invoke(host, new object[] { new DataGridViewCellMouseEventArgs(0, row, 2, 2, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0)) })));
     }
 
@@ -188,12 +188,12 @@ public partial class DialogTests
         Assert.Equal(new[] { first + " FY 2016-2017 U72200KA2010PTC012345 C-1" }, reports);
     }
 
-    // The mouse over the Delete cell of the dashboard's last company, as the grid's window gets it once the step has returned;
-    // what the grid throws is kept in thrown.
-    private static bool Mouse(RadGridView companies, List<Exception> thrown, params string[] steps)
+    // The mouse over a cell of a grid's window, as the window gets it once the step has returned; what the grid throws is
+    // kept in thrown.
+    private static bool Mouse(RadGridView grid, Func<DataGridView, DataGridViewCell> target, List<Exception> thrown, params string[] steps)
     {
-        DataGridView host = companies.Controls.OfType<DataGridView>().Single();
-        System.Drawing.Rectangle cell = host.GetCellDisplayRectangle(host.Columns.Cast<DataGridViewColumn>().Single(c => c.HeaderText == "Delete").Index, host.RowCount - 1, false);
+        DataGridView host = grid.Controls.OfType<DataGridView>().Single();
+        System.Drawing.Rectangle cell = host.GetCellDisplayRectangle(target(host).ColumnIndex, target(host).RowIndex, false);
         MouseEventArgs mouse = new MouseEventArgs(steps.Length > 1 ? MouseButtons.Left : MouseButtons.None, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0);
         host.BeginInvoke(new MethodInvoker(() =>
         {
@@ -213,36 +213,42 @@ public partial class DialogTests
     }
 
     [Fact]
-    public void TheLastCompanyOfTheDashboardIsDeletedAndTheDashboardStaysOpen()
+    public void TheOnlyCompanyOfTheDashboardIsDeletedAndTheNewCompanyFormOpensAfterIt()
     {
         CreateCompanyRow("C-1", "First Company");
-        string second = CreateCompany("Second Company");
-        AppConfig.SetExportDirectory(second);
-        CreateCompanyRow("C-2", "Second Company");
         MainForm dashboard = new MainForm();
         RadGridView companies = Field<RadGridView>(dashboard, "recordsGrid");
         List<string> questions = new List<string>();
-        List<string> left = new List<string>();
         List<Exception> thrown = new List<Exception>();
+        Func<DataGridView, DataGridViewCell> delete = host => host[host.Columns.Cast<DataGridViewColumn>().Single(c => c.HeaderText == "Delete").Index, host.RowCount - 1];
+        bool newCompanyForm = false;
 
         Drive(() => dashboard.Show(),
-            () => dashboard.Visible && companies.Rows.Count == 2,
+            () => dashboard.Visible && companies.Rows.Count == 1,
             // The mouse comes over the Delete button of the last row, which shows the row's buttons, and presses it.
-            () => Mouse(companies, thrown, "OnMouseMove"),
-            () => Mouse(companies, thrown, "OnMouseDown", "OnMouseUp", "OnMouseClick"),
+            () => Mouse(companies, delete, thrown, "OnMouseMove"),
+            () => Mouse(companies, delete, thrown, "OnMouseDown", "OnMouseUp", "OnMouseClick"),
             () => Answer(questions, DialogResult.Yes),
             () =>
             {
-                if (companies.Rows.Count > 1) return false;
+                if (companies.Rows.Count > 0) return false;
                 Assert.True(dashboard.Visible);
-                left.AddRange(companies.Rows.Select(r => ValueConverter.ToText(r.Cells[0].Value)));
+                Click(dashboard, "radButton1");
+                return true;
+            },
+            () =>
+            {
+                EntryForm form = Open<EntryForm>();
+                if (form == null) return false;
+                newCompanyForm = true;
+                form.Close();
                 return true;
             });
 
         Assert.Equal(new[] { "Delete this company? Its folder, its database and all its reports will be removed." }, questions);
-        Assert.Equal(new[] { "First Company" }, left);
-        Assert.False(Directory.Exists(Path.GetDirectoryName(second)));
+        Assert.False(Directory.Exists(Path.GetDirectoryName(companyDatabase)));
         Assert.Empty(thrown);
+        Assert.True(newCompanyForm);
     }
 
     [Fact]

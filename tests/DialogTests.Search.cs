@@ -72,6 +72,7 @@ public partial class DialogTests
         MainForm3 editor = OpenEditor(EditorReport());
         RadTreeView tree = Field<RadTreeView>(editor, "NavigationTree");
         List<string> visited = new List<string>();
+        IAsyncResult pressed = null;
 
         Drive(() => ShowEditor(editor),
             () =>
@@ -79,17 +80,19 @@ public partial class DialogTests
                 if (!editor.Visible) return false;
                 tree.SelectedNode = ConceptNode(editor, "Share capital");
                 tree.SelectedNode = ConceptNode(editor, "Reserves and surplus");
-                Click(editor, "backButton");
+                pressed = Click(editor, "backButton");
                 return true;
             },
             () =>
             {
+                if (!pressed.IsCompleted) return false;
                 visited.Add(tree.SelectedNode.Text + " / " + CurrentGridLabel(editor));
-                Click(editor, "forwardButton");
+                pressed = Click(editor, "forwardButton");
                 return true;
             },
             () =>
             {
+                if (!pressed.IsCompleted) return false;
                 visited.Add(tree.SelectedNode.Text + " / " + CurrentGridLabel(editor));
                 return true;
             });

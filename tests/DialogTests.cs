@@ -22,6 +22,9 @@ public partial class DialogTests : IDisposable
     private readonly string dataDirectory = Path.Combine(Path.GetTempPath(), "AlsaVelDialogTests-" + Guid.NewGuid().ToString("N"));
     private readonly string companyDatabase;
     private readonly List<KeyValuePair<RegistryKey, string>> createdKeys = new List<KeyValuePair<RegistryKey, string>>();
+    // The interval of the editor's timed backup (minutes) that the program's start reads from its settings; a test that
+    // changes it has it put back when it ends.
+    private static readonly int BackupInterval = ValueConverter.ToInteger(System.Configuration.ConfigurationManager.AppSettings["BackupInterval"]);
 
     public DialogTests()
     {
@@ -29,6 +32,7 @@ public partial class DialogTests : IDisposable
         AppConfig.SetUserName(string.Empty);
         AppConfig.SetLegacyMode(false);
         AppConfig.SetDataDirectory(dataDirectory);
+        AppConfig.SetGracePeriodDays(BackupInterval);
         companyDatabase = CreateCompany("First Company");
         AppConfig.SetExportDirectory(companyDatabase);
 
@@ -72,6 +76,7 @@ public partial class DialogTests : IDisposable
         }
         AppConfig.IsSupportEnabled = true;
         AppConfig.IsOverrideEnabled = false;
+        AppConfig.SetGracePeriodDays(BackupInterval);
         Directory.Delete(dataDirectory, true);
     }
 
@@ -211,7 +216,7 @@ public partial class DialogTests : IDisposable
 
     // Clicks the button once the current step has returned, so that a dialog it opens runs its own loop.
     // A user clicks only a button that is drawn: shown, and inside each of its containers.
-    private static void Click(Form form, string button)
+    private static IAsyncResult Click(Form form, string button)
     {
         Button target = Field<Button>(form, button);
         Rectangle bounds = target.Bounds;
@@ -220,7 +225,7 @@ public partial class DialogTests : IDisposable
             Assert.True(control.Visible && control.Parent.ClientRectangle.Contains(bounds), button + " is out of reach in " + control.Parent.Name);
             bounds.Offset(control.Parent.Location);
         }
-        form.BeginInvoke(new MethodInvoker(() => target.PerformClick()));
+        return form.BeginInvoke(new MethodInvoker(() => target.PerformClick()));
     }
 
     [Fact]

@@ -18,6 +18,15 @@ public sealed class HelpForm : Telerik.WinControls.UI.RadForm {
         this.editor = editor;
         this.reportType = reportType;
         LoadResults(results);
+        // The editor shows this window again at each Validate: the user's close hides it, and the editor's close ends it.
+        editor.FormClosed += (sender, e) => Dispose();
+    }
+    protected override void OnFormClosing(FormClosingEventArgs e) {
+        base.OnFormClosing(e);
+        if (e.CloseReason == CloseReason.UserClosing) {
+            e.Cancel = true;
+            Hide();
+        }
     }
     public void LoadResults(DataTable results) {
         resultsGridView.DataSource = results;

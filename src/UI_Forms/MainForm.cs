@@ -304,6 +304,9 @@ public sealed partial class MainForm
 						Directory.Delete(Path.GetDirectoryName(AppConfig.GetExportDirectory()), true);
 						recordsTable.Rows.Remove(((DataRowView)recordsGrid.CurrentRow.DataBoundItem).Row);
 						recordActionsPanel.Enabled = recordsTable.Rows.Count > 0;
+						if (recordsGrid.CurrentRow == null) {
+							AppConfig.SetExportDirectory(string.Empty);
+						}
 					} catch (Exception ex) {
 						Dialogs.ShowException(ex);
 					}

@@ -4,6 +4,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Globalization;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace Telerik.WinControls.UI
@@ -195,7 +196,10 @@ namespace Telerik.WinControls.UI
                 decimal number;
                 if (value == null || value is DBNull || !decimal.TryParse(Convert.ToString(value, CultureInfo.CurrentCulture), NumberStyles.Any, CultureInfo.CurrentCulture, out number))
                 {
-                    number = 0m;
+                    // An empty cell's box stays empty, so that nothing the user did not type joins the digits
+                    // (the spin box turns its own empty text into a number at once).
+                    spin.Controls.OfType<TextBox>().Single().Text = string.Empty;
+                    return;
                 }
                 spin.Value = Math.Min(spin.Maximum, Math.Max(spin.Minimum, number));
             }

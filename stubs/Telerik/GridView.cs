@@ -499,6 +499,8 @@ namespace Telerik.WinControls.UI
         private RadElement hoveredChild;
         private GridViewRowInfo mouseDownRow;
         private GridViewDataColumn mouseDownColumn;
+        private GridViewRowInfo rowBeforeMouseDown;
+        private GridViewDataColumn columnBeforeMouseDown;
         private bool wasCurrentOnMouseDown;
 
         public RadGridView()
@@ -1237,6 +1239,12 @@ namespace Telerik.WinControls.UI
                     SyncCurrentFromHost();
                 }
             };
+            // Mono's grid makes the pressed cell current after MouseDown and before CellMouseDown.
+            Host.MouseDown += (s, e) =>
+            {
+                rowBeforeMouseDown = currentRow;
+                columnBeforeMouseDown = CurrentColumn;
+            };
             Host.CellMouseDown += OnHostCellMouseDown;
             // The click reaches the program once Mono has done with the mouse click, which reads the clicked cell again.
             Host.CellMouseClick += (s, e) => Host.BeginInvoke(new Action(() => OnHostCellMouseClick(s, e)));
@@ -1881,7 +1889,7 @@ namespace Telerik.WinControls.UI
         {
             mouseDownRow = e.RowIndex >= 0 && e.RowIndex < displayRows.Count ? displayRows[e.RowIndex] : null;
             mouseDownColumn = e.ColumnIndex >= 0 && e.ColumnIndex < shownColumns.Count ? shownColumns[e.ColumnIndex] : null;
-            wasCurrentOnMouseDown = mouseDownRow != null && mouseDownRow == currentRow && mouseDownColumn == CurrentColumn && activeEditor == null;
+            wasCurrentOnMouseDown = mouseDownRow != null && mouseDownRow == rowBeforeMouseDown && mouseDownColumn == columnBeforeMouseDown && activeEditor == null;
             if (activeEditor != null)
             {
                 FinishEdit(true);
