@@ -80,12 +80,12 @@ public partial class DialogTests
     private static Func<bool>[] TypeShareCapital(MainForm3 editor, string text)
     {
         List<Exception> thrown = new List<Exception>();
-        Func<DataGridView, DataGridViewCell> cell = host => host["Value_20162017", host.CurrentCell.RowIndex];
+        Func<bool> click = () => Mouse(editor.MainGrid, host => host["Value_20162017", host.CurrentCell.RowIndex], thrown, "OnMouseDown", "OnMouseUp", "OnMouseClick");
         return new Func<bool>[]
         {
             ChooseConcept(editor, "Share capital"),
-            () => Mouse(editor.MainGrid, cell, thrown, "OnMouseDown", "OnMouseUp", "OnMouseClick"),
-            () => editor.MainGrid.CurrentColumn.Name == "Value_20162017" && Mouse(editor.MainGrid, cell, thrown, "OnMouseDown", "OnMouseUp", "OnMouseClick"),
+            click,
+            () => editor.MainGrid.CurrentColumn.Name == "Value_20162017" && click(),
             () =>
             {
                 UpDownBase box = editor.MainGrid.Controls.OfType<DataGridView>().Single().Controls.OfType<UpDownBase>().SingleOrDefault();

@@ -193,7 +193,8 @@ public partial class DialogTests
     private static bool Mouse(RadGridView grid, Func<DataGridView, DataGridViewCell> target, List<Exception> thrown, params string[] steps)
     {
         DataGridView host = grid.Controls.OfType<DataGridView>().Single();
-        System.Drawing.Rectangle cell = host.GetCellDisplayRectangle(target(host).ColumnIndex, target(host).RowIndex, false);
+        DataGridViewCell pointed = target(host);
+        System.Drawing.Rectangle cell = host.GetCellDisplayRectangle(pointed.ColumnIndex, pointed.RowIndex, false);
         MouseEventArgs mouse = new MouseEventArgs(steps.Length > 1 ? MouseButtons.Left : MouseButtons.None, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0);
         host.BeginInvoke(new MethodInvoker(() =>
         {

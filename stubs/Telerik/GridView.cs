@@ -1239,12 +1239,6 @@ namespace Telerik.WinControls.UI
                     SyncCurrentFromHost();
                 }
             };
-            // Mono's grid makes the pressed cell current after MouseDown and before CellMouseDown.
-            Host.MouseDown += (s, e) =>
-            {
-                rowBeforeMouseDown = currentRow;
-                columnBeforeMouseDown = CurrentColumn;
-            };
             Host.CellMouseDown += OnHostCellMouseDown;
             // The click reaches the program once Mono has done with the mouse click, which reads the clicked cell again.
             Host.CellMouseClick += (s, e) => Host.BeginInvoke(new Action(() => OnHostCellMouseClick(s, e)));
@@ -1294,7 +1288,13 @@ namespace Telerik.WinControls.UI
                 e.Handled = e.Handled || ProcessGridKey(e);
             };
             Host.KeyUp += (s, e) => OnKeyUp(e);
-            Host.MouseDown += (s, e) => OnMouseDown(e);
+            Host.MouseDown += (s, e) =>
+            {
+                // Mono's grid makes the pressed cell current after MouseDown and before CellMouseDown.
+                rowBeforeMouseDown = currentRow;
+                columnBeforeMouseDown = CurrentColumn;
+                OnMouseDown(e);
+            };
             Host.MouseUp += (s, e) => OnMouseUp(e);
             Host.MouseMove += (s, e) => OnMouseMove(e);
             Host.MouseLeave += (s, e) =>
