@@ -1013,13 +1013,9 @@ namespace Telerik.WinControls.UI
 
         private void OnBeforeSelect(object sender, TreeViewCancelEventArgs e)
         {
-            if (((FocusTreeView)TreeViewControl).Focusing)
-            {
-                e.Cancel = true;
-                return;
-            }
-            // The node was chosen as the button went down on it (OnTreeMouseDown): the choice as it comes up is not made again.
-            if (e.Action == TreeViewAction.ByMouse)
+            // No node is chosen as the tree takes the focus, nor again as the mouse button comes up: it was chosen as the button
+            // went down on it (OnTreeMouseDown).
+            if (((FocusTreeView)TreeViewControl).Focusing || e.Action == TreeViewAction.ByMouse)
             {
                 e.Cancel = true;
                 return;
