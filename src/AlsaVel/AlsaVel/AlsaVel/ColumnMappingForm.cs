@@ -380,7 +380,9 @@ public sealed partial class ColumnMappingForm : RadForm
         {
             for (int itm = e.CellElement.Children.Count - 1; itm >= 2; itm--)
             {
+                RadElement removed = e.CellElement.Children[itm];
                 e.CellElement.Children.RemoveAt(itm);
+                DisposeHeaderItem(removed);
             }
 
             if (e.Column.Name.ToLower() == StringResolver.ResolveString(-1195674504) && e.CellElement is GridHeaderCellElement)
@@ -712,6 +714,33 @@ public sealed partial class ColumnMappingForm : RadForm
 
         this.DataGrid.EnableFastScrolling = true;
         this.DataGrid.GridElement.TableHeaderHeight = levelCount * 20 + 30;
+    }
+
+    private static void DisposeHeaderItem(RadElement element)
+    {
+        RadHostItem host = element as RadHostItem;
+        if (host == null || host.HostedControl == null)
+        {
+            return;
+        }
+        Control hosted = host.HostedControl;
+        List<Font> fonts = new List<Font>();
+        foreach (Control child in hosted.Controls)
+        {
+            if (child is System.Windows.Forms.Label)
+            {
+                fonts.Add(child.Font);
+            }
+        }
+        if (fonts.Count > 0)
+        {
+            fonts.Add(hosted.Font);
+        }
+        hosted.Dispose();
+        foreach (Font font in fonts)
+        {
+            font.Dispose();
+        }
     }
 
     private void Hide_AdvHeaderButtons()
