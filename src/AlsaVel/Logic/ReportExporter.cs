@@ -1140,7 +1140,7 @@ internal sealed class ReportExporter
         dtString = StringResolver.ResolveString(-1195696976) + SqlEscaper.Escape(documentName) + StringResolver.ResolveString(-1195674986);
         toFileTable = gateway.QueryDataTable(dtString);
 
-        if (draftVersion == string.Empty)
+        if (string.IsNullOrEmpty(draftVersion))
         {
             dtString = StringResolver.ResolveString(-1195772479);
             notesTable = gateway.QueryDataTable(dtString);
@@ -1994,7 +1994,7 @@ internal sealed class ReportExporter
         }
         bool blnvd = true;
         bool blnf = true;
-        for (int j = valueColumnStart; j < valueColumnEnd; j++)
+        for (int j = valueColumnStart; j <= valueColumnEnd; j++)
         {
             if (ValueConverter.ToDouble(sv.Cells[i, j].Value) != 0)
             {
@@ -2792,7 +2792,10 @@ internal sealed class ReportExporter
         {
             SheetView sv = vcSpread.Sheets[n];
             sv.SheetName = sv.SheetName;
-            vcSpread.Sheets.Add(sv);
+            if (vcSpread.Sheets.Find(sv.SheetName) == null)
+            {
+                vcSpread.Sheets.Add(sv);
+            }
             int headerRow = 0;
             bool isBreadcrumb = ValueConverter.ToText(sv.Cells[0, 0].Value) == StringResolver.ResolveString(-1195772351);
             try
@@ -2925,7 +2928,7 @@ internal sealed class ReportExporter
                             DataRow firstRow = FindRow(elementValuesTable, StringResolver.ResolveString(-1195675039) + SqlEscaper.Escape(code) + StringResolver.ResolveString(-1195775065) + SqlEscaper.Escape(firstVersion) + StringResolver.ResolveString(-1195674986));
                             if (firstRow != null)
                             {
-                                WriteSharedRangeValue(vcSpread, code, ValueConverter.ToText(sv.Cells[row, FirstPeriodColumn]).Replace(StringResolver.ResolveString(-1195667403), string.Empty), ValueConverter.ToText(firstRow[StringResolver.ResolveString(-1195686665)]));
+                                WriteSharedRangeValue(vcSpread, code, ValueConverter.ToText(sv.Cells[row, FirstPeriodColumn].Value).Replace(StringResolver.ResolveString(-1195667403), string.Empty), ValueConverter.ToText(firstRow[StringResolver.ResolveString(-1195686665)]));
                             }
                             DataRow secondRow = null;
                             if (secondVersion != string.Empty)
@@ -2934,7 +2937,7 @@ internal sealed class ReportExporter
                             }
                             if (secondRow != null)
                             {
-                                WriteSharedRangeValue(vcSpread, code, ValueConverter.ToText(sv.Cells[row, SecondPeriodColumn]).Replace(StringResolver.ResolveString(-1195667403), string.Empty), ValueConverter.ToText(secondRow[StringResolver.ResolveString(-1195686665)]));
+                                WriteSharedRangeValue(vcSpread, code, ValueConverter.ToText(sv.Cells[row, SecondPeriodColumn].Value).Replace(StringResolver.ResolveString(-1195667403), string.Empty), ValueConverter.ToText(secondRow[StringResolver.ResolveString(-1195686665)]));
                             }
                         }
                         else
@@ -3113,7 +3116,7 @@ internal sealed class ReportExporter
                     {
                         sv.Cells[row, valueColumn].Note = ValueConverter.ToText(noteRow[StringResolver.ResolveString(-1195686750)]);
                     }
-                    WriteSharedRangeValue(spread, code, ValueConverter.ToText(sv.Cells[row, valueColumn]).Replace(StringResolver.ResolveString(-1195667403), string.Empty), ValueConverter.ToText(firstRow[StringResolver.ResolveString(-1195686665)]));
+                    WriteSharedRangeValue(spread, code, ValueConverter.ToText(sv.Cells[row, valueColumn].Value).Replace(StringResolver.ResolveString(-1195667403), string.Empty), ValueConverter.ToText(firstRow[StringResolver.ResolveString(-1195686665)]));
                 }
                 DataRow secondRow = null;
                 if (secondVersion != string.Empty)
@@ -3127,7 +3130,7 @@ internal sealed class ReportExporter
                     {
                         sv.Cells[row, factColumn].Note = ValueConverter.ToText(noteRow[StringResolver.ResolveString(-1195686750)]);
                     }
-                    WriteSharedRangeValue(spread, code, ValueConverter.ToText(sv.Cells[row, factColumn]).Replace(StringResolver.ResolveString(-1195667403), string.Empty), ValueConverter.ToText(secondRow[StringResolver.ResolveString(-1195686665)]));
+                    WriteSharedRangeValue(spread, code, ValueConverter.ToText(sv.Cells[row, factColumn].Value).Replace(StringResolver.ResolveString(-1195667403), string.Empty), ValueConverter.ToText(secondRow[StringResolver.ResolveString(-1195686665)]));
                 }
             }
             else
