@@ -403,7 +403,7 @@ public sealed class EntryEditForm : RadForm
         {
             if (ValueConverter.ToBoolean(this.foldersGridView.Rows[j].Cells[StringResolver.ResolveString(-1195716343)].Value) == true)
             {
-                checkValues = checkValues + StringResolver.ResolveString(-1195674986) + ValueConverter.ToText(this.foldersGridView.Rows[j].Cells[StringResolver.ResolveString(-1195675901)].Value) + StringResolver.ResolveString(-1195695518);
+                checkValues = checkValues + StringResolver.ResolveString(-1195674986) + ValueConverter.ToSqlText(this.foldersGridView.Rows[j].Cells[StringResolver.ResolveString(-1195675901)].Value) + StringResolver.ResolveString(-1195695518);
             }
         }
 
