@@ -329,6 +329,10 @@ partial class ColumnMappingForm : Telerik.WinControls.UI.RadForm
 
                 valueColumn = StringResolver.ResolveString(-1195686665);
 
+                totals[valueColumn] = 0;
+
+                visited.Clear();
+
                 bool hasValue = false;
 
                 for (int childIndex = 0; childIndex < summationRows.Length; childIndex++)
