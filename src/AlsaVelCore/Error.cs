@@ -119,7 +119,7 @@ public class InstanceValidator
                 instantContext.SetIsAmended(IsDimension);
                 instantContext.SetContextKey(contextKey);
                 instantContext.SetContextSource(GetAttributeValue(context, StringResolver.ResolveString(-1195644207)));
-                instantContext.SetIsAmended(GetAttributeValue(context, "Attribute") != string.Empty);
+                instantContext.SetIsAmended(IsDimension || GetAttributeValue(context, "Attribute") != string.Empty);
                 Context[contextId] = instantContext;
             }
             else
@@ -136,7 +136,7 @@ public class InstanceValidator
                 durationContext.SetIsAmended(IsDimension);
                 durationContext.SetContextKey(contextKey);
                 durationContext.SetContextSource(GetAttributeValue(context, StringResolver.ResolveString(-1195644207)));
-                durationContext.SetIsAmended(GetAttributeValue(context, "Attribute") != string.Empty);
+                durationContext.SetIsAmended(IsDimension || GetAttributeValue(context, "Attribute") != string.Empty);
                 Context[contextId] = durationContext;
             }
         }
@@ -304,7 +304,11 @@ public class InstanceValidator
                                 if (!(dimensionChild.ChildNodes[0] is XmlElement))
                                 {
                                     childContext = GetAttributeValue(dimensionChild, "contextRef");
-                                    ReportContext childReportContext = Context[childContext];
+                                    ReportContext childReportContext;
+                                    if (!Context.TryGetValue(childContext, out childReportContext))
+                                    {
+                                        continue;
+                                    }
                                     if (ValueConverter.ToText(childReportContext.GetPeriodKind()).ToLower() == StringResolver.ResolveString(-1195639043))
                                     {
                                         contextDates.Add(childReportContext.GetInstantDate());
@@ -437,7 +441,7 @@ public class InstanceValidator
                                     }
                                     else
                                     {
-                                        if (ValueConverter.ToInteger(simpleTypeRow[StringResolver.ResolveString(-1195654816)]) < 0 || ValueConverter.ToText(nodeinnertext).Length != ValueConverter.ToInteger(simpleTypeRow[StringResolver.ResolveString(-1195654816)]))
+                                        if (ValueConverter.ToInteger(simpleTypeRow[StringResolver.ResolveString(-1195654816)]) > 0 && ValueConverter.ToText(nodeinnertext).Length != ValueConverter.ToInteger(simpleTypeRow[StringResolver.ResolveString(-1195654816)]))
                                         {
                                             string expectedLength = string.Empty;
                                             expectedLength = ValueConverter.ToText(simpleTypeRow[StringResolver.ResolveString(-1195654816)]);
