@@ -331,6 +331,10 @@ public sealed partial class ColumnMappingForm : RadForm
 		thirdRow = null;
 		fourthRow = null;
 		GridViewHierarchyRowInfo gridViewHierarchyRowInfo = row.Parent as GridViewHierarchyRowInfo;
+		if (gridViewHierarchyRowInfo == null)
+		{
+			return;
+		}
 		GridViewChildRowCollection childRows = ((GridViewRowInfo)gridViewHierarchyRowInfo).ChildRows;
 		string s = string.Empty;
 		DataStore.Aliases.TryGetValue(ValueConverter.ToText(((GridViewRowInfo)gridViewHierarchyRowInfo).Cells[StringResolver.ResolveString(-1195686680)].Value) + StringResolver.ResolveString(-1195682260) + ValueConverter.ToText(row.Cells[StringResolver.ResolveString(-1195686680)].Value), out s);
