@@ -323,7 +323,7 @@ public class XbrlTests : IDisposable
     [InlineData(AppConfig.UserProfile.Standalone, true, typeof(DocumentBuffer), "ReportChecker", typeof(DocumentBuffer))]
     [InlineData(AppConfig.UserProfile.Standalone, false, typeof(ReportRowFilter), "NamespacedXmlReader", typeof(ReportRowFilter))]
     [InlineData(AppConfig.UserProfile.NepalSebiAmended, false, typeof(CostRecordSet), "XmlDocumentSource", typeof(CostRecordSet))]
-    [InlineData(AppConfig.UserProfile.Standard, false, typeof(TaxonomyLoader), null, null)]
+    [InlineData(AppConfig.UserProfile.Standard, false, typeof(TaxonomyLoader), "InstanceValidator", typeof(TaxonomyLoader))]
     public void ReportFactoryCreatesTheClassesOfEachProfile(AppConfig.UserProfile profile, bool session, Type rules, string report, Type reportRules)
     {
         AppConfig.SetProfile(profile);

@@ -52,7 +52,7 @@ using System.Xml;
                 else if (AppConfig.GetProfile() == AppConfig.UserProfile.NepalSebiAmended)
                     return new XmlDocumentSource(name, path, startDate, endDate, reportType);
                 else
-                    return null;
+                    return new InstanceValidator(name, path, startDate, endDate, reportType);
             }
             return new InstanceValidator(name, path, startDate, endDate, reportType);
         }
