@@ -322,7 +322,7 @@ public sealed partial class ColumnMappingForm : Telerik.WinControls.UI.RadForm
         }
         if (e.Column.Index >= this.fixedColumnCount)
         {
-            if (this.DataGrid.Rows[e.RowIndex].Cells[e.ColumnIndex].ReadOnly)
+            if (e.Row.Cells[e.ColumnIndex].ReadOnly)
             {
                 e.CellElement.DrawFill = true;
                 e.CellElement.NumberOfColors = 1;
@@ -430,7 +430,7 @@ public sealed partial class ColumnMappingForm : Telerik.WinControls.UI.RadForm
         {
             if (x == null || !x.Equals(xcell))
             {
-                if (e.ColumnIndex >= 0 && !this.DataGrid.Rows[e.RowIndex].Cells[e.ColumnIndex].ReadOnly)
+                if (e.ColumnIndex >= 0 && !e.Row.Cells[e.ColumnIndex].ReadOnly)
                 {
                     if (e.CellElement.RowElement.RowVisualState == Telerik.WinControls.UI.GridRowElement.RowVisualStates.Current
                         || e.CellElement.RowElement.RowVisualState == Telerik.WinControls.UI.GridRowElement.RowVisualStates.Other || e.CellElement.RowElement.RowVisualState == Telerik.WinControls.UI.GridRowElement.RowVisualStates.Selected)
