@@ -803,7 +803,7 @@ public sealed class EntryForm : RadForm
                 StringResolver.ResolveString(-1195689162) + ValueConverter.ToSqlText(txtTaxonomyUrl.Text) +
                 StringResolver.ResolveString(-1195689162) + ValueConverter.ToSqlText(txtFilename.Text) +
                 StringResolver.ResolveString(-1195689162) + ValueConverter.ToSqlText(txtNewTargetNs.Text) +
-                StringResolver.ResolveString(-1195689162) + (cboUnit.SelectedIndex > 0 ? ValueConverter.ToSqlText(cboUnit.SelectedItem.Text) : string.Empty) +
+                StringResolver.ResolveString(-1195689162) + (cboUnit.SelectedIndex >= 0 ? ValueConverter.ToSqlText(cboUnit.SelectedItem.Text) : string.Empty) +
                 StringResolver.ResolveString(-1195695518) + ValueConverter.ToInteger(cboDocumentType.SelectedValue) +
                 StringResolver.ResolveString(-1195681293) + ValueConverter.ToInteger(rdoNewTaxo.Checked) +
                 StringResolver.ResolveString(-1195674766);
@@ -838,7 +838,7 @@ public sealed class EntryForm : RadForm
                 StringResolver.ResolveString(-1195784150) + ValueConverter.ToSqlText(txtTaxonomyUrl.Text) +
                 StringResolver.ResolveString(-1195784168) + ValueConverter.ToSqlText(txtFilename.Text) +
                 StringResolver.ResolveString(-1195784178) + ValueConverter.ToSqlText(txtNewTargetNs.Text) +
-                StringResolver.ResolveString(-1195783944) + (cboUnit.SelectedIndex > 0 ? ValueConverter.ToSqlText(cboUnit.SelectedItem.Text) : string.Empty) +
+                StringResolver.ResolveString(-1195783944) + (cboUnit.SelectedIndex >= 0 ? ValueConverter.ToSqlText(cboUnit.SelectedItem.Text) : string.Empty) +
                 StringResolver.ResolveString(-1195783981) + ValueConverter.ToInteger(cboDocumentType.SelectedValue) +
                 StringResolver.ResolveString(-1195783990) + ValueConverter.ToInteger(rdoNewTaxo.Checked) +
                 StringResolver.ResolveString(-1195784028) + SqlEscaper.Escape(GetUserName()) + "'";

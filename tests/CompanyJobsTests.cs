@@ -150,8 +150,8 @@ public class CompanyJobsTests : IDisposable
         Assert.Equal(database, AppConfig.GetExportDirectory());
         Assert.Equal(AppConfig.ReleaseFileName, Open(database).GetValue(R(-1195796814)));
         Assert.Equal(2, Query(database, "SELECT * FROM Periods WHERE PeriodID IN ('20152016', '20162017')").Rows.Count);
-        DataTable company = Query(database, "SELECT CompanyName, CIN, PAN, Address, CurrencyID, EntityTypeID, IsNew FROM Company");
-        Assert.Equal(new object[] { "Acme Industries Limited", Cin, "AAACA1234A", "1 Main Road\r\nBangalore", "INR", 3L, 0L }, company.Rows[0].ItemArray);
+        DataTable company = Query(database, "SELECT CompanyName, CIN, PAN, Address, CurrencyID, Unit, EntityTypeID, IsNew FROM Company");
+        Assert.Equal(new object[] { "Acme Industries Limited", Cin, "AAACA1234A", "1 Main Road\r\nBangalore", "INR", "pure", 3L, 0L }, company.Rows[0].ItemArray);
         DataTable library = Query(database, "SELECT PName, FileVarName, FileLocation FROM Library2016");
         Assert.Equal(new object[] { "Acme Industries Limited", Cin, database }, library.Rows[0].ItemArray);
         DataRow record = records.Rows[0];
@@ -179,8 +179,8 @@ public class CompanyJobsTests : IDisposable
         Field<RadTextBox>(form, "txtFilename").Text = "AAACA9999Z";
         Click(form, "btnOK");
 
-        DataTable company = Query(database, "SELECT CompanyName, PAN, CIN FROM Company");
-        Assert.Equal(new object[] { "Acme Industries (India) Limited", "AAACA9999Z", Cin }, company.Rows[0].ItemArray);
+        DataTable company = Query(database, "SELECT CompanyName, PAN, CIN, Unit FROM Company");
+        Assert.Equal(new object[] { "Acme Industries (India) Limited", "AAACA9999Z", Cin, "pure" }, company.Rows[0].ItemArray);
         Assert.Equal("Acme Industries (India) Limited", row[R(-1195750686)]);
     }
 
