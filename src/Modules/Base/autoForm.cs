@@ -45,7 +45,10 @@ public sealed class RelatedRowsForm : RadForm
     private void btnSAVE_Click(object sender, System.EventArgs e)
     {
         DataRow[] foundRows = CurrentTable.Select(StringResolver.ResolveString(-1195748311));
-        foundRows[0]["STT"] = "SEC";
+        if (foundRows.Length > 0)
+        {
+            foundRows[0]["STT"] = "SEC";
+        }
     }
 
     #endregion START LINES
@@ -166,7 +169,7 @@ public sealed class RelatedRowsForm : RadForm
                     {
                         DataRow iRecord = CurrentTable.NewRow();
                         iRecord["Value"] = dr["STT"];
-                        iRecord["Key"] = j;
+                        iRecord["Key"] = dr["STT"];
                         CurrentTable.Rows.Add(iRecord);
 
                     }
