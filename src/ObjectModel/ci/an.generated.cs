@@ -89,10 +89,10 @@ public sealed partial class MainForm2 : RadForm
                 {
                     System.Diagnostics.ProcessStartInfo startInfo = new System.Diagnostics.ProcessStartInfo(System.Windows.Forms.Application.StartupPath + "\\safebackup.exe");
 
-                    startInfo.Arguments = "--userId:" + AppConfig.GetDefaultServerName()
-                        + " --IDCompany:" + AppConfig.GetDataDirectory()
-                        + " --pathBackup:" + System.Windows.Forms.Application.StartupPath + " --startup:"
-                        + AppConfig.GetUpdateUrl() + " --both";
+                    startInfo.Arguments = "\"--userId:" + AppConfig.GetDefaultServerName()
+                        + "\" \"--IDCompany:" + AppConfig.GetDataDirectory()
+                        + "\" \"--pathBackup:" + System.Windows.Forms.Application.StartupPath + "\" \"--startup:"
+                        + AppConfig.GetUpdateUrl() + "\" --both";
                     System.Diagnostics.Process.Start(startInfo);
                 }
             }
