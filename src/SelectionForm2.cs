@@ -71,9 +71,9 @@ public sealed partial class SelectionForm2 : RadForm
                 gps.BeginInvoke(new MethodInvoker(gps.Close));
             }
         }
-        catch
+        catch (Exception ex)
         {
-
+            Dialogs.ShowWarning(ex.Message);
         }
     }
 
