@@ -138,7 +138,7 @@ internal sealed partial class NamespacedXmlReader : InstanceValidator {
         XmlNodeList list;
         string contextKey = string.Empty;
         ReportContext objPeriod_current = new ReportContext();
-        if (this.previousInstantContext == null)
+        if ((this.currentInstantContext != null) && (this.previousInstantContext == null))
         {
             contextKey = string.Empty;
             objPeriod_current.SetPeriodKind(ReportFactory.PeriodKind.Instant);
