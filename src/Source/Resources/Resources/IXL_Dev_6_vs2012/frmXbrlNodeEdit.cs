@@ -52,7 +52,7 @@ public sealed partial class MainForm3 : RadForm
             drNode.BeginEdit();
             drNode["NodePath"] = newTag + "." +
                                 ValueConverter.ToText(drNode["NodePath"]).Substring(
-                                    ValueConverter.ToText(drNode["NodePath"]).LastIndexOf(".") + 1);
+                                    oldTag.Length + 1);
             drNode.EndEdit();
         }
         else
@@ -118,6 +118,7 @@ public sealed partial class MainForm3 : RadForm
             }
         }
 
+        BaseTable.EndLoadData();
         BaseTable.AcceptChanges();
     }
 
