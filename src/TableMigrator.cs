@@ -292,7 +292,6 @@ where tc.name like '%element_name%'";
 begin
 drop table temp_node_related
 end
-else
 begin
 select distinct element_name into temp_node_related from usUDpsAr where element_name in (select distinct element_name from block_relationships_combined_with_context) and IsNumeric(display_order)=1;
      insert into temp_node_related (element_name) select distinct element_name from uscomUDpsAr
