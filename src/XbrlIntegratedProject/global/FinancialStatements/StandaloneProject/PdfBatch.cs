@@ -301,6 +301,7 @@ public class TaxonomyLoader
         DimensionTable.Columns.Add(StringResolver.ResolveString(-1195675418), typeof(bool));
         DimensionTable.PrimaryKey = new DataColumn[] { DimensionTable.Columns[StringResolver.ResolveString(-1195690631)] };
 
+        RelationTable = new DataTable();
         RelationTable.Columns.Add(StringResolver.ResolveString(-1195702747), typeof(int));
         RelationTable.Columns.Add(StringResolver.ResolveString(-1195684606));
         RelationTable.Columns.Add(StringResolver.ResolveString(-1195686015));
@@ -2765,7 +2766,7 @@ public class TaxonomyLoader
                 continue;
 
             DataRow[] candidates = RelationTable.Select(StringResolver.ResolveString(-1195675039) + SqlEscaper.Escape(ValueConverter.ToText(relation[StringResolver.ResolveString(-1195686680)])) + StringResolver.ResolveString(-1195645652) + ValueConverter.ToText(relation[StringResolver.ResolveString(-1195671954)]) + StringResolver.ResolveString(-1195645691));
-            if (candidates == null)
+            if (candidates == null || candidates.Length == 0)
                 continue;
 
             relation.BeginEdit();
