@@ -40,7 +40,7 @@ internal sealed class ReportHelpers
 			}
 			if (blnSelectItem && dropDownList.Items.Count > 0)
 			{
-				dropDownList.SelectedIndex = 1;
+				dropDownList.SelectedIndex = 0;
 			}
 		}
 	}
