@@ -206,12 +206,14 @@ internal sealed partial class ReportChecker : InstanceValidator
             sKey = StringResolver.ResolveString(-1195660738) + y + StringResolver.ResolveString(-1195660755) + ValueConverter.ToText(periodEnd.Year);
             Context[sKey] = o;
             previousInstantContext = o;
-            o.SetContextKey(currentInstantContext.GetContextKey());
+            if (currentInstantContext != null)
+                o.SetContextKey(currentInstantContext.GetContextKey());
         }
 
         if (currentDurationContext != null && previousDurationContext == null)
         {
             // Determine if the comparative object does not exist
+            o = new ReportContext();
             sKey = string.Empty;
             o.SetPeriodKind(ReportFactory.PeriodKind.Instant);
             o.SetInstantDate(ValueConverter.ToDateTime(priorPeriodEnd));
