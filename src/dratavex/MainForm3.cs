@@ -290,23 +290,26 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 		StatusList = database.QueryDataTable(cmdXbrl);
 		cmdXbrl = StringResolver.ResolveString(-1195696976) + SqlText(CurrentUser) + StringResolver.ResolveString(-1195674986);
 		MasterTable = database.QueryDataTable(cmdXbrl);
-		IsLocked = ValueConverter.ToBoolean(MasterTable.Rows[0][StringResolver.ResolveString(-1195696872)]);
-		ValueConverter.ToDateTime(MasterTable.Rows[0][StringResolver.ResolveString(-1195696650)]);
-		ValueConverter.ToDateTime(MasterTable.Rows[0][StringResolver.ResolveString(-1195696672)]);
-		if (ValueConverter.ToBoolean(MasterTable.Rows[0][StringResolver.ResolveString(-1195674019)]) == false)
+		if (MasterTable.Rows.Count > 0)
 		{
-			AppConfig.SetProfile(AppConfig.UserProfile.Standard);
-		}
-		else
-		{
-			if (ValueConverter.ToBoolean(MasterTable.Rows[0][StringResolver.ResolveString(-1195674019)]) == true)
+			IsLocked = ValueConverter.ToBoolean(MasterTable.Rows[0][StringResolver.ResolveString(-1195696872)]);
+			ValueConverter.ToDateTime(MasterTable.Rows[0][StringResolver.ResolveString(-1195696650)]);
+			ValueConverter.ToDateTime(MasterTable.Rows[0][StringResolver.ResolveString(-1195696672)]);
+			if (ValueConverter.ToBoolean(MasterTable.Rows[0][StringResolver.ResolveString(-1195674019)]) == false)
 			{
-				AppConfig.SetProfile(AppConfig.UserProfile.Extended);
+				AppConfig.SetProfile(AppConfig.UserProfile.Standard);
 			}
-		}
-		if (MasterTable.Columns.Contains(StringResolver.ResolveString(-1195696688)) && (bool)ValueConverter.ToBoolean(MasterTable.Rows[0][StringResolver.ResolveString(-1195696688)]) == true)
-		{
-			AppConfig.SetSessionActive(true);
+			else
+			{
+				if (ValueConverter.ToBoolean(MasterTable.Rows[0][StringResolver.ResolveString(-1195674019)]) == true)
+				{
+					AppConfig.SetProfile(AppConfig.UserProfile.Extended);
+				}
+			}
+			if (MasterTable.Columns.Contains(StringResolver.ResolveString(-1195696688)) && (bool)ValueConverter.ToBoolean(MasterTable.Rows[0][StringResolver.ResolveString(-1195696688)]) == true)
+			{
+				AppConfig.SetSessionActive(true);
+			}
 		}
 		cmdXbrl = StringResolver.ResolveString(-1195696698) + SqlText(CurrentUser) + StringResolver.ResolveString(-1195674986);
 		LookupTable = database.QueryDataTable(cmdXbrl);
@@ -332,18 +335,21 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 		}
 		Definitions = _tempCon.QueryDataTable(_tempDbConn);
 
-		DefaultCode = ValueConverter.ToText(MasterTable.Rows[0][StringResolver.ResolveString(-1195691665)]);
-		DefaultLength = ValueConverter.ToInteger(MasterTable.Rows[0][StringResolver.ResolveString(-1195704255)]);
-		OutputPath = ValueConverter.ToText(MasterTable.Rows[0][StringResolver.ResolveString(-1195704258)]);
-		if (OutputPath.Contains(StringResolver.ResolveString(-1195704299)) == false)
+		if (MasterTable.Rows.Count > 0)
 		{
-			OutputPath = System.Windows.Forms.Application.StartupPath + StringResolver.ResolveString(-1195682220) + OutputPath;
+			DefaultCode = ValueConverter.ToText(MasterTable.Rows[0][StringResolver.ResolveString(-1195691665)]);
+			DefaultLength = ValueConverter.ToInteger(MasterTable.Rows[0][StringResolver.ResolveString(-1195704255)]);
+			OutputPath = ValueConverter.ToText(MasterTable.Rows[0][StringResolver.ResolveString(-1195704258)]);
+			if (OutputPath.Contains(StringResolver.ResolveString(-1195704299)) == false)
+			{
+				OutputPath = System.Windows.Forms.Application.StartupPath + StringResolver.ResolveString(-1195682220) + OutputPath;
+			}
+			Author = ValueConverter.ToText(MasterTable.Rows[0][StringResolver.ResolveString(-1195704292)]);
+			Description = ValueConverter.ToText(MasterTable.Rows[0][StringResolver.ResolveString(-1195704311)]);
+			Taxonomy = ValueConverter.ToText(MasterTable.Rows[0][StringResolver.ResolveString(-1195704070)]);
+			LastEditedValue = ValueConverter.ToText(CompanyInfo.Rows[0][StringResolver.ResolveString(-1195704107)]);
+			CascadeSetting = (ValueConverter.ToText(MasterTable.Rows[0][StringResolver.ResolveString(-1195704097)]).ToLower() == StringResolver.ResolveString(-1195704118)) ? ReportFactory.ConsolidationLevel.Consolidated : ReportFactory.ConsolidationLevel.Standalone;
 		}
-		Author = ValueConverter.ToText(MasterTable.Rows[0][StringResolver.ResolveString(-1195704292)]);
-		Description = ValueConverter.ToText(MasterTable.Rows[0][StringResolver.ResolveString(-1195704311)]);
-		Taxonomy = ValueConverter.ToText(MasterTable.Rows[0][StringResolver.ResolveString(-1195704070)]);
-		LastEditedValue = ValueConverter.ToText(CompanyInfo.Rows[0][StringResolver.ResolveString(-1195704107)]);
-		CascadeSetting = (ValueConverter.ToText(MasterTable.Rows[0][StringResolver.ResolveString(-1195704097)]).ToLower() == StringResolver.ResolveString(-1195704118)) ? ReportFactory.ConsolidationLevel.Consolidated : ReportFactory.ConsolidationLevel.Standalone;
 
 		BuildTables();
 	}
