@@ -112,8 +112,10 @@ public sealed class EmbeddedProcessForm : Form
                 this.Close();
             }
         }
-        catch (Exception)
+        catch (Exception ex)
         {
+            MessageBox.Show(ex.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            this.Close();
         }
         base.Cursor = Cursors.Default;
     }
