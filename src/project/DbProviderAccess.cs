@@ -39,7 +39,7 @@ public abstract class DbProviderAccess : IDataGateway
 
           try
           {
-               using (DbConnection conn = CreateConnection(PathResolver.GetCachePath()))
+               using (DbConnection conn = CreateConnection(ConnectionString()))
                {
                     conn.Open();
                }
