@@ -79,7 +79,7 @@ public sealed class OleDbAccess : IDataGateway
 
           try
           {
-               _oOleDbConnection.ConnectionString = PathResolver.GetCachePath();
+               _oOleDbConnection.ConnectionString = mBusinessEntityConnectionString == String.Empty ? PathResolver.GetCachePath() : mBusinessEntityConnectionString;
                _oOleDbConnection.Open();
                _oOleDbConnection.Close();
                return true;
@@ -1388,7 +1388,7 @@ public sealed class OleDbAccess : IDataGateway
                     else
                     {
                          cmd.Parameters.Add(entry.Key.ToString(), (OleDbType)htParameterTypes[entry.Key.ToString()]);
-                         cmd.Parameters[entry.Key.ToString()].Value = null;
+                         cmd.Parameters[entry.Key.ToString()].Value = DBNull.Value;
                     }
                }
 
@@ -1459,7 +1459,7 @@ public sealed class OleDbAccess : IDataGateway
                     }
                     else
                     {
-                         cmd.Parameters.AddWithValue(entry.Key.ToString(), null);
+                         cmd.Parameters.AddWithValue(entry.Key.ToString(), DBNull.Value);
                     }
                }
 
@@ -1590,7 +1590,7 @@ public sealed class OleDbAccess : IDataGateway
                     }
                     else
                     {
-                         cmd.Parameters.AddWithValue(entry.Key.ToString(), null);
+                         cmd.Parameters.AddWithValue(entry.Key.ToString(), DBNull.Value);
                     }
                }
 
@@ -1679,7 +1679,7 @@ public sealed class OleDbAccess : IDataGateway
                     else
                     {
                          cmd.Parameters.Add(entry.Key.ToString(), (OleDbType)htParameterTypes[entry.Key.ToString()]);
-                         cmd.Parameters[entry.Key.ToString()].Value = null;
+                         cmd.Parameters[entry.Key.ToString()].Value = DBNull.Value;
                     }
                }
 
@@ -1946,11 +1946,11 @@ public sealed class OleDbAccess : IDataGateway
 
           if (sParsedString.IndexOf(value:"\\") > -1)
           {
-               sReturnValue = sParsedString.Substring(sParsedString.LastIndexOf(value:"\\") + 1) + "\\" + sParsedString.Substring(sParsedString.IndexOf(value:"\\") + 1, sParsedString.LastIndexOf(value:"\\") - sParsedString.IndexOf(value:"\\") - 1) + "\\" + sParsedString.Substring(0, sParsedString.IndexOf(value:"\\"));
+               sReturnValue = sParsedString.Substring(sParsedString.LastIndexOf(value:"\\") + 1) + "\\" + MiddleSegment(sParsedString, "\\", "\\") + sParsedString.Substring(0, sParsedString.IndexOf(value:"\\"));
           }
           else if (sParsedString.IndexOf(value:"/") > -1)
           {
-               sReturnValue = sParsedString.Substring(sParsedString.LastIndexOf(value:"/") + 1) + "/" + sParsedString.Substring(sParsedString.IndexOf(value:"/") + 1, sParsedString.LastIndexOf(value:"/") - sParsedString.IndexOf(value:"/") - 1) + "/" + sParsedString.Substring(0, sParsedString.IndexOf(value:"/"));
+               sReturnValue = sParsedString.Substring(sParsedString.LastIndexOf(value:"/") + 1) + "/" + MiddleSegment(sParsedString, "/", "/") + sParsedString.Substring(0, sParsedString.IndexOf(value:"/"));
           }
           
           return sReturnValue;
@@ -1971,11 +1971,11 @@ public sealed class OleDbAccess : IDataGateway
 
           if (sParsedString.IndexOf(value:"\\") > -1)
           {
-               sReturnValue = sParsedString.Substring(sParsedString.LastIndexOf(value:"\\") + 1) + "/" + sParsedString.Substring(sParsedString.IndexOf(value:"\\") + 1, sParsedString.LastIndexOf(value:"\\") - sParsedString.IndexOf(value:"\\") - 1) + "/" + sParsedString.Substring(0, sParsedString.IndexOf(value:"\\"));
+               sReturnValue = sParsedString.Substring(sParsedString.LastIndexOf(value:"\\") + 1) + "/" + MiddleSegment(sParsedString, "\\", "/") + sParsedString.Substring(0, sParsedString.IndexOf(value:"\\"));
           }
           else if (sParsedString.IndexOf(value:"/") > -1)
           {
-               sReturnValue = sParsedString.Substring(sParsedString.LastIndexOf(value:"/") + 1) + "/" + sParsedString.Substring(sParsedString.IndexOf(value:"/") + 1, sParsedString.LastIndexOf(value:"/") - sParsedString.IndexOf(value:"/") - 1) + "/" + sParsedString.Substring(0, sParsedString.IndexOf(value:"/"));
+               sReturnValue = sParsedString.Substring(sParsedString.LastIndexOf(value:"/") + 1) + "/" + MiddleSegment(sParsedString, "/", "/") + sParsedString.Substring(0, sParsedString.IndexOf(value:"/"));
           }
 
           return sReturnValue;
@@ -1995,11 +1995,11 @@ public sealed class OleDbAccess : IDataGateway
 
           if (sParsedString.IndexOf(value:"\\") > -1)
           {
-               sReturnValue = sParsedString.Substring(sParsedString.IndexOf(value:"\\") + 1, sParsedString.LastIndexOf(value:"\\") - sParsedString.IndexOf(value:"\\") - 1) + "\\" + sParsedString.Substring(0, sParsedString.IndexOf(value:"\\")) + "\\" + sParsedString.Substring(sParsedString.LastIndexOf(value:"\\") + 1);
+               sReturnValue = MiddleSegment(sParsedString, "\\", "\\") + sParsedString.Substring(0, sParsedString.IndexOf(value:"\\")) + "\\" + sParsedString.Substring(sParsedString.LastIndexOf(value:"\\") + 1);
           }
           else if (sParsedString.IndexOf(value:"/") > -1)
           {
-               sReturnValue = sParsedString.Substring(sParsedString.IndexOf(value:"/") + 1, sParsedString.LastIndexOf(value:"/") - sParsedString.IndexOf(value:"/") - 1) + "/" + sParsedString.Substring(0, sParsedString.IndexOf(value:"/")) + "/" + sParsedString.Substring(sParsedString.LastIndexOf(value:"/") + 1);
+               sReturnValue = MiddleSegment(sParsedString, "/", "/") + sParsedString.Substring(0, sParsedString.IndexOf(value:"/")) + "/" + sParsedString.Substring(sParsedString.LastIndexOf(value:"/") + 1);
           }
 
           return sReturnValue;
@@ -2016,5 +2016,12 @@ public sealed class OleDbAccess : IDataGateway
      private static String EscapeSqlValue(String value)
      {
           return value == null ? value : value.Replace("'", "''");
+     }
+
+     private static String MiddleSegment(String sParsedString, String sSeparator, String sJoiner)
+     {
+          int iFirst = sParsedString.IndexOf(value:sSeparator);
+          int iLast = sParsedString.LastIndexOf(value:sSeparator);
+          return iLast > iFirst ? sParsedString.Substring(iFirst + 1, iLast - iFirst - 1) + sJoiner : String.Empty;
      }
 }
