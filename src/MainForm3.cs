@@ -141,7 +141,7 @@ public sealed partial class MainForm3 : RadForm
 		}
 		((Control)nameBox).Text = openDialog.FileName;
 		cachedPath = openDialog.FileName;
-		((Control)this).Cursor = Cursors.WaitCursor;
+		this.Cursor = Cursors.WaitCursor;
 		try
 		{
 			spreadSheet.OpenExcel(cachedPath, (ExcelOpenFlags)1024);
@@ -180,14 +180,14 @@ public sealed partial class MainForm3 : RadForm
 		{
 			Dialogs.ShowError(ex.Message + StringResolver.ResolveString(-1195689879));
 		}
-		((Control)this).Cursor = Cursors.Default;
+		this.Cursor = Cursors.Default;
 		((Control)spreadSheet).AllowDrop = true;
 		spreadSheet.AllowDragDrop = false;
 	}
 
 	private void CommitPendingChanges()
 	{
-		((Control)this).Cursor = Cursors.WaitCursor;
+		this.Cursor = Cursors.WaitCursor;
 		foreach (KeyValuePair<string, string> item in PendingChanges)
 		{
 			RecalculateRow(ValueConverter.ToInteger(item.Key.Split('@')[0]), DataSource, item.Value);
@@ -197,16 +197,16 @@ public sealed partial class MainForm3 : RadForm
 			}
 		}
 		PendingChanges.Clear();
-		((Control)this).Cursor = Cursors.Default;
+		this.Cursor = Cursors.Default;
 	}
 
 	private void RunScheduledProcess(object e, EventArgs @as)
 	{
 		CommitPendingChanges();
-		((Control)this).Cursor = Cursors.WaitCursor;
+		this.Cursor = Cursors.WaitCursor;
 		SyncData(false);
 		IsDirty2 = false;
-		((Control)this).Cursor = Cursors.Default;
+		this.Cursor = Cursors.Default;
 		if (!(ValueConverter.ToText(AppConfig.GetEdition()) == string.Empty) || !(AppConfig.GetGracePeriodDays() > -2))
 		{
 			return;
@@ -240,25 +240,25 @@ public sealed partial class MainForm3 : RadForm
 				CommitPendingChanges();
 				if (SyncData(true))
 				{
-					((Form)this).Close();
+					this.Close();
 				}
 				break;
 			case DialogResult.No:
 				IsDirty2 = false;
-				((Form)this).Close();
+				this.Close();
 				break;
 			}
 		}
 		else
 		{
-			((Form)this).Close();
+			this.Close();
 		}
 	}
 
 	private void OpenFromRibbonItem(object e, EventArgs @as)
 	{
 		CommitPendingChanges();
-		((Control)this).Cursor = Cursors.WaitCursor;
+		this.Cursor = Cursors.WaitCursor;
 		ShowReportView(ParseReportType(((RadElement)copyMenuItem).Tag));
 	}
 
@@ -266,7 +266,7 @@ public sealed partial class MainForm3 : RadForm
 	{
 		CommitPendingChanges();
 		ClearPreview();
-		((Control)this).Cursor = Cursors.WaitCursor;
+		this.Cursor = Cursors.WaitCursor;
 		ShowReportView(ParseReportType(((RadElement)pasteMenuItem).Tag));
 	}
 
@@ -277,7 +277,7 @@ public sealed partial class MainForm3 : RadForm
 		string text = tempPath + StringResolver.ResolveString(-1195689837) + now.ToString(StringResolver.ResolveString(-1195678031)) + StringResolver.ResolveString(-1195689850);
 		if (GenerateReport(sendFile: true, e, text))
 		{
-			((Control)this).Cursor = Cursors.WaitCursor;
+			this.Cursor = Cursors.WaitCursor;
 			DataTable dataTable = BuildResultTable(e);
 			if (dataTable.Rows.Count <= 0)
 			{
@@ -289,16 +289,16 @@ public sealed partial class MainForm3 : RadForm
 				if (exporter == null)
 				{
 					exporter = new HelpForm(dataTable, true, this, e);
-					((Form)exporter).Show((IWin32Window)((Form)this).Owner);
+					exporter.Show(((Form)this).Owner);
 				}
 				else
 				{
-					((Control)exporter).Show();
+					exporter.Show();
 					exporter.LoadResults(dataTable);
-					((Form)exporter).Activate();
-					((Control)exporter).BringToFront();
+					exporter.Activate();
+					exporter.BringToFront();
 				}
-				((Control)this).Cursor = Cursors.Default;
+				this.Cursor = Cursors.Default;
 			}
 			else
 			{
@@ -306,11 +306,11 @@ public sealed partial class MainForm3 : RadForm
 				{
 					ClearPreview();
 				}
-				((Control)this).Cursor = Cursors.Default;
+				this.Cursor = Cursors.Default;
 				MessageBox.Show(StringResolver.ResolveString(-1195689845), StringResolver.ResolveString(-1195689637), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 			}
 		}
-		((Control)this).Cursor = Cursors.Default;
+		this.Cursor = Cursors.Default;
 	}
 
 	private void SetDefaultMenuItem(RadMenuItem e)
@@ -403,7 +403,7 @@ public sealed partial class MainForm3 : RadForm
 	private void RecalculateWithErrorHandling(object e, EventArgs @as)
 	{
 		CommitPendingChanges();
-		((Control)this).Cursor = Cursors.WaitCursor;
+		this.Cursor = Cursors.WaitCursor;
 		try
 		{
 			ExportToExcel2();
@@ -412,16 +412,16 @@ public sealed partial class MainForm3 : RadForm
 		{
 			Dialogs.ShowException(ex);
 		}
-		((Control)this).Cursor = Cursors.Default;
+		this.Cursor = Cursors.Default;
 	}
 
 	private void ShowCustomDialog(object e, EventArgs @as)
 	{
 		SpreadsheetForm obj = new SpreadsheetForm(SpreadsheetForm.FormMode.Input, this, CurrentUser);
 		((Control)StatusPanel).Visible = false;
-		((Control)this).Cursor = Cursors.WaitCursor;
+		this.Cursor = Cursors.WaitCursor;
 		((Control)obj).Show();
-		((Control)this).Cursor = Cursors.Default;
+		this.Cursor = Cursors.Default;
 	}
 
 	private void ShowHelpDialog(object e, EventArgs @as)
@@ -453,7 +453,7 @@ public sealed partial class MainForm3 : RadForm
 		{
 			Process.Start(text);
 		}
-		((Control)this).Cursor = Cursors.Default;
+		this.Cursor = Cursors.Default;
 	}
 
 	private void ExportAndOpenSecondary(object e, EventArgs @as)
@@ -471,7 +471,7 @@ public sealed partial class MainForm3 : RadForm
 		{
 			Process.Start(text);
 		}
-		((Control)this).Cursor = Cursors.Default;
+		this.Cursor = Cursors.Default;
 	}
 
 	private void ExportAndOpenChecked(object e, EventArgs @as)
@@ -495,12 +495,12 @@ public sealed partial class MainForm3 : RadForm
 				break;
 			}
 		}
-		((Control)this).Cursor = Cursors.WaitCursor;
+		this.Cursor = Cursors.WaitCursor;
 		if (GenerateReport(sendFile: false, ParseReportType(((RadElement)primaryMenuItem).Tag), text))
 		{
 			Process.Start(text);
 		}
-		((Control)this).Cursor = Cursors.Default;
+		this.Cursor = Cursors.Default;
 	}
 
 	private void ExportAndOpenVerified(object e, EventArgs @as)
@@ -524,12 +524,12 @@ public sealed partial class MainForm3 : RadForm
 				break;
 			}
 		}
-		((Control)this).Cursor = Cursors.WaitCursor;
+		this.Cursor = Cursors.WaitCursor;
 		if (GenerateReport(sendFile: false, ParseReportType(((RadElement)secondaryMenuItem).Tag), text))
 		{
 			Process.Start(text);
 		}
-		((Control)this).Cursor = Cursors.Default;
+		this.Cursor = Cursors.Default;
 	}
 
 	private void ShowEditionDialog(object e, EventArgs @as)
@@ -606,7 +606,7 @@ public sealed partial class MainForm3 : RadForm
 			IsDirty = true;
 			return false;
 		}
-		((Control)this).Cursor = Cursors.WaitCursor;
+		this.Cursor = Cursors.WaitCursor;
 		string text2 = string.Empty;
 		ExtraLabels.AcceptChanges();
 		DetailTable2.AcceptChanges();
@@ -659,19 +659,19 @@ public sealed partial class MainForm3 : RadForm
 		{
 			return true;
 		}
-		((Control)this).Cursor = Cursors.Default;
+		this.Cursor = Cursors.Default;
 		Dialogs.ShowError(text2);
-		((Control)this).Cursor = Cursors.WaitCursor;
+		this.Cursor = Cursors.WaitCursor;
 		return false;
 	}
 
 	private void RunDataExport(object e, EventArgs @as)
 	{
-		((Control)this).Cursor = Cursors.WaitCursor;
+		this.Cursor = Cursors.WaitCursor;
 		ReportExporter obj = new ReportExporter();
 		obj.Initialize(null, Owner, CompanyInfo, MasterTable, ChildTable, CodeList, DetailTable, DetailTable2, Dimensions, DataSource);
 		string text = obj.SaveTemplateCopy();
 		Dialogs.OpenTarget(text, false);
-		((Control)this).Cursor = Cursors.Default;
+		this.Cursor = Cursors.Default;
 	}
 }

@@ -133,7 +133,7 @@ public sealed class ReportForm : RadForm
 			((ISupportInitialize)lblFinAddress).BeginInit();
 			((ISupportInitialize)lblTitle).BeginInit();
 			((ISupportInitialize)this).BeginInit();
-			((Control)this).SuspendLayout();
+			this.SuspendLayout();
 			((Control)grpDocType).AccessibleRole = AccessibleRole.Grouping;
 			((Control)grpDocType).Controls.Add(lblQ4Docs);
 			((Control)grpDocType).Controls.Add(lblNormalDocs);
@@ -222,7 +222,7 @@ public sealed class ReportForm : RadForm
 			((Control)btnCancel).Text = "&Cancel";
 			((Control)btnCancel).Click += delegate
 			{
-				((Form)this).Close();
+				this.Close();
 			};
 			((Control)btnContinue).Font = new Font("Arial", 8.25f, FontStyle.Bold);
 			((Control)btnContinue).Location = new Point(137, 208);
@@ -282,25 +282,25 @@ public sealed class ReportForm : RadForm
 			((Control)lblTitle).TabIndex = 12;
 			((Control)lblTitle).Text = "RegistrantName";
 			lblTitle.TextAlignment = ContentAlignment.MiddleCenter;
-			((Form)this).AcceptButton = btnContinue;
+			this.AcceptButton = btnContinue;
 			((ContainerControl)this).AutoScaleDimensions = new SizeF(6f, 13f);
 			((ContainerControl)this).AutoScaleMode = AutoScaleMode.Font;
-			((Control)this).BackColor = Color.FromArgb(202, 255, 202);
-			((Form)this).CancelButton = btnCancel;
-			((Form)this).ClientSize = new Size(734, 255);
-			((Control)this).Controls.Add(pnlLeft);
-			((Control)this).Controls.Add(radPanel1);
-			((Form)this).FormBorderStyle = FormBorderStyle.Fixed3D;
-			((Form)this).Icon = (Icon)resources.GetObject("$this.Icon");
-			((Form)this).MaximizeBox = false;
-			((Form)this).MinimizeBox = false;
-			((Control)this).Name = "frmCreateNewDocumentParameters";
+			this.BackColor = Color.FromArgb(202, 255, 202);
+			this.CancelButton = btnCancel;
+			this.ClientSize = new Size(734, 255);
+			this.Controls.Add(pnlLeft);
+			this.Controls.Add(radPanel1);
+			this.FormBorderStyle = FormBorderStyle.Fixed3D;
+			this.Icon = (Icon)resources.GetObject("$this.Icon");
+			this.MaximizeBox = false;
+			this.MinimizeBox = false;
+			this.Name = "frmCreateNewDocumentParameters";
 			base.RootElement.ApplyShapeToControl = true;
-			((Form)this).ShowInTaskbar = false;
-			((Form)this).StartPosition = FormStartPosition.CenterScreen;
-			((Control)this).Text = "Create New Document Parameters";
+			this.ShowInTaskbar = false;
+			this.StartPosition = FormStartPosition.CenterScreen;
+			this.Text = "Create New Document Parameters";
 			base.ThemeName = "ControlDefault";
-			((Form)this).Load += new EventHandler(frmCreateNewDocumentParameters_Load);
+			this.Load += new EventHandler(frmCreateNewDocumentParameters_Load);
 			((ISupportInitialize)grpDocType).EndInit();
 			((Control)grpDocType).ResumeLayout(false);
 			((Control)grpDocType).PerformLayout();
@@ -321,7 +321,7 @@ public sealed class ReportForm : RadForm
 			((ISupportInitialize)lblLegalAddress).EndInit();
 			((ISupportInitialize)lblTitle).EndInit();
 			((ISupportInitialize)this).EndInit();
-			((Control)this).ResumeLayout(false);
+			this.ResumeLayout(false);
 		}
 	}
 
@@ -419,7 +419,7 @@ public sealed class ReportForm : RadForm
 					timer.Tick += printTimer_Tick;
 					timer.Start();
 				}
-				((Form)this).Close();
+				this.Close();
 			}
 			catch (Exception ex)
 			{
@@ -436,7 +436,7 @@ public sealed class ReportForm : RadForm
 
 	private void btnCancel_Click(object sender, EventArgs e)
 	{
-		((Form)this).Close();
+		this.Close();
 	}
 
 	private void rdbTenQ_CheckedChanged(object sender, EventArgs e)
