@@ -152,16 +152,16 @@ public sealed class PageSelectDialog : Telerik.WinControls.UI.RadForm
         this.scopeDropDownList.TabIndex = 3;
         this.scopeDropDownList.SelectedIndexChanged += delegate(object sender, Telerik.WinControls.UI.Data.PositionChangedEventArgs ek)
 {
-    string dd = ValueConverter.ToText(this.scopeDropDownList.SelectedItem.Text);
+    string scope = ValueConverter.ToText(this.scopeDropDownList.SelectedItem.Text);
 
-    IDataGateway cu = DataAccessFactory.Create();
-    string qq11 = "SELECT  HESAP, HESAP_ADI, SILINDI DURUM ";
-    qq11 += "FROM MY_DIGER_FIRMA_DONEM WHERE ";
-    qq11 += "(  SILINDI IN ('0','1') ) and (DEGISTIREN_BIRIM_KODU='" + ValueConverter.ToSqlText(dd) + "') ORDER BY HESAP";
+    IDataGateway gateway = DataAccessFactory.Create();
+    string sql = "SELECT  HESAP, HESAP_ADI, SILINDI DURUM ";
+    sql += "FROM MY_DIGER_FIRMA_DONEM WHERE ";
+    sql += "(  SILINDI IN ('0','1') ) and (DEGISTIREN_BIRIM_KODU='" + ValueConverter.ToSqlText(scope) + "') ORDER BY HESAP";
 
-    System.Data.DataTable cw = cu.QueryDataTable(qq11);
+    System.Data.DataTable pages = gateway.QueryDataTable(sql);
 
-    this.booksGridView.DataSource = cw;
+    this.booksGridView.DataSource = pages;
 };
         ((Telerik.WinControls.UI.RadDropDownListElement)(this.scopeDropDownList.GetChildAt(0))).DropDownStyle = Telerik.WinControls.RadDropDownStyle.DropDownList;
         ((Telerik.WinControls.RadElement)((Telerik.WinControls.UI.RadDropDownListElement)(this.scopeDropDownList.GetChildAt(0)))).CanFocus = false;
@@ -250,7 +250,7 @@ public sealed class PageSelectDialog : Telerik.WinControls.UI.RadForm
 
     private void OkButton_Click(object sender, System.EventArgs hh)
     {
-        string qqq = string.Empty;
+        string chosen = string.Empty;
         string hesaplar = string.Empty;
         string hesaplar_iptal = string.Empty;
 
@@ -275,14 +275,14 @@ public sealed class PageSelectDialog : Telerik.WinControls.UI.RadForm
 
         if (hesaplar != string.Empty)
         {
-            qqq = "1";
-            ReportHelpers.LogReportEntry(qqq, hesaplar, muh_kodu, hesap, "IN");
+            chosen = "1";
+            ReportHelpers.UpdateFlag(chosen, hesaplar, muh_kodu, hesap, "IN");
         }
 
         if (hesaplar_iptal != string.Empty)
         {
-            qqq = "0";
-            ReportHelpers.LogReportEntry(qqq, hesaplar_iptal, muh_kodu, hesap, "IN");
+            chosen = "0";
+            ReportHelpers.UpdateFlag(chosen, hesaplar_iptal, muh_kodu, hesap, "IN");
         }
 
         this.Close();

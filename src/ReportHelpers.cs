@@ -3,21 +3,21 @@ using Telerik.WinControls.UI;
 
 internal sealed class ReportHelpers
 {
-	public static void LogReportEntry(string strFirst, string strSecond, string strThird, string strFourth, string strFifth)
+	public static void UpdateFlag(string flag, string values, string table, string column, string condition)
 	{
 		IDataGateway dataGateway = DataAccessFactory.Create();
 		string strSql = string.Concat(new string[]
 		{
 			StringResolver.ResolveString(-1195679222),
-			EscapeSqlText(strThird),
+			EscapeSqlText(table),
 			StringResolver.ResolveString(-1195678984),
-			EscapeSqlText(strFirst),
+			EscapeSqlText(flag),
 			StringResolver.ResolveString(-1195679024),
-			EscapeSqlText(strFourth),
+			EscapeSqlText(column),
 			StringResolver.ResolveString(-1195682301),
-			EscapeSqlText(strFifth),
+			EscapeSqlText(condition),
 			StringResolver.ResolveString(-1195674758),
-			strSecond,
+			values,
 			StringResolver.ResolveString(-1195674766)
 		});
 		dataGateway.CountRows(strSql);

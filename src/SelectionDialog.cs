@@ -228,12 +228,12 @@ public sealed class SelectionDialog : RadForm
         value = "CategorySelect";
         if (str2 != string.Empty)
         {
-            ReportHelpers.LogReportEntry(value, str2, text1, xMLChildName, "IN");
+            ReportHelpers.UpdateFlag(value, str2, text1, xMLChildName, "IN");
         }
         if (str3 != string.Empty)
         {
             value = "CategoryDeselect";
-            ReportHelpers.LogReportEntry(value, str3, text1, xMLChildName, "IN");
+            ReportHelpers.UpdateFlag(value, str3, text1, xMLChildName, "IN");
         }
         base.Close();
     }
