@@ -321,19 +321,19 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 		ExtraLabels = database.QueryDataTable(cmdXbrl);
 		cmdXbrl = StringResolver.ResolveString(-1195703659);
 		Dimensions = database.QueryDataTable(cmdXbrl);
-		IDataGateway _tempCon = DataAccessFactory.Create(true);
-		var _tempDb = StringResolver.ResolveString(-1195703451);
+		IDataGateway libraryGateway = DataAccessFactory.Create(true);
+		var presentationsSql = StringResolver.ResolveString(-1195703451);
 		if (AppConfig.IsSessionActive() == true)
 		{
-			_tempDb = StringResolver.ResolveString(-1195703514);
+			presentationsSql = StringResolver.ResolveString(-1195703514);
 		}
-		Presentations = _tempCon.QueryDataTable(_tempDb);
-		var _tempDbConn = StringResolver.ResolveString(-1195703315);
+		Presentations = libraryGateway.QueryDataTable(presentationsSql);
+		var definitionsSql = StringResolver.ResolveString(-1195703315);
 		if (AppConfig.IsSessionActive() == true)
 		{
-			_tempDbConn = StringResolver.ResolveString(-1195703377);
+			definitionsSql = StringResolver.ResolveString(-1195703377);
 		}
-		Definitions = _tempCon.QueryDataTable(_tempDbConn);
+		Definitions = libraryGateway.QueryDataTable(definitionsSql);
 
 		if (MasterTable.Rows.Count > 0)
 		{
@@ -415,16 +415,16 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 		DataSource.Columns.Add(StringResolver.ResolveString(-1195671928));
 		for (int i = 0, loopToColumns = ChildTable.Rows.Count - 1; i <= loopToColumns; i++)
 		{
-			var _tempRowC = ChildTable.Rows[i];
-			var _tempSuffix = ValueConverter.ToText(_tempRowC[StringResolver.ResolveString(-1195702555)]);
-			DataSource.Columns.Add(StringResolver.ResolveString(-1195702538) + _tempSuffix);
-			DataSource.Columns.Add(StringResolver.ResolveString(-1195702569) + _tempSuffix);
-			DataSource.Columns.Add(StringResolver.ResolveString(-1195702586) + _tempSuffix);
-			DataSource.Columns.Add(StringResolver.ResolveString(-1195702602) + _tempSuffix, typeof(bool));
-			DataSource.Columns.Add(StringResolver.ResolveString(-1195702620) + _tempSuffix, typeof(bool));
-			DataSource.Columns.Add(StringResolver.ResolveString(-1195702636) + _tempSuffix);
-			DataSource.Columns.Add(StringResolver.ResolveString(-1195702655) + _tempSuffix, typeof(int));
-			DataSource.Columns.Add(StringResolver.ResolveString(-1195702646) + _tempSuffix, typeof(int));
+			var periodRow = ChildTable.Rows[i];
+			var periodId = ValueConverter.ToText(periodRow[StringResolver.ResolveString(-1195702555)]);
+			DataSource.Columns.Add(StringResolver.ResolveString(-1195702538) + periodId);
+			DataSource.Columns.Add(StringResolver.ResolveString(-1195702569) + periodId);
+			DataSource.Columns.Add(StringResolver.ResolveString(-1195702586) + periodId);
+			DataSource.Columns.Add(StringResolver.ResolveString(-1195702602) + periodId, typeof(bool));
+			DataSource.Columns.Add(StringResolver.ResolveString(-1195702620) + periodId, typeof(bool));
+			DataSource.Columns.Add(StringResolver.ResolveString(-1195702636) + periodId);
+			DataSource.Columns.Add(StringResolver.ResolveString(-1195702655) + periodId, typeof(int));
+			DataSource.Columns.Add(StringResolver.ResolveString(-1195702646) + periodId, typeof(int));
 		}
 
 		DataSource.PrimaryKey = new DataColumn[] { 
@@ -432,27 +432,27 @@ public sealed partial class MainForm3 : Telerik.WinControls.UI.RadForm
 		};
 		for (int j = 0, loopTo = ChildTable.Rows.Count - 1; j <= loopTo; j++)
 		{
-			var _tempRowX = ChildTable.Rows[j];
-			_tempRowX[StringResolver.ResolveString(-1195704153)] = ValueConverter.ToDateTime(_tempRowX[StringResolver.ResolveString(-1195684474)]).ToString(StringResolver.ResolveString(-1195675018)) + StringResolver.ResolveString(-1195702421) + ValueConverter.ToDateTime(_tempRowX[StringResolver.ResolveString(-1195675875)]).ToString(StringResolver.ResolveString(-1195675018));
-			_tempRowX[StringResolver.ResolveString(-1195704175)] = ValueConverter.ToDateTime(_tempRowX[StringResolver.ResolveString(-1195684474)]).ToString(StringResolver.ResolveString(-1195702436)) + StringResolver.ResolveString(-1195678522) + ValueConverter.ToDateTime(_tempRowX[StringResolver.ResolveString(-1195675875)]).ToString(StringResolver.ResolveString(-1195702436));
+			var periodRow = ChildTable.Rows[j];
+			periodRow[StringResolver.ResolveString(-1195704153)] = ValueConverter.ToDateTime(periodRow[StringResolver.ResolveString(-1195684474)]).ToString(StringResolver.ResolveString(-1195675018)) + StringResolver.ResolveString(-1195702421) + ValueConverter.ToDateTime(periodRow[StringResolver.ResolveString(-1195675875)]).ToString(StringResolver.ResolveString(-1195675018));
+			periodRow[StringResolver.ResolveString(-1195704175)] = ValueConverter.ToDateTime(periodRow[StringResolver.ResolveString(-1195684474)]).ToString(StringResolver.ResolveString(-1195702436)) + StringResolver.ResolveString(-1195678522) + ValueConverter.ToDateTime(periodRow[StringResolver.ResolveString(-1195675875)]).ToString(StringResolver.ResolveString(-1195702436));
 		}
 		for (int j = 0, loopTo1 = LookupTable.Rows.Count - 1; j <= loopTo1; j++)
 		{
-			var _tempRowX1 = LookupTable.Rows[j];
-			if (ValueConverter.IsBlank(_tempRowX1[StringResolver.ResolveString(-1195702677)]) == false && ValueConverter.IsBlank(_tempRowX1[StringResolver.ResolveString(-1195702661)]) == false && ValueConverter.ToText(_tempRowX1[StringResolver.ResolveString(-1195702661)]).EndsWith(StringResolver.ResolveString(-1195702462) + ValueConverter.ToText(_tempRowX1[StringResolver.ResolveString(-1195702677)])) == false)
+			var lookupRow = LookupTable.Rows[j];
+			if (ValueConverter.IsBlank(lookupRow[StringResolver.ResolveString(-1195702677)]) == false && ValueConverter.IsBlank(lookupRow[StringResolver.ResolveString(-1195702661)]) == false && ValueConverter.ToText(lookupRow[StringResolver.ResolveString(-1195702661)]).EndsWith(StringResolver.ResolveString(-1195702462) + ValueConverter.ToText(lookupRow[StringResolver.ResolveString(-1195702677)])) == false)
 			{
-				NodeNames[ValueConverter.ToText(_tempRowX1[StringResolver.ResolveString(-1195702661)])] = ValueConverter.ToText(_tempRowX1[StringResolver.ResolveString(-1195703925)]) + StringResolver.ResolveString(-1195674818) + ValueConverter.ToText(_tempRowX1[StringResolver.ResolveString(-1195702677)]);
+				NodeNames[ValueConverter.ToText(lookupRow[StringResolver.ResolveString(-1195702661)])] = ValueConverter.ToText(lookupRow[StringResolver.ResolveString(-1195703925)]) + StringResolver.ResolveString(-1195674818) + ValueConverter.ToText(lookupRow[StringResolver.ResolveString(-1195702677)]);
 			}
 		}
 		if (MasterTable.Rows.Count <= 0)
 		{
-			var _tempRowY = MasterTable.NewRow();
+			var masterRow = MasterTable.NewRow();
 			CurrentUser = Guid.NewGuid().ToString();
-			_tempRowY[StringResolver.ResolveString(-1195702477)] = CurrentUser;
-			_tempRowY[StringResolver.ResolveString(-1195702484)] = CompanyCode;
-			_tempRowY[StringResolver.ResolveString(-1195702497)] = StringResolver.ResolveString(-1195702520) + DateTime.Now.ToString(StringResolver.ResolveString(-1195702278)) + StringResolver.ResolveString(-1195702308);
-			_tempRowY[StringResolver.ResolveString(-1195702332)] = System.DBNull.Value;
-			MasterTable.Rows.Add(_tempRowY);
+			masterRow[StringResolver.ResolveString(-1195702477)] = CurrentUser;
+			masterRow[StringResolver.ResolveString(-1195702484)] = CompanyCode;
+			masterRow[StringResolver.ResolveString(-1195702497)] = StringResolver.ResolveString(-1195702520) + DateTime.Now.ToString(StringResolver.ResolveString(-1195702278)) + StringResolver.ResolveString(-1195702308);
+			masterRow[StringResolver.ResolveString(-1195702332)] = System.DBNull.Value;
+			MasterTable.Rows.Add(masterRow);
 		}
 	}
 

@@ -59,21 +59,21 @@
  
                      }
  
-                     MainForm3 ugya = new MainForm3(args[2], args[3]);
-                     if (ugya.IsDirty == false)
+                     MainForm3 editor = new MainForm3(args[2], args[3]);
+                     if (editor.IsDirty == false)
                      {
-                         ugya.Text = args[4].Replace(StringResolver.ResolveString(-1195676231), StringResolver.ResolveString(-1195682301)) + StringResolver.ResolveString(-1195676253) + args[6].Replace(StringResolver.ResolveString(-1195676231), StringResolver.ResolveString(-1195682301)) + StringResolver.ResolveString(-1195682301) + args[5].Replace(StringResolver.ResolveString(-1195676231), StringResolver.ResolveString(-1195682301));
-                         ugya.ShowInTaskbar = true;
+                         editor.Text = args[4].Replace(StringResolver.ResolveString(-1195676231), StringResolver.ResolveString(-1195682301)) + StringResolver.ResolveString(-1195676253) + args[6].Replace(StringResolver.ResolveString(-1195676231), StringResolver.ResolveString(-1195682301)) + StringResolver.ResolveString(-1195682301) + args[5].Replace(StringResolver.ResolveString(-1195676231), StringResolver.ResolveString(-1195682301));
+                         editor.ShowInTaskbar = true;
                          if (Environment.OSVersion.Platform == PlatformID.Unix)
                          {
                              // Mono cannot put the window into the host's (EmbeddedProcessForm): it fills the screen as it would fill the host.
-                             ugya.WindowState = FormWindowState.Maximized;
+                             editor.WindowState = FormWindowState.Maximized;
                          }
                          else
                          {
-                             ugya.FormBorderStyle = FormBorderStyle.None;
+                             editor.FormBorderStyle = FormBorderStyle.None;
                          }
-                         Application.Run(ugya);
+                         Application.Run(editor);
                      }
                  }
              }

@@ -68,17 +68,17 @@ using System.Xml;
 			XmlNode xmlNode = document.SelectSingleNode(StringResolver.ResolveString(-1195735843), nsmgr);
 			if (xmlNode != null)
 			{
-				XmlAttribute pElement = xmlNode.Attributes[StringResolver.ResolveString(-1195735917)];
-				if (pElement != null)
+				XmlAttribute href = xmlNode.Attributes[StringResolver.ResolveString(-1195735917)];
+				if (href != null)
 				{
-					schemaRef = ValueConverter.ToText(pElement.Value);
+					schemaRef = ValueConverter.ToText(href.Value);
 				}
 			}
 			schemaRef = schemaRef.ToLower();
-			InstanceValidator gProperty = CreateReport(schemaRef, name, path, startDate, endDate, ReportFactory.ReportType.BalanceSheet);
-			gProperty.instanceDocument = document;
-			gProperty.isLoaded = true;
-			return gProperty;
+			InstanceValidator validator = CreateReport(schemaRef, name, path, startDate, endDate, ReportFactory.ReportType.BalanceSheet);
+			validator.instanceDocument = document;
+			validator.isLoaded = true;
+			return validator;
 		}
 		#endregion
 
