@@ -16,18 +16,18 @@ public sealed class EmbeddedProcessForm : Form
     private BackgroundWorker backgroundWorker1 = new BackgroundWorker();
     private IContainer components;
     private string[] da;
-    public string LaunchToken;
-    public string LaunchUser;
-    public string LaunchMode;
+    public string ReportId;
+    public string CompanyId;
+    public string ReportName;
     private Label label1;
-    public string LaunchTitle;
+    public string FolderName;
     private Panel panel1;
     private PictureBox pictureBox1;
     private Process Process;
     private IntPtr ProcessMainHwnd;
     private IntPtr ProcessRepeat;
-    public string LaunchFile;
-    public string LaunchTarget;
+    public string ReportNature;
+    public string ExportDirectory;
     private IntPtr XbrlMainHwnd;
 
     public EmbeddedProcessForm(string[] data)
@@ -36,14 +36,14 @@ public sealed class EmbeddedProcessForm : Form
         this.InitializeComponent();
     }
 
-    public EmbeddedProcessForm(string fileLocation, string fileName, string path, string filepath, string SessionName, string SessionType)
+    public EmbeddedProcessForm(string reportId, string companyId, string folderName, string reportName, string reportNature, string exportDirectory)
     {
-        this.LaunchToken = fileLocation;
-        this.LaunchUser = fileName;
-        this.LaunchTitle = path;
-        this.LaunchMode = filepath;
-        this.LaunchFile = SessionName;
-        this.LaunchTarget = SessionType;
+        this.ReportId = reportId;
+        this.CompanyId = companyId;
+        this.FolderName = folderName;
+        this.ReportName = reportName;
+        this.ReportNature = reportNature;
+        this.ExportDirectory = exportDirectory;
         this.InitializeComponent();
     }
 
@@ -56,7 +56,7 @@ public sealed class EmbeddedProcessForm : Form
         base.Dispose(disposing);
     }
 
-    private void DoProcessAsync(string fileLocation, string fileName, string path, string filepath, string SessionName, string SessionType)
+    private void DoProcessAsync(string reportId, string companyId, string folderName, string reportName, string reportNature, string exportDirectory)
     {
         try
         {
@@ -82,12 +82,12 @@ public sealed class EmbeddedProcessForm : Form
                 info2.FileName = Application.ExecutablePath;
                 ProcessStartInfo info = info2;
                 info.Arguments = "\"False\"" + "÷" +
-                                 fileLocation + "÷" +
-                                 fileName + "÷" +
-                                 path + "÷" +
-                                 filepath + "÷" +
-                                 SessionName + "÷" +
-                                 SessionType.Replace("÷", "ï") + "÷" +
+                                 reportId + "÷" +
+                                 companyId + "÷" +
+                                 folderName + "÷" +
+                                 reportName + "÷" +
+                                 reportNature + "÷" +
+                                 exportDirectory.Replace("÷", "ï") + "÷" +
                                  ProcessRepeat;
                 info.Arguments = info.Arguments.Replace("÷", " ");
                 this.Process = System.Diagnostics.Process.Start(info);
@@ -163,8 +163,8 @@ public sealed class EmbeddedProcessForm : Form
             this.backgroundWorker1.DoWork += this.backgroundWorker1_DoWork;
             this.backgroundWorker1.RunWorkerCompleted += (s, e) =>
             {
-                this.DoProcessAsync(this.LaunchToken, this.LaunchUser, this.LaunchTitle, this.LaunchMode,
-                    this.LaunchFile, this.LaunchTarget);
+                this.DoProcessAsync(this.ReportId, this.CompanyId, this.FolderName, this.ReportName,
+                    this.ReportNature, this.ExportDirectory);
                 return;
 
             };
