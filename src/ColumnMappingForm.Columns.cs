@@ -264,7 +264,7 @@ public sealed partial class ColumnMappingForm : RadForm
 		}
 		GridViewChildRowCollection childRows = gridViewHierarchyRowInfo.ChildRows;
 		string s = string.Empty;
-		DataStore.ParentLookup.TryGetValue(ValueConverter.ToText(((GridViewRowInfo)gridViewHierarchyRowInfo).Cells[StringResolver.ResolveString(-1195686680)].Value) + StringResolver.ResolveString(-1195682260) + ValueConverter.ToText(row.Cells[StringResolver.ResolveString(-1195686680)].Value), out s);
+		DataStore.ParentLookup.TryGetValue(ValueConverter.ToText(gridViewHierarchyRowInfo.Cells[StringResolver.ResolveString(-1195686680)].Value) + StringResolver.ResolveString(-1195682260) + ValueConverter.ToText(row.Cells[StringResolver.ResolveString(-1195686680)].Value), out s);
 		if (ValueConverter.IsEmpty(s))
 		{
 			return;
@@ -335,9 +335,9 @@ public sealed partial class ColumnMappingForm : RadForm
 		{
 			return;
 		}
-		GridViewChildRowCollection childRows = ((GridViewRowInfo)gridViewHierarchyRowInfo).ChildRows;
+		GridViewChildRowCollection childRows = gridViewHierarchyRowInfo.ChildRows;
 		string s = string.Empty;
-		DataStore.Aliases.TryGetValue(ValueConverter.ToText(((GridViewRowInfo)gridViewHierarchyRowInfo).Cells[StringResolver.ResolveString(-1195686680)].Value) + StringResolver.ResolveString(-1195682260) + ValueConverter.ToText(row.Cells[StringResolver.ResolveString(-1195686680)].Value), out s);
+		DataStore.Aliases.TryGetValue(ValueConverter.ToText(gridViewHierarchyRowInfo.Cells[StringResolver.ResolveString(-1195686680)].Value) + StringResolver.ResolveString(-1195682260) + ValueConverter.ToText(row.Cells[StringResolver.ResolveString(-1195686680)].Value), out s);
 		if (ValueConverter.IsEmpty(s))
 		{
 			return;

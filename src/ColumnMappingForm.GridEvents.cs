@@ -365,31 +365,31 @@ public sealed partial class ColumnMappingForm : Telerik.WinControls.UI.RadForm
 
             if (drv != null && !e.Row.Cells[e.ColumnIndex].ReadOnly && TaxonomyLoader.IsTokenType(ValueConverter.ToText(drv[StringResolver.ResolveString(-1195674004)])))
             {
-                Telerik.WinControls.UI.RadButtonElement rce = null;
+                Telerik.WinControls.UI.RadButtonElement noteButton = null;
                 if (e.CellElement.Children.Count == 0)
                 {
-                    rce = new Telerik.WinControls.UI.RadButtonElement();
-                    rce.Text = StringResolver.ResolveString(-1195686750);
-                    e.CellElement.Children.Add(rce);
-                    rce.Click += new EventHandler(rce_Click);
+                    noteButton = new Telerik.WinControls.UI.RadButtonElement();
+                    noteButton.Text = StringResolver.ResolveString(-1195686750);
+                    e.CellElement.Children.Add(noteButton);
+                    noteButton.Click += new EventHandler(NoteButton_Click);
                 }
                 else
                 {
                     var t = e.CellElement.Children[0] as Telerik.WinControls.UI.RadButtonElement;
-                    if (t != null) rce = t;
+                    if (t != null) noteButton = t;
                 }
 
-                rce.Tag = StringResolver.ResolveString(-1195673666) + ValueConverter.ToInteger(drv[StringResolver.ResolveString(-1195682983)]) + StringResolver.ResolveString(-1195674890) + e.Column.Name + StringResolver.ResolveString(-1195674890) + ValueConverter.ToText(drv[StringResolver.ResolveString(-1195686680)]) + StringResolver.ResolveString(-1195674890) + ValueConverter.ToText(drv[StringResolver.ResolveString(-1195686015)]);
+                noteButton.Tag = StringResolver.ResolveString(-1195673666) + ValueConverter.ToInteger(drv[StringResolver.ResolveString(-1195682983)]) + StringResolver.ResolveString(-1195674890) + e.Column.Name + StringResolver.ResolveString(-1195674890) + ValueConverter.ToText(drv[StringResolver.ResolveString(-1195686680)]) + StringResolver.ResolveString(-1195674890) + ValueConverter.ToText(drv[StringResolver.ResolveString(-1195686015)]);
 
                 if (!ValueConverter.IsEmpty(e.Row.Cells[e.ColumnIndex].Value))
                 {
-                    rce.ForeColor = Color.Green;
+                    noteButton.ForeColor = Color.Green;
                 }
                 else
                 {
-                    rce.ForeColor = Color.Black;
+                    noteButton.ForeColor = Color.Black;
                 }
-                rce.NotifyParentOnMouseInput = true;
+                noteButton.NotifyParentOnMouseInput = true;
             }
             else if (e.CellElement.Children.Count == 1 && e.CellElement.Children[0] is Telerik.WinControls.UI.RadButtonElement)
             {
@@ -484,7 +484,7 @@ public sealed partial class ColumnMappingForm : Telerik.WinControls.UI.RadForm
         this.bottomPanel.Visible = false;
     }
 
-    private void rce_Click(object sender, EventArgs e)
+    private void NoteButton_Click(object sender, EventArgs e)
     {
         string[] parts = ValueConverter.ToText(((Telerik.WinControls.UI.RadButtonElement)sender).Tag).Split('|');
         Telerik.WinControls.UI.GridViewRowInfo row = this.FindGridRow(ValueConverter.ToInteger(parts[1]), this.DataGrid.Rows[0]);
