@@ -2792,10 +2792,6 @@ internal sealed class ReportExporter
         {
             SheetView sv = vcSpread.Sheets[n];
             sv.SheetName = sv.SheetName;
-            if (vcSpread.Sheets.Find(sv.SheetName) == null)
-            {
-                vcSpread.Sheets.Add(sv);
-            }
             int headerRow = 0;
             bool isBreadcrumb = ValueConverter.ToText(sv.Cells[0, 0].Value) == StringResolver.ResolveString(-1195772351);
             try
