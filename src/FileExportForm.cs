@@ -220,15 +220,8 @@ public sealed class FileExportForm : RadForm
 
                                         try
                                         {
-                                            string insert = "insert into Library(PName,ParentID,Inputfile,DocFilter,"
-                                                    + "Formula1,MessageType1,MessageText1,"
-                                                    + "Formula2,MessageType2,MessageText2,"
-                                                    + "Formula3,MessageType3,MessageText3,"
-                                                    + "Formula4,MessageType4,MessageText4,"
-                                                    + "Formula5,MessageType5,MessageText5,"
-                                                    + "Formula6,MessageType6,MessageText6,"
-                                                    + "Formula7,MessageType7,MessageText7) values "
-                                                    + " ('" + ValueConverter.ToSqlText(NewFolderName) + "' , '" + ValueConverter.ToSqlText(sNode.Text) + "'  ";
+                                            string insert = "insert into Library" + AppConfig.GetUpdateUrl() + "(PName,ParentID) values "
+                                                    + " ('" + ValueConverter.ToSqlText(NewFolderName) + "' , '" + ValueConverter.ToSqlText(sNode.Text) + "')";
                                             a.CountRows(insert);
                                             string locationPath = SqlEscaper.BuildFolderPath(NewFolderName, ValueConverter.ToText(sNode.Tag));
                                             System.IO.Directory.CreateDirectory(locationPath);
@@ -586,15 +579,8 @@ public sealed class FileExportForm : RadForm
 
                                 try
                                 {
-                                    string insert = "insert into Library(PName,ParentID,Inputfile,DocFilter,"
-                                            + "Formula1,MessageType1,MessageText1,"
-                                            + "Formula2,MessageType2,MessageText2,"
-                                            + "Formula3,MessageType3,MessageText3,"
-                                            + "Formula4,MessageType4,MessageText4,"
-                                            + "Formula5,MessageType5,MessageText5,"
-                                            + "Formula6,MessageType6,MessageText6,"
-                                            + "Formula7,MessageType7,MessageText7) values "
-                                            + " ('" + ValueConverter.ToSqlText(NewFolderName) + "' , '" + ValueConverter.ToSqlText(sNode.Text) + "'  ";
+                                    string insert = "insert into Library" + AppConfig.GetUpdateUrl() + "(PName,ParentID) values "
+                                            + " ('" + ValueConverter.ToSqlText(NewFolderName) + "' , '" + ValueConverter.ToSqlText(sNode.Text) + "')";
                                     a.CountRows(insert);
                                     string locationPath = SqlEscaper.BuildFolderPath(NewFolderName, ValueConverter.ToText(sNode.Tag));
                                     System.IO.Directory.CreateDirectory(locationPath);

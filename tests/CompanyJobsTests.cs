@@ -534,6 +534,7 @@ public class CompanyJobsTests : IDisposable
         }
         string copy = Path.Combine(dataDirectory, "Acme Industries Limited_TemporaryName_1", AppConfig.GetDefaultServerName());
         Assert.Equal(Cin, Open(copy).GetValue("SELECT CIN FROM Company"));
+        Assert.Equal("Acme Industries Limited", Open(copy).GetValue("SELECT ParentID FROM Library2016 WHERE PName = 'Acme Industries Limited_TemporaryName_1'"));
         Assert.Equal(2, SqlEscaper.GetRecordTable().Rows.Count);
     }
 
