@@ -329,6 +329,7 @@ public abstract class DbProviderAccess : IDataGateway
                DbCommand cmd = cn.CreateCommand();
 
                cn.Open();
+               cmd.Transaction = cn.BeginTransaction();
 
                String sParsedFilterXML = ElementList(htOptions);
 
@@ -347,15 +348,10 @@ public abstract class DbProviderAccess : IDataGateway
                {
                     SetValues(cmd, sTableName, ValueConverter.ToText(drFilter[StringResolver.ResolveString(-1195659837)]), ValueConverter.ToText(drFilter[StringResolver.ResolveString(-1195659843)]), ValueConverter.ToText(drFilter[StringResolver.ResolveString(-1195745941)]), ValueConverter.ToText(drFilter[StringResolver.ResolveString(-1195672010)]), ValueConverter.ToText(drFilter[StringResolver.ResolveString(-1195683505)]));
 
-                    try
-                    {
-                         cmd.ExecuteNonQuery();
-                    }
-                    catch
-                    {
-                    }
+                    cmd.ExecuteNonQuery();
                }
 
+               cmd.Transaction.Commit();
                return 1;
           }
           catch (Exception ex)

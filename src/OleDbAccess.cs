@@ -954,6 +954,7 @@ public sealed class OleDbAccess : IDataGateway
                cmd.Connection              = cn;
 
                cn.Open();
+               cmd.Transaction = cn.BeginTransaction();
 
                Boolean bReplaceAll = true;
                String sParsedFilterXML = String.Empty;
@@ -1004,15 +1005,10 @@ public sealed class OleDbAccess : IDataGateway
                     cmd.Parameters[StringResolver.ResolveString(-1195672010)].Value = ValueConverter.ToText(drFilter[StringResolver.ResolveString(-1195672010)]);
                     cmd.Parameters[StringResolver.ResolveString(-1195683505)].Value = ValueConverter.ToText(drFilter[StringResolver.ResolveString(-1195683505)]);
 
-                    try
-                    {
-                         cmd.ExecuteNonQuery();
-                    }
-                    catch
-                    {
-                    }
+                    cmd.ExecuteNonQuery();
                }
 
+               cmd.Transaction.Commit();
                return 1;
           }
           catch (Exception ex)

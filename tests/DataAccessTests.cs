@@ -190,6 +190,12 @@ public class DataAccessTests : IDisposable
         DataTable saved = database.QueryDataTable("SELECT ReportID, CellRef, CellValue FROM CellValues");
         Assert.Single(saved.Rows);
         Assert.Equal(new object[] { Report, "B2", "20" }, saved.Rows[0].ItemArray);
+
+        // A row that the database refuses fails the whole replacement, and the cells kept stay.
+        database.CountRows("CREATE TRIGGER Refuse BEFORE INSERT ON CellValues WHEN NEW.CellValue = 'refused' BEGIN SELECT RAISE(ABORT, 'refused'); END");
+        cells.Rows.Add(null, "Sheet1", "Segment", Period, "B3", "refused");
+        Assert.Equal(0, database.InsertRows(cells, Report, null));
+        Assert.Equal(saved.Rows[0].ItemArray, database.QueryDataTable("SELECT ReportID, CellRef, CellValue FROM CellValues").Rows[0].ItemArray);
     }
 
     [Fact]
