@@ -1650,12 +1650,14 @@ internal sealed class ReportExporter
                     }
                     catch (Exception)
                     {
+                        throw;
                     }
                 }
             }
         }
         catch (Exception)
         {
+            throw;
         }
 
         log.Write(StringResolver.ResolveString(-1195770595));
