@@ -223,9 +223,12 @@ public partial class DialogTests
         List<Exception> thrown = new List<Exception>();
         Func<DataGridView, DataGridViewCell> delete = host => host[host.Columns.Cast<DataGridViewColumn>().Single(c => c.HeaderText == "Delete").Index, host.RowCount - 1];
         bool newCompanyForm = false;
+        bool drawn = false;
+        companies.Controls.OfType<DataGridView>().Single().Paint += (sender, e) => drawn = true;
 
         Drive(() => dashboard.Show(),
-            () => dashboard.Visible && companies.Rows.Count == 1,
+            // The grid is drawn, its row buttons formatted, before the mouse can come over it.
+            () => drawn && companies.Rows.Count == 1,
             // The mouse comes over the Delete button of the last row, which shows the row's buttons, and presses it.
             () => Mouse(companies, delete, thrown, "OnMouseMove"),
             () => Mouse(companies, delete, thrown, "OnMouseDown", "OnMouseUp", "OnMouseClick"),
